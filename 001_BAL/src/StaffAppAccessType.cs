@@ -1,0 +1,12 @@
+namespace BAL
+{
+    public class StaffAppAccessType
+    {
+        public int AppAccessType
+        {
+            get;
+            set;
+        }
+    }
+        
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography;
+using System.Web;
+using System.Web.Mvc;
+using BAL;
+using System.Dynamic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using DAO;
+using System.IO.Compression;
+
+namespace Quamerio.Controllers
+{
+    public class HomeController : Controller
+    {
+        private System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
+        public ActionResult Index()
+        {
+            ViewBag.Message = "Modify this template to jump-start your ASP.NET MVC application.";
+
+            return View();
+        }
+        public JsonResult CreateUserSession(string Name, string Value)
+        {
+            Session[Name] = Value;
+            return Json(Value);
+        }
+        public JsonResult GetUserSession(string Key)
+        {
+            if (Key == "ServerTime")
+            {
+                string uriString = Convert.ToString("http://timeserver.example");
+                HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uriString);
+                HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
+                DateTime serverTime = DateTime.Parse(myHttpWebResponse.Headers["Date"]);
+                string GetTime = serverTime.ToString("yyyy-MM-dd HH:mm:ss");
+                return Json(GetTime);
+            }
+            else
+            {
+                return Json(Convert.ToString(Session[Key]));
+            }
+        }
+        public JsonResult checkUserSession()
+        {
+            if (Session["AppAccessID"] != null)
+            {
+                return Json(true);
+            }
+            else
+            {
+                return Json(false);
+            }
+        }
+       
+        public ActionResult EncodeDecode()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public JsonResult CreateUserSession(AppAccessSession AppAccessSession)
+        {
+            Session["AppAccessID"] = AppAccessSession.AppAccessId;
+            Session["DisplayName"] = AppAccessSession.AppAccessDisplayName;
+            Session["AppAccessTypeID"] = AppAccessSession.AppAccessTypeID;
+            Session["Key"] = AppAccessSession.Key;
+            Session["BRID"] = AppAccessSession.BRID;
+            Session["LoginImage"] = AppAccessSession.LoginImage;
+            Session["HaveStudy"] = AppAccessSession.HaveStudy;
+            Session["SchoolCode"] = AppAccessSession.CompanyCode;
+            Session["SchoolId"] = AppAccessSession.SchoolId;
+            Session["BranchId"] = AppAccessSession.BranchId;
+            Session["StudentId"] = AppAccessSession.StudentId;
+            Session["SchoolName"] = AppAccessSession.SchoolName;
+            Session["BranchIdList"] = JsonConvert.SerializeObject(AppAccessSession.BranchIdList);
+            Session["StaffAppAccessList"] = JsonConvert.SerializeObject(AppAccessSession.AppAccessType);
+            return Json(1);
+        }
+        [HttpPost]
+        public JsonResult CreateSiblingSesion(AppAccessSession AppAccessSession)
+        {
+            Session["StudentId"] = AppAccessSession.StudentId;
+            Session["StudentName"] = AppAccessSession.StudentName;
+            Session["Class"] = AppAccessSession.Class;
+            Session["Section"] = AppAccessSession.Section;
+            Session["Image"] = AppAccessSession.Image;
+            Session["SessionParentId"] = AppAccessSession.SessionParentId;
+            Session["StudentBranchId"] = AppAccessSession.StudentBranchId;
+            Session["StudentClassId"] = AppAccessSession.StudentClassId;
+            Session["StudentSectionId"] = AppAccessSession.StudentSectionId;
+            return Json(1);
+        }
+        public void AllClearCache()
+        {
+            List<string> allKeys = new List<string>();
+            System.Collections.IDictionaryEnumerator enumerator = HttpContext.Current.Cache.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                allKeys.Add(enumerator.Key.ToString());
+            }
+            foreach (string key in allKeys)
+            {
+                HttpContext.Current.Cache.Remove(key);
+            }
+            HomeController.ClearCache();
+        }
+
+        public static void ClearCache()
+        {
+            HttpContext.Current.Response.Cache.SetCacheability(HttpCacheability.NoCache);
+            HttpContext.Current.Response.Cache.SetExpires(DateTime.Now);
+            HttpContext.Current.Response.Cache.SetNoServerCaching();
+            HttpContext.Current.Response.Cache.SetNoStore();
+            HttpContext.Current.Response.Cookies.Clear();
+            HttpContext.Current.Request.Cookies.Clear();
+        }
+    }
+
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace BusinessLayer.EnquiryBot.BO
+{
+    public class ResponseQuestionMasterBO
+    {
+        /// <summary>
+        /// Standard response wrapper; RecordCount is a separate field from the list itself.
+        /// </summary>
+        public List<QuestionMasterBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+        public int RecordCount { get; set; }
+    }
+}

@@ -1,0 +1,80 @@
+using BusinessLayer.GALMEVIO.BO;
+using dal;
+using Newtonsoft.Json;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+
+namespace BusinessLayer.GALMEVIO.API
+{
+    public class PersonWiseReport
+    {
+        private static PersonWiseReport objectPersonWiseReport;
+        public static PersonWiseReport _getInstance
+        {
+            get
+            {
+                if (PersonWiseReport.objectPersonWiseReport == null)
+                {
+                    PersonWiseReport.objectPersonWiseReport = new PersonWiseReport();
+                }
+                return PersonWiseReport.objectPersonWiseReport;
+            }
+        }
+        public ResponsePersonWiseReportBO GetPersonWiseReport(PersonWiseReportBO objPersonWiseReportBO)
+        {
+            ResponsePersonWiseReportBO responseBOobj = new ResponsePersonWiseReportBO();
+            string data = string.Empty;
+
+
+            try
+            {
+                DataSet ds = new DataSet();
+                Hashtable htbolSetting = new Hashtable();
+                htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
+                dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
+                string[] TableNames = { "PersonWiseReport" };
+                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                spParam.Add("@BranchId", DbType.Int32, objPersonWiseReportBO.BranchId, ParameterDirection.Input);
+                spParam.Add("@AssignTo", DbType.Int32, objPersonWiseReportBO.AssignTo, ParameterDirection.Input);
+             
+                spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
+                spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+
+                int resultobj = cmd.ExecuteDataSet(CommandType.StoredProcedure, "dbo.PersonWiseReport", ds, TableNames, spParam);
+
+
+
+                string resCode = System.Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
+                string resMessage = System.Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
+                if (ds != null)
+                {
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        data = JsonConvert.SerializeObject(ds.Tables[0]);
+                    }
+                    List<PersonWiseReportBO> objresBO = new List<PersonWiseReportBO>();
+                    objresBO.Add(new PersonWiseReportBO { dtasstring = data });
+
+                    responseBOobj.responseCode = resCode;
+                    responseBOobj.RecordCount = ds.Tables[0].Rows.Count;
+                    responseBOobj.responseObject = objresBO;
+                    responseBOobj.responseMessage = resMessage;
+
+                }
+
+            }
+            catch (Exception ex)
+            {
+                responseBOobj.responseCode = "0";
+                responseBOobj.RecordCount = 0;
+                responseBOobj.responseMessage = ex.Message;
+            }
+
+            return responseBOobj;
+
+        }
+    }
+}

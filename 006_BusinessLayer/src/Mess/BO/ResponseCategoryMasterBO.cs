@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Web;
+
+
+namespace BusinessLayer.Mess.BO
+{
+    /// <summary>
+    /// Response envelope for category lists; RecordCount is set independently of the list length.
+    /// </summary>
+    public class ResponseCategoryMasterBO
+    {
+        public List<CategoryMasterBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+        public int RecordCount { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace BusinessLayer.SuperAdmin.BO
+{
+   public class ResponseAdvertisementMasterBO
+    {
+        /// <summary>
+        /// Null when the request failed.
+        /// </summary>
+        public List<AdvertisementMasterBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+
+        public int RecordCount { get; set; }
+
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace BusinessLayer.SuperAdmin.BO
+{
+    public class ResponseAssignFrameMasterBO
+    {
+        /// <summary>
+        /// Null when the request failed.
+        /// </summary>
+        public List<AssignFrameMasterBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+
+        public int RecordCount { get; set; }
+    }
+
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace BusinessLayer.SuperAdmin.BO
+{
+    /// <summary>
+    /// Wrapper for dashboard menu items; the item type is declared elsewhere in the namespace.
+    /// </summary>
+    public class ResponseDashBoardMenuBO
+    {
+        public List<DashBoardMenuBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+        public int RecordCount { get; set; }
+    }
+}

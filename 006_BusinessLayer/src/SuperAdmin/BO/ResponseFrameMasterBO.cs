@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace BusinessLayer.SuperAdmin.BO
+{
+    /// <summary>
+    /// Wrapper for frame masters; the item type is declared elsewhere in the namespace.
+    /// </summary>
+    public class ResponseFrameMasterBO
+    {
+        public List<FrameMasterBO> responseObject { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+        public int RecordCount { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BusinessLayer.VALRIVEX.BO
+{
+    /// <summary>
+    /// Empty internal class with no members.
+    /// </summary>
+    internal class test
+    {
+    }
+}
