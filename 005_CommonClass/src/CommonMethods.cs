@@ -23,7 +23,7 @@ namespace CommonClass
 
                 dal.CommandExecutor rce = new dal.CommandExecutor("PIController");
                 dal.SpParameters rParams;
-                rParams = new dal.SpParameters(dal.RdbmsType.SQL);
+                rParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 string[] sTables = { "brname" };
 
@@ -56,7 +56,7 @@ namespace CommonClass
 
                 dal.CommandExecutor rce = new dal.CommandExecutor("PIController");
                 dal.SpParameters rParams;
-                rParams = new dal.SpParameters(dal.RdbmsType.SQL);
+                rParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 string[] sTables = { "brname" };
 

@@ -49,7 +49,7 @@ namespace CommonClass.API
                     CommandExecutor Executor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                     DataSet ds = new DataSet();
                     string[] Tables = { "ExamMaster" };
-                    SpParameters parammeter = new SpParameters(RdbmsType.MySql);
+                    SpParameters parammeter = new SpParameters(RdbmsType.SqlServer);
                     parammeter.Add("@AppAccessType", DbType.Int32, ObjAppAccess.AppAccessTypeID, ParameterDirection.Input);
                     parammeter.Add("@SchoolId", DbType.Int32, ObjAppAccess.SchoolId, ParameterDirection.Input);
                     // BRID comes from the Common base and is sent as a string, while the other ids

@@ -54,7 +54,7 @@ namespace CommonClass.API
                 // failure surfaces as an exception here.
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])[Convert.ToString(history.Key)]), true);
 
-                SpParameters pms = new SpParameters(RdbmsType.Sql);
+                SpParameters pms = new SpParameters(RdbmsType.SqlServer);
                 // Declared InputOutput, though only rcode and rmessage are read back afterwards.
                 pms.Add("SPAction", DbType.String, history.ActionName, ParameterDirection.InputOutput);
                 pms.Add("SPMainTableID", DbType.Int32, CommonMethods.DecodeString(history.MainTableID), ParameterDirection.Input);
@@ -134,7 +134,7 @@ namespace CommonClass.API
             {
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])[Convert.ToString(history.Key)]), true);
 
-                SpParameters pms = new SpParameters(RdbmsType.Sql);
+                SpParameters pms = new SpParameters(RdbmsType.SqlServer);
                 pms.Add("SPHistoryType", DbType.String, Convert.ToString(history.HistoryType), ParameterDirection.Input);
                 pms.Add("SPMainTableID", DbType.Int32, CommonMethods.DecodeString(history.MainTableID), ParameterDirection.Input);
                 pms.Add("rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -41,7 +41,7 @@ namespace CommonClass.API
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] Tables = { "AppAccess" };
-                SpParameters parammeter = new SpParameters(RdbmsType.MySql);
+                SpParameters parammeter = new SpParameters(RdbmsType.SqlServer);
                 parammeter.Add("@EnrollmentNo", DbType.String, objLinkupInfo.SId, ParameterDirection.Input);
                 // @Rcode is Int16 here, while CreateAppAccess declares it as Int32.
                 parammeter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

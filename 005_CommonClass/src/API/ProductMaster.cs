@@ -47,7 +47,7 @@ namespace CommonClass.API
             {
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])[Convert.ToString(productMaster.Key)]), true);
 
-                SpParameters pms = new SpParameters(RdbmsType.Sql);
+                SpParameters pms = new SpParameters(RdbmsType.SqlServer);
                 pms.Add("rcode", DbType.Int16, 0, ParameterDirection.Output);
                 pms.Add("rmessage", DbType.String, "", ParameterDirection.Output);
                 DataSet dsList = new DataSet(); string[] tablaNames = { "GetProductList" };
@@ -94,7 +94,7 @@ namespace CommonClass.API
             {
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])[Convert.ToString(productMaster.Key)]), true);
 
-                SpParameters pms = new SpParameters(RdbmsType.Sql);
+                SpParameters pms = new SpParameters(RdbmsType.SqlServer);
                 // The ID is decoded to the integer key before binding. Whatever the decoder yields
                 // for an empty ID is passed straight to the procedure.
                 pms.Add("SPProductID", DbType.Int32, CommonMethods.DecodeString(productMaster.ProductID), ParameterDirection.Input);

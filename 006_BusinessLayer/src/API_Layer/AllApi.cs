@@ -48,7 +48,7 @@ namespace BusinessLayer.API_Layer
                 DataSet ds = new DataSet();
                 string[] tablename = { "LabDetail" };
 
-                SpParameters objspparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objspparam = new SpParameters(RdbmsType.SqlServer);
                 // Whitespace or null Action becomes "GET", so an empty request lists labs.
                 objspparam.Add("@Action", DbType.String, string.IsNullOrWhiteSpace(obj.Action) ? "GET" : obj.Action, ParameterDirection.Input);
                 // Zero ids are sent as 0, not null, so the procedure must treat 0 as "none".

@@ -26,7 +26,7 @@ namespace BusinessLayer.Advertisements.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
 
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
                 spCommand.Add("@StaffMasterId", DbType.Int32, (object)obj.StaffId, ParameterDirection.Input);
                 spCommand.Add("@CreatedBy", DbType.Int32, (object)obj.CreatedBy, ParameterDirection.Input);
@@ -80,7 +80,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
                 spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
                 spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
@@ -149,7 +149,7 @@ namespace BusinessLayer.Advertisements.API
                 Hashtable htSetting = new Hashtable();
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
                 spCommand.Add("@ColumnsList", DbType.String, (object)obj.ColumnsIds, ParameterDirection.Input);
                 spCommand.Add("@AppAccessId", DbType.Int64, (object)obj.AppAccessId, ParameterDirection.Input);
@@ -207,7 +207,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
                 spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
                 spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
@@ -273,7 +273,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
                 spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
                 spCommand.Add("@ClassId", DbType.Int32, (object)obj.ClassId, ParameterDirection.Input);
@@ -467,7 +467,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@BranchId", DbType.String, (object)obj.BranchId, ParameterDirection.Input);
                 // The whole table is sent as one table-valued parameter, so the procedure gets
                 // every student update in a single round trip.
@@ -517,7 +517,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
                 spCommand.Add("@ClassId", DbType.Int32, (object)obj.ClassId, ParameterDirection.Input);
                 spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
@@ -587,7 +587,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbl = { "StudentMaster" };
-                SpParameters spCommand = new SpParameters(RdbmsType.MsSql);
+                SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
                 spCommand.Add("@Action", DbType.String, (object)objStudent.Action, ParameterDirection.Input);
                 spCommand.Add("@ClassId", DbType.Int32, (object)objStudent.ClassId, ParameterDirection.Input);
                 spCommand.Add("@SectionId", DbType.Int32, (object)objStudent.SectionId, ParameterDirection.Input);

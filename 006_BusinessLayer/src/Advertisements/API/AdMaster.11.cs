@@ -28,7 +28,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "Columns List" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
 				spEduOne.Add("@SectionId", DbType.Int32, obj.SectionId, ParameterDirection.Input);
@@ -113,7 +113,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "StudentDetailsLists", "SubjectDateLists" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@BranchId", DbType.Int32, objPrintAdmitBO.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@ClassId", DbType.Int32, objPrintAdmitBO.ClassId, ParameterDirection.Input);
 				// StudentIds is passed as one string. Splitting it into individual ids is left to
@@ -279,7 +279,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "Dashboard", "Detail" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				// The dashboard's Action value is sent as @FilterType. Which values the procedure
 				// accepts is decided by the procedure.
 				spEduOne.Add("@FilterType", DbType.String, obj.Action, ParameterDirection.Input);
@@ -375,7 +375,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "Dashboard", "Detail" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@FilterType", DbType.String, obj.Action, ParameterDirection.Input);
 				spEduOne.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@ClassGroupId", DbType.Int32, obj.ClassGroupId, ParameterDirection.Input);
@@ -458,7 +458,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "Detail" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 				spEduOne.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -505,7 +505,7 @@ namespace BusinessLayer.Advertisements.API
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet dataSetEduOne = new DataSet();
 				string[] tablenames = { "Detail" };
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 				spEduOne.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -550,7 +550,7 @@ namespace BusinessLayer.Advertisements.API
 			{
 				Hashtable htEduOne = new Hashtable();
 				CommandExecutor ctlEduOne = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-				SpParameters spEduOne = new SpParameters(RdbmsType.SQLSERVER);
+				SpParameters spEduOne = new SpParameters(RdbmsType.SqlServer);
 				spEduOne.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
 				spEduOne.Add("@StaffId", DbType.Int32, obj.StaffId, ParameterDirection.Input);
 				// UserIds carries every selected application as one string. Splitting and handling

@@ -32,7 +32,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Tag Master" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@Action", DbType.String, objHashTagDTO.Action, ParameterDirection.Input);
                 // Action is lower-cased before comparison, so "Get", "GET" and "get" behave alike.
                 // A null Action throws here, and the catch turns it into responseCode "0" carrying
@@ -172,7 +172,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Menu Master" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@AppAccessTypeId", DbType.Int32, objParentsAppActiveMenu.AppAccessTypeId, ParameterDirection.Input);
                 sparameter.Add("@SchoolId", DbType.Int32, objParentsAppActiveMenu.SchoolId, ParameterDirection.Input);
                 sparameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -244,7 +244,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Refer Master" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@BranchId", DbType.Int32, objReferMaster.BranchId, ParameterDirection.Input);
                 sparameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sparameter.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -313,7 +313,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Refer Master" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@BranchId", DbType.Int32, objReferMaster.BranchId, ParameterDirection.Input);
                 sparameter.Add("@Title", DbType.String, objReferMaster.Title, ParameterDirection.Input);
                 sparameter.Add("@Descriptions", DbType.String, objReferMaster.Descriptions, ParameterDirection.Input);
@@ -390,7 +390,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Refer Master" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@Id", DbType.Int32, objReferMaster.Id, ParameterDirection.Input);
                 sparameter.Add("@BranchId", DbType.Int32, objReferMaster.BranchId, ParameterDirection.Input);
                 sparameter.Add("@Title", DbType.String, objReferMaster.Title, ParameterDirection.Input);
@@ -462,7 +462,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Referal Code" };
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);
                 sparameter.Add("@Action", DbType.String, objReferalCodeMaster.Action, ParameterDirection.Input);
                 if (objReferalCodeMaster.Action.ToLower() == "get")
                 {
@@ -548,7 +548,7 @@ namespace BusinessLayer.Advertisements.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
 
                 CommandExecutor cmdExec = new CommandExecutor((string)htSetting["ConnectionString"], true);
-                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.MsSql);                
+                dal.SpParameters sparameter = new dal.SpParameters(RdbmsType.SqlServer);                
                 sparameter.Add("@BranchId", DbType.Int32, objReferalCodeUsedUser.BranchId, ParameterDirection.Input);
                 // ReferalCode is sent as given, with no trimming or case change on this side, so
                 // any matching is left to the procedure.

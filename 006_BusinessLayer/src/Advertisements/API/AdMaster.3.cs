@@ -31,7 +31,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Referal Code" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@BranchId", DbType.Int32, objReferalCodeUsedUser.BranchId, ParameterDirection.Input);
                 objParam.Add("@UserId", DbType.Int32, objReferalCodeUsedUser.UserId, ParameterDirection.Input);
@@ -114,7 +114,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Refer Prizes" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Action is passed to the procedure exactly as given, so its casing reaches the
                 // database unchanged even though the branches below compare it in lower case.
@@ -263,7 +263,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Referal Code" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@StudentId", DbType.Int32, objStudentListForShareCode.StudentId, ParameterDirection.Input);
                 // AppAccessId is sent as Int64, while StudentId is sent as Int32.
@@ -336,7 +336,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Referal Code" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@StudentId", DbType.Int32, objStudentListForShareCode.StudentId, ParameterDirection.Input);
                 // StudentIds is passed as one string, exactly as given; the procedure alone
@@ -446,7 +446,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Student Documents List" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@StudentId", DbType.Int32, objStudentDocListMaster.StudentId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objStudentDocListMaster.BranchId, ParameterDirection.Input);
@@ -511,7 +511,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Refer Exam List" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Year", DbType.Int32, objReferExamListMaster.Year, ParameterDirection.Input);
                 objParam.Add("@PrizeType", DbType.String, objReferExamListMaster.PrizeType, ParameterDirection.Input);
@@ -577,7 +577,7 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor objExecutor = new CommandExecutor(((string)settings["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tables = { "Refer Exam List" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Only ExamId is read from the argument.
                 objParam.Add("@ExamId", DbType.Int32, objReferPrizeUserListMaster.ExamId, ParameterDirection.Input);

@@ -34,7 +34,7 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] Table = { "Jobs" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Id", DbType.Int32, obj.Id, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                 parameters.Add("@Title", DbType.String, obj.Title, ParameterDirection.Input);
@@ -132,7 +132,7 @@ namespace BusinessLayer.Advertisements.API
                 // Result sets are mapped by position: index 0 is the attendance result and index 1
                 // is the notification recipient list.
                 string[] Table = { "table 1", "table 2" };
-                SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                 parameters.Add("@Admission", DbType.String, obj.AdmissionNo, ParameterDirection.Input);
                 parameters.Add("@UserId", DbType.Int32, obj.CreatedBy, ParameterDirection.Input);
@@ -169,7 +169,7 @@ namespace BusinessLayer.Advertisements.API
                         objResponse.recordCount = smsNotificatinList.Tables[0].Rows.Count;
                         if(objResponse.recordCount >0)
                         {
-                            SpParameters parameters1 = new SpParameters(RdbmsType.Sqlserver);                            
+                            SpParameters parameters1 = new SpParameters(RdbmsType.SqlServer);                            
                             // ToDate is always sent as DBNull from this path.
                             parameters1.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                             // The first table the helper returned is passed as a table-valued
@@ -215,7 +215,7 @@ namespace BusinessLayer.Advertisements.API
                 // second.
                 string[] Table = { "Columns List", "Documents List" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);                
@@ -296,7 +296,7 @@ namespace BusinessLayer.Advertisements.API
                 hstbl = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor objCmd = new CommandExecutor((string)hstbl["ConnectionString"], true);
 
-                SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
                 // Document and column selections are passed as plain strings. Their separator and
                 // layout are whatever [AssignStudentColumnsForVerification] parses.
@@ -361,7 +361,7 @@ namespace BusinessLayer.Advertisements.API
                 // and 2 is the documents.
                 string[] Table = { "Columns Verification List", "Student Details", "Documents List" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);                
                 parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);                
                 parameters.Add("@StudentId", DbType.Int32, obj.StudentId, ParameterDirection.Input);     
@@ -498,7 +498,7 @@ namespace BusinessLayer.Advertisements.API
                     hstbl = (Hashtable)HttpContext.Current.Application["Setting"];
                     CommandExecutor objCmd = new CommandExecutor((string)hstbl["ConnectionString"], true);
 
-                    SpParameters parameters = new SpParameters(RdbmsType.Sqlserver);
+                    SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                     parameters.AddSQL("@DocumentList", SqlDbType.Structured, dt, ParameterDirection.Input);                    
                     parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                     parameters.Add("@StudentMasterId", DbType.Int32, obj.StudentId, ParameterDirection.Input);

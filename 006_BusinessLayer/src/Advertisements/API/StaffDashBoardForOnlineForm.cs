@@ -51,7 +51,7 @@ namespace BusinessLayer.Advertisements.API
 
                 DataSet dsStudent = new DataSet();
                 string[] sTableName = new string[2] { "Summary", "Deatails" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objStaffDashBoardForOnlineFormBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@UserId", DbType.Int32, objStaffDashBoardForOnlineFormBO.UserId, ParameterDirection.Input);
@@ -140,7 +140,7 @@ namespace BusinessLayer.Advertisements.API
 
                 DataSet dsStudent = new DataSet();
                 string[] sTableName = new string[] { "Summary" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objStaffDashBoardForOnlineFormBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffDashBoardForOnlineFormBO.BranchId, ParameterDirection.Input);

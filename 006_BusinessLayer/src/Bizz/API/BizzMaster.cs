@@ -80,7 +80,7 @@ namespace BusinessLayer.Bizz.API
                 // Only labels for the result tables. Rows below are read by index, not by these
                 // names.
                 string[] tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // Actions are matched case-insensitively, but @Action carries the caller's
                 // original spelling. A null Action throws on ToLower and the call reports code
@@ -259,7 +259,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
                 {
@@ -354,7 +354,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // Only "save" adds the click details. Any other action calls the procedure with
                 // just @Action and the output parameters.
@@ -400,7 +400,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
                 {
@@ -537,7 +537,7 @@ namespace BusinessLayer.Bizz.API
                 // Table 0 is read as corner advertisements and table 1 as full-screen popups,
                 // matching these labels.
                 string[] tables = { "For Corner Advertisement", "For FullScreen Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
                 {
@@ -722,7 +722,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Bizz.AdvertiseClickCount" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // As with offer clicks, only "save" sends the click details.
                 if (objBizzMasterBO.Action.ToLower() == "save")
@@ -764,7 +764,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ClickCount", "DateWise" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objBizzMasterBO.FromDate))
                 {
@@ -949,7 +949,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ClickCount", "DateWise" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objBizzMasterBO.FromDate))
                 {
@@ -1103,7 +1103,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // ShopId is sent for every action, so get lists the advertisements of that shop.
                 param.Add("@ShopId", DbType.Int32, objBizzMasterBO.ShopId, ParameterDirection.Input);
@@ -1213,7 +1213,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "For Corner Advertisement", "For FullScreen Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
 
                 // Get filters by SchoolId. Save relies only on the MenuId/SchoolId pairs in
@@ -1308,7 +1308,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "For Corner Advertisement", "For FullScreen Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -1371,7 +1371,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
                 {
@@ -1522,7 +1522,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // Get and deactivate both filter by BranchId. Only deactivate sends an Id.
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
@@ -1632,7 +1632,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Distributor List" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // Deactivate needs Id. Get lists by BranchId with a null Id.
                 if (objBizzMasterBO.Action.ToLower() == "get" || objBizzMasterBO.Action.ToLower() == "deactivate")
@@ -1747,7 +1747,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1847,7 +1847,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign Advertisement" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objBizzMasterBO.DistributionDate))
                 {
@@ -1964,7 +1964,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ClickCount", "DateWise" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objBizzMasterBO.FromDate))
                 {
@@ -2046,7 +2046,7 @@ namespace BusinessLayer.Bizz.API
                 CommandExecutor db = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ClickCount", "DateWise" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objBizzMasterBO.Action, ParameterDirection.Input);
                 // The request's AssignId is sent as @Id.
                 param.Add("@Id", DbType.Int32, objBizzMasterBO.AssignId, ParameterDirection.Input);

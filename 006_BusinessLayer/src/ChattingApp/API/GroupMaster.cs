@@ -39,7 +39,7 @@ namespace BusinessLayer.ChattingApp.API
                 {
                 "Category Master"
                 };
-                SpParameters prams1 = new SpParameters(RdbmsType.MsSql);
+                SpParameters prams1 = new SpParameters(RdbmsType.SqlServer);
                 prams1.Add("@Action", DbType.String, objGroupMaster.Action, ParameterDirection.Input);
                 prams1.Add("@GroupId", DbType.Int32, objGroupMaster.GroupId, ParameterDirection.Input);
                 prams1.Add("@MemberType", DbType.String, objGroupMaster.MemberType, ParameterDirection.Input);

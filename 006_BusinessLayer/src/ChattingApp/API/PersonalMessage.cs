@@ -40,7 +40,7 @@ namespace BusinessLayer.ChattingApp.API
                 {
                 "Category Master"
                 };
-                SpParameters prams1 = new SpParameters(RdbmsType.MsSql);
+                SpParameters prams1 = new SpParameters(RdbmsType.SqlServer);
                 prams1.Add("@Action", DbType.String, objPersonalMessage.Action, ParameterDirection.Input);
                 prams1.Add("@Msg", DbType.String, objPersonalMessage.Message, ParameterDirection.Input);
                 prams1.Add("@SenderType", DbType.String, objPersonalMessage.SenderType, ParameterDirection.Input);
@@ -112,7 +112,7 @@ namespace BusinessLayer.ChattingApp.API
                 {
                 "ChatsList"
                 };
-                SpParameters prams1 = new SpParameters(RdbmsType.MsSql);
+                SpParameters prams1 = new SpParameters(RdbmsType.SqlServer);
                 prams1.Add("@StaffMasterId", DbType.String, objPersonalMessage.SenderId, ParameterDirection.Input);
                 prams1.Add("@SectionId", DbType.Int32, objPersonalMessage.SectionId, ParameterDirection.Input);
                 prams1.Add("@ClassId", DbType.Int32, objPersonalMessage.ClassId, ParameterDirection.Input);

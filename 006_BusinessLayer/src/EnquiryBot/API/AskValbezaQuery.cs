@@ -64,7 +64,7 @@ namespace BusinessLayer.EnquiryBot.API
                 DataSet dsOutParams = new DataSet();
                 string[] outName = new string[] { "Question Master" };
 
-                SpParameters objParamater = new SpParameters(RdbmsType.Mssql);
+                SpParameters objParamater = new SpParameters(RdbmsType.SqlServer);
                 objParamater.Add("@SchoolId", DbType.Int32, objAskValbezaQueryBO.SchoolId, ParameterDirection.Input);
                 objParamater.Add("@BranchId", DbType.Int32, objAskValbezaQueryBO.BranchId, ParameterDirection.Input);
                 objParamater.Add("@Question", DbType.String, objAskValbezaQueryBO.Question, ParameterDirection.Input);

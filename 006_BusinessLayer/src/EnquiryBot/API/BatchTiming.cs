@@ -60,7 +60,7 @@ namespace BusinessLayer.EnquiryBot.API
                 DataSet dsOutParams = new DataSet();
                 string[] outName = new string[] { "Batch Timing" };
 
-                SpParameters objParamater = new SpParameters(RdbmsType.Mssql);
+                SpParameters objParamater = new SpParameters(RdbmsType.SqlServer);
                 objParamater.Add("@Action", DbType.String, objBatchTimingBO.Action, ParameterDirection.Input);
                 objParamater.Add("@BranchId", DbType.Int32, objBatchTimingBO.BranchId, ParameterDirection.Input);
                 // StudentId is passed as a string, not Int32, unlike BranchId.

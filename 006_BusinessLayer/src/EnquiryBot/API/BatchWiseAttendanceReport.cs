@@ -47,7 +47,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor oCommandExecutor = new dal.CommandExecutor((String)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 String[] tablename = new string[] { "Subject Batch Master" };
-                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer2005);
+                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 parms.Add("@Action", System.Data.DbType.String, objBatchWiseAttendanceReportBO.Action, System.Data.ParameterDirection.Input);
                 // Action "date" (in any letter case) selects a date-range report, and every other
                 // value selects a subject report. A null Action throws here and falls into the

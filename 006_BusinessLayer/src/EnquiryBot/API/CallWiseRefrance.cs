@@ -56,7 +56,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Call Wise Refrance" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 p.Add("@Action", DbType.String, objCallWiseRefranceBO.Action, ParameterDirection.Input);
 
@@ -285,7 +285,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Call Wise Refrance" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 p.Add("@Action", DbType.String, objCallWiseRefranceBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objCallWiseRefranceBO.BranchId, ParameterDirection.Input);
@@ -407,7 +407,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Call Wise Refrance" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 p.Add("@Action", DbType.String, objCallWiseRefranceBO.Action, ParameterDirection.Input);
 
@@ -540,7 +540,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "TopicList" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objTopicListBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objTopicListBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objTopicListBO.SchoolId, ParameterDirection.Input);
@@ -635,7 +635,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "CallStatusList" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objCallStatusBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objCallStatusBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objCallStatusBO.SchoolId, ParameterDirection.Input);
@@ -717,7 +717,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Priority list" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objPriorityListBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objPriorityListBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objPriorityListBO.SchoolId, ParameterDirection.Input);
@@ -798,7 +798,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Lead Stage list" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objLeadStageBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objLeadStageBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objLeadStageBO.SchoolId, ParameterDirection.Input);
@@ -877,7 +877,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign FollowUp" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objAssignFollowUpBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objAssignFollowUpBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objAssignFollowUpBO.SchoolId, ParameterDirection.Input);
@@ -1001,7 +1001,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign FollowUp" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objAssignFollowUpBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objAssignFollowUpBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objAssignFollowUpBO.SchoolId, ParameterDirection.Input);
@@ -1093,7 +1093,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign FollowUp" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objAssignFollowUpBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objAssignFollowUpBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objAssignFollowUpBO.SchoolId, ParameterDirection.Input);
@@ -1186,7 +1186,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor exec = new dal.CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Assign FollowUp" };
-                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters p = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objAssignFollowUpBO.Action, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objAssignFollowUpBO.BranchId, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objAssignFollowUpBO.SchoolId, ParameterDirection.Input);

@@ -56,7 +56,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "Evaluation Criteria" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objEvaluationFormBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objEvaluationFormBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objEvaluationFormBO.SchoolId, ParameterDirection.Input);
@@ -178,7 +178,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "EValuation Grae List" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objEvaluationFormBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objEvaluationFormBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objEvaluationFormBO.SchoolId, ParameterDirection.Input);
@@ -280,7 +280,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "Staff details" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objEvaluationFormBO.Action, ParameterDirection.Input);
                 
                 objSpParameters.Add("@BranchId", DbType.Int32, objEvaluationFormBO.BranchId, ParameterDirection.Input);
@@ -360,7 +360,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "Evaluation Window" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objEvaluationFormBO.Action, ParameterDirection.Input);
                 if (objEvaluationFormBO.Action.ToLower() == "save" || objEvaluationFormBO.Action.ToLower() == "update")
                 {
@@ -580,7 +580,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "Staff Criteria details" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", DbType.Int32, objEvaluationFormBO.StaffId, ParameterDirection.Input);
                 objSpParameters.Add("@DurationId", DbType.Int32, objEvaluationFormBO.DurationId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -641,7 +641,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor myExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dsEvaluationReport = new DataSet();
                 string[] tableNameList = { "Evaluation Criteria" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objEvaluationFormBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objEvaluationFormBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objEvaluationFormBO.SchoolId, ParameterDirection.Input);

@@ -54,7 +54,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor cmdExec = new CommandExecutor((string)connectionStrings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] resultTables = new string[] { "Question Master" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objReferOurSchoolBO.Action, ParameterDirection.Input);
                 // Every branch adds the same set of parameter names, so the procedure always
                 // receives a full argument list. A new parameter has to be added to all three

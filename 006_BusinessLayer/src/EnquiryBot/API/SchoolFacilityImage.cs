@@ -52,7 +52,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor cmdExec = new CommandExecutor((string)connectionStrings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] resultTables = new string[] { "Question Master" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSchoolFacilityImageBO.Action, ParameterDirection.Input);
                 // All branches send the same parameter names. Keep them aligned when adding one.
                 if ((objSchoolFacilityImageBO.Action.ToLower() == "save") || (objSchoolFacilityImageBO.Action.ToLower() == "update"))

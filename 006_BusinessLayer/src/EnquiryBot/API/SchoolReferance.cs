@@ -52,7 +52,7 @@ namespace BusinessLayer.EnquiryBot.API
                 CommandExecutor cmdExec = new CommandExecutor((string)connectionStrings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] resultTables = new string[] { "School Referance" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSchoolReferanceBO.Action, ParameterDirection.Input);
                 // The save and update branches do not add the same names: save sends @ReferDate
                 // and not @AdmissionDate, update sends @AdmissionDate and not @ReferDate, while

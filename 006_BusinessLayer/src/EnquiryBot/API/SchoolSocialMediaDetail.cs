@@ -62,7 +62,7 @@ namespace BusinessLayer.EnquiryBot.API
                 DataSet dsOutParams = new DataSet();
                 string[] outName = new string[] { "Question Master" };
 
-                SpParameters objParamater = new SpParameters(RdbmsType.Mssql);
+                SpParameters objParamater = new SpParameters(RdbmsType.SqlServer);
                 objParamater.Add("@Action", DbType.String, objSchoolSocialMediaDetailBO.Action, ParameterDirection.Input);                
                 // Comparison is case-insensitive; a null Action throws and is reported as "Data
                 // Not Available".

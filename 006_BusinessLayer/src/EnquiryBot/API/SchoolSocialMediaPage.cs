@@ -64,7 +64,7 @@ namespace BusinessLayer.EnquiryBot.API
                 // Tables[0] by index.
                 string[] outName = new string[] { "Question Master" };   
 
-                SpParameters objParamater = new SpParameters(RdbmsType.Mssql);
+                SpParameters objParamater = new SpParameters(RdbmsType.SqlServer);
                 objParamater.Add("@Action", DbType.String, objSchoolSocialMediaPageBO.Action, ParameterDirection.Input);
                 // Action is compared case-insensitively. A null Action throws
                 // NullReferenceException here, which the catch turns into "Data Not Available".

@@ -59,7 +59,7 @@ namespace BusinessLayer.EnquiryBot.API
                 DataSet dsOutParams = new DataSet();
                 string[] outName = new string[] { "Admission from " };
 
-                SpParameters objParamater = new SpParameters(RdbmsType.Mssql);
+                SpParameters objParamater = new SpParameters(RdbmsType.SqlServer);
                 objParamater.Add("@BatchTimingIds", DbType.String, objStudentAdmissionFormBO.BatchTimingIds, ParameterDirection.Input);
                 objParamater.Add("@StudentId", DbType.Int32, objStudentAdmissionFormBO.StudentId, ParameterDirection.Input);
                 objParamater.Add("@BranchId", DbType.Int32, objStudentAdmissionFormBO.BranchId, ParameterDirection.Input);

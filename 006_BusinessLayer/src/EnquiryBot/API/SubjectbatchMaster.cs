@@ -44,7 +44,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor oCommandExecutor = new dal.CommandExecutor((String)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 String[] tablename = new string[] { "Subject Batch Master" };
-                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer2005);
+                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 parms.Add("@Action", System.Data.DbType.String, objSubjectbatchMasterBO.Action, System.Data.ParameterDirection.Input);
                 // Action is compared case-insensitively. Save and update share one parameter
                 // block, and the two differ only in BatchId and IsActive. A null Action throws and
@@ -206,7 +206,7 @@ namespace BusinessLayer.EnquiryBot.API
                 dal.CommandExecutor oCommandExecutor = new dal.CommandExecutor((String)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 String[] tablename = new string[] { "Student Batch Relation" };
-                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer2005);
+                dal.SpParameters parms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 parms.Add("@Action", System.Data.DbType.String, objSubjectbatchMasterBO.Action, System.Data.ParameterDirection.Input);
                 if (objSubjectbatchMasterBO.Action.ToLower() == "assign")
                 {

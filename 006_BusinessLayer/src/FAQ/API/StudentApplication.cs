@@ -56,7 +56,7 @@ namespace BusinessLayer.FAQ.API
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "StudentApplication Table" };
                 SpParameters spParam;
-                spParam = new SpParameters(RdbmsType.Sql);
+                spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@Action", DbType.String, objStudentApplicationBO.Action, ParameterDirection.Input);
                 // Each branch adds the full parameter set, with DBNull for the unused ones, so the

@@ -45,7 +45,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string strCit = Convert.ToString(((Hashtable)ws.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor cmdExecutor = new CommandExecutor(strCit, true);
                 string[] tablenames = { "AcidWiseSibbling" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@SchoolId", DbType.Int32, objAcidWiseSibblingBO.SchoolId, ParameterDirection.Input);
                 spParam.Add("@StudentId", DbType.Int32, objAcidWiseSibblingBO.StudentId, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -118,7 +118,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string strCit = Convert.ToString(((Hashtable)ws.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor cmdExecutor = new CommandExecutor(strCit, true);
                 string[] tablenames = { "AcidWiseSibbling" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@StudentId", DbType.Int32, objAcidWiseSibblingBO.StudentId, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

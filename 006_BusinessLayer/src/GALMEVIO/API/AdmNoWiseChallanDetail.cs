@@ -53,7 +53,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dt = new DataTable();
                 CommandExecutor obj = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "CashSummary" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objAdmNoWiseChallanDetailBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@AdmissionNo", DbType.String, objAdmNoWiseChallanDetailBO.AdmissionNo, ParameterDirection.Input);
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -128,7 +128,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dt = new DataTable();
                 CommandExecutor obj = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "CashSummary" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objAdmNoWiseChallanDetailBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@AdmissionNo", DbType.String, objAdmNoWiseChallanDetailBO.AdmissionNo, ParameterDirection.Input);
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -51,7 +51,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string conStr = Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor objCmd = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "BranchMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 // Action is passed through unchanged, so the procedure decides which query runs.
                 objParams.Add("@Action", DbType.String, objAdmitCardExamMasterBO.Action, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objAdmitCardExamMasterBO.BranchId, ParameterDirection.Input);
@@ -135,7 +135,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string conStr = Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor objCmd = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "Exam Master" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objAdmitCardExamMasterBO.Action, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objAdmitCardExamMasterBO.BranchId, ParameterDirection.Input);
                 

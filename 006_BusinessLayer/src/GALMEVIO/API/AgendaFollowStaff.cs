@@ -45,7 +45,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] stDataSetName = { "AssignedMomAgenda" };
 
-                objSpParam = new SpParameters(RdbmsType.SQLServer);
+                objSpParam = new SpParameters(RdbmsType.SqlServer);
                 objSpParam.Add("@Action", DbType.String, objGetFollowUpListBO.Action, ParameterDirection.Input);
 
                 // Branch and agenda ids are sent only for "get". Any other action passes just

@@ -45,7 +45,7 @@ namespace BusinessLayer.GALMEVIO.API
                 
                 CommandExecutor obj = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "AgendaWiseReport" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objAgendaWiseReportBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@AgendaId", DbType.Int32, objAgendaWiseReportBO.AgendaId, ParameterDirection.Input);
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -52,7 +52,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // whatever it is called.
                 string[] TableNames = { "AssignedMomAgenda" };
 
-                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @Action is always sent as given, with no case change. Only the branch choice
                 // below ignores case, so "Save" and "save" both take the save path. Any other
                 // value sends just @Action and the two output parameters.

@@ -78,7 +78,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is passed through unchanged. For an Action other than "get" or "save",
                 // only @Action and the two output parameters reach the procedure.
                 objSpParameters.Add("@Action", DbType.String, objAssignConcessionBO.Action, ParameterDirection.Input);
@@ -213,7 +213,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objAssignConcessionBO.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAssignConcessionBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@CurrentClassId", DbType.Int32, objAssignConcessionBO.CurrentClassId, ParameterDirection.Input);
@@ -302,7 +302,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objAssignConcessionBO.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAssignConcessionBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@CurrentClassId", DbType.Int32, objAssignConcessionBO.CurrentClassId, ParameterDirection.Input);
@@ -373,7 +373,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objAssignConcessionBO.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAssignConcessionBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@CurrentClassId", DbType.Int32, objAssignConcessionBO.CurrentClassId, ParameterDirection.Input);
@@ -482,7 +482,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAssignConcessionBO.Action, ParameterDirection.Input);
 
                 string isActive = "";

@@ -41,7 +41,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAssignConcessionBO.Action, ParameterDirection.Input);
 
                 // The rows are built for every Action, so assignConcessionList must be non-null
@@ -121,7 +121,7 @@ namespace BusinessLayer.GALMEVIO.API
                 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionStr, true);
                 string[] tables = { "AssignConcession" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAssignConcessionBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAssignConcessionBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objAssignConcessionBO.CurrentClassId, ParameterDirection.Input);

@@ -44,7 +44,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // this only works inside an ASP.NET request with that setting loaded.
                 string connectionstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor objcmdExecutor = new CommandExecutor(connectionstring, true);
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAssignConcessionToStudentBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAssignConcessionToStudentBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@ConcessionId", DbType.Int32, objAssignConcessionToStudentBO.ConcessionId, ParameterDirection.Input);

@@ -87,7 +87,7 @@ namespace BusinessLayer.GALMEVIO.API
 			{
 				string connectionstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
 				CommandExecutor objcmdExecutor = new CommandExecutor(connectionstring, true);
-				SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+				SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 				objSpParameters.Add("@BranchId", DbType.Int32, objAssignFeeGroupToStudentBO.BranchId, ParameterDirection.Input);
 				objSpParameters.Add("@StudentId", DbType.Int32, objAssignFeeGroupToStudentBO.StudentId, ParameterDirection.Input);
 				objSpParameters.Add("@FeeGroupId", DbType.Int32, objAssignFeeGroupToStudentBO.FeeGroupId, ParameterDirection.Input);
@@ -129,7 +129,7 @@ namespace BusinessLayer.GALMEVIO.API
 				DataSet ds = new DataSet();
 				string[] tableNames = new string[] { "Student Data Hold" };
 
-				SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+				SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 				// Column order and types must match the table type the procedure expects, because
 				// rows are added by position below.
 				DataTable dt = new DataTable();
@@ -215,7 +215,7 @@ namespace BusinessLayer.GALMEVIO.API
 				string connectionstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
 				CommandExecutor objcmdExecutor = new CommandExecutor(connectionstring, true);
 
-				SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+				SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 				objSpParameters.Add("@HoldType", DbType.String, objStudentHoldTypeBO.HoldType, ParameterDirection.Input);
 				objSpParameters.Add("@Label", DbType.String, objStudentHoldTypeBO.Label, ParameterDirection.Input);
 				objSpParameters.Add("@GroupType", DbType.String, objStudentHoldTypeBO.GroupType, ParameterDirection.Input);

@@ -66,7 +66,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "AssignOptionalFee"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAssignOptionalFeeBO.Action, ParameterDirection.Input);
                 string text = "";
                 // ToLower makes the action match regardless of case; a null Action throws here and
@@ -192,7 +192,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "AssignOptionalFee"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAssignOptionalFeeBO.Action, ParameterDirection.Input);
                 string text = "";
                 if (objAssignOptionalFeeBO.Action.ToLower() == "get")
@@ -298,7 +298,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "AssignOptionalFee"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 foreach (AssignOptionalFeeList item in objAssignOptionalFeeBO.assignOptionalFeeList)
                 {
                     dtCompare.Rows.Add(item.BranchId, item.MonthValue, item.FeeId, item.StudentId, item.IsActive);

@@ -47,7 +47,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 db.CommandExecutor objCommandExecutor = new db.CommandExecutor(connectionString, true);
 
-                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SQL);
+                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SqlServer);
 
                 objSpParameter.Add("@BranchId", DbType.Int32, objAssignRouteToStudentBO.BranchId, ParameterDirection.Input);
                 objSpParameter.Add("@StudentId", DbType.Int32, objAssignRouteToStudentBO.StudentId, ParameterDirection.Input);

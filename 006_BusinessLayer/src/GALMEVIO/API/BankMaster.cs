@@ -52,7 +52,7 @@ namespace BusinessLayer.GALMEVIO.API
                 db.CommandExecutor objCommandExecutor = new db.CommandExecutor(connectionString, true);
 
                 String[] arrTableNames = { "BankMaster" };
-                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SQL);
+                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SqlServer);
 
                 objSpParameter.Add("@Action", DbType.String, objBankMasterBO.Action, ParameterDirection.Input);
                 objSpParameter.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -114,7 +114,7 @@ namespace BusinessLayer.GALMEVIO.API
                 db.CommandExecutor objCommandExecutor = new db.CommandExecutor(connectionString, true);
 
                 String[] arrTableNames = { "BankMaster" };
-                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SQL);
+                db.SpParameters objSpParameter = new db.SpParameters(db.RdbmsType.SqlServer);
 
                 objSpParameter.Add("@Action", DbType.String, objBankMasterBO.Action, ParameterDirection.Input);
                 // A null Action throws on ToLower and is reported as responseCode "0".

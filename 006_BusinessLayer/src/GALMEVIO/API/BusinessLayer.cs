@@ -56,7 +56,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] TableNames = { "BranchMaster" };
 
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@BranchId", DbType.Int32, objGetSchoolCalenderBO.BranchId, ParameterDirection.Input);
                 param.Add("@StaffCategoryId", DbType.Int32, objGetSchoolCalenderBO.StaffCategoryId, ParameterDirection.Input);
@@ -170,7 +170,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] TableNames = { "AgendaFollowUp" };
 
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Id", DbType.Int32, objGetUpdateDeleteFollowUpBO.Id, ParameterDirection.Input);
                 param.Add("@Action", DbType.String, objGetUpdateDeleteFollowUpBO.Action, ParameterDirection.Input);
                 
@@ -310,7 +310,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] TableNames = { "MeetingAgenda" };
 
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Id", DbType.Int32, objGetUpdateDeleteAgendaBO.Id, ParameterDirection.Input);
                 param.Add("@Action", DbType.String, objGetUpdateDeleteAgendaBO.Action, ParameterDirection.Input);
 

@@ -55,7 +55,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // index 0, not by name.
                 strTableNames[0] = "BranchMaster";
 
-                SpParameters pList = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters pList = new SpParameters(RdbmsType.SqlServer);
                 pList.Add("@Action", DbType.String, objCertificateRecordsBO.Action, ParameterDirection.Input);
                 pList.Add("@BranchId", DbType.Int32, objCertificateRecordsBO.BranchId, ParameterDirection.Input);
                 pList.Add("@ClassId", DbType.Int32, objCertificateRecordsBO.ClassId, ParameterDirection.Input);

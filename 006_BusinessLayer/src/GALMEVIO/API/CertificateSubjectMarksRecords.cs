@@ -51,7 +51,7 @@ namespace BusinessLayer.GALMEVIO.API {
                 // index 0, not by name.
                 strTableNames[0] = "BranchMaster";
 
-                SpParameters pList = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters pList = new SpParameters(RdbmsType.SqlServer);
                 pList.Add("@Action", DbType.String, objCertificateSubjectMarksRecordsBO.Action, ParameterDirection.Input);
                 pList.Add("@BranchId", DbType.Int32, objCertificateSubjectMarksRecordsBO.BranchId, ParameterDirection.Input);
                 pList.Add("@ClassId", DbType.Int32, objCertificateSubjectMarksRecordsBO.ClassId, ParameterDirection.Input);

@@ -49,7 +49,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] TableNames = { "ContactNoDetails" };
 
-                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @CompanyMasterId is sent for every action, including unrecognised ones.
                 parmList.Add("@CompanyMasterId", DbType.Int32, objSaveGetContactDetailsBO.CompanyMasterId, ParameterDirection.Input);
                 parmList.Add("@Action", DbType.String, objSaveGetContactDetailsBO.Action, ParameterDirection.Input);

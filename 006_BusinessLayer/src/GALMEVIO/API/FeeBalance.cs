@@ -70,7 +70,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -147,7 +147,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -238,7 +238,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -313,7 +313,7 @@ namespace BusinessLayer.GALMEVIO.API
                     // are sent as strings and converted by the server.
                     dtClassIdList.Rows.Add(prod.ClassId, prod.SectionId, prod.Row);
                 }
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // BranchIds is sent as a string under @BranchId, unlike the Int32 BranchId the
                 // other methods use.
                 reqParameters.Add("@BranchId", System.Data.DbType.String, objFeeBalanceBO.BranchIds, System.Data.ParameterDirection.Input);
@@ -390,7 +390,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -456,7 +456,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);                             
                 reqParameters.Add("@StaffId", System.Data.DbType.Int32, objFeeBalanceBO.StaffId, System.Data.ParameterDirection.Input);                              
                 reqParameters.Add("@MonthOrderFrom", System.Data.DbType.Int32, objFeeBalanceBO.MonthOrderFrom, System.Data.ParameterDirection.Input);          
@@ -530,7 +530,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Header","StudentFeeStatement","Receipt"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@StudentId", System.Data.DbType.Int32, objFeeBalanceBO.StudentId, System.Data.ParameterDirection.Input);
@@ -604,7 +604,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Header","StudentFeeStatement","Receipt"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@Action", System.Data.DbType.String, objFeeBalanceBO.Action, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
@@ -681,7 +681,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "ReceiptCounts"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
@@ -758,7 +758,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "ReceiptCountsDetails","Total"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Action", System.Data.DbType.String, objFeeBalanceBO.Action, System.Data.ParameterDirection.Input);
@@ -849,7 +849,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "ReceiptCountsDetails","Total"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@StudentId", System.Data.DbType.Int32, objFeeBalanceBO.StudentId, System.Data.ParameterDirection.Input);
 
 
@@ -959,7 +959,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "StudentRecord"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1020,7 +1020,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "StudentRecord"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
@@ -1080,7 +1080,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1144,7 +1144,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1207,7 +1207,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@MonthOrderFrom", System.Data.DbType.Int32, objFeeBalanceBO.MonthOrderFrom, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@MonthOrderTo", System.Data.DbType.Int32, objFeeBalanceBO.MonthOrderTo, System.Data.ParameterDirection.Input);
@@ -1268,7 +1268,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
@@ -1326,7 +1326,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1419,7 +1419,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1496,7 +1496,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.AddSQL("@ClassIdList", SqlDbType.Structured, dtClassIdList, ParameterDirection.Input);
@@ -1571,7 +1571,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     studentChallanTable.Rows.Add(prod.StudentId, prod.Challan);
                 }
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.AddSQL("@StudentChallanList", SqlDbType.Structured, studentChallanTable, ParameterDirection.Input);
@@ -1634,7 +1634,7 @@ namespace BusinessLayer.GALMEVIO.API
                     "StudentList"
                 };
 
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Challan", System.Data.DbType.String, objFeeBalanceBO.Challan, System.Data.ParameterDirection.Input);
@@ -1693,7 +1693,7 @@ namespace BusinessLayer.GALMEVIO.API
                     "StudentList"
                 };
 
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -1748,7 +1748,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "StudentList"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@SchoolId", System.Data.DbType.Int32, objFeeBalanceBO.SchoolId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -1803,7 +1803,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "StudentList"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 reqParameters.Add("@Action", System.Data.DbType.String, objFeeBalanceBO.Action, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@BranchId", System.Data.DbType.Int32, objFeeBalanceBO.BranchId, System.Data.ParameterDirection.Input);
                 reqParameters.Add("@ClassId", System.Data.DbType.Int32, objFeeBalanceBO.ClassId, System.Data.ParameterDirection.Input);
@@ -1860,7 +1860,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "FeeBalance", "ResponseTable"
                 };
-                var reqParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                var reqParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 var tableNamesstudent = new string[]
                 {
                     "StudentList"

@@ -58,7 +58,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appraisal Form" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objFeeBalanceSMSBO.BranchId, ParameterDirection.Input);
 
                 parameters.Add("@SchoolId", DbType.Int32, objFeeBalanceSMSBO.SchoolId, ParameterDirection.Input);
@@ -146,7 +146,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appraisal Form" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objFeeBalanceSMSBO.BranchId, ParameterDirection.Input);
 
                 parameters.Add("@SchoolId", DbType.Int32, objFeeBalanceSMSBO.SchoolId, ParameterDirection.Input);
@@ -232,7 +232,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appraisal Form" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objFeeBalanceSMSBO.BranchId, ParameterDirection.Input);
 
                 parameters.Add("@ClassId", DbType.Int32, objFeeBalanceSMSBO.ClassId, ParameterDirection.Input);
@@ -330,7 +330,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // "Count" and the second "CountDetails". Tables[0] and Tables[1] below rely on
                 // that order.
                 string[] TableName = { "Count", "CountDetails" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objFeeBalanceSMSBO.BranchId, ParameterDirection.Input);
 
                 parameters.Add("@ClassId", DbType.Int32, objFeeBalanceSMSBO.ClassId, ParameterDirection.Input);

@@ -64,7 +64,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // reads by index. Table 0 must hold the student and branch rows and table 1 the
                 // fee lines, whatever the names say.
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -199,7 +199,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -316,7 +316,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -437,7 +437,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "GameEventList" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
                 // Admno is sent as a single string here. GameEventsCertificateNew instead sends
@@ -551,7 +551,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -687,7 +687,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "GameEventList" };
 
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
                 // AddSQL is used here because a structured, table-valued parameter needs SqlDbType
                 // rather than DbType.
@@ -785,7 +785,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
                 pra.Add("@StudentId", DbType.Int32, objFeeCertificateBO.StudentId, ParameterDirection.Input);
@@ -906,7 +906,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
                 pra.Add("@StudentId", DbType.Int32, objFeeCertificateBO.StudentId, ParameterDirection.Input);
                 pra.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -966,7 +966,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeCertificate", "ShiftStreamandSubject" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
 
@@ -1110,7 +1110,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 // No @Action is sent to Fee.FeeCertificateGalnebex.
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -1222,7 +1222,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeDetails", "FeeCertificate" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);
@@ -1395,7 +1395,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable resultTable = new DataTable();
                 CommandExecutor cmdExec = new CommandExecutor(strConnectionString, true);
                 string[] myTables = new string[] { "FeeCertificate", "ShiftStreamandSubject" };
-                SpParameters pra = new SpParameters(RdbmsType.MSSql);
+                SpParameters pra = new SpParameters(RdbmsType.SqlServer);
 
                 pra.Add("@Action", DbType.String, objFeeCertificateBO.Action, ParameterDirection.Input);
                 pra.Add("@BranchId", DbType.Int32, objFeeCertificateBO.BranchId, ParameterDirection.Input);

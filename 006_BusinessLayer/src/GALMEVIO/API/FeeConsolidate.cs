@@ -56,7 +56,7 @@ namespace BusinessLayer.GALMEVIO.API
                     "NewTbl"
                 };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeConsolidateBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objFeeConsolidateBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SecId", DbType.Int32, objFeeConsolidateBO.SecId, ParameterDirection.Input);
@@ -241,7 +241,7 @@ namespace BusinessLayer.GALMEVIO.API
                         );
                 }
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeConsolidateBO.Action, ParameterDirection.Input);
 
 
@@ -371,7 +371,7 @@ namespace BusinessLayer.GALMEVIO.API
                     "NewTbl"
                 };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeConsolidateBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objFeeConsolidateBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SecId", DbType.Int32, objFeeConsolidateBO.SecId, ParameterDirection.Input);

@@ -58,7 +58,7 @@ namespace BusinessLayer.GALMEVIO.API
 					"Fee Counter Report",
 					"Extra Total"
 				};
-				SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+				SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 				spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
 				spParameters.Add("@PaymentMode", DbType.String, objFeeCounterReportBO.PaymentMode, ParameterDirection.Input);
 				spParameters.Add("@Status", DbType.String, objFeeCounterReportBO.Status, ParameterDirection.Input);
@@ -465,7 +465,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Fee Counter Report"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -595,7 +595,7 @@ namespace BusinessLayer.GALMEVIO.API
                     "ClassWise",
                     "SectionWise"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
                 // ClassId and SectionId are sent as they are, even when the action may not need
@@ -733,7 +733,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Fee Counter Report"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objFeeCounterReportBO.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
@@ -865,7 +865,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Fee Counter Report"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
                 // Both dates are sent as "" if either one is "", so a range is sent only when both
@@ -987,7 +987,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Fee Counter Report"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFeeCounterReportBO.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
                 // Any Action other than "pageload" or "monthwise" adds no @ClassId, @SectionId or
@@ -1100,7 +1100,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     "Total Student"
                 };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objFeeCounterReportBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -55,7 +55,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] strTableName = { "Fee Group" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@Action", DbType.String, objFeeGroupBO.Action, ParameterDirection.Input);
                 string FeeGroup ="";
                 string IsActive = "";
@@ -234,7 +234,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] strTableName = { "Fee Group" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@Action", DbType.String, objFeeGroupBO.Action, ParameterDirection.Input);
                 string FeeGroup = "";
                 string IsActive = "";
@@ -413,7 +413,7 @@ namespace BusinessLayer.GALMEVIO.API
                 
                 string[] strTableName = { "Fee Group" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 // BranchId is sent as String here, while GetFeeGroupDetail sends it as Int32.
                 objSpPara.Add("@BranchId", DbType.String, objFeeGroupBO.BranchId, ParameterDirection.Input);
@@ -482,7 +482,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] strTableName = { "Fee Group" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 objSpPara.Add("@BranchId", DbType.String, objFeeGroupBO.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -544,7 +544,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] strTableName = { "Fee Group" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 objSpPara.Add("@BranchId", DbType.String, objFeeGroupBO.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

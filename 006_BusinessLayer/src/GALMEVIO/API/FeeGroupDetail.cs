@@ -41,7 +41,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htb["ConnectionString"].ToString(), true);
                 string[] strTableName = { "AnySummary" };
 
-                SpParameters objSpPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@BranchId", DbType.Int32, objFeeGroupDetailBO.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@CurrentClassId", DbType.Int32, objFeeGroupDetailBO.CurrentClassId, ParameterDirection.Input);
                 objSpPara.Add("@FeeGroupId", DbType.Int32, objFeeGroupDetailBO.FeeGroupId, ParameterDirection.Input);

@@ -44,7 +44,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsBranchDetail = new DataSet();
                 string[] arrBranchDetailTablesName = { "FeeStructure" };
-                SpParameters objBranchDetailParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objBranchDetailParam = new SpParameters(RdbmsType.SqlServer);
                 objBranchDetailParam.Add("@BranchId", DbType.Int32, objFeeIDNameBO.BranchId, ParameterDirection.Input);
                 objBranchDetailParam.Add("@StudentId", DbType.Int32, objFeeIDNameBO.StudentId, ParameterDirection.Input);
                 objBranchDetailParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -122,7 +122,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsBranchDetail = new DataSet();
                 string[] arrBranchDetailTablesName = { "FeeStructure" };
-                SpParameters objBranchDetailParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objBranchDetailParam = new SpParameters(RdbmsType.SqlServer);
                 objBranchDetailParam.Add("@SchoolId", DbType.Int32, objFeeIDNameBO.SchoolId, ParameterDirection.Input);
                 objBranchDetailParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objBranchDetailParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -122,7 +122,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Fee MonthMaster" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Action", DbType.String, objFeeMonthMasterBO.Action, ParameterDirection.Input);
                 string months = "";
@@ -252,7 +252,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Fee Cycle Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@SchoolId", DbType.Int32, objFeeMonthMasterBO.SchoolId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -329,7 +329,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Fee Cycle Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@CycleMasterId", DbType.Int32, objFeeMonthMasterBO.CycleMasterId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -387,7 +387,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Fee Cycle Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@CycleMasterId", DbType.Int32, objFeeMonthMasterBO.CycleMasterId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -446,7 +446,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Fee Cycle Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@CycleMasterId", DbType.Int32, objFeeMonthMasterBO.CycleMasterId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -536,7 +536,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     studentIdBulkTable.Rows.Add(student.studentId);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.AddSQL("@studentIdBulk", SqlDbType.Structured, studentIdBulkTable, ParameterDirection.Input);
                 objParam.Add("@ClassId", DbType.Int32, objFeeMonthMasterBO.ClassId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -613,7 +613,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string[] tblNames = { "Fee Cycle Master" };
                 DataTable studentIdBulkTable = new DataTable();
 
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@ClassId", DbType.Int32, objFeeMonthMasterBO.ClassId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@SectionId", DbType.Int32, objFeeMonthMasterBO.SectionId, ParameterDirection.Input);
@@ -689,7 +689,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     selectedListTable.Rows.Add(student.studentId, student.receiptNo);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.AddSQL("@selectedList", SqlDbType.Structured, selectedListTable, ParameterDirection.Input);
                 objParam.Add("@ClassId", DbType.Int32, objFeeMonthMasterBO.ClassId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
@@ -756,7 +756,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string[] tblNames = { "Fee Cycle Master" };
                 DataTable studentIdBulkTable = new DataTable();
 
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@ClassId", DbType.Int32, objFeeMonthMasterBO.ClassId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@SectionId", DbType.Int32, objFeeMonthMasterBO.SectionId, ParameterDirection.Input);
@@ -824,7 +824,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string[] tblNames = { "Student Details", "Bill Details", "Bill Total" };
                 DataTable studentIdBulkTable = new DataTable();
 
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@StudentId", DbType.Int32, objFeeMonthMasterBO.StudentId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@ReceiptNo", DbType.Int32, objFeeMonthMasterBO.ReceiptNo, ParameterDirection.Input);
@@ -916,7 +916,7 @@ namespace BusinessLayer.GALMEVIO.API
                 {
                     selectedListTable.Rows.Add(student.studentId, student.receiptNo);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.AddSQL("@selectedList", SqlDbType.Structured, selectedListTable, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objFeeMonthMasterBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -984,7 +984,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Salary MonthMaster" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Action", DbType.String, objFeeMonthMasterBO.Action, ParameterDirection.Input);
                 int branchId = 0;
@@ -1065,7 +1065,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tblNames = { "Multiple Month Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 DataTable OtherDetails = new DataTable();
                 // Column order and types here must match the server table type, because rows are
                 // bound by position.

@@ -130,7 +130,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 // ToLower makes the check case-insensitive, so "Save" and "SAVE" also build the
                 // full parameter set. Any other action sends only @Action and the two output
@@ -260,7 +260,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -367,7 +367,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -467,7 +467,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -572,7 +572,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -691,7 +691,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -822,7 +822,7 @@ namespace BusinessLayer.GALMEVIO.API
                 MultiFeePay.Columns.Add("Chequedate");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -973,7 +973,7 @@ namespace BusinessLayer.GALMEVIO.API
                 MultiFeePay.Columns.Add("MonthId");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -1093,7 +1093,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -1229,7 +1229,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -1357,7 +1357,7 @@ namespace BusinessLayer.GALMEVIO.API
               
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "OtherFeeSave" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 // A null SaveFee list throws here and returns "0"; an empty one sends an empty
                 // table.
@@ -1420,7 +1420,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -1536,7 +1536,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDiscountDetails.Columns.Add("FeeAmount");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 // A null StudentDiscountQueue throws and returns "0"; an empty one sends an empty
                 // table.
@@ -1602,7 +1602,7 @@ namespace BusinessLayer.GALMEVIO.API
                 FeeSaveDetails.Columns.Add("Balance");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 if (objFeeSaveMasterBO.Action.ToLower() == "save")
                 {
@@ -1708,7 +1708,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "table1" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 
                 objParams.Add("@Action", DbType.String, objFeeSaveMasterBO.Action, ParameterDirection.Input);
                 // Each numeric input passes through GetIntOrDefault, so the procedure gets 0
@@ -1773,7 +1773,7 @@ namespace BusinessLayer.GALMEVIO.API
                 AdvanceFeeDetails.Columns.Add("Remarks");
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "FeeSaveMaster" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 // A null AdvanceFeeDetailsType throws and returns "0"; an empty list sends an
                 // empty table.
                 foreach (var item in objFeeSaveMasterBO.AdvanceFeeDetailsType)
@@ -1878,7 +1878,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // Tables are read by index, not by these names. If the procedure returns fewer
                 // than two result sets, Tables[1] throws and the catch returns "0".
                 string[] pDSNames = { "StudentDetail", "Fee Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);             
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);             
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@StudentId", DbType.Int32, objFeeSaveMasterBO.StudentId, ParameterDirection.Input);
                 objParams.Add("@AdmissionNo", DbType.String, objFeeSaveMasterBO.AdmissionNo, ParameterDirection.Input);
@@ -1950,7 +1950,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // Read by index; a procedure that returns fewer than three result sets makes
                 // Tables[2] throw.
                 string[] pDSNames = { "StudentDetail", "Fee Detail", "Total Fee" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@StudentId", DbType.Int32, objFeeSaveMasterBO.StudentId, ParameterDirection.Input);
                 objParams.Add("@AdvanceId", DbType.Int32, objFeeSaveMasterBO.AdvanceId, ParameterDirection.Input);
@@ -2023,7 +2023,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string HostConStr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "Fee Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objFeeSaveMasterBO.ClassId, ParameterDirection.Input);
                 objParams.Add("@SectionId", DbType.Int32, objFeeSaveMasterBO.SectionId, ParameterDirection.Input);
@@ -2104,7 +2104,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string HostConStr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "Fee Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@AdvanceId", DbType.Int32, objFeeSaveMasterBO.AdvanceId, ParameterDirection.Input);
                 objParams.Add("@DeletedBy", DbType.Int32, objFeeSaveMasterBO.DeletedBy, ParameterDirection.Input);
@@ -2169,7 +2169,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string HostConStr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "Fee Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objFeeSaveMasterBO.FromDate))
                 {
@@ -2248,7 +2248,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // Read by index; a procedure that returns fewer than two result sets makes
                 // Tables[1] throw.
                 string[] pDSNames = { "Head Wise Detail", "Fee Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objFeeSaveMasterBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objFeeSaveMasterBO.ClassId, ParameterDirection.Input);
                 objParams.Add("@SectionId", DbType.Int32, objFeeSaveMasterBO.SectionId, ParameterDirection.Input);
@@ -2321,7 +2321,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string HostConStr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor ObjExecutor = new CommandExecutor(HostConStr, true);
                 string[] pDSNames = { "Advance Detail" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 DataTable AdvanceIds = new DataTable();
                 // One untyped, string column bound by position. Duplicate AdvanceIds are sent as
                 // duplicate rows, since nothing here removes them. A null AdvancePromotionType

@@ -84,7 +84,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal", "Paid" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 // The lower-cased comparison lets "GetFeeSlip" and "GETFEESLIP" both send the
@@ -279,7 +279,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "StudentDetails", "FeeDetails" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 // Unlike most methods here, the three keys are sent for every action, not only for
                 // "getfeeslip".
@@ -401,7 +401,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -546,7 +546,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -694,7 +694,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -852,7 +852,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 objParameters.Add("@BranchId", DbType.Int32, objFeeSlipBO.BranchId, ParameterDirection.Input);
                 objParameters.Add("@Receiptno", DbType.Int32, objFeeSlipBO.Receiptno, ParameterDirection.Input);
@@ -999,7 +999,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 // The table is sent only for the "getfeeslip" action. For any other action the
                 // procedure receives only @Action and the two outputs.
@@ -1153,7 +1153,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal", "MultiModeFee" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -1326,7 +1326,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -1467,7 +1467,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -1614,7 +1614,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtData = new DataTable();
                 CommandExecutor objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 string[] strtables = { "FeeDetails", "FeeSlip" };
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 objParameters.Add("@Action", DbType.String, objFeeSlipBO.Action, ParameterDirection.Input);
                 if (objFeeSlipBO.Action.ToLower() == "getfeeslip")
                 {
@@ -1774,7 +1774,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(connStr, true);
                 string[] tableNames = { "FeeDetails", "FeeSlip", "FeeTotal" };
 
-                SpParameters objParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParameters = new SpParameters(RdbmsType.SqlServer);
                 // No @Action is sent to this procedure. All five scalar inputs go on every call,
                 // so a zero ClassId or SectionId reaches the procedure as zero rather than being
                 // left out.

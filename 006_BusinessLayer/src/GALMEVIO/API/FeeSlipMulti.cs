@@ -59,7 +59,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor ce = new CommandExecutor(strDBConnectionString, true);
                 string[] tableList = new string[] { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objFeeSlipMultiBO.Action, ParameterDirection.Input);
                 // Branch, receipt and student are sent only for the "getfeeslip" action, matched
                 // case-insensitively. Any other action sends just @Action and the outputs. A null
@@ -221,7 +221,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor ce = new CommandExecutor(strDBConnectionString, true);
                 string[] tableList = new string[] { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                     param.Add("@BranchId", DbType.Int32, objFeeSlipMultiBO.BranchId, ParameterDirection.Input);
                     param.Add("@ClassId", DbType.Int32, objFeeSlipMultiBO.ClassId, ParameterDirection.Input);
                     param.Add("@FeeGroupId", DbType.Int32, objFeeSlipMultiBO.FeeGroupId, ParameterDirection.Input);
@@ -370,7 +370,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor ce = new CommandExecutor(strDBConnectionString, true);
                 string[] tableList = new string[] { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 // @Action and @StudentIdList are sent in addition to the class-bill parameters.
                 // All values go through unchanged, including nulls from the BO.
                 param.Add("@Action", DbType.String, objFeeSlipMultiBO.Action, ParameterDirection.Input);
@@ -522,7 +522,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor ce = new CommandExecutor(strDBConnectionString, true);
                 string[] tableList = new string[] { "FeeDetails", "FeeSlip", "FeeTotal" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objFeeSlipMultiBO.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objFeeSlipMultiBO.BranchId, ParameterDirection.Input);
                 param.Add("@QuarterId", DbType.Int32, objFeeSlipMultiBO.Quarter, ParameterDirection.Input);

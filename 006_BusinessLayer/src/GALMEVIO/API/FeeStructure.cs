@@ -41,7 +41,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "Fee Structure" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFeeStructureBO.Action, ParameterDirection.Input);
 
                 string feeName = "";
@@ -241,7 +241,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "Fee Structure" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFeeStructureBO.Action, ParameterDirection.Input);
 
                 string feeName = "";
@@ -394,7 +394,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "Fee Structure" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFeeStructureBO.Action, ParameterDirection.Input);
                 if (objFeeStructureBO.Action.ToLower() == "save")
                 {
@@ -524,7 +524,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "tbl_OtherChallan" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFeeStructureBO.Action, ParameterDirection.Input);
                 if (objFeeStructureBO.Action.ToLower() == "cancelchallan")
                 {
@@ -563,7 +563,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "Fee Structure" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFeeStructureBO.Action, ParameterDirection.Input);
                 if (objFeeStructureBO.Action.ToLower() == "save")
                 {
@@ -695,7 +695,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet dataSetResult = new DataSet();  //THIS DataSetResult IS USED IN CommandExecutor Class For Fetching The RESULT  FROM STORE PROCEDURE. DO NOT USE dataSet AS PARAMETER
                 string[] tablesName = { "Fee Structure" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objFeeStructureBO.SchoolId, ParameterDirection.Input);
 
 

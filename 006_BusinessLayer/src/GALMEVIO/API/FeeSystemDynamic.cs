@@ -152,7 +152,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] sTable = new string[1] { "FeeHeadCombine" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@Action", DbType.String, objFeeHeadCombine.Action, ParameterDirection.Input);
                 // A missing CombineHeadId, ClassId, IsActive or CreatedBy is sent as 0.
@@ -234,7 +234,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] sTable = new string[1] { "FENSALIOInstallmentMapping" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", DbType.String, objFENSALIOInstallmentMapping.Action, ParameterDirection.Input);
                 // The mapping id is taken from CombineHeadId, so callers must put the mapping id
                 // there.
@@ -312,7 +312,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] sTable = new string[3] { "PaymentGetwayReport", "Studentfees", "Studentfeesdetails" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 // A missing Studentid is sent as 0.
                 spParam.Add("@StudentId", DbType.String, GetIntOrDefault(responseObjData.Studentid), ParameterDirection.Input);
 
@@ -391,7 +391,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] sTable = new string[1] { "StudentStatus" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 DataTable StudentData = new DataTable();
 

@@ -48,7 +48,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] stDataSetName = { "FinalReport" };
 
-                objSpParam = new SpParameters(RdbmsType.SQLServer);
+                objSpParam = new SpParameters(RdbmsType.SqlServer);
                 objSpParam.Add("@BranchId", DbType.Int32, objFinalReportBO.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@ClassId", DbType.Int32, objFinalReportBO.ClassId, ParameterDirection.Input);
                 objSpParam.Add("@SectionId", DbType.Int32, objFinalReportBO.SectionId, ParameterDirection.Input);

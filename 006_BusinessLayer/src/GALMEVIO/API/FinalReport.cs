@@ -53,7 +53,7 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] sTable = new string[1] { "FinalReport" };
                 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
               
                 spParam.Add("@BranchId", DbType.Int32, objFinalReportBO.BranchId, ParameterDirection.Input);                             
                 spParam.Add("@ClassId", DbType.Int32, objFinalReportBO.ClassId, ParameterDirection.Input);

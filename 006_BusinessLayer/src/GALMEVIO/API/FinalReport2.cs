@@ -79,7 +79,7 @@ namespace BusinessLayer.GALMEVIO.API
                 }
                 CommandExecutor obj = new CommandExecutor(conStr, true);
                 string[] tableNames = new string[] { "FinalReport2" };
-                SpParameters objParams = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 // Structured parameter: the whole DataTable goes to the procedure as one
                 // table-valued argument.
                 objParams.AddSQL("@FinalReport", SqlDbType.Structured, objtable , ParameterDirection.Input);

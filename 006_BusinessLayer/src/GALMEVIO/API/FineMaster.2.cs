@@ -47,7 +47,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 DataSet dsFine = new DataSet();
                 string[] stDataSetName = { "Fine Master" };
-                objSpParam = new SpParameters(RdbmsType.SQLServer);
+                objSpParam = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParam.Add("@Action", DbType.String, objFineMasterBO.Action, ParameterDirection.Input);
 

@@ -70,7 +70,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] sTable = new string[1] { "Fine Master" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", DbType.String, objFineMasterBO.Action, ParameterDirection.Input);
 
                 // These zeros are what reach the procedure when fineMasterList is empty.

@@ -48,7 +48,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 DataSet dsFine = new DataSet();
                 string[] stDataSetName = { "Fine Setting" };
-                objSpParam = new SpParameters(RdbmsType.SQLServer);
+                objSpParam = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParam.Add("@Action", DbType.String, objFineSettingBO.Action, ParameterDirection.Input);
 

@@ -47,7 +47,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] stDataSetName = { "GenerateExcel" };
 
-                objSpParam = new SpParameters(RdbmsType.SQLServer);
+                objSpParam = new SpParameters(RdbmsType.SqlServer);
                 objSpParam.Add("@BranchId", DbType.Int32, objGenerateExcelBO.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@FeegroupId", DbType.Int32, objGenerateExcelBO.FeegroupId, ParameterDirection.Input);
                 objSpParam.Add("@QuaterId", DbType.Int32, objGenerateExcelBO.QuaterId, ParameterDirection.Input);

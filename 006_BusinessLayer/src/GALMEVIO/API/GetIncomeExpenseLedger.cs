@@ -54,7 +54,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // later reads them by position, so Tables[0] holds transactions and Tables[1]
                 // holds categories.
                 string[] name = new string[] { "BSStationaryList", "CategoryList" };
-                SpParameters sparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
                 sparam.Add("@BranchId", DbType.Int32, objIncomeExpenseLedgerBO.BranchId, ParameterDirection.Input);
                 // Dates arrive as day-month-year and are sent as year-month-day strings. Any other
                 // input shape makes ParseExact throw, and the catch block reports it.
@@ -176,7 +176,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dt = new DataTable();
                 CommandExecutor executor = new CommandExecutor(strConn, true);
                 string[] name = new string[] { "BSStationaryList", "CategoryList" };
-                SpParameters sparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
                 sparam.Add("@BranchId", DbType.Int32, objIncomeExpenseLedgerBO.BranchId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objIncomeExpenseLedgerBO.Todate))
                 {

@@ -55,7 +55,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor commandExecuter = new CommandExecutor(_connectionString, true);
 
                 string[] tableNames = {"StudentMedicalHistory"};
-                SpParameters prmCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters prmCollection = new SpParameters(RdbmsType.SqlServer);
                 prmCollection.Add("@BranchId", System.Data.DbType.Int32, objTreatmentReportBO.BranchId, System.Data.ParameterDirection.Input);
 
              
@@ -154,7 +154,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor commandExecuter = new CommandExecutor(_connectionString, true);
 
                 string[] tableNames = { "StudentMedicalHistory" };
-                SpParameters prmCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters prmCollection = new SpParameters(RdbmsType.SqlServer);
                 prmCollection.Add("@BranchId", System.Data.DbType.Int32, objTreatmentReportBO.BranchId, System.Data.ParameterDirection.Input);
                 prmCollection.Add("@StudentId", System.Data.DbType.Int32, objTreatmentReportBO.StudentId, System.Data.ParameterDirection.Input);
                 prmCollection.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);

@@ -117,7 +117,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The names are handed to the executor, but results are read back only by
                 // position, so Tables[0] is the first result set the procedure returns.
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -225,7 +225,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connection, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
                 Parms.Add("@ClassId", DbType.Int32, objHeadWiseSummaryBO.ClassId, ParameterDirection.Input);
@@ -305,7 +305,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -379,7 +379,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -473,7 +473,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // table is discarded with the rest.
                 String[] Tables = { "HeadWiseSummary", "StudentList", "Fee", "Total", "Recepit", "Dates" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchselectedValues", DbType.String, objHeadWiseSummaryBO.BranchselectedValues, ParameterDirection.Input);
@@ -568,7 +568,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "HeadWiseSummary", "StudentList", "Fee", "Total", "Recepit" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchselectedValues", DbType.String, objHeadWiseSummaryBO.BranchselectedValues, ParameterDirection.Input);
@@ -654,7 +654,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "Concession" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchselectedValues", DbType.String, objHeadWiseSummaryBO.BranchselectedValues, ParameterDirection.Input);
@@ -713,7 +713,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "Concession" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.String, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -770,7 +770,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -856,7 +856,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -922,7 +922,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 DataSet ds = new DataSet();
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int32, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -987,7 +987,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "HeadWiseSummary", "StudentList", "Fee", "Total", "Recepit" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchselectedValues", DbType.String, objHeadWiseSummaryBO.BranchselectedValues, ParameterDirection.Input);
@@ -1075,7 +1075,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "HeadWiseSummary", "StudentList", "Fee", "Total", "Recepit" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int16, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -1137,7 +1137,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "HeadWiseSummary", "StudentList", "Fee", "Total", "Recepit" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int16, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -1195,7 +1195,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "HeadWiseSummary" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.Int16, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -1253,7 +1253,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 String[] Tables = { "Concession" };
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@BranchId", DbType.String, objHeadWiseSummaryBO.BranchId, ParameterDirection.Input);
@@ -1310,7 +1310,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@Action", DbType.String, objHeadWiseSummaryBO.Action, ParameterDirection.Input);
@@ -1385,7 +1385,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@Action", DbType.String, objHeadWiseSummaryBO.Action, ParameterDirection.Input);
@@ -1451,7 +1451,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ObjCommandExecutor = new CommandExecutor(connectionString, true);
 
                 String[] Tables = { "HeadWiseSummary" };
-                SpParameters Parms = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters Parms = new SpParameters(RdbmsType.SqlServer);
 
 
                 Parms.Add("@Action", DbType.String, objHeadWiseSummaryBO.Action, ParameterDirection.Input);
@@ -1531,7 +1531,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 CommandExecutor executor = new CommandExecutor(connectionString, true);
                 string[] tables = { "HeadWiseSummary" };
-                SpParameters parameters = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 DataTable dt = new DataTable();
                 // Columns added by name only are string columns, so Rows.Add stores every field as
                 // text. SQL Server matches a table-valued parameter's columns by position, not by

@@ -44,7 +44,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string strCit = Convert.ToString(((Hashtable)ws.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor cmdExecutor = new CommandExecutor(strCit, true);
                 string[] tablenames = { "RouteWiseCollection" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objHostelRouteWiseCollectionBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@ClassId", DbType.Int32, objHostelRouteWiseCollectionBO.ClassId, ParameterDirection.Input);
                 spParam.Add("@SecId", DbType.Int32, objHostelRouteWiseCollectionBO.SectionId, ParameterDirection.Input);
@@ -112,7 +112,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The table name is only the DataSet label; the result is always read as
                 // Tables[0].
                 string[] tablenames = { "RouteWiseCollection" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objHostelRouteWiseCollectionBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@Month", DbType.Int32, objHostelRouteWiseCollectionBO.Month, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -163,7 +163,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string strCit = Convert.ToString(((Hashtable)ws.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor cmdExecutor = new CommandExecutor(strCit, true);
                 string[] tablenames = { "RouteWiseCollection" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objHostelRouteWiseCollectionBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@ClassId", DbType.Int32, objHostelRouteWiseCollectionBO.ClassId, ParameterDirection.Input);
                 spParam.Add("@SecId", DbType.Int32, objHostelRouteWiseCollectionBO.SectionId, ParameterDirection.Input);

@@ -43,7 +43,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The label "RouteWiseCollection" is shared with the other reports and has no
                 // effect, since the code reads Tables[0].
                 string[] tablenames = { "RouteWiseCollection" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objHostelStudentDailyAttendanceBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -94,7 +94,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string strCit = Convert.ToString(((Hashtable)ws.Current.Application["Setting"])["ConnectionString"]);
                 CommandExecutor cmdExecutor = new CommandExecutor(strCit, true);
                 string[] tablenames = { "RouteWiseCollection" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 // Action goes in as DbType.String, so a null Action is sent as a null parameter
                 // value.
                 spParam.Add("@Action", DbType.String, objHostelStudentDailyAttendanceBO.Action, ParameterDirection.Input);

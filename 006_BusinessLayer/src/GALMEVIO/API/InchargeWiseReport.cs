@@ -54,7 +54,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // This needs a live HttpContext. Called outside a web request, it fails, and the
                 // catch below turns that into code "0".
                 _htstng = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
-                SpParameters objpara = new SpParameters(RdbmsType.SqlServer2000);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
 
 
                 objpara.Add("@BranchId", DbType.Int32, objInchargeWiseReportBO.BranchId, ParameterDirection.Input);
@@ -128,7 +128,7 @@ namespace BusinessLayer.GALMEVIO.API
                 _htstng = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(_htstng["ConnectionString"]), true);
                 DataSet dsResponse = new DataSet();
-                SpParameters objpara = new SpParameters(RdbmsType.SqlServer2000);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@BranchId", DbType.Int32, objInchargeWiseReportBO.BranchId, ParameterDirection.Input);
                 objpara.Add("@StaffInchargeId", DbType.Int32, objInchargeWiseReportBO.StaffInchargeId, ParameterDirection.Input);
                 // StaffId is sent as a string, not an int, so the procedure receives whatever text

@@ -49,7 +49,7 @@ namespace BusinessLayer.GALMEVIO.API
                 _htstng = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(_htstng["ConnectionString"]), true);
                 DataSet ds = new DataSet();
-                SpParameters objpara = new SpParameters(RdbmsType.SqlServer2000);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@Action", DbType.String, objIncomeExpenseCategoryBO.Action, ParameterDirection.Input);
                 string CategoryName = "";
                 string IsActive = "";

@@ -62,7 +62,7 @@ namespace BusinessLayer.GALMEVIO.API
                 _htstng = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(_htstng["ConnectionString"]), true);
                 DataSet ds = new DataSet();
-                SpParameters objpara = new SpParameters(RdbmsType.SqlServer2000);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@Action", DbType.String, objIncomeExpenseHeadBO.Action, ParameterDirection.Input);
                 string HeadName = "";
                 string IsActive = "";
@@ -242,7 +242,7 @@ namespace BusinessLayer.GALMEVIO.API
                 _htstng = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(_htstng["ConnectionString"]), true);
                 DataSet ds = new DataSet();
-                SpParameters objpara = new SpParameters(RdbmsType.SqlServer2000);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@Action", DbType.String, objIncomeExpenseHeadBO.Action, ParameterDirection.Input);
 
                 objpara.Add("@BranchId", DbType.Int32, incomeExpenseHeadList.BranchId, ParameterDirection.Input);

@@ -45,7 +45,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 #region "Input Parameters"
 
@@ -283,7 +283,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
 
                 if (objIncomeExpenseTransactionBO.Action.ToLower() == "get")
                 {
@@ -378,7 +378,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
 
 
                 if (objIncomeExpenseTransactionBO.Action.ToLower() == "get")
@@ -478,7 +478,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
 
 
                 if (objIncomeExpenseTransactionBO.Action.ToLower() == "get")
@@ -567,7 +567,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 #region "Input Parameters"
 
@@ -675,7 +675,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 #region "Input Parameters"
 
@@ -932,7 +932,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
 
                 spsInput.Add("@BranchId", DbType.Int32, objIncomeExpenseTransactionBO.BranchId, ParameterDirection.Input);
 
@@ -995,7 +995,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Schoolid", DbType.Int32, objIncomeExpenseTransactionBO.Schoolid, ParameterDirection.Input);
                 spsInput.Add("@BranchId", DbType.Int32, objIncomeExpenseTransactionBO.BranchId, ParameterDirection.Input);
 
@@ -1083,7 +1083,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 if (objIncomeExpenseTransactionBO.Action.ToLower() == "get")
                 {
@@ -1158,7 +1158,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 #region "Input Parameters"
 
@@ -1402,7 +1402,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
 
                 spsInput.Add("@Action", DbType.String, objIncomeExpenseTransactionBO.Action, ParameterDirection.Input);
                 spsInput.Add("@BranchId", DbType.Int16, objIncomeExpenseTransactionBO.BranchId, ParameterDirection.Input);
@@ -1460,7 +1460,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor objFacultyType = new CommandExecutor(htApplicationSetting["ConnectionString"].ToString(), true);
                 DataSet dsAssessmentType = new DataSet();
                 string[] sTableNameAssessmentType = new string[] { "Income Expense" };
-                SpParameters spsInput = new SpParameters(RdbmsType.MsSql);
+                SpParameters spsInput = new SpParameters(RdbmsType.SqlServer);
                 spsInput.Add("@BranchId", DbType.Int16, objIncomeExpenseTransactionBO.BranchId, ParameterDirection.Input);
                 spsInput.Add("@ReceiptNo", DbType.String, objIncomeExpenseTransactionBO.ReceiptNo, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objIncomeExpenseTransactionBO.Date))

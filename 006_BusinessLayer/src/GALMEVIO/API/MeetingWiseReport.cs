@@ -36,7 +36,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 string[] TableNames = { "MeetingWiseReport" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objMeetingWiseReportBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@AssignToId", DbType.Int32, objMeetingWiseReportBO.AssignToId, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

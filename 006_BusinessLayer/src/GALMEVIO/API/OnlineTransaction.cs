@@ -32,7 +32,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@Action", DbType.String, objOnlineTransactionBO.Action, ParameterDirection.Input);
                 spParam.Add("@StudentId", DbType.String, objOnlineTransactionBO.StudentId, ParameterDirection.Input);

@@ -39,7 +39,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable ht = new Hashtable();
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tbNames = new string[] { "SaveStaffOtherFee" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@Action", System.Data.DbType.String, objOtherFeeSaveBO.Action, System.Data.ParameterDirection.Input);
                 if(objOtherFeeSaveBO.Action.ToLower()=="save")
                 {

@@ -36,7 +36,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 string[] TableNames = { "PayablePaidBalance" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objPayablePaidBalanceBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@FromMonth", DbType.Int32, objPayablePaidBalanceBO.FromMonth, ParameterDirection.Input);
                 spParam.Add("@ToMonth", DbType.Int32, objPayablePaidBalanceBO.ToMonth, ParameterDirection.Input);
@@ -90,7 +90,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 string[] TableNames = { "PayablePaidBalClasswise" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objPayablePaidBalanceBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@ClassId", DbType.Int32, objPayablePaidBalanceBO.ClassId, ParameterDirection.Input);
                 spParam.Add("@FromMonth", DbType.Int32, objPayablePaidBalanceBO.FromMonth, ParameterDirection.Input);
@@ -145,7 +145,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 string[] TableNames = { "PayableReportDPS" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objPayablePaidBalanceBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@FeeGroupId", DbType.Int32, objPayablePaidBalanceBO.FeeGroupId, ParameterDirection.Input);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -36,7 +36,7 @@ namespace BusinessLayer.GALMEVIO.API
                 htbolSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor((string)htbolSetting["ConnectionString"], true);
                 string[] TableNames = { "PersonWiseReport" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objPersonWiseReportBO.BranchId, ParameterDirection.Input);
                 spParam.Add("@AssignTo", DbType.Int32, objPersonWiseReportBO.AssignTo, ParameterDirection.Input);
              

@@ -59,7 +59,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // students and table 1 is the subject dates. Code below reads the tables by index,
                 // so reordering the result sets in the procedure breaks the mapping.
                 string[] dtArray = { "StudentDetailsList", "SubjectDateList" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objPrintAdmitBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objPrintAdmitBO.ClassId, ParameterDirection.Input);
                 // StudentId is sent as a string, unlike the other integer keys, and it is also
@@ -167,7 +167,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataTable dtblError = new DataTable();
                 CommandExecutor commandExecutor = new CommandExecutor(stringFromHashtable, true);
                 string[] dtArray = { "StudentDetailsList", "SubjectDateList" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objPrintAdmitBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objPrintAdmitBO.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objPrintAdmitBO.SectionId, ParameterDirection.Input);

@@ -40,7 +40,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor commandExecutor = new CommandExecutor(stringFromHashtable, true);
                 DataSet dataSet2 = new DataSet();
                 string[] dtArray = { "Fee Group" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objPriorityNumberBO.Action, ParameterDirection.Input);
                 int priorityNumber = 0;
                 int isActive = 0;

@@ -40,7 +40,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable hashtable = new Hashtable();
                 string stringFromHashtable = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor commandExecutor = new CommandExecutor(stringFromHashtable, true);
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // A null list throws and returns "0". An empty list still calls the procedure,
                 // passing an empty table.
                 foreach (PreviousBalanceList previousBalanceList in objPromotePreviousBalBO.objectPreviousBalanceList)

@@ -44,7 +44,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor commandExecutor = new CommandExecutor(stringFromHashtable, true);
                 DataSet dataSet2 = new DataSet();
                 string[] dtArray = { "FeeGroup" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objReceiptCancelDetailsBO.Action, ParameterDirection.Input);
                 int branchId = 0;
                 int receiptno = 0;

@@ -80,7 +80,7 @@ namespace BusinessLayer.GALMEVIO.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tbNames = new string[] { "BranchMaster", "ClassSection" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@SchoolId", System.Data.DbType.Int32, objSchoolDetailsBO.SchoolId, System.Data.ParameterDirection.Input);
                 spParameters.Add("@Session", System.Data.DbType.String, GetStringOrDbNull(objSchoolDetailsBO.Session), System.Data.ParameterDirection.Input);
                 spParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);

@@ -43,7 +43,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataSet ds = new DataSet();
              
                 string[] tbNames = new string[] { "SecurityRefund" };
-                        dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                        dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@Action", System.Data.DbType.String, objSecurityRefundBO.Action, System.Data.ParameterDirection.Input);
                 if (objSecurityRefundBO.Action.ToLower() == "save")
                 {

@@ -25,7 +25,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor = new CommandExecutor(ConnectionString, true);
                 DataSet dsOutput = new DataSet();
                 string[] strFromTable = { "Slc" };
-                var objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                var objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objSlcBO.Action, ParameterDirection.Input);
 
                 string SRNNumber = "";

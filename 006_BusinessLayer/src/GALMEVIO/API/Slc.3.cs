@@ -35,7 +35,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataSet ds = new DataSet();
 
                 string[] tablenames = { "Slc" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", DbType.Int32, objSlcBO.BranchId, ParameterDirection.Input);
                 // ClassId is sent as a string here but as Int32 to the website procedure below.
@@ -153,7 +153,7 @@ namespace BusinessLayer.GALMEVIO.API
                 DataSet ds = new DataSet();
 
                 string[] tablenames = { "Slc" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objSlcBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objSlcBO.BranchId, ParameterDirection.Input);

@@ -27,7 +27,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor exec = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] strTableNames = new string[] { "Slc" };
-                SpParameters pList = new SpParameters(RdbmsType.MsSql);
+                SpParameters pList = new SpParameters(RdbmsType.SqlServer);
                 pList.Add("@Action", DbType.String, objSlcBO.Action, ParameterDirection.Input);
                 string SRNNumber = "";
                 string ChallanNo = "";

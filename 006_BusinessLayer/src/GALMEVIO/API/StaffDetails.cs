@@ -49,7 +49,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 string[] TableNames = { "MessageBySchool" };
 
-                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters parmList = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @Action is sent unchanged. Only the branch test ignores case, and an unknown
                 // action sends no parameters beyond this one and the outputs.
                 parmList.Add("@Action", DbType.String, objSaveGetStaffDetailsBO.Action, ParameterDirection.Input);

@@ -30,7 +30,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // reads them by index 0 to 4, so the procedure must return exactly these five sets
                 // in this order: record, ledger, fee months, fee items, payable summary.
                 String[] _arrTableName = { "StudentRecord", "StudentLedger", "FeeMonths", "StudentFee" ,"PayableList" };
-                SpParameters sp = new SpParameters(RdbmsType.Sql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objStudentFeeBO.Action, ParameterDirection.Input);
                 // The action is compared case-insensitively here. Any other action sends only
                 // @Action and the two output parameters, so the procedure must treat the remaining
@@ -238,7 +238,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable hstInput = new Hashtable();
                 CommandExecutor cmd = new CommandExecutor((System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"] as string, true);
                 String[] _arrTableName = { "StudentRecord" };
-                SpParameters sp = new SpParameters(RdbmsType.Sql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 // This report sends branch, school, action and date range only. No student filter
                 // is passed, so it covers all cancelled receipts of the branch in that range.
                 sp.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
@@ -336,7 +336,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmd = new CommandExecutor((System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"] as string, true);
                 DataSet ds = new System.Data.DataSet();
                 String[] _arrTableName = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.Sql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 // The action is passed unchanged. Only the exact lowercase "get" reads a slip. Any
                 // other value, including "Get", takes the update path and writes the supplied

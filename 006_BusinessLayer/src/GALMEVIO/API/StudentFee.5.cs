@@ -32,7 +32,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // "0" with the exception text.
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableName = { "RemarksPending" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlOffice);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 // The Action check below is an exact, case-sensitive match. Any value other than
                 // "Get" or "Delete" sends only @Action and the two output parameters to the
@@ -144,7 +144,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable Htin = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableName = { "StudentRecord", "StudentLedger", "FeeMonths", "StudentFee", "PayableList" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlOffice);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objStudentFeeBO.Action, ParameterDirection.Input);
 
                 // ToLower makes the match case-insensitive. A null Action throws here, and the
@@ -350,7 +350,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 String[] TableName = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlOffice);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.Int32, objStudentFeeBO.StudentId, ParameterDirection.Input);
@@ -416,7 +416,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable Htin = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableName = { "StudentRecord", "StudentLedger", "FeeMonths", "StudentFee", "PayableList" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlOffice);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objStudentFeeBO.Action, ParameterDirection.Input);
 
                 // Without this exact action text (case ignored), only @Action and the outputs are

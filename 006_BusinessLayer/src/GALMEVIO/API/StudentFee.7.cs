@@ -27,7 +27,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // This name labels the first result table. All four methods in this file reuse it,
                 // including the ones that do not return fine types.
                 String[] table = { "Fine Type" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Id", DbType.Int32, objStudentFeeBO.Id, ParameterDirection.Input);
                 // The caller's CreatedBy field is sent as the deleting user's id. The request
                 // object has no separate deleted-by field.
@@ -94,7 +94,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 String[] table = { "Fine Type" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -149,7 +149,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 String[] table = { "Fine Type" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
 
 
@@ -257,7 +257,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 String[] table = { "Fine Type" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Id", DbType.Int32, objStudentFeeBO.Id, ParameterDirection.Input);
                 objSpParameters.Add("@DeletedBy", DbType.Int32, objStudentFeeBO.CreatedBy, ParameterDirection.Input);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -34,7 +34,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "StudentMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objStudentFeeBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@SectionId", DbType.String, objStudentFeeBO.SectionId, ParameterDirection.Input);
@@ -180,7 +180,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "StudentMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objStudentFeeBO.Action, ParameterDirection.Input);
                 parameters.Add("@Branchid", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@Remarks", DbType.String, GetStringOrDbNull(objStudentFeeBO.Remarks), ParameterDirection.Input);
@@ -230,7 +230,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The alias names the returned table; the spaces in it do not affect
                 // serialization, which reads only the rows.
                 string[] aliasTableNames = { "Fee Lock" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Branchid", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@StatusId", DbType.Int32, objStudentFeeBO.StatusId, ParameterDirection.Input);
                 parameters.Add("@CreatedBy", DbType.Int32, objStudentFeeBO.CreatedBy, ParameterDirection.Input);
@@ -277,7 +277,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Fee Lock" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Session", DbType.String, objStudentFeeBO.Session, ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -321,7 +321,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Fee Lock" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -366,7 +366,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Fine Type" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -414,7 +414,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Late Fine Configue" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Id", DbType.Int32, objStudentFeeBO.Id, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
@@ -491,7 +491,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Late Fine Configue" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
@@ -544,7 +544,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Late Fine Exclusion" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);
@@ -595,7 +595,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet results = new DataSet();
                 string[] aliasTableNames = { "Fine Type" };
-                SpParameters parameters = new SpParameters(RdbmsType.oracle);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 parameters.Add("@BranchId", DbType.Int32, objStudentFeeBO.BranchId, ParameterDirection.Input);

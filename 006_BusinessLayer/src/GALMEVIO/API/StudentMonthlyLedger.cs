@@ -45,7 +45,7 @@ namespace BusinessLayer.GALMEVIO.API
                 Hashtable objParameter = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] table = { "StudentMonthlyLedger" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentMonthlyLedgerBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudentMonthlyLedgerBO.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudentMonthlyLedgerBO.SectionId, ParameterDirection.Input);

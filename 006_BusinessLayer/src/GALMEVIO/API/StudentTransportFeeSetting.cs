@@ -51,7 +51,7 @@ namespace BusinessLayer.GALMEVIO.API
                 }
 
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.AddSQL("@StudentTransportFeeSettingList", SqlDbType.Structured, dtStudentCategoryTemp, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentTransportFeeSettingBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@TerminalId", DbType.Int32, objStudentTransportFeeSettingBO.TerminalId, ParameterDirection.Input);
@@ -88,7 +88,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor _cdc = new CommandExecutor(connection, true);
                 DataSet ds = new DataSet();
                 string[] arrytbl = new string[] { "CategoryList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@ClassId", DbType.Int32, objStudentTransportFeeSettingBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SectionId", DbType.Int32, objStudentTransportFeeSettingBO.SectionId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentTransportFeeSettingBO.BranchId, ParameterDirection.Input);
@@ -205,7 +205,7 @@ namespace BusinessLayer.GALMEVIO.API
                     description = objStudentTransportFeeSettingList.Description;
                 }
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentTransportFeeSettingBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, studentId, ParameterDirection.Input);
                 objSpParameters.Add("@RouteId", DbType.Int32, routeId, ParameterDirection.Input);
@@ -244,7 +244,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor _cdc = new CommandExecutor(connection, true);
                 DataSet ds = new DataSet();
                 string[] arrytbl = new string[] { "CategoryList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@ClassId", DbType.Int32, objStudentTransportFeeSettingBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SectionId", DbType.Int32, objStudentTransportFeeSettingBO.SectionId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentTransportFeeSettingBO.BranchId, ParameterDirection.Input);

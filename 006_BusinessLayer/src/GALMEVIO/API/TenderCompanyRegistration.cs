@@ -39,7 +39,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string connection = (string)setting["ConnectionString"];
                 CommandExecutor _cdc = new CommandExecutor(connection, true);
                 String[] arrytbl = { "Fee Group" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objTenderCompanyRegistrationBO.Action, ParameterDirection.Input);
                 if(objTenderCompanyRegistrationBO.Action.ToLower() == "get")
                 {

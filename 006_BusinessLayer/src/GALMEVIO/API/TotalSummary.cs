@@ -68,7 +68,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The names are given to the result sets in the order the procedure returns them.
                 // Index 0 holds the receipt rows and index 1 holds the totals by payment method.
                 string[] tableNames = { "TotalSummary", "TotalSummaryCounter" };
-                SpParameters prmCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters prmCollection = new SpParameters(RdbmsType.SqlServer);
                 prmCollection.Add("@BranchId", System.Data.DbType.Int32, objTotalSummaryBO.BranchId, System.Data.ParameterDirection.Input);
 
                 prmCollection.Add("@SchoolId", System.Data.DbType.Int32, objTotalSummaryBO.SchoolId, System.Data.ParameterDirection.Input);
@@ -209,7 +209,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor commandExecuter = new CommandExecutor(_connectionString, true);
 
                 string[] tableNames = { "TotalSummary", "TotalSummaryCounter" };
-                SpParameters prmCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters prmCollection = new SpParameters(RdbmsType.SqlServer);
                 prmCollection.Add("@BranchId", System.Data.DbType.Int32, objTotalSummaryBO.BranchId, System.Data.ParameterDirection.Input);
 
                 prmCollection.Add("@SchoolId", System.Data.DbType.Int32, objTotalSummaryBO.SchoolId, System.Data.ParameterDirection.Input);

@@ -35,7 +35,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
                 SpParam.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
                 SpParam.Add("@AppointmentFor", DbType.String, objAppointment.AppointmentFor, ParameterDirection.Input);
                 SpParam.Add("@InTimeStr", DbType.String, GetStringOrDbNull(objAppointment.InTimeStr), ParameterDirection.Input);
@@ -148,7 +148,7 @@ namespace BusinessLayer.GATEPASS.API
                     if (resutlData.Tables[0].Rows.Count > 0)
                     {
                         cmdExec = new CommandExecutor(ConStr, true);
-                        SpParam = new SpParameters(RdbmsType.MSSQL);
+                        SpParam = new SpParameters(RdbmsType.SqlServer);
                         SpParam.Add("@Category", DbType.String, "GatePass", ParameterDirection.Input);
                         SpParam.Add("@BranchId", DbType.Int32, branchid, ParameterDirection.Input);
                         SpParam.Add("@CreateBy", DbType.Int32, objCommon.InsertedUserID, ParameterDirection.Input);
@@ -196,7 +196,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
                
                 // BranchId is sent as Int16, so values outside -32768..32767 fail the conversion
                 // and produce code "0".

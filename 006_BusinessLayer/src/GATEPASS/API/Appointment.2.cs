@@ -33,7 +33,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor cmd = new CommandExecutor(settings1["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tablesname = { "Appointment" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
                 sp.Add("@AppointmentFor", DbType.String, objAppointment.AppointmentFor, ParameterDirection.Input);
                 sp.Add("@ContactPerson", DbType.String, objAppointment.ContactPerson, ParameterDirection.Input);
@@ -174,7 +174,7 @@ namespace BusinessLayer.GATEPASS.API
                         // A fresh executor and parameter set are needed because the earlier ones
                         // still hold the appointment procedure's parameters.
                         cmd = new CommandExecutor(settings1["ConnectionString"].ToString(), true);
-                        sp = new SpParameters(RdbmsType.SQLServer);
+                        sp = new SpParameters(RdbmsType.SqlServer);
                         sp.Add("@Category", DbType.String, "GatePass", ParameterDirection.Input);
                         sp.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                         sp.Add("@CreateBy", DbType.Int32, objCommon.InsertedUserID, ParameterDirection.Input);
@@ -224,7 +224,7 @@ namespace BusinessLayer.GATEPASS.API
                 // The table name given to ExecuteDataSet contains a space; later code reads the
                 // result only by index, so the name is not relied on.
                 string[] tablesname = { "Gate Pass" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
                 sp.Add("@AppointmentFor", DbType.String, objAppointment.AppointmentFor, ParameterDirection.Input);
                 sp.Add("@ContactPerson", DbType.String, objAppointment.ContactPerson, ParameterDirection.Input);
@@ -339,7 +339,7 @@ namespace BusinessLayer.GATEPASS.API
                     if (dsNotificationMsg.Tables[0].Rows.Count > 0)
                     {
                         cmd = new CommandExecutor(settings1["ConnectionString"].ToString(), true);
-                        sp = new SpParameters(RdbmsType.SQLServer);
+                        sp = new SpParameters(RdbmsType.SqlServer);
                         sp.Add("@Category", DbType.String, "GatePass", ParameterDirection.Input);
                         sp.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                         sp.Add("@CreateBy", DbType.Int32, objCommon.InsertedUserID, ParameterDirection.Input);

@@ -31,7 +31,7 @@ namespace BusinessLayer.GATEPASS.API
 
 
                 string[] tblNames = { "Appointment" };
-                SpParameters objSPparameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPparameter = new SpParameters(RdbmsType.SqlServer);
 
                 // Add Input parameters
                 objSPparameter.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
@@ -182,7 +182,7 @@ namespace BusinessLayer.GATEPASS.API
                             // A fresh executor and parameter set are created because the earlier
                             // set still holds the first procedure's inputs and outputs.
                             objclsExecuteQuery = new CommandExecutor(conn, true);
-                            objSPparameter = new SpParameters(RdbmsType.MsSql);
+                            objSPparameter = new SpParameters(RdbmsType.SqlServer);
                             objSPparameter.Add("@Category", DbType.String, "GatePass", ParameterDirection.Input);
                             objSPparameter.Add("@BranchId", DbType.Int32, nBranchId, ParameterDirection.Input);
                             objSPparameter.Add("@CreateBy", DbType.Int32, objCommon.InsertedUserID, ParameterDirection.Input);
@@ -226,7 +226,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 DataSet objDataset = new DataSet();
                 string[] tblNames = { "tblAppointment" };
-                SpParameters objSPParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParameter = new SpParameters(RdbmsType.SqlServer);
                 //Input Params
                 objSPParameter.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 objSPParameter.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
@@ -306,7 +306,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objclsExecuteQuery = new CommandExecutor(conn, true);
                 DataSet dsDataSet = new DataSet();
                 string[] tblNames = { "Appointment" };
-                SpParameters objSPparameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPparameter = new SpParameters(RdbmsType.SqlServer);
                 objSPparameter.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
 
                 // Add Output parameters
@@ -351,7 +351,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objclsExecuteQuery = new CommandExecutor(conn, true);
                 DataSet dsDataSet = new DataSet();
                 string[] tblNames = { "Appointment" };
-                SpParameters objSPparameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPparameter = new SpParameters(RdbmsType.SqlServer);
                 objSPparameter.Add("@MobileNo", DbType.String, objAppointment.ContactNo, ParameterDirection.Input);
                 objSPparameter.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // Add Output parameters
@@ -410,7 +410,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objclsExecuteQuery = new CommandExecutor(conn, true);
                 DataSet dsDataSet = new DataSet();
                 string[] tblNames = { "Appointment" };
-                SpParameters objSPparameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPparameter = new SpParameters(RdbmsType.SqlServer);
                 objSPparameter.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
 
                 // Add Output parameters
@@ -456,7 +456,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objclsExecuteQuery = new CommandExecutor(conn, true);
                 DataSet objDataset = new DataSet();
                 string[] tblNames = { "Appointment" };
-                SpParameters objSPParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParameter = new SpParameters(RdbmsType.SqlServer);
                 //Input Params
                 objSPParameter.Add("@ClassID", DbType.Int32, objStudentGuardian.ClassID, ParameterDirection.Input);
                 objSPParameter.Add("@SectionID", DbType.Int32, objStudentGuardian.SectionID, ParameterDirection.Input);
@@ -538,7 +538,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objclsExecuteQuery = new CommandExecutor(conn, true);
                 DataSet objDataset = new DataSet();
                 string[] tblNames = { "Dashboard", "tblAppointment" };
-                SpParameters objSPParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParameter = new SpParameters(RdbmsType.SqlServer);
                 //Input Params
                 objSPParameter.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 //Output Params

@@ -38,7 +38,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region GETDelVIP
 
                 string[] strTablenames = { "tblVIP" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Branch, action and VIP id go to one procedure that both lists and deletes. The
                 // procedure decides what happens from @Action, and this method sends the same
                 // parameters either way.
@@ -146,7 +146,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region AddUpdateVIP
 
                 string[] strTablenames = { "tblVIP" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // One procedure handles both insert and update. The VIPID passed in tells it which
                 // one to do, and the procedure decides that from the id.
@@ -214,7 +214,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region GETDelBlackList
 
                 string[] strTablenames = { "tblBlackList" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // @Action picks between listing and deleting inside the procedure. Both paths send
                 // the same three inputs.
@@ -293,7 +293,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region AddUpdateBlackList
 
                 string[] strTablenames = { "tblBlackList" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // BlackListID tells the procedure whether to insert or update. Only the contact
                 // number is stored besides the branch.
@@ -357,7 +357,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region tblExitPass
 
                 string[] strTablenames = { "tblAppointment" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // The from and to dates are sent as strings without any parsing here. The
                 // procedure must accept whatever format the caller supplies.
@@ -460,7 +460,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region tblExitPass
 
                 string[] strTablenames = { "Appointment" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 oSpParameters.Add("@AppointmentID", DbType.Int32,  objAppointment.AppointmentID, ParameterDirection.Input);
                 oSpParameters.Add("@Remarks", DbType.String, objAppointment.Remarks, ParameterDirection.Input);
@@ -521,7 +521,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region tblExitPass
 
                 string[] strTablenames = { "tblAppointment" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 oSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 // The Second value from the appointment is passed to the procedure as
@@ -621,7 +621,7 @@ namespace BusinessLayer.GATEPASS.API
                 #region tblExitPass
 
                 string[] strTablenames = { "Appointment"};
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 oSpParameters.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
                 oSpParameters.Add("@AppointmentFor", DbType.String, objAppointment.AppointmentFor, ParameterDirection.Input);
@@ -716,7 +716,7 @@ namespace BusinessLayer.GATEPASS.API
                 // Two result sets are expected. The first holds the saved appointment with its
                 // OTP, and the second holds the notification rows.
                 string[] strTablenames = { "Appointment", "Notification Table" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.Sql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 DataSet dsDataSet = new DataSet();
                 oSpParameters.Add("@AppointmentID", DbType.Int32, objAppointment.AppointmentID, ParameterDirection.Input);
                 oSpParameters.Add("@AppointmentFor", DbType.String, objAppointment.AppointmentFor, ParameterDirection.Input);

@@ -32,7 +32,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet dsmarkJVError = new DataSet();
                 string[] trtables = new string[] { "Appointment" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // @Action is always sent, even when no branch below matches. In that case the
                 // procedure gets only @Action and the two output parameters.
                 parameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
@@ -241,7 +241,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet dsmarkJVError = new DataSet();
                 string[] trtables = new string[] { "Appointment" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
 
                 // Only "Get", "Approve", "Reject", "Getall" and "Approvedgatepass" are compared

@@ -25,7 +25,7 @@ namespace BusinessLayer.GATEPASS.API
                 // The single name labels the first result set. Only one table is read back further
                 // down.
                 string[] Tables = new string[] { "Appointment" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // @Action is always sent. An Action that matches no branch below sends only
                 // @Action and the two output parameters, so the procedure must handle that case
                 // itself.
@@ -225,7 +225,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor cmd = new CommandExecutor(htProperties["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] Tables = new string[] { "Appointment" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
                 // Session is sent as a string and is not checked here.
                 spParameters.Add("@Session", DbType.String, objAppointment.Session, ParameterDirection.Input);
@@ -329,7 +329,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor cmd = new CommandExecutor(htProperties["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] Tables = new string[] { "Appointment" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objAppointment.BranchId, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objAppointment.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
@@ -456,7 +456,7 @@ namespace BusinessLayer.GATEPASS.API
                 // The three names label the result sets in order. Tables[1] and Tables[2] below
                 // depend on the procedure always returning all three, and a missing set throws.
                 string[] Tables = new string[] { "Appointment", "Blacklist", "VIPList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
                 // Search filters are sent only for the action "get", in any casing. Any other
                 // action sends just @Action and the outputs.

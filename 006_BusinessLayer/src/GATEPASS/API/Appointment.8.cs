@@ -25,7 +25,7 @@ namespace BusinessLayer.GATEPASS.API
                 // These names label the result sets in the order the procedure returns them. The
                 // code below reads the tables by index (0, 1, 2), not by these names.
                 string[] strTableName = { "Dashboard", "Visitor", "Detailed" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL2008);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
 
                 string sRcode;
@@ -197,7 +197,7 @@ namespace BusinessLayer.GATEPASS.API
                 dal.CommandExecutor objCommandExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] strTableName = { "Dashboard", "Visitor", "Detailed" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL2008);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
                 // Unlike VisitorCount, this method sends every filter whatever the action is.
                 objSpParameters.Add("@BranchId", DbType.String, objAppointment.BranchId, ParameterDirection.Input);
@@ -328,7 +328,7 @@ namespace BusinessLayer.GATEPASS.API
                 dal.CommandExecutor objCommandExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] strTableName = { "Dashboard" , "Visitor" , "Detailed" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL2008);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
                 // Only the action and branch are sent. The action decides whether the procedure
                 // returns VIP or barred visitors, and both come back in table 0.
@@ -428,7 +428,7 @@ namespace BusinessLayer.GATEPASS.API
                 dal.CommandExecutor objCommandExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] strTableName = { "Dashboard", "Visitor", "Detailed" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL2008);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAppointment.Action, ParameterDirection.Input);
                 // Only branch and date range filter this query. Status, host and purpose are not
                 // sent.
@@ -548,7 +548,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string[] strTableName = { "tblAppointment" };
 
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL2008);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 // The school and branch ids are sent as Int32 values here, while the other methods
                 // in this class send the branch id as a string.

@@ -66,7 +66,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
                 SpParam.Add("@AppointmentID", DbType.Int32, objAppointmentHostel.AppointmentID, ParameterDirection.Input);
                 SpParam.Add("@AppointmentFor", DbType.String, objAppointmentHostel.AppointmentFor, ParameterDirection.Input);
                 SpParam.Add("@ContactPerson", DbType.String, objAppointmentHostel.ContactPerson, ParameterDirection.Input);
@@ -149,7 +149,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
                 SpParam.Add("@MobileNo", DbType.String, objAppointmentHostel.ContactNo, ParameterDirection.Input);
                 SpParam.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 SpParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -211,7 +211,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
 
                 SpParam.Add("@ClassID", DbType.Int32, objHostelStudentGuardian.ClassID, ParameterDirection.Input);
                 SpParam.Add("@SectionID", DbType.Int32, objHostelStudentGuardian.SectionID, ParameterDirection.Input);
@@ -312,7 +312,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "Appointment" };
 
-                SpParameters SpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SpParam = new SpParameters(RdbmsType.SqlServer);
 
                 SpParam.Add("@StaffId", DbType.Int32, objHostelStudentGuardian.StaffID, ParameterDirection.Input);
                 SpParam.Add("@BranchId", DbType.Int32, objHostelStudentGuardian.BranchID, ParameterDirection.Input);

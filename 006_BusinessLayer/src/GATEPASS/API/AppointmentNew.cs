@@ -41,7 +41,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "User Data" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", DbType.String, objAppointmentNewBO.Action, ParameterDirection.Input);
 
                 if (objAppointmentNewBO.Action.ToLower() == "get")

@@ -48,7 +48,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "CountryMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 objSpParameters.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
 
@@ -105,7 +105,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "State Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 objSpParameters.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
 
@@ -157,7 +157,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "City Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 objSpParameters.Add("@StateId", DbType.String, objCommon.StageId, ParameterDirection.Input);
 
@@ -209,7 +209,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 objSpParameters.Add("@Path", DbType.String, objCommon.Path, ParameterDirection.Input);
@@ -252,7 +252,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "City Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@CommonId", DbType.String, "VED", ParameterDirection.Input);
 
@@ -302,7 +302,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "CountryMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@CommonMasterCode", DbType.String, objCommon.CommonMasterCode, ParameterDirection.Input);
 

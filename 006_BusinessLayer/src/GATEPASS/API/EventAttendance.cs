@@ -55,7 +55,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "Event Attendance" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objEventAttendanceBO.Action, ParameterDirection.Input);
                 // Every parameter is added in both branches, with DBNull for the unused ones, so

@@ -50,7 +50,7 @@ namespace BusinessLayer.GATEPASS.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 String[] Tables = { "Event Registration" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.PostgreSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objEventRegistrationBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@UniqueId", DbType.String, objEventRegistrationBO.UniqueId, ParameterDirection.Input);

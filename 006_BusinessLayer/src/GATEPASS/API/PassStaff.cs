@@ -63,7 +63,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "StaffMaster" };
                 SpParameters spParam;
-                spParam = new SpParameters(RdbmsType.Sql);
+                spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 spParam.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParam.Add("@PassStaffId", DbType.Int32, objPassStaff.PassStaffId, ParameterDirection.Input);
@@ -166,7 +166,7 @@ namespace BusinessLayer.GATEPASS.API
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "PassStaffMaster" };
                 SpParameters spParam;
-                spParam = new SpParameters(RdbmsType.Sql);
+                spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@BranchId", DbType.Int32, objCommon.BranchId, ParameterDirection.Input);
                 // InputOutput so the procedure can return the id; it is read back through
                 // GetOutputParamValue after execution.

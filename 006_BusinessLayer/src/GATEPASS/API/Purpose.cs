@@ -40,7 +40,7 @@ namespace BusinessLayer.GATEPASS.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "PurposeList" };
 
@@ -144,7 +144,7 @@ namespace BusinessLayer.GATEPASS.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "PurposeList" };
 

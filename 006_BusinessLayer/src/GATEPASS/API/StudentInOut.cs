@@ -41,7 +41,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "StudentInOutList" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParam.Add("@Action", DbType.String, objStudentInOut.Action, ParameterDirection.Input);
@@ -90,7 +90,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "StudentInOutList" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParam.Add("@Action", DbType.String, objStudentInOut.Action, ParameterDirection.Input);
@@ -136,7 +136,7 @@ namespace BusinessLayer.GATEPASS.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "Student Data" };
 
@@ -214,7 +214,7 @@ namespace BusinessLayer.GATEPASS.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 DataSet Ds = new DataSet();
                 string[] TableNames = { "Student Data" };
 

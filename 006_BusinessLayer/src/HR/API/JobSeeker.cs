@@ -55,7 +55,7 @@ namespace BusinessLayer.HR.API
                 {
                     dtJobList.Rows.Add(ss.JobId, ss.BranchId);
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@JobSeekerId", DbType.Int32, objJobSeekerBO.JobSeekerId, ParameterDirection.Input);
                 // AddSQL is used because a structured table-valued parameter needs SqlDbType
                 // rather than DbType.

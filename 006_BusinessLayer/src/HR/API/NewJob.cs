@@ -47,7 +47,7 @@ namespace BusinessLayer.HR.API
                 CommandExecutor j2 = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsfinals = new DataSet();
 
-                SpParameters objsp2 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp2 = new SpParameters(RdbmsType.SqlServer);
 
                 objsp2.Add("@BranchId", DbType.Int32, objNewJobBO.BranchId, ParameterDirection.Input);
                 // Only "update" and "changestatus", in any letter case, send the job Id. Every
@@ -137,7 +137,7 @@ namespace BusinessLayer.HR.API
                 DataSet dsfinals = new DataSet();
                 string[] tableNames1 = new string[] { "StockList" };
 
-                SpParameters objsp3 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp3 = new SpParameters(RdbmsType.SqlServer);
                 objsp3.Add("@BranchId", DbType.Int32, objNewJobBO.BranchId, ParameterDirection.Input);
                 objsp3.Add("@Action", DbType.String, objNewJobBO.Action, ParameterDirection.Input);
 
@@ -256,7 +256,7 @@ namespace BusinessLayer.HR.API
                 DataSet dsfinals = new DataSet();
                 string[] tableNames1 = new string[] { "JobList" };
 
-                SpParameters objsp3 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp3 = new SpParameters(RdbmsType.SqlServer);
                 objsp3.Add("@BranchId", DbType.Int32, objNewJobBO.BranchId, ParameterDirection.Input);
                 
                 objsp3.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -349,7 +349,7 @@ namespace BusinessLayer.HR.API
                 DataSet dsfinals = new DataSet();
                 string[] tableNames1 = new string[] { "JobList" };
 
-                SpParameters objsp3 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp3 = new SpParameters(RdbmsType.SqlServer);
                 objsp3.Add("@JobId", DbType.Int32, objNewJobBO.JobId, ParameterDirection.Input);
                 objsp3.Add("@Action", DbType.String, objNewJobBO.Action, ParameterDirection.Input);
                 objsp3.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -449,7 +449,7 @@ namespace BusinessLayer.HR.API
                     dt1.Rows.Add(new Object[] { objFeeList.JobId, objFeeList.JobSeekerId });
                 }
 
-                SpParameters objsp2 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp2 = new SpParameters(RdbmsType.SqlServer);
                 objsp2.AddSQL("@JobShortListUser", SqlDbType.Structured, dt1, ParameterDirection.Input);
                 objsp2.Add("@CreatedBy", DbType.Int32, objNewJobBO.CreatedBy, ParameterDirection.Input);
                 objsp2.Add("@IpAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
@@ -504,7 +504,7 @@ namespace BusinessLayer.HR.API
                     dt1.Rows.Add(new Object[] { objFeeList.JobId, objFeeList.JobSeekerId, objFeeList.Title, objFeeList.MailMessage });
                 }
 
-                SpParameters objsp2 = new SpParameters(RdbmsType.MsSql);
+                SpParameters objsp2 = new SpParameters(RdbmsType.SqlServer);
                 objsp2.AddSQL("@JobSeekerMailHistory", SqlDbType.Structured, dt1, ParameterDirection.Input);
                 objsp2.Add("@CreatedBy", DbType.Int32, objNewJobBO.CreatedBy, ParameterDirection.Input);
                 objsp2.Add("@IpAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);

@@ -47,7 +47,7 @@ namespace BusinessLayer.Hostel.API
                 CommandExecutor mCmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtSet = new DataSet();
                 string[] mArTableNames = new string[] { "AssignBedToStudent" };
-                SpParameters pm = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters pm = new SpParameters(RdbmsType.SqlServer);
                 pm.Add("@Action", DbType.String, objAssignBedToStudentBO.Action, ParameterDirection.Input);
                 pm.Add("@BranchId", DbType.Int32, objAssignBedToStudentBO.BranchId, ParameterDirection.Input);
                 // Action is read with ToLower, so a null Action throws here and is reported

@@ -44,7 +44,7 @@ namespace BusinessLayer.Hostel.API
                 CommandExecutor mCmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtSet = new DataSet();
                 string[] mArTableNames = new string[] { "Bed Master" };
-                SpParameters pm = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters pm = new SpParameters(RdbmsType.SqlServer);
                 pm.Add("@BedId", DbType.Int32, objBedMasterBO.BedId, ParameterDirection.Input);
                 pm.Add("@BuildingId", DbType.Int32, objBedMasterBO.BuildingId, ParameterDirection.Input);
                 pm.Add("@BlockId", DbType.Int32, objBedMasterBO.BlockId, ParameterDirection.Input);
@@ -157,7 +157,7 @@ namespace BusinessLayer.Hostel.API
                 CommandExecutor mCmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtSet = new DataSet();
                 string[] mArTableNames = new string[] { "Bed Master" };
-                SpParameters pm = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters pm = new SpParameters(RdbmsType.SqlServer);
                 pm.Add("@Action", DbType.String, objBedMasterBO.Action, ParameterDirection.Input);
                 if (objBedMasterBO.Action.ToLower() == "save")
                 {

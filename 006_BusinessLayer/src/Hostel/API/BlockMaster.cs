@@ -43,7 +43,7 @@ namespace BusinessLayer.Hostel.API
                 CommandExecutor mCmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtSet = new DataSet();
                 string[] mArTableNames = new string[] { "Block Master" };
-                SpParameters pm = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters pm = new SpParameters(RdbmsType.SqlServer);
 
                 pm.Add("@SchoolId", DbType.Int32, objBlockMasterBO.SchoolId, ParameterDirection.Input);
                 pm.Add("@BranchId", DbType.Int32, objBlockMasterBO.BranchId, ParameterDirection.Input);

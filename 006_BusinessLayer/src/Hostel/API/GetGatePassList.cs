@@ -53,7 +53,7 @@ namespace BusinessLayer.Hostel.API
                 DataSet dtGetGatePassList = new DataSet();
                 string[] aryTables = new string[] { "Gatepass.tblAppointment" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objGetGatePassListBO.Action, ParameterDirection.Input);
 
@@ -150,7 +150,7 @@ namespace BusinessLayer.Hostel.API
                 DataSet dtGetGatePassList = new DataSet();
                 string[] aryTables = new string[] { "Gatepass.tblAppointment" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@StaffId", DbType.Int32, objGetGatePassListBO.StaffId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objGetGatePassListBO.BranchId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objGetGatePassListBO.FromDate))

@@ -61,7 +61,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "GetBedForAssign" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 cprams.Add("@Action", DbType.String, objGetLeaveStudentBO.Action, ParameterDirection.Input);
                 cprams.Add("@StudentId", DbType.Int32, objGetLeaveStudentBO.StudentId, ParameterDirection.Input);
                 cprams.Add("@BranchId", DbType.Int32, objGetLeaveStudentBO.BranchId, ParameterDirection.Input);

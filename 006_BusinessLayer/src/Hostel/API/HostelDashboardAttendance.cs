@@ -51,7 +51,7 @@ namespace BusinessLayer.Hostel.API
                 DataSet dtGetHostelDashboard = new DataSet();
                 string[] aryTables = new string[] { "GetHostelDashboardAttendance" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@BranchId", DbType.Int32, objHostelDashboardAttendanceBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objHostelDashboardAttendanceBO.SchoolId, ParameterDirection.Input);

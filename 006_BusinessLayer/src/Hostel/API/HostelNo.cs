@@ -60,7 +60,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Student Master" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // Action, BranchId and HostelNo are always sent, whatever the action is.
                 cprams.Add("@Action", DbType.String, objHostelNoBO.Action, ParameterDirection.Input);
                 cprams.Add("@BranchId", DbType.Int32, objHostelNoBO.BranchId, ParameterDirection.Input);

@@ -74,7 +74,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Hostel Record" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // The comparison ignores case, so "Building" and "BUILDING" both take the filtered
                 // branch. A null Action throws here and ends up as an error response.
                 if (objHostelRecordBO.Action.ToLower() == "building")
@@ -175,7 +175,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Hostel Record" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // Only the action "block" sends BranchId and BlockId. Every other action is
                 // filtered by school alone.
                 if (objHostelRecordBO.Action.ToLower() == "block")
@@ -259,7 +259,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Hostel Record" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // Only the action "floor" sends the whole building, block and floor chain. The ids
                 // must agree with one another for the procedure to match any rows.
                 if (objHostelRecordBO.Action.ToLower() == "floor")
@@ -345,7 +345,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Hostel Record" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 if (objHostelRecordBO.Action.ToLower() == "room")
                 {
                     cprams.Add("@Action", DbType.String, objHostelRecordBO.Action, ParameterDirection.Input);
@@ -428,7 +428,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "Hostel Record" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // Unlike the other methods there is no else branch. Any action other than "get"
                 // sends no @Action or @SchoolId, only the output parameters.
                 if (objHostelRecordBO.Action.ToLower() == "get")

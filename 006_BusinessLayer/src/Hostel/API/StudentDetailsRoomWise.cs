@@ -57,7 +57,7 @@ namespace BusinessLayer.Hostel.API
                         ["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "GetStudentDetailsRoomWise" };
-                SpParameters cprams = new SpParameters(RdbmsType.MsSql);
+                SpParameters cprams = new SpParameters(RdbmsType.SqlServer);
                 // Branch, block and room are always sent, so the procedure receives the full
                 // filter every time.
                 cprams.Add("@Action", DbType.String, objStudentDetailsRoomWiseBO.Action, ParameterDirection.Input);

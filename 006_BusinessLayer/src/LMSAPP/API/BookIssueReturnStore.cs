@@ -53,7 +53,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -135,7 +135,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -201,7 +201,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // The ISBN is the only book identifier sent. The procedure receives it as
                 // @inputparam, and the fine type selects how it is charged.
                 oSpParameter.Add("@inputparam", DbType.String, bookIssueReturn.BookISBN, ParameterDirection.Input);
@@ -249,7 +249,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@inputparam", DbType.String, bookIssueReturn.BookISBN, ParameterDirection.Input);
                 oSpParameter.Add("@fineTypeID", DbType.Int32, bookIssueReturn.FineTypeID, ParameterDirection.Input);
                 oSpParameter.Add("@BranchId", DbType.Int32, bookIssueReturn.BookBranchID, ParameterDirection.Input);
@@ -291,7 +291,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // The procedure receives the action text lowercased, so "Issue" and "ISSUE" arrive
                 // the same. A null Action throws here, before the database is called, and comes
                 // back as code "0".
@@ -354,7 +354,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // Filters only by admission number; no branch, school or date is sent.
                 oSpParameter.Add("@admissionNumber", DbType.String, bookIssueReturn.AdmissionNo, ParameterDirection.Input);
                 oSpParameter.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
@@ -416,7 +416,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@calltype", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@IDNum", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@BookID", DbType.String, bookIssueReturn.BookIDs, ParameterDirection.Input);
@@ -474,7 +474,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@calltype", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@IDNum", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 // BookIDs goes through unchanged as one string, whatever list it holds.
@@ -532,7 +532,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -595,7 +595,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -659,7 +659,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@BranchId", DbType.Int64, bookIssueReturn.BookBranchID, ParameterDirection.Input);
                 oSpParameter.Add("@SchoolId", DbType.Int64, bookIssueReturn.BookSchoolID, ParameterDirection.Input);
@@ -728,7 +728,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@Action", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@BookID", DbType.String, bookIssueReturn.BookIDs, ParameterDirection.Input);
                 oSpParameter.Add("@StudentID", DbType.String, bookIssueReturn.StudentID, ParameterDirection.Input);
@@ -782,7 +782,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@Action", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@BookID", DbType.String, bookIssueReturn.BookIDs, ParameterDirection.Input);                
                 oSpParameter.Add("@StaffID", DbType.String, bookIssueReturn.StaffID, ParameterDirection.Input);                
@@ -835,7 +835,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@BranchId", DbType.Int64, bookIssueReturn.BookBranchID, ParameterDirection.Input);
                 oSpParameter.Add("@SchoolId", DbType.Int64, bookIssueReturn.BookSchoolID, ParameterDirection.Input);
@@ -903,7 +903,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // ActionID goes out under the name @Action as an Int64. In the write methods,
                 // @Action carries the lowercased action text instead.
                 oSpParameter.Add("@Action", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
@@ -985,7 +985,7 @@ namespace BusinessLayer.LMSAPP.API
                 }
 
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@calltype", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@IDNum", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 // This is a table-valued parameter, which is why it goes through AddSQL with
@@ -1044,7 +1044,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -1132,7 +1132,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@BranchId", DbType.Int64, bookIssueReturn.BookBranchID, ParameterDirection.Input);
                 oSpParameter.Add("@SchoolId", DbType.Int64, bookIssueReturn.BookSchoolID, ParameterDirection.Input);
                 // ClassId and SectionId narrow the list to one class and section within the branch
@@ -1191,7 +1191,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@bookIssueReturnID", DbType.Int64, bookIssueReturn.BookIssueReturnID, ParameterDirection.Input);
                 oSpParameter.Add("@actionID", DbType.Int64, bookIssueReturn.ActionID, ParameterDirection.Input);
                 oSpParameter.Add("@actionTypeID", DbType.Int64, bookIssueReturn.ActionTypeID, ParameterDirection.Input);
@@ -1274,7 +1274,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@BranchId", DbType.Int64, bookIssueReturn.BookBranchID, ParameterDirection.Input);
                 oSpParameter.Add("@SchoolId", DbType.Int64, bookIssueReturn.BookSchoolID, ParameterDirection.Input);
                 oSpParameter.Add("@ClassId", DbType.Int64, bookIssueReturn.ClassId, ParameterDirection.Input);
@@ -1328,7 +1328,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@Action", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@BookID", DbType.String, bookIssueReturn.BookIDs, ParameterDirection.Input);
                 oSpParameter.Add("@StudentID", DbType.String, bookIssueReturn.StudentID, ParameterDirection.Input);                
@@ -1394,7 +1394,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = new string[] { "AppAccess" };
-                SpParameters oSpParameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameter = new SpParameters(RdbmsType.SqlServer);
                 oSpParameter.Add("@Action", DbType.String, bookIssueReturn.Action.ToLower(), ParameterDirection.Input);
                 oSpParameter.Add("@BookID", DbType.String, bookIssueReturn.BookIDs, ParameterDirection.Input);
                 // StaffId here is a different member from the StaffID read by the other staff

@@ -38,7 +38,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -136,7 +136,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -217,7 +217,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 // This procedure takes no @Action, unlike the book reports. Adding one here would
                 // break the call if the procedure does not declare it.
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
@@ -283,7 +283,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
                 SPParameters.Add("@rmessage", DbType.String, "", ParameterDirection.Output);
@@ -338,7 +338,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
                 SPParameters.Add("@rmessage", DbType.String, "", ParameterDirection.Output);
@@ -394,7 +394,7 @@ namespace BusinessLayer.LMSAPP.API
                 // The table alias here is "tblBooks" rather than "AppAccess". Only Tables[0] is
                 // read below, so the alias does not change the mapping.
                 string[] tableAlias = new string[1] { "tblBooks" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@IsbnBarcode", DbType.String, bookMaster.ISBNBarcode, ParameterDirection.Input);
                 SPParameters.Add("@Schoolid", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -463,7 +463,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@FromDate", DbType.String, bookMaster.FromDate, ParameterDirection.Input);
@@ -525,7 +525,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
@@ -582,7 +582,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
@@ -639,7 +639,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
-                SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                 SPParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 SPParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 SPParameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);
@@ -703,7 +703,7 @@ namespace BusinessLayer.LMSAPP.API
                 bookMaster.CreatedBy = (long)bookMaster.InsertedUserID;
                 using (var connection = new System.Data.SqlClient.SqlConnection(Connectionstring))
                 {
-                    SpParameters SPParameters = new SpParameters(RdbmsType.MSSQL);
+                    SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
                     // Action is lower-cased before it is sent, so the procedure only ever sees
                     // lower-case action names. A null Action throws here and is reported as
                     // "Error". ToLower uses the current culture.

@@ -31,7 +31,7 @@ namespace BusinessLayer.LMSAPP.API
                 string[] TableName = { "tblBooks" };
 
 
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 objSpParams.Add("@Action", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
@@ -115,7 +115,7 @@ namespace BusinessLayer.LMSAPP.API
                 {
 
 
-                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     objSpParams.Add("@Action", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
                     objSpParams.Add("@NewspaperId", DbType.Int64, bookMaster.NewspaperId, ParameterDirection.Input);
                     objSpParams.Add("@NewsPaperName", DbType.String, bookMaster.NewsPaperName, ParameterDirection.Input);
@@ -180,7 +180,7 @@ namespace BusinessLayer.LMSAPP.API
                 string[] TableName = { "tblBooks" };
 
 
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 objSpParams.Add("@Action", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
@@ -257,7 +257,7 @@ namespace BusinessLayer.LMSAPP.API
                 {
 
 
-                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     objSpParams.Add("@Action", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
                     objSpParams.Add("@MagazineId", DbType.Int64, bookMaster.MagazineId, ParameterDirection.Input);
                     objSpParams.Add("@MagazineName", DbType.String, bookMaster.MagazineName, ParameterDirection.Input);
@@ -322,7 +322,7 @@ namespace BusinessLayer.LMSAPP.API
                 string[] TableName = { "tblBooks" };
 
 
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 objSpParams.Add("@Action", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
@@ -402,7 +402,7 @@ namespace BusinessLayer.LMSAPP.API
                 {
 
 
-                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                    dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     objSpParams.Add("@calltype", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
                     objSpParams.Add("@bookid", DbType.Int64, bookMaster.BookID, ParameterDirection.Input);
                     objSpParams.Add("@title", DbType.String, bookMaster.Title, ParameterDirection.Input);
@@ -501,7 +501,7 @@ namespace BusinessLayer.LMSAPP.API
                 string[] TableName = { "AppAccess" };
 
 
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.mssql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // School and branch are sent as Int64 here but as Int32 in the other methods.
                 objSpParams.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 objSpParams.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);

@@ -30,7 +30,7 @@ namespace BusinessLayer.LMSAPP.API
                 bookMaster.CreatedBy = Convert.ToInt64(bookMaster.InsertedUserID);
                 using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(connectionString))
                 {
-                    SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                     spParam.Add("@calltype", System.Data.DbType.String, bookMaster.Action.ToLower(), System.Data.ParameterDirection.Input);
                     spParam.Add("@bookid", System.Data.DbType.Int64, bookMaster.BookID, System.Data.ParameterDirection.Input);
                     spParam.Add("@title", System.Data.DbType.String, bookMaster.Title, System.Data.ParameterDirection.Input);
@@ -95,7 +95,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objExec = new CommandExecutor(connectionString, true);
                 DataSet objDS = new DataSet();
                 string[] tableNames = new string[] { "tblBooks" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", System.Data.DbType.String, bookMaster.Action, System.Data.ParameterDirection.Input);
                 spParam.Add("@AccessionNo", System.Data.DbType.String, bookMaster.AccessionNo, System.Data.ParameterDirection.Input);
                 spParam.Add("@Schoolid", System.Data.DbType.Int64, bookMaster.SchoolId, System.Data.ParameterDirection.Input);
@@ -179,7 +179,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objExec = new CommandExecutor(connectionString, true);
                 DataSet objDS = new DataSet();
                 string[] tableNames = new string[] { "tblBooks" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", System.Data.DbType.String, bookMaster.Action, System.Data.ParameterDirection.Input);
                 spParam.Add("@AccessionNo", System.Data.DbType.String, bookMaster.AccessionNo, System.Data.ParameterDirection.Input);
                 spParam.Add("@Schoolid", System.Data.DbType.Int64, bookMaster.SchoolId, System.Data.ParameterDirection.Input);
@@ -264,7 +264,7 @@ namespace BusinessLayer.LMSAPP.API
                 bookMaster.CreatedBy = Convert.ToInt64(bookMaster.InsertedUserID);
                 using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(connectionString))
                 {
-                    SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                     spParam.Add("@calltype", System.Data.DbType.String, bookMaster.Action.ToLower(), System.Data.ParameterDirection.Input);
                     spParam.Add("@StudentId", System.Data.DbType.Int64, bookMaster.StudentID, System.Data.ParameterDirection.Input);
                     spParam.Add("@bookid", System.Data.DbType.Int64, bookMaster.BookID, System.Data.ParameterDirection.Input);
@@ -334,7 +334,7 @@ namespace BusinessLayer.LMSAPP.API
                 bookMaster.CreatedBy = Convert.ToInt64(bookMaster.InsertedUserID);
                 using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(connectionString))
                 {
-                    SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                     spParam.Add("@Action", System.Data.DbType.String, bookMaster.Action.ToLower(), System.Data.ParameterDirection.Input);
                     spParam.Add("@NewspaperId", System.Data.DbType.Int64, bookMaster.NewspaperId, System.Data.ParameterDirection.Input);
                     spParam.Add("@NewsPaperName", System.Data.DbType.String, bookMaster.NewsPaperName, System.Data.ParameterDirection.Input);
@@ -384,7 +384,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objExec = new CommandExecutor(connectionString, true);
                 DataSet objDS = new DataSet();
                 string[] tableNames = new string[] { "tblBooks" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", System.Data.DbType.String, bookMaster.Action.ToLower(), System.Data.ParameterDirection.Input);
                 spParam.Add("@NewspaperId", System.Data.DbType.Int64, bookMaster.NewspaperId, System.Data.ParameterDirection.Input);
                 spParam.Add("@NewsPaperName", System.Data.DbType.String, bookMaster.NewsPaperName, System.Data.ParameterDirection.Input);

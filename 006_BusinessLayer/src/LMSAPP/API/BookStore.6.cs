@@ -32,7 +32,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "tblCD" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 // The action is lower-cased before it is sent, so callers may use any casing. A
                 // null Action throws here, before any database call, and the call ends up as a
                 // code "0" response.
@@ -170,7 +170,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "SubjectCountList" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 // Unlike the CD method, Action is sent exactly as given. Only the local
                 // comparisons below lower-case it.
                 spParameters2.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
@@ -300,7 +300,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "tblBooks" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 spParameters2.Add("@IsbnBarcode", DbType.String, bookMaster.ISBNBarcode, ParameterDirection.Input);
                 spParameters2.Add("@Schoolid", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters2.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -403,7 +403,7 @@ namespace BusinessLayer.LMSAPP.API
                     BarcodeIds.Rows.Add(item.Branchid, item.SchoolId, item.BookId, item.Author);
                 }
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 spParameters2.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 // A structured parameter needs the SQL-specific overload, so AddSQL is used
                 // instead of Add with a DbType.
@@ -472,7 +472,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "tblBooks" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 spParameters2.Add("@NewsPaper", DbType.String, bookMaster.NewsPaperName, ParameterDirection.Input);
                 // The parameter and the result column are both spelled "VenderId". They must match
                 // the procedure, so keep that spelling as is.
@@ -534,7 +534,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "tblBooks" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 spParameters2.Add("@magazine", DbType.String, bookMaster.magazine, ParameterDirection.Input);
                 spParameters2.Add("@VenderId", DbType.Int64, bookMaster.VendorId, ParameterDirection.Input);
                 spParameters2.Add("@BranchId", DbType.Int32, bookMaster.BranchId, ParameterDirection.Input);
@@ -596,7 +596,7 @@ namespace BusinessLayer.LMSAPP.API
                 var ds = new DataSet();
                 var objDataTables = new string[] { "AppAccess" };
 
-                var spParameters2 = new SpParameters(RdbmsType.MSSQL);
+                var spParameters2 = new SpParameters(RdbmsType.SqlServer);
                 spParameters2.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 spParameters2.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters2.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);

@@ -33,7 +33,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "AppAccess" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@bookid", DbType.Int64, bookMaster.BookID, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -98,7 +98,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "AppAccess" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@CreatedBy", DbType.Int64, bookMaster.CreatedBy, ParameterDirection.Input);
                 parameters.Add("@ToBranchId", DbType.Int64, bookMaster.ToBranchId, ParameterDirection.Input);
                 parameters.Add("@FromBranchId", DbType.Int64, bookMaster.FromBranchId, ParameterDirection.Input);          
@@ -206,7 +206,7 @@ namespace BusinessLayer.LMSAPP.API
 
                     i++;
                 }
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.AddSQL("@ImportExcel", SqlDbType.Structured, newBooksInfo, ParameterDirection.Input);
                 parameters.Add("@BookBranchID", DbType.Int64, bookMaster.BookIssueBranchId, ParameterDirection.Input);
                 parameters.Add("@BookSchoolid ", DbType.Int64, bookMaster.BookIssueSchoolId, ParameterDirection.Input);
@@ -253,7 +253,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "AppAccess" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -349,7 +349,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "AppAccess" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // This table must match the table type behind @StudentBookLimitDetails, which
                 // holds a single StudentId column.
@@ -430,7 +430,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "AppAccess" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
 
 
                 DataTable filteredList = new DataTable();
@@ -503,7 +503,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "tblBooks" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 parameters.Add("@AccessionNo", DbType.String, bookMaster.AccessionNo, ParameterDirection.Input);
                 parameters.Add("@Schoolid", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
@@ -556,7 +556,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor exe = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], Convert.ToBoolean(true));
                 DataSet ds = new DataSet();
                 string[] dataSetTables = { "tblBooks" };
-                SpParameters parameters = new SpParameters(dal.RdbmsType.MSSqlServer);
+                SpParameters parameters = new SpParameters(dal.RdbmsType.SqlServer);
                 parameters.Add("@StudentId", DbType.Int64, bookMaster.StudentId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
                 parameters.Add("@rcode", DbType.Int32, 0, ParameterDirection.Output);

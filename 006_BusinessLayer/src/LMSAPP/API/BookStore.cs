@@ -80,7 +80,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[] { "AppAccess" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@bookid", DbType.Int64, bookMaster.BookID, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -158,7 +158,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[] { "AppAccess" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@bookid", DbType.Int64, bookMaster.BookID, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -243,7 +243,7 @@ namespace BusinessLayer.LMSAPP.API
                 using (SqlConnection connection = new SqlConnection(connectionString))
                 {
 
-                    SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                     spParameters.Add("@calltype", DbType.String, bookMaster.Action.ToLower(), ParameterDirection.Input);
                     spParameters.Add("@bookid", DbType.Int64, bookMaster.BookID, ParameterDirection.Input);
                     spParameters.Add("@title", DbType.String, bookMaster.Title, ParameterDirection.Input);
@@ -310,7 +310,7 @@ namespace BusinessLayer.LMSAPP.API
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[] { "tblBooks" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@IsbnBarcode", DbType.String, bookMaster.ISBNBarcode, ParameterDirection.Input);
                 spParameters.Add("@Schoolid", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);
@@ -389,7 +389,7 @@ namespace BusinessLayer.LMSAPP.API
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[] { "tblBooks" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@IsbnBarcodeStart", DbType.String, bookMaster.ISBNBarcodeStart, ParameterDirection.Input);
                 spParameters.Add("@IsbnBarcodeEnd", DbType.String, bookMaster.ISBNBarcodeEnd, ParameterDirection.Input);
                 spParameters.Add("@Schoolid", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
@@ -500,7 +500,7 @@ namespace BusinessLayer.LMSAPP.API
                     index++;
                 }
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.AddSQL("@lstExcel2", SqlDbType.Structured, dt, ParameterDirection.Input);
                 spParameters.Add("@BookBranchID", DbType.Int64, bookMaster.BookIssueBranchId, ParameterDirection.Input);
                 spParameters.Add("@BookSchoolid ", DbType.Int64, bookMaster.BookIssueSchoolId, ParameterDirection.Input);
@@ -567,7 +567,7 @@ namespace BusinessLayer.LMSAPP.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[] { "AppAccess" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, bookMaster.Action, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int64, bookMaster.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int64, bookMaster.BranchId, ParameterDirection.Input);

@@ -47,7 +47,7 @@ namespace BusinessLayer.LMSAPP.API
                 DataSet dataSet = new DataSet();
 
                 string[] tableNames = new string[] { "AppAccess" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // FineID, BranchId and Schoolid are all sent as 64-bit values. Which rows come
                 // back for these IDs is decided by usp_BindFineTypeMaster.
                 objSpPara.Add("@fineID", DbType.Int64, fineTypeMaster.FineID, ParameterDirection.Input);
@@ -125,7 +125,7 @@ namespace BusinessLayer.LMSAPP.API
                 DataSet dataSet = new DataSet();
 
                 string[] tableNames = new string[] { "AppAccess" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@fineID", DbType.Int64, fineTypeMaster.FineID, ParameterDirection.Input);
                 objSpPara.Add("@Schoolid", DbType.Int64, fineTypeMaster.Schoolid, ParameterDirection.Input);
                 objSpPara.Add("@BranchId", DbType.Int64, fineTypeMaster.BranchId, ParameterDirection.Input);

@@ -47,7 +47,7 @@ namespace BusinessLayer.LMSAPP.API
                 DataSet dataSet = new DataSet();
 
                 string[] tableNames = new string[] { "FloorMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@floorId", DbType.String, objFloorMaster.FloorID, ParameterDirection.Input);
                 objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpPara.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -41,7 +41,7 @@ namespace BusinessLayer.LMSAPP.API
                 cmd = new CommandExecutor(config["ConnectionString"] + "", true);
                 DataSet rackData = new DataSet();
                 string[] DataSetTablename = { "AppAccess" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQL);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@rackid", DbType.Int64, rackMaster.RackID, ParameterDirection.Input);
                 spParam.Add("@floorID", DbType.Int32, rackMaster.FloorID, ParameterDirection.Input);
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -86,7 +86,7 @@ namespace BusinessLayer.LMSAPP.API
                 cmd = new CommandExecutor(config["ConnectionString"] + "", true);
                 DataSet rackdata = new DataSet();
                 string[] DataSetTablename = new string[] { "RackMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.SQL);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@calltype", DbType.String, rackMaster.Action.ToLower(), ParameterDirection.Input);
                 spParam.Add("@rackid", DbType.Int32, rackMaster.RackID, ParameterDirection.Input);
                 spParam.Add("@rackno", DbType.String, rackMaster.RackNo, ParameterDirection.Input);
@@ -133,7 +133,7 @@ namespace BusinessLayer.LMSAPP.API
                 rackMaster.CreatedBy = rackMaster.InsertedUserID;
                 using (SqlConnection connection = new SqlConnection(connString))
                 {
-                    SpParameters spParam = new SpParameters(RdbmsType.SQL);
+                    SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                     spParam.Add("@calltype", DbType.String, rackMaster.Action.ToLower(), ParameterDirection.Input);
                     spParam.Add("@rackid", DbType.Int32, rackMaster.RackID, ParameterDirection.Input);
                     spParam.Add("@rackno", DbType.String, rackMaster.RackNo, ParameterDirection.Input);

@@ -79,7 +79,7 @@ namespace BusinessLayer.LMSAPP.API
                         break;
                 }
 
-                SpParameters spParam = new SpParameters(RdbmsType.SQL);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@whereCondition", DbType.String, whereCondition, ParameterDirection.Input);
                 spParam.Add("@rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -39,7 +39,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "Leave Type List" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
 
                 #region Output Parameter
@@ -113,7 +113,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "Leave Count List" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 parameters.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -188,7 +188,7 @@ namespace BusinessLayer.Leave.API
                 Hashtable _htable = new Hashtable();
                 CommandExecutor executor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@LeaveTypeId", DbType.Int32, objStaffCommonLeave.LeaveTypeId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeave.BranchId, ParameterDirection.Input);
@@ -255,7 +255,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "StaffLeaveDetail" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@StaffId", DbType.Int32, objStaffCommonLeave.StaffId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeave.BranchId, ParameterDirection.Input);
 
@@ -350,7 +350,7 @@ namespace BusinessLayer.Leave.API
                 Hashtable _htable = new Hashtable();
                 CommandExecutor executor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@StaffId", DbType.String, objStaffCommonLeaveBO.StaffId, ParameterDirection.Input);
                 parameters.Add("@LeaveId", DbType.Int32, objStaffCommonLeaveBO.LeaveId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeaveBO.BranchId, ParameterDirection.Input);
@@ -448,7 +448,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "StaffLeaveDetail" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@StaffId", DbType.Int32, objStaffCommonLeave.StaffId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeave.BranchId, ParameterDirection.Input);
 
@@ -558,7 +558,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "StaffLeaveDetail" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@AdminId", DbType.Int32, objStaffCommonLeave.AdminId, ParameterDirection.Input);
                 parameters.Add("@StaffId", DbType.Int32, objStaffCommonLeave.StaffId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeave.BranchId, ParameterDirection.Input);
@@ -672,7 +672,7 @@ namespace BusinessLayer.Leave.API
                 DataSet ds = new DataSet();
                 String[] TableNames = { "StaffLeaveDetail" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@AppAccessId", DbType.Int32, objStaffCommonLeave.AppAccessId, ParameterDirection.Input);
                 parameters.Add("@LeaveId", DbType.Int32, objStaffCommonLeave.LeaveId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffCommonLeave.BranchId, ParameterDirection.Input);

@@ -49,7 +49,7 @@ namespace BusinessLayer.Leave.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableNames = new string[] { "Leave Sheet"};
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffLeaveSheetBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Month", DbType.Int32, objStaffLeaveSheetBO.Month, ParameterDirection.Input);               
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

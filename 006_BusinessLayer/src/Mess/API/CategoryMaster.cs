@@ -62,7 +62,7 @@ namespace BusinessLayer.Mess.API
                 {
                     "Category Master"
                 };
-                SpParameters SP = new SpParameters(RdbmsType.MsSql);
+                SpParameters SP = new SpParameters(RdbmsType.SqlServer);
 
                 SP.Add("@Action", DbType.String, objCategoryMasterBO.Action, ParameterDirection.Input);
                 // Action must not be null, or ToLower throws and the catch below returns code "0"

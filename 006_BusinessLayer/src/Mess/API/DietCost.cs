@@ -66,7 +66,7 @@ namespace BusinessLayer.Mess.API
                 // The order of these names follows the result sets: consumed items, then totals,
                 // then per-user costs. The indexes 0, 1 and 2 below depend on that order.
                 string[] _tables = { "Consume List", "Total List", "User List" };
-                SpParameters _pramaters = new dal.SpParameters(dal.RdbmsType.DOTNET);
+                SpParameters _pramaters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 _pramaters.Add("@Action", DbType.String, objDietCostBO.Action, ParameterDirection.Input);
                 // Only "get", in any casing, sends the branch, mess and date range. For other

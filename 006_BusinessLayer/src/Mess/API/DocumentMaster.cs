@@ -52,7 +52,7 @@ namespace BusinessLayer.Mess.API
                 string[] Tablenames = {
                     "Doc Master"
                 };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objDocumentMasterBO.Action, ParameterDirection.Input);
                 // A save always sends @DocId as null so the procedure can create the key. Update
                 // and changestatus pass the existing DocId instead.

@@ -56,7 +56,7 @@ namespace BusinessLayer.Mess.API
                 CommandExecutor ie = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Guest Master" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGuestMasterBO.Action, ParameterDirection.Input);
                 // If either date is given, both are parsed; one date alone makes ParseExact throw
                 // on the null or empty other, and the caller gets code "0".

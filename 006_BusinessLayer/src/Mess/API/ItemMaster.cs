@@ -46,7 +46,7 @@ namespace BusinessLayer.Mess.API
                 string[] Tablenames = {
                     "Item Master"
                 };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objItemMasterBO.Action, ParameterDirection.Input);
                 // get filters by a single CategoryId, while getbylist sends CategoryIdList as one
                 // string and sets CategoryId to null. Each branch sets exactly one of the two.

@@ -47,7 +47,7 @@ namespace BusinessLayer.Mess.API
                 string[] Tablenames = {
                     "Item Price Master"
                 };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objItemPriceBO.Action, ParameterDirection.Input);
                 // Only "get" in any letter case adds @ItemName and @BranchId. Any other action
                 // calls the procedure with just @Action and the outputs.

@@ -62,7 +62,7 @@ namespace BusinessLayer.Mess.API
                 string[] Tablenames = {
                     "KitchenStockList"
                 };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // save, consume and return all copy the same rows. Any other action sends an empty
                 // table. A null KitchenStockList throws.
                 if (objKitchenMasterBO.Action.ToLower() == "save" || objKitchenMasterBO.Action.ToLower() == "consume" )
@@ -144,7 +144,7 @@ namespace BusinessLayer.Mess.API
                 string[] Tablenames = {
                     "KitchenStockMaster"
                 };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // Both dates must be dd-MM-yyyy and are converted to yyyy-MM-dd. A null or
                 // malformed date throws and is returned as code "0".
                 if (objKitchenMasterGetBO.Action.ToLower() == "get" || objKitchenMasterGetBO.Action.ToLower() == "getreport")

@@ -62,7 +62,7 @@ namespace BusinessLayer.Mess.API
                 Hashtable htTransactionalParameters = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableName = new string[] { "Menu Master", "Menu List" };
-                SpParameters objParmMessage = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters objParmMessage = new SpParameters(RdbmsType.SqlServer);
                 objParmMessage.Add("@Action", DbType.String, objMenuMasterBO.Action, ParameterDirection.Input);
                 // A null Action throws here, and the catch block reports it as responseCode "0".
                 if (objMenuMasterBO.Action.ToLower() == "save" || objMenuMasterBO.Action.ToLower() == "update")

@@ -46,7 +46,7 @@ namespace BusinessLayer.Mess.API
                 Hashtable htTransactionalParameters = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableName = new string[] { "Recipe List", "Menu List" };
-                SpParameters objParmMessage = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters objParmMessage = new SpParameters(RdbmsType.SqlServer);
                 objParmMessage.Add("@Action", DbType.String, objMenuUpdateBO.Action, ParameterDirection.Input);
                 // For any action other than "get", the ids stay 0 and are still sent. A null
                 // Action throws and is reported through the catch.

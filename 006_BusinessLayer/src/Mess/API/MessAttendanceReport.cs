@@ -42,7 +42,7 @@ namespace BusinessLayer.Mess.API
                 Hashtable htTransactionalParameters = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableName = new string[] { "StudentWise Attendance"};
-                SpParameters objParmMessage = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters objParmMessage = new SpParameters(RdbmsType.SqlServer);
                 objParmMessage.Add("@Action", DbType.String, objMessAttendanceReportBO.Action, ParameterDirection.Input);
                 // "get" covers all students, with @StudentId null; "getbystudent" narrows to one
                 // student. Any other action leaves out the branch, mess and student parameters.

@@ -42,7 +42,7 @@ namespace BusinessLayer.Mess.API
                 DataSet dsRecords = new DataSet();
                 string[] TableName = new string[] { "Dashboard Master" };
   
-                SpParameters objParmMessage = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters objParmMessage = new SpParameters(RdbmsType.SqlServer);
                 // This procedure takes no @Action, unlike the others in this layer.
                 objParmMessage.Add("@BranchId", DbType.Int32, objMessDashboardBO.BranchId, ParameterDirection.Input);
                 objParmMessage.Add("@MessId", DbType.Int32, objMessDashboardBO.MessId, ParameterDirection.Input);

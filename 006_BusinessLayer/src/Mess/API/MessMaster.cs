@@ -41,7 +41,7 @@ namespace BusinessLayer.Mess.API
 
                 DataSet dsRecords = new DataSet();
                 string[] TableName = new string[] { "Mess Master" };
-                SpParameters objParmMessage = new SpParameters(RdbmsType.Sqlserver);
+                SpParameters objParmMessage = new SpParameters(RdbmsType.SqlServer);
                 objParmMessage.Add("@Action", DbType.String, objMessMasterBO.Action, ParameterDirection.Input);
                 // A null Action throws and ends up as responseCode "0".
                 if (objMessMasterBO.Action.ToLower() == "get")

@@ -75,7 +75,7 @@ namespace BusinessLayer.Mess.API
 
                 CommandExecutor p_objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] tables = new String[] { "OrderMaster", "OrderItemList" };
-                SpParameters p_objSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters p_objSpPara = new SpParameters(RdbmsType.SqlServer);
                 if (objSaveOrderMasterBO.Action.ToLower() == "save")
                 {
                     // Only one order header is expected; parameters are added inside the loop, so
@@ -178,7 +178,7 @@ namespace BusinessLayer.Mess.API
                 // Result sets are read by position: table 0 is order headers, table 1 is item
                 // lines.
                 String[] tables = new String[] { "OrderMasters", "OrderItemList" };
-                SpParameters p_objSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters p_objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 if (objGetOrderMasterBO.Action.ToLower() == "get")
                 {

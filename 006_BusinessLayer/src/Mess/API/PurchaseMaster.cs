@@ -82,7 +82,7 @@ namespace BusinessLayer.Mess.API
 
                 CommandExecutor p_objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] tables = new String[] { "MessOrderMaster", "MessOrderItemList" };
-                SpParameters p_objSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters p_objSpPara = new SpParameters(RdbmsType.SqlServer);
                 if (objPurchaseMasterBO.Action.ToLower() == "save")
                 {
                     // Only the last entry's values survive the loop, so one bill header per call
@@ -258,7 +258,7 @@ namespace BusinessLayer.Mess.API
                 DataSet ds = new System.Data.DataSet();
 
                 String[] tables = new String[] { "MessOrderMaster", "MessOrderItemList" };
-                SpParameters p_objSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters p_objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // Only "get" sends real dates, converted from dd-MM-yyyy to yyyy-MM-dd; other
                 // actions send null dates.
                 if (objPurchaseMasterBO.Action.ToLower() == "get")

@@ -48,7 +48,7 @@ namespace BusinessLayer.Mess.API
                 CommandExecutor ie = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Recipe Master" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objRecipeMasterBO.Action, ParameterDirection.Input);
                 if (objRecipeMasterBO.Action.ToLower() == "save")
                 {

@@ -47,7 +47,7 @@ namespace BusinessLayer.Mess.API
                 CommandExecutor ie = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Role Master" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objRoleMasterBO.Action, ParameterDirection.Input);
                 if (objRoleMasterBO.Action.ToLower() == "save")
                 {

@@ -49,7 +49,7 @@ namespace BusinessLayer.Mess.API
                 Hashtable htmlmessage = new Hashtable();
                 CommandExecutor ie = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);             
                 string[] TableName = { "Category List" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objSaveCategoryMasterBO.Action, ParameterDirection.Input);
                 if (objSaveCategoryMasterBO.Action.ToLower() == "save")
                 {

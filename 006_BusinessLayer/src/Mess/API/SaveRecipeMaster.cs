@@ -57,7 +57,7 @@ namespace BusinessLayer.Mess.API
                 CommandExecutor cmdManger = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
                 string[] _tables = { "Recipe List" };
-                SpParameters _pramaters = new dal.SpParameters(dal.RdbmsType.DOTNET);
+                SpParameters _pramaters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 _pramaters.Add("@Action", DbType.String, objSaveRecipeMasterBO.Action, ParameterDirection.Input);
 

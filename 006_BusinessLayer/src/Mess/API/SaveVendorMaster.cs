@@ -132,7 +132,7 @@ namespace BusinessLayer.Mess.API
                 }
                 CommandExecutor cmdManger = new CommandExecutor(Conn, true);
                 string[] _tables = { "SaveVendorMaster" };
-                SpParameters _parms = new dal.SpParameters(dal.RdbmsType.DOTNET);
+                SpParameters _parms = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 // Every parameter is sent on every action, so the procedure always receives the
                 // full parameter set and decides which ones to use.

@@ -54,7 +54,7 @@ namespace BusinessLayer.Mess.API
                 DataSet dsMessStoreMaster = new DataSet();
                 string[] arrTablesMessStoreMaster = { "Store Master" };
 
-                SpParameters spMessStoreMaster = new SpParameters(RdbmsType.MSSql);
+                SpParameters spMessStoreMaster = new SpParameters(RdbmsType.SqlServer);
                 DateTime start;
                 DateTime end;
                 // The action text is passed on unchanged, but the branches below compare it in

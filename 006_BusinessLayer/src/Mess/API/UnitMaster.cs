@@ -50,7 +50,7 @@ namespace BusinessLayer.Mess.API
                 DataSet dsMessUnitMaster = new DataSet();
                 string[] arrTablesMessUnitMaster = { "Unit Master" };
 
-                SpParameters spMessUnitMaster = new SpParameters(RdbmsType.MSSql);
+                SpParameters spMessUnitMaster = new SpParameters(RdbmsType.SqlServer);
                 spMessUnitMaster.Add("@Action", DbType.String, objUnitMasterBO.Action, ParameterDirection.Input);
 
                 if (objUnitMasterBO.Action.ToLower() == "get")

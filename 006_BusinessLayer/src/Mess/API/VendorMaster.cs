@@ -155,7 +155,7 @@ namespace BusinessLayer.Mess.API
                 // Names given to the two result sets in order: the first holds vendor rows, the
                 // second holds their document rows.
                 string[] TableName = { "VendorMaster","VendorDocuments" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql2005);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@Action", System.Data.DbType.String, objVendorMasterBO.Action, ParameterDirection.Input);
                 objSpParam.Add("@CreatedBy", System.Data.DbType.Int32, objVendorMasterBO.CreatedBy, ParameterDirection.Input);
                 objSpParam.Add("@Id", System.Data.DbType.Int32, Id, ParameterDirection.Input);
@@ -369,7 +369,7 @@ namespace BusinessLayer.Mess.API
                 }
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(strConString, true);
                 string[] TableName = { "VendorsMaster","VendorsDocuments" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql2005);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@Action", System.Data.DbType.String, objSaveVendorMasterBO.Action, ParameterDirection.Input);
                 objSpParam.Add("@CreatedBy", System.Data.DbType.Int32, objSaveVendorMasterBO.CreatedBy, ParameterDirection.Input);
                 // Structured sends the whole DataTable as one table-valued parameter; an empty

@@ -46,7 +46,7 @@ namespace BusinessLayer.Parent.API
                 {
                     CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                     string[] dTableNames = { "Student Master" };
-                    SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                    SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                     parms.Add("@StudentId", DbType.String, objAssignmentBO.StudentId, ParameterDirection.Input);
                     parms.Add("@FileId", DbType.String, objAssignmentBO.FileId, ParameterDirection.Input);
                     parms.AddSQL("@FilePath", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -96,7 +96,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@Action", DbType.String, objAssignmentBO.Action, ParameterDirection.Input);
                 if (objAssignmentBO.Action.ToLower() == "pageload")
                 {
@@ -225,7 +225,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId, ParameterDirection.Input);
                 parms.Add("@StudentId", DbType.Int32, objAssignmentBO.StudentId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -282,7 +282,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parms.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -347,7 +347,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parms.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -411,7 +411,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@Action", DbType.String, objAssignmentBO.Action, ParameterDirection.Input);
                 if(objAssignmentBO.Action.ToLower()=="pageload")
                 {
@@ -488,7 +488,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@StudentId", DbType.Int32, objAssignmentBO.StudentId, ParameterDirection.Input);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -551,7 +551,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parms.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -610,7 +610,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dTableNames = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.MsSql);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@FileId", DbType.Int32, objAssignmentBO.FileId , ParameterDirection.Input);
                 parms.Add("@FilePath", DbType.String, objAssignmentBO.filePathList , ParameterDirection.Input);                
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

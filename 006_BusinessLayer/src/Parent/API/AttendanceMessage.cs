@@ -80,7 +80,7 @@ namespace BusinessLayer.Parent.API
                 // below reads them by index, so the procedure's result-set order must match: index
                 // 0 is the first SELECT, and so on.
                 string[] TableName = { "Student Master" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // The procedure receives Action as supplied, with its original casing. Only the
                 // local comparison is made case-insensitive.
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
@@ -182,7 +182,7 @@ namespace BusinessLayer.Parent.API
                 // daily entries, and a single DashboardAccess row. Tables[0] through Tables[3]
                 // below depend on that order.
                 string[] TableName = { "Student Attendance Rank","Student Attendance Data","Student Attendance List","DashboardAccess" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
@@ -334,7 +334,7 @@ namespace BusinessLayer.Parent.API
                 // Two result sets are expected: the day list first, then period-wise detail. The
                 // nested grouping uses Tables[1] for every day.
                 string[] TableName = { "Student Attendance List", "PeriodWise Attendance Detail" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
@@ -454,7 +454,7 @@ namespace BusinessLayer.Parent.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor(conString, true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Student Attendance List", "PeriodWise Attendance Detail" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
@@ -563,7 +563,7 @@ namespace BusinessLayer.Parent.API
                 // The layout is the same as the non-mess rank call, with rank, data, list and
                 // DashboardAccess at indexes 0 to 3.
                 string[] TableName = { "Student Attendance Rank", "Student Attendance Data", "Student Attendance List", "DashboardAccess" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
@@ -698,7 +698,7 @@ namespace BusinessLayer.Parent.API
                 // Index 0 is the per-class report summary and index 1 is the per-student list. The
                 // record count adds both.
                 string[] TableName = { "Student Attendance Report", "Student Attendance List" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 // An empty Type is replaced with 1 before being sent. A null Type does not equal
                 // "", so it is passed through as null.
@@ -826,7 +826,7 @@ namespace BusinessLayer.Parent.API
                 // The range call expects three result sets: report summary, per-student list, and
                 // per-student record list.
                 string[] TableName = { "Student Attendance Report", "Student Attendance List","Student Attendance Record List" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 // As in the single-date staff call, only an empty string gets the default Type of
                 // 1, and null goes through unchanged.
@@ -984,7 +984,7 @@ namespace BusinessLayer.Parent.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor(conString, true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Student Attendance Report"};
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.String, objAttendanceBO.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.String, objAttendanceBO.SectionId, ParameterDirection.Input);
@@ -1074,7 +1074,7 @@ namespace BusinessLayer.Parent.API
                 // Three result sets are expected, and unlike the student rank calls there is no
                 // DashboardAccess table, so Tables[3] is never read.
                 string[] TableName = { "Student Attendance Rank", "Student Attendance Data", "Student Attendance List" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Category", DbType.String, objAttendanceBO.Category, ParameterDirection.Input);
@@ -1221,7 +1221,7 @@ namespace BusinessLayer.Parent.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor(conString, true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "Student Attendance Rank", "Student Attendance Data", "Student Attendance List", "DashboardAccess" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objAttendanceBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objAttendanceBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objAttendanceBO.BranchId, ParameterDirection.Input);

@@ -56,7 +56,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor ce = new CommandExecutor((string)sh["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableArray = { "Student Master" };
-                SpParameters objparameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objparameters = new SpParameters(RdbmsType.SqlServer);
                 objparameters.Add("@StudentId",System.Data.DbType.Int32 ,objBirthDayBO.StudentId,System.Data.ParameterDirection.Input);
                 // Output parameters are added before execution so the procedure can fill the code
                 // and message that are read back after it runs.

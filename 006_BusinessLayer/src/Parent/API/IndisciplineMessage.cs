@@ -54,7 +54,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cex = new CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objIndisciplineBO.Action, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.Int32, objIndisciplineBO.StudentId, ParameterDirection.Input);

@@ -65,7 +65,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor ce = new CommandExecutor((string)sh["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableArray = { "Student Master" };
-                SpParameters objparameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objparameters = new SpParameters(RdbmsType.SqlServer);
                 objparameters.Add("@StudentId", System.Data.DbType.Int32, objParentAnniversaryBO.StudentId, System.Data.ParameterDirection.Input);
 
                 objparameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);

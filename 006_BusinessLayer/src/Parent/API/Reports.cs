@@ -43,7 +43,7 @@ namespace BusinessLayer.Parent.API
                CommandExecutor ce = new CommandExecutor((string)sh["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableArray = { "StaffList" };
-                SpParameters objparameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objparameters = new SpParameters(RdbmsType.SqlServer);
                 // ClassId, SectionId and BranchId are passed to the procedure as given; this
                 // method does not check them for zero or negative values.
                 objparameters.Add("@ClassId", System.Data.DbType.Int32, objReportsBO.ClassId, System.Data.ParameterDirection.Input);

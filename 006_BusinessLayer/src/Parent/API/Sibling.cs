@@ -56,7 +56,7 @@ namespace BusinessLayer.Parent.API
 
                 string[] tableNames = { "Student Master" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ParentId", DbType.Int32, objSiblingBO.ParentId, ParameterDirection.Input);
 
                 // Output parameters need an initial value to be added; the procedure overwrites
@@ -143,7 +143,7 @@ namespace BusinessLayer.Parent.API
 
                 string[] tableNames = { "Student Master" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ParentId", DbType.Int32, objSiblingBO.ParentId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objSiblingBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -217,7 +217,7 @@ namespace BusinessLayer.Parent.API
 
                 string[] tableNames = { "Student Master" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ParentId", DbType.Int32, objSiblingBO.ParentId, ParameterDirection.Input);
 
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -295,7 +295,7 @@ namespace BusinessLayer.Parent.API
 
                 string[] tableNames = { "Student Master" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, objSiblingBO.Action, ParameterDirection.Input);
                 parameters.Add("@MappingId", DbType.Int32, objSiblingBO.MappingId, ParameterDirection.Input);

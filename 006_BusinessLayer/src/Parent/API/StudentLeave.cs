@@ -41,7 +41,7 @@ namespace BusinessLayer.Parent.API
             {
                 Hashtable htable = new Hashtable();
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
 
                 sParam.Add("@StudentId", DbType.String, (Object)objStudentLeaveBO.StudentLeaveList[0].StudentId, ParameterDirection.Input);
                 sParam.Add("@BranchId", DbType.Int32, (Object)objStudentLeaveBO.StudentLeaveList[0].BranchId, ParameterDirection.Input);
@@ -80,7 +80,7 @@ namespace BusinessLayer.Parent.API
             CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
             DataSet dt = new DataSet();
             string[] arrDs = { "Student Master" };
-            SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+            SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
             sParam.Add("@BranchId", DbType.Int32, branchId, ParameterDirection.Input);
             sParam.Add("@StudentId", DbType.Int32, studentId, ParameterDirection.Input);
             sParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -103,7 +103,7 @@ namespace BusinessLayer.Parent.API
                 Hashtable htable = new Hashtable();
                 DataSet dtst = new DataSet();
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
 
                 sParam.Add("@StudentId", DbType.String, (Object)objStudentLeaveBO.StudentLeaveList[0].StudentId, ParameterDirection.Input);
                 sParam.Add("@BranchId", DbType.Int32, (Object)objStudentLeaveBO.StudentLeaveList[0].BranchId, ParameterDirection.Input);
@@ -175,7 +175,7 @@ namespace BusinessLayer.Parent.API
             {
                 Hashtable htable = new Hashtable();
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
                 sParam.Add("@Action", DbType.String, (Object)objStudentLeaveBO.Action, ParameterDirection.Input);
                 sParam.Add("@StudentId", DbType.String, (Object)objStudentLeaveBO.StudentId, ParameterDirection.Input);
                 sParam.Add("@LeaveId", DbType.Int32, (Object)objStudentLeaveBO.LeaveId, ParameterDirection.Input);
@@ -247,7 +247,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtst = new DataSet();
                 string[] arrDs = { "StudentMaster" };
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
                 sParam.Add("@StudentId", DbType.Int32, (Object)objStudentLeaveBO.StudentId, ParameterDirection.Input);
                 sParam.Add("@BranchId", DbType.Int32, (Object)objStudentLeaveBO.BranchId, ParameterDirection.Input);
                 sParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -319,7 +319,7 @@ namespace BusinessLayer.Parent.API
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dtst = new DataSet();
                 string[] arrDs = { "StudentMaster" };
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
 
                 sParam.Add("@StaffId", DbType.Int32, (Object)objStudentLeaveBO.StaffId, ParameterDirection.Input);
                 sParam.Add("@StudentId", DbType.Int32, (Object)objStudentLeaveBO.StudentId, ParameterDirection.Input);
@@ -421,7 +421,7 @@ namespace BusinessLayer.Parent.API
             {
                 Hashtable htable = new Hashtable();
                 CommandExecutor cmdExec = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters sParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters sParam = new SpParameters(RdbmsType.SqlServer);
 
                 sParam.Add("@ApprovedBy", DbType.Int32, (Object)objStudentLeaveBO.CreatedBy, ParameterDirection.Input);
                 sParam.Add("@LeaveStatus", DbType.String, (Object)objStudentLeaveBO.StudentLeaveList[0].LeaveStatus, ParameterDirection.Input);

@@ -137,7 +137,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] _tableName = new string[] { "Student Master" };
                 DataSet ds = new DataSet();
-                SpParameters param = new SpParameters(RdbmsType.SQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@ClassId", DbType.Int32, objAppSMSBo.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objAppSMSBo.SectionId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objAppSMSBo.BranchId, ParameterDirection.Input);
@@ -251,7 +251,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] _tableName = new string[] { "User" };
-                SpParameters param = new SpParameters(RdbmsType.SQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@AppaccessId", DbType.String, objAppSMSBo.AppaccessId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objAppSMSBo.BranchId, ParameterDirection.Input);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -335,7 +335,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] _tableName = new string[] { "User" };
-                SpParameters param = new SpParameters(RdbmsType.SQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@AppaccessId", DbType.String, objAppSMSBo.AppaccessId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objAppSMSBo.BranchId, ParameterDirection.Input);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

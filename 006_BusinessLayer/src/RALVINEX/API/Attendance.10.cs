@@ -32,7 +32,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "Student Master 5" };
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 if (classId != null)
                 {
                     parms.Add("@ClassId", DbType.Int32, classId, ParameterDirection.Input);
@@ -233,7 +233,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable hash2 = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 dt = returndbExecutableColumnOnly2(AttendanceRecordDt);
 
                 parms.Add("@ClassId", DbType.Int32, objAttendanceBo.ClassId, ParameterDirection.Input);
@@ -273,7 +273,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 parms.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -312,7 +312,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 if (classId != null)
                 {
                     parms.Add("@ClassId", DbType.Int32, classId, ParameterDirection.Input);
@@ -409,7 +409,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@BranchId", DbType.Int32, branchId, ParameterDirection.Input);
                 if (classId != null)
                 {
@@ -535,7 +535,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(hash2["ConnectionString"].ToString(), true);
                 DataSet dsRes = new DataSet();
                 string[] tableName = { "Student Master" };
-                SpParameters parms = new SpParameters(RdbmsType.Auto);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 ds = sendSMSandNotificationFee(dtrecord, objAttendanceBo.ComposeSMSOption, objAttendanceBo.PageName, objAttendanceBo.SentType, objAttendanceBo.BranchId);
                 dt = returndbExecutableColumnOnlyFeeNotification(ds.Tables[0]);
 

@@ -35,7 +35,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet dsDayId = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@BranchId", DbType.String, objAttendanceBo.BranchId, ParameterDirection.Input);
 
                 // @BranchId is passed as a string here, while the other methods pass it as Int32.
@@ -58,7 +58,7 @@ namespace BusinessLayer.RALVINEX.API
                     // the first one.
                     objCE = new CommandExecutor(ConnString, true);
                      
-                    objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                    objParas = new SpParameters(RdbmsType.SqlServer);
                     // @ToDate is deliberately sent as DBNull, so any date filtering is left to the
                     // procedure.
                     objParas.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -106,7 +106,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@DayId", DbType.Int32, objectAttendanceBo.DayId, ParameterDirection.Input);
                 objParas.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objParas.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -172,7 +172,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@Action", DbType.String, objectAttendanceBo.Action, ParameterDirection.Input);
                 objParas.Add("@GroupId", DbType.Int32, objectAttendanceBo.GroupId, ParameterDirection.Input);
                 objParas.Add("@BranchId", DbType.Int32, objectAttendanceBo.BranchId, ParameterDirection.Input);
@@ -245,7 +245,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 DataTable MappingStudent = new DataTable();
                 // Columns are added without a type, so both columns hold values as strings. Their
                 // order (StudentId, IsPrimaryGroup) must match the table type behind
@@ -312,7 +312,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@Action", DbType.String, objectAttendanceBo.Action, ParameterDirection.Input);
                 objParas.Add("@BranchId", DbType.Int32, objectAttendanceBo.BranchId, ParameterDirection.Input);
                 objParas.Add("@ClassId", DbType.Int32, objectAttendanceBo.ClassId, ParameterDirection.Input);
@@ -369,7 +369,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@MappingId", DbType.Int32, objectAttendanceBo.MappingId, ParameterDirection.Input);
                 objParas.Add("@Remarks", DbType.String, objectAttendanceBo.Remarks, ParameterDirection.Input);
                 objParas.Add("@CreatedBy", DbType.Int32, objectAttendanceBo.CreatedBy, ParameterDirection.Input);
@@ -427,7 +427,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 DataTable AttendanceStudent = new DataTable();
                 // Columns are added without a type. Their order (StudentId, AttendanceStatus,
                 // Remarks) must match the table type behind @AttendanceList, because rows are
@@ -505,7 +505,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 // Both dates must be in yyyy-MM-dd format, or the call fails before reaching the
                 // database. Nothing here checks that FromDate is not later than ToDate; that is
                 // left to the procedure.
@@ -581,7 +581,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor(ConnString, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] arrTable = new string[] { "Student Master" };
-                SpParameters objParas = new SpParameters(RdbmsType.SQLSERVER2000);
+                SpParameters objParas = new SpParameters(RdbmsType.SqlServer);
                 objParas.Add("@Action", DbType.String, objectAttendanceBo.Action, ParameterDirection.Input);
                 objParas.Add("@BranchId", DbType.Int32, objectAttendanceBo.BranchId, ParameterDirection.Input);
                 objParas.Add("@ClassId", DbType.Int32, objectAttendanceBo.ClassId, ParameterDirection.Input);

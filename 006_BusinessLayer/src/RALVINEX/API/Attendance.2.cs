@@ -32,7 +32,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 if (ClassId != null)
                 {
                     parameters.Add("@ClassId", DbType.Int32, ClassId, ParameterDirection.Input);
@@ -160,7 +160,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 parameters.Add("@Action", DbType.String, objectAttendanceBo.Action, ParameterDirection.Input);

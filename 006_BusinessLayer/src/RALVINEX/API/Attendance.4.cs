@@ -126,7 +126,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor cmd = new dal.CommandExecutor(htbl["ConnectionString"].ToString(), true);
                 DataSet dsSettings = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 // For branch ids in this list, sendSMSandNotification is not called, so nothing is
                 // sent and ds stays the empty DataSet created above.
@@ -187,7 +187,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet dsHolidayDetails = new DataSet();
                 string[] strHolidayDetails = new string[] { "Student Master" };
-                dal.SpParameters spHolidayDetails = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters spHolidayDetails = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spHolidayDetails.Add("@BranchId", DbType.Int32, branchId, ParameterDirection.Input);
                 ceChecker.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetSchoolIdByBranchId]", dsHolidayDetails, strHolidayDetails, spHolidayDetails);
 
@@ -228,7 +228,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor cmd = new dal.CommandExecutor(connectionString, true);
                 DataSet dsSettings = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // BranchId is passed as a string parameter here, while the class- and pupil-wise
                 // loaders pass it as Int32.
                 sp_entry.Add("@BranchId", DbType.String, objAttendanceBo.BranchId, ParameterDirection.Input);
@@ -249,7 +249,7 @@ namespace BusinessLayer.RALVINEX.API
                     // A new executor and parameter set are made for the update, so that the
                     // loader's parameters are not sent with the second procedure.
                     cmd = new dal.CommandExecutor(connectionString, true);
-                    sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                    sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     sp_entry.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp_entry.AddSQL("@tpMarkAttendanceHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                     sp_entry.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -297,7 +297,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor cmd = new dal.CommandExecutor(connectionString, true);
                 DataSet dsSettings = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 sp_entry.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 sp_entry.Add("@ClassId", DbType.Int32, objAttendanceBo.ClassId, ParameterDirection.Input);
                 sp_entry.Add("@ClassIds", DbType.String, objAttendanceBo.ClassIds, ParameterDirection.Input);
@@ -315,7 +315,7 @@ namespace BusinessLayer.RALVINEX.API
                     dt = returndbExecutableColumnOnly1(dsStudentAttendanceRecord.Tables[0]);
 
                     cmd = new dal.CommandExecutor(connectionString, true);
-                    sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                    sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     sp_entry.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp_entry.AddSQL("@tpMarkAttendanceHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                     sp_entry.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -365,7 +365,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor cmd = new dal.CommandExecutor(connectionString, true);
                 DataSet dsSettings = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 sp_entry.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 sp_entry.Add("@StudentIds", DbType.String, objAttendanceBo.StudentIds, ParameterDirection.Input);
                 sp_entry.Add("@NotificationforStatus", DbType.String, objAttendanceBo.NotificationforStatus, ParameterDirection.Input);
@@ -380,7 +380,7 @@ namespace BusinessLayer.RALVINEX.API
                     dt = returndbExecutableColumnOnly1(dsStudentAttendanceRecord.Tables[0]);
 
                     cmd = new dal.CommandExecutor(connectionString, true);
-                    sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                    sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     sp_entry.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp_entry.AddSQL("@tpMarkAttendanceHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                     sp_entry.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -480,7 +480,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor cmd = new dal.CommandExecutor(htbl["ConnectionString"].ToString(), true);
                 DataSet dsSettings = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SQLRDBMSWithMode);
+                dal.SpParameters sp_entry = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 ds = sendSMSandNotification(AttendanceRecordDt, objAttendanceBo.ComposeSMSOption, objAttendanceBo.PageName, objAttendanceBo.SentType, objAttendanceBo.BranchId);

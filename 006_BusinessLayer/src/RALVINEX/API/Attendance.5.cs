@@ -46,7 +46,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExc = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"] as string, true);
                 var ds = new DataSet();
                 string[] tbl = { "Student Master 1" };
-                SpParameters Sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters Sp = new SpParameters(RdbmsType.SqlServer);
 
                 if (ClassId.HasValue)
                 {
@@ -268,7 +268,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Name given to the result table that ExecuteDataSet fills. The rows are read back
                 // below through ds.Tables[0].
                 string[] tbl = { "Student Master 2" };
-                SpParameters Sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters Sp = new SpParameters(RdbmsType.SqlServer);
                 Sp.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
 
                 // Only "save", "get", "date" and "sessionsubjectwise" add the filter parameters.

@@ -51,7 +51,7 @@ namespace BusinessLayer.RALVINEX.API
                 // The procedure's first result set is stored under this name, and Tables[0] below
                 // reads it.
                 string[] arrTableName = { "Batch Wise Attendance" };
-                SpParameters spParams = new SpParameters(RdbmsType.Mssql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 if (objAttendanceBo.Action == "get")
                 {
@@ -267,7 +267,7 @@ namespace BusinessLayer.RALVINEX.API
                 dt_AddAbsentStudentRecord = new DataTable();
                 // The first result set is stored under this name and read back as Tables[0].
                 string[] arrTableName = { "Student Master 2" };
-                SpParameters spParams = new SpParameters(RdbmsType.Mssql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 if (objAttendanceBo.Action == "sessionwisercordsansakaram")
                 {
@@ -420,7 +420,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] arrTableName = { "Student Master 4" };
-                SpParameters spParams = new SpParameters(RdbmsType.Mssql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 // ClassId is set to DBNull explicitly when it has no value, so the procedure gets
                 // NULL and not a missing parameter.
                 if (ClassId.HasValue)
@@ -549,7 +549,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] arrTableName = { "Student Master" };
-                SpParameters spParams = new SpParameters(RdbmsType.Mssql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@ClassId", DbType.Int32, objAttendanceBo.ClassId, ParameterDirection.Input);
                 // The section is read from sectionId, a separate member from the SectionId used by
                 // the other methods.

@@ -54,7 +54,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CMDObj = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParamSQL = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParamSQL = new SpParameters(RdbmsType.SqlServer);
 
                 dsResponse = sendSMSandNotificationFee(studentRecord, objAttendanceBo.ComposeSMSOption,
                 objAttendanceBo.PageName, objAttendanceBo.SentType, objAttendanceBo.BranchId);
@@ -206,7 +206,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CMDObj = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParamSQL = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParamSQL = new SpParameters(RdbmsType.SqlServer);
 
                 dsResponse = sendSMSandNotificationFee(studentRecord, objAttendanceBo.ComposeSMSOption,
                 objAttendanceBo.PageName, objAttendanceBo.SentType, objAttendanceBo.BranchId);
@@ -271,7 +271,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CMDObj = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParamSQL = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParamSQL = new SpParameters(RdbmsType.SqlServer);
 
                 dsResponse = sendSMSandNotification(NotificationRecord, objAttendanceBo.ComposeSMSOption,
                 objAttendanceBo.PageName, objAttendanceBo.SentType, objAttendanceBo.BranchId);
@@ -345,7 +345,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 objParams.Add("@StudentId", DbType.Int32, objAttendanceBo.StudentId, ParameterDirection.Input);
@@ -423,7 +423,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 objParams.Add("@StudentId", DbType.Int32, objAttendanceBo.StudentId, ParameterDirection.Input);
@@ -488,7 +488,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablename = { "Student Master" };
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
                 objParams.Add("@StudentId", DbType.Int32, objAttendanceBo.StudentId, ParameterDirection.Input);
@@ -553,7 +553,7 @@ namespace BusinessLayer.RALVINEX.API
 				CommandExecutor objCommandExecutor = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] tablename = { "Staff Master" };
-				SpParameters objParams = new SpParameters(RdbmsType.MsSql2008);
+				SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 				objParams.Add("@Action", DbType.String, objAttendanceBo.Action, ParameterDirection.Input);
 				objParams.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
 				objParams.Add("@StaffId", DbType.Int32, objAttendanceBo.StaffId, ParameterDirection.Input);
@@ -621,7 +621,7 @@ namespace BusinessLayer.RALVINEX.API
 				CommandExecutor objCommandExecutor = new CommandExecutor((string)(System.Web.HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] tablename = { "Staff Master" };
-				SpParameters objParams = new SpParameters(RdbmsType.MsSql2008);
+				SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 				objParams.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
 				objParams.Add("@StaffId", DbType.Int32, objAttendanceBo.StaffId, ParameterDirection.Input);
 

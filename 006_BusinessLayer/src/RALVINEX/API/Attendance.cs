@@ -144,7 +144,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommand = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] strsTablename = { "Student Master" };
-                SpParameters spparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparam = new SpParameters(RdbmsType.SqlServer);
 
                 if (intClassId.HasValue)
                 {
@@ -268,7 +268,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommand = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] strsTablename = { "Student Master" };
-                SpParameters spparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparam = new SpParameters(RdbmsType.SqlServer);
 
 
                 // The route, branch and shift ids are passed as given, with no null check.
@@ -369,7 +369,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommand = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] strsTablename = { "Student Master" };
-                SpParameters spparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparam = new SpParameters(RdbmsType.SqlServer);
 
                 spparam.Add("@RouteId", DbType.Int32, objAttendanceBo.RouteId, ParameterDirection.Input);
                 spparam.Add("@BranchId", DbType.Int32, objAttendanceBo.BranchId, ParameterDirection.Input);
@@ -487,7 +487,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommand = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] strsTablename = { "Student Master" };
-                SpParameters spparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparam = new SpParameters(RdbmsType.SqlServer);
 
 
                 spparam.Add("@RoundId", DbType.Int32, objAttendanceBo.RoundId, ParameterDirection.Input);

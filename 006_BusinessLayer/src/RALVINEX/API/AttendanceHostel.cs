@@ -45,7 +45,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor Executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
                 if (ClassId != null)
                     Parameter.Add("@ClassId", DbType.Int32, ClassId, ParameterDirection.Input);
                 else
@@ -199,7 +199,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     AHRecordDt.Rows.Add(item.StudentId, item.StudentName, item.FatherName, item.RollNo, item.EnrollmentNo, item.BuildingName, item.BuildingId, item.BlockName, item.BlockId, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 DataSet ds_ = new DataSet();
@@ -420,7 +420,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     AHRecordDt.Rows.Add(item.HostelNo, item.StudentId, item.StudentName, item.FatherName, item.GenderId, item.Gender, item.RollNo, item.EnrollmentNo, item.BuildingName, item.BuildingId, item.BlockName, item.BlockId, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 var Setting = (Hashtable)HttpContext.Current.Application["Setting"];
@@ -651,7 +651,7 @@ namespace BusinessLayer.RALVINEX.API
                     AHRecordDt.Rows.Add(item.HostelNo, item.StudentId, item.StudentName, item.FatherName, item.GenderId, item.Gender, item.RollNo, item.EnrollmentNo, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
 
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 var Setting = (Hashtable)HttpContext.Current.Application["Setting"];
@@ -659,7 +659,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds_ = new DataSet();
                 string[] Table = { "Student Master" };
 
-                Parameter = new SpParameters(RdbmsType.MsSql);
+                Parameter = new SpParameters(RdbmsType.SqlServer);
                 ds = sendSMSandNotification(AHRecordDt, objAttendanceHostelBo.ComposeSMSOption, objAttendanceHostelBo.PageName, objAttendanceHostelBo.SentType, objAttendanceHostelBo.BranchId);
                 dt = returndbExecutableColumnOnly(ds.Tables[0]);
                 Parameter.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -697,7 +697,7 @@ namespace BusinessLayer.RALVINEX.API
                 string SqlProModule = (string)Setting["ConnectionString"];
                 CommandExecutor Executor = new CommandExecutor(SqlProModule, true);
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
                 Parameter.Add("@BranchId", DbType.String, objAttendanceHostelBo.BranchId, ParameterDirection.Input);
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.getStudentAttendanceHostelRecordToSendNotification", ds_, Table, Parameter);
                 if (ds_.Tables[0].Rows.Count > 0)
@@ -705,7 +705,7 @@ namespace BusinessLayer.RALVINEX.API
                     ds = sendSMSandNotification(ds_.Tables[0], "Primary", "AttendanceHostel_List", "App", objAttendanceHostelBo.BranchId);
                     dt = returndbExecutableColumnOnly1(ds.Tables[0]);
                     Executor = new CommandExecutor(SqlProModule, true);
-                    Parameter = new SpParameters(RdbmsType.MsSql);
+                    Parameter = new SpParameters(RdbmsType.SqlServer);
                     Parameter.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     Parameter.AddSQL("@tpMarkAttendanceHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                     Parameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -778,12 +778,12 @@ namespace BusinessLayer.RALVINEX.API
                     AHRecordDt.Rows.Add(item.StudentId, item.StudentName, item.FatherName, item.RollNo, item.EnrollmentNo, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
 
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 DataSet ds_ = new DataSet();
                 string[] Table = { "Student Master" };
-                Parameter = new SpParameters(RdbmsType.MsSql);
+                Parameter = new SpParameters(RdbmsType.SqlServer);
                 ds = sendSMSandNotification(AHRecordDt, objAttendanceHostelBo.ComposeSMSOption, objAttendanceHostelBo.PageName, objAttendanceHostelBo.SentType, objAttendanceHostelBo.BranchId);
                 dt = returndbExecutableColumnOnly(ds.Tables[0]);
                 Parameter.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -899,7 +899,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor Executor = new CommandExecutor(SqlProModule, true);
                 DataSet ds = new DataSet();
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
                 if (ClassId != null)
                     Parameter.Add("@ClassId", DbType.Int32, ClassId, ParameterDirection.Input);
                 else
@@ -1033,7 +1033,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     AHRecordDt.Rows.Add(item.StudentId, item.StudentName, item.FatherName, item.RollNo, item.EnrollmentNo, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 DataSet ds_ = new DataSet();
@@ -1254,7 +1254,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     AHRecordDt.Rows.Add(item.StudentId, item.StudentName, item.FatherName, item.RollNo, item.EnrollmentNo, item.ClassName, item.ClassId, item.SectionName, item.SectionId, item.MobileNo1, item.MobileNo2, item.usedApp, item.UsedSMS, item.RALVINEX, item.Persent, item.Absent, item.Holiday, item.Leave, item.LeaveResion, item.Message, item.SentMessageTemplate, item.Title, "", item.SentSMS, item.SentNotification, "", item.GameLeave, item.SummerVacation, item.Pending);
                 }
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet ds = new DataSet();
                 DataTable dt = new DataTable();
                 DataSet ds_ = new DataSet();
@@ -1443,7 +1443,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor Executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
                 if (ClassId != null)
                     Parameter.Add("@ClassId", DbType.Int32, ClassId, ParameterDirection.Input);
                 else
@@ -1535,7 +1535,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
 
                 Parameter.Add("@ClassId", DbType.Int32, objAttendanceHostelBo.ClassId, ParameterDirection.Input);
                 Parameter.Add("@SectionId", DbType.Int32, objAttendanceHostelBo.sectionId, ParameterDirection.Input);
@@ -1638,14 +1638,14 @@ namespace BusinessLayer.RALVINEX.API
                     GalmeVioBalanceSMSReports.Rows.Add(item.StudentId, item.MobileNo1, item.Message, item.SentMessageTemplate, item.Title, item.SMSResponse, item.SentSMS, item.NotificationResponse, "y", item.Amount);
                 }
 
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 DataSet dsStudentForSMS = new DataSet();
                 DataTable dt = new DataTable();
                 var Setting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor Executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet ds_ = new DataSet();
                 string[] Table = { "Student Master" };
-                Parameter = new SpParameters(RdbmsType.MsSql);
+                Parameter = new SpParameters(RdbmsType.SqlServer);
                 dsStudentForSMS = sendSMSandNotificationFee(GalmeVioBalanceSMSReports, objAttendanceHostelBo.ComposeSMSOption, objAttendanceHostelBo.PageName, objAttendanceHostelBo.SentType, objAttendanceHostelBo.BranchId);
                 dt = returndbExecutableColumnOnlyFee(dsStudentForSMS.Tables[0]);
                 Parameter.AddSQL("@tfbsr", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -1717,7 +1717,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor Executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] Table = { "Student Master" };
-                SpParameters Parameter = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameter = new SpParameters(RdbmsType.SqlServer);
                 Parameter.Add("@StaffId", DbType.Int32, objAttendanceHostelBo.StaffId, ParameterDirection.Input);
                 Parameter.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                 Parameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1820,7 +1820,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor Executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet ds_ = new DataSet();
                 string[] Table = { "Student Master" };
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 //Set Prameter for DB
                 Parameter.Add("@Action", DbType.String, objAttendanceHostelBo.Action, ParameterDirection.Input);
                 if (objAttendanceHostelBo.Action == "save")
@@ -1899,7 +1899,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds_ = new DataSet();
                 string[] Table = { "Student Master" };
 
-                var Parameter = new SpParameters(RdbmsType.MsSql);
+                var Parameter = new SpParameters(RdbmsType.SqlServer);
                 ds = sendSMSandNotification(AHRecordDt, objAttendanceHostelBo.ComposeSMSOption, objAttendanceHostelBo.PageName, objAttendanceHostelBo.SentType, objAttendanceHostelBo.BranchId);
                 dt = returndbExecutableColumnOnly(ds.Tables[0]);
                 Parameter.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);

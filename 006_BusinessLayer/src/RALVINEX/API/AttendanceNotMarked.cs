@@ -50,7 +50,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor dataExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] DBTableName = new string[] { "Category Master" };
                DataSet dsResult = new DataSet();
-               SpParameters parms = new SpParameters(RdbmsType.MSSQL);
+               SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@Action", DbType.String, objAttendanceNotMarkedBO.Action, ParameterDirection.Input);
                 // The dates and ids are sent only when Action is "notmark", in any letter case.
                 // Any other action sends just @Action and the outputs. A null Action throws here

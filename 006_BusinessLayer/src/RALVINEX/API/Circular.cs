@@ -379,7 +379,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rmessage = "";
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 objSpParam.Add("@BranchId", System.Data.DbType.Int32, branchId, ParameterDirection.Input);
                 // studentidList goes as a single string parameter. Splitting it is left to the
@@ -541,7 +541,7 @@ namespace BusinessLayer.RALVINEX.API
 
             var ds = new DataSet();
             string[] tables = { "Student Master" };
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
             // A class, section or subject id of zero or less is sent as DBNull rather than as the
             // number. A null int? also compares false with > 0, so null goes the same way. The
@@ -609,7 +609,7 @@ namespace BusinessLayer.RALVINEX.API
             DataSet ds = new DataSet();
             string[] tables = { "Student Master" };
 
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
             // Inputs
             if (classId > 0)
@@ -680,7 +680,7 @@ namespace BusinessLayer.RALVINEX.API
 
             var ds = new DataSet();
             string[] tables = { "Student Master" };
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
             if (classId > 0)
                 objSpParam.Add("@ClassId", System.Data.DbType.Int32, classId, ParameterDirection.Input);
@@ -736,7 +736,7 @@ namespace BusinessLayer.RALVINEX.API
 
             var ds = new DataSet();
             string[] tables = { "Student Master" };
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
             objSpParam.Add("@BranchId", System.Data.DbType.Int32, branchId, ParameterDirection.Input);
@@ -766,7 +766,7 @@ namespace BusinessLayer.RALVINEX.API
 
             var ds = new DataSet();
             string[] tables = { "Student Master" };
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
             objSpParam.Add("@BranchId", System.Data.DbType.Int32, branchId, ParameterDirection.Input);
@@ -806,7 +806,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@Action", System.Data.DbType.String, objCircularBo.Action, ParameterDirection.Input);
                 if (objCircularBo.Action.ToLower() == "date")
                 {
@@ -986,7 +986,7 @@ namespace BusinessLayer.RALVINEX.API
                         string ConnectionString = Setting["ConnectionString"].ToString();
                         dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
                         string[] tables = { "Student Master" };
-                        dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                        dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                         // Class and section ids of zero or less are recorded as NULL. The "branch"
                         // and "classid" options still pass the request's ClassId and SectionId
                         // here, even though they were not used to select recipients.
@@ -1128,7 +1128,7 @@ namespace BusinessLayer.RALVINEX.API
                         string ConnectionString = Setting["ConnectionString"].ToString();
                         dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
                         string[] tables = { "Student Master" };
-                        dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                        dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                         objSpParam.Add("@BranchId", System.Data.DbType.Int32, objCircularBo.BranchId, ParameterDirection.Input);
                         // Here RouteId is the nullable property passed straight through. If it is
                         // null, it goes as a null value with no DBNull conversion.
@@ -1407,7 +1407,7 @@ namespace BusinessLayer.RALVINEX.API
 
             var ds = new DataSet();
             string[] tables = { "Student Master" };
-            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+            dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
             objSpParam.Add("@BranchId", System.Data.DbType.Int32, branchId, ParameterDirection.Input);
@@ -1442,7 +1442,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@BusNo", System.Data.DbType.String, objCircularBo.BusNo, ParameterDirection.Input);
                 objSpParam.Add("@BranchId", System.Data.DbType.String, objCircularBo.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@Rmessage", System.Data.DbType.String, objCircularBo.Message, ParameterDirection.Output);
@@ -1513,7 +1513,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@BranchId", System.Data.DbType.Int32, objCircularBo.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@Rmessage", System.Data.DbType.String, objCircularBo.Message, ParameterDirection.Output);
                 objSpParam.Add("@Rcode", System.Data.DbType.Int16, 0, ParameterDirection.Output);
@@ -1567,7 +1567,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@BranchId", System.Data.DbType.Int32, objCircularBo.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@Rmessage", System.Data.DbType.String, objCircularBo.Message, ParameterDirection.Output);
                 objSpParam.Add("@Rcode", System.Data.DbType.Int16, 0, ParameterDirection.Output);
@@ -1625,7 +1625,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
 
                 string[] tables = { "Student Master" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@BusName", System.Data.DbType.String, objCircularBo.BusName, ParameterDirection.Input);
                 objSpParam.Add("@BranchId", System.Data.DbType.String, objCircularBo.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@Rmessage", System.Data.DbType.String, objCircularBo.Message, ParameterDirection.Output);
@@ -1699,7 +1699,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor Communicator = new dal.CommandExecutor(ConnectionString, true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParam.Add("@Action", System.Data.DbType.String, objCircularBo.Action, ParameterDirection.Input);
                 objSpParam.Add("@BranchId", System.Data.DbType.Int32, objCircularBo.BranchId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objCircularBo.FromDate))
@@ -1795,7 +1795,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.Sql);
+                dal.SpParameters objSpParam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 objSpParam.Add("@ClassId", System.Data.DbType.Int32, GetIntOrDefault(objCircularBo.ClassId), ParameterDirection.Input);
                 objSpParam.Add("@SectionId", System.Data.DbType.Int32, GetIntOrDefault(objCircularBo.SectionId), ParameterDirection.Input);

@@ -45,7 +45,7 @@ namespace BusinessLayer.RALVINEX.API
                 // requires a live HttpContext.
                 CommandExecutor dataExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] DBTableName = new string[] { "StudentMaster" };
-                SpParameters parms = new SpParameters(RdbmsType.MSSQL);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 // BranchId is the only filter, so one call returns every class and section of that
                 // branch.
                 parms.Add("@BranchId", DbType.Int32, objClassInchargeBO.BranchId, ParameterDirection.Input);
@@ -107,7 +107,7 @@ namespace BusinessLayer.RALVINEX.API
             try
             {
                 CommandExecutor dataExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters parms = new SpParameters(RdbmsType.MSSQL);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@ClassId", DbType.Int32, objClassInchargeBO.ClassId, ParameterDirection.Input);
                 parms.Add("@BranchId", DbType.Int32, objClassInchargeBO.BranchId, ParameterDirection.Input);
                 parms.Add("@SectionId", DbType.Int32, objClassInchargeBO.SectionId, ParameterDirection.Input);

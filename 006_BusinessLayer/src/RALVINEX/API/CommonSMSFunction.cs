@@ -349,7 +349,7 @@ namespace BusinessLayer.RALVINEX.API
                 // this needs a live HttpContext. A call outside a request fails here and falls
                 // into the catch.
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                 APIDetail = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.prGetSMSApiCredential", spParams);
             }
@@ -509,7 +509,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.getAppSetting");
             }
             catch (Exception)
@@ -525,7 +525,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.Add("@pageName", DbType.String, SMSTypeMaster, ParameterDirection.Input);
                 if (Convert.ToInt32(cmdExecutor.ExecuteScalar(CommandType.StoredProcedure, "[RALVINEX].[prGetpagewiseSMSSetting]", spParams)) > 0)
                 {
@@ -596,7 +596,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 // The structured parameter is matched to the table type by column position, so sid
                 // must stay the only column and in this order.
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
@@ -647,7 +647,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.getAppSettingWithName");
             }
             catch (Exception)
@@ -672,7 +672,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
                 returnDt1 = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "GetStaffNotificationDeviceKeyByAppAccessIdList", spParams);
                 if (returnDt1.Rows.Count > 0)
@@ -852,7 +852,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
                 returnDt1 = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "GetStaffNotificationDeviceKeyByAppAccessIdListForGreetingApp", spParams);
                 if (returnDt1.Rows.Count > 0)
@@ -1096,7 +1096,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.getSchoolAppProSetting");
             }
             catch (Exception)
@@ -1112,7 +1112,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.getSanskaramAppSetting");
             }
             catch (Exception)
@@ -1139,7 +1139,7 @@ namespace BusinessLayer.RALVINEX.API
             if (studentDt1.Rows.Count > 0)
             {
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
                 returnDt1 = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "valbefen.GetStaffNotificationDeviceKeyByAppAccessIdListForSchoolAppPro", spParams);
                 if (returnDt1.Rows.Count > 0)
@@ -1181,7 +1181,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "[RALVINEX].[getParentAppProSettingWithName]");
             }
             catch (Exception)
@@ -1308,7 +1308,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
                 returnDt1 = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "[valbefen].[GetStaffNotificationDeviceKeyByAppAccessIdListForParentAppPro]", spParams);
                 if (returnDt1.Rows.Count > 0)
@@ -1444,7 +1444,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.Add("@AppName", DbType.String, app, ParameterDirection.Input);
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.getAppSettingWithAppName", spParams);
             }
@@ -1470,7 +1470,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 // This procedure takes "@SIdTable", not "@studentIdTable" like the other key
                 // lookups; the name must match the procedure's parameter.
                 spParams.AddSQL("@SIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
@@ -1620,7 +1620,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 spParams.AddSQL("@studentIdTable", SqlDbType.Structured, studentDt1, ParameterDirection.Input);
                 returnDt1 = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "valbefen.GetStaffNotificationDeviceKeyByAppAccessIdListForQuiz", spParams);
                 if (returnDt1.Rows.Count > 0)
@@ -1661,7 +1661,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SQLSERVER); //SpParameter object
+                dal.SpParameters spParams = new dal.SpParameters(RdbmsType.SqlServer); //SpParameter object
                 appCredentialDt = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "[Quiz].[getAppSettingWithNameForQuiz]");
             }
             catch (Exception)

@@ -40,7 +40,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet dsCorrelation_ID = new DataSet();
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@FilePath", DbType.String, objDoutesMasterBO.FilePath, ParameterDirection.Input);
                 objSpParameters.Add("@Title", DbType.String, objDoutesMasterBO.Title, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
@@ -121,7 +121,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "DoutesMaster" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
@@ -198,7 +198,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "DoutesMaster" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@Action", DbType.String, objDoutesMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
@@ -267,7 +267,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "DoutesMaster" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -324,7 +324,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet dsCorrelation_ID = new DataSet();
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@FilePath", DbType.String, objDoutesMasterBO.FilePath, ParameterDirection.Input);
                 objSpParameters.Add("@Title", DbType.String, objDoutesMasterBO.Title, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
@@ -388,7 +388,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet dsCorrelation_ID = new DataSet();
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@FilePath", DbType.String, objDoutesMasterBO.FilePath, ParameterDirection.Input);
                 objSpParameters.Add("@Title", DbType.String, objDoutesMasterBO.Title, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
@@ -460,7 +460,7 @@ namespace BusinessLayer.RALVINEX.API
                     dtb.Rows.Add(student.Description, student.FilePath, student.FileType);
                 }
                 string[] tableName = { "Complaint Detail" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@ComplaintMasterId", DbType.Int32, objDoutesMasterBO.DoutesMasterId, ParameterDirection.Input);
                 objSpParameters.AddSQL("@FilePathList", SqlDbType.Structured, dtb, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
@@ -531,7 +531,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "StaffList" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -589,7 +589,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "ComplaintsList" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
@@ -671,7 +671,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "ComplaintsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
@@ -748,7 +748,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "ComplaintsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
@@ -826,7 +826,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "DouteReply" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@ComplaintMasterId", DbType.Int32, objDoutesMasterBO.DoutesMasterId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -891,7 +891,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "Complaint Staff" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -951,7 +951,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableName = { "DoutesMaster" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@StudentId", DbType.Int32, objDoutesMasterBO.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -1006,7 +1006,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "DoutesMasterStaff" };
-                SpParameters objSpParameters = new SpParameters((RdbmsType.MsSql));
+                SpParameters objSpParameters = new SpParameters((RdbmsType.SqlServer));
                 objSpParameters.Add("@BranchId", DbType.Int32, objDoutesMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -1071,7 +1071,7 @@ namespace BusinessLayer.RALVINEX.API
                     dtb.Rows.Add(student.Description, student.FilePath, student.FileType);
                 }
                 string[] tableName = { "Doubt Detail" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@DoutesMasterId", DbType.Int32, objDoutesMasterBO.DoutesMasterId, ParameterDirection.Input);
                 objSpParameters.AddSQL("@FilePathList", SqlDbType.Structured, dtb, ParameterDirection.Input);
                 objSpParameters.Add("@TeacherId", DbType.Int32, objDoutesMasterBO.TeacherId, ParameterDirection.Input);
@@ -1150,7 +1150,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)_SettingHashTable["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "DouteReply" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@DoutesMasterId", DbType.Int32, objDoutesMasterBO.DoutesMasterId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -1219,7 +1219,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "ShareDouteList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objDoutesMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@DoutesMasterId", DbType.Int32, objDoutesMasterBO.DoutesMasterId, ParameterDirection.Input);
                 if (objDoutesMasterBO.Action.ToLower() == "save")

@@ -46,7 +46,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 "Student Master"
             };
-            SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+            SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
             // A null id must be sent as DBNull.Value. A plain null parameter value is not sent as
             // SQL NULL by ADO.NET.
@@ -137,7 +137,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         "Student Master"
                     };
-                    SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                     spParameters.Add("@ImagePath", DbType.String, objG.ImagePath, ParameterDirection.Input);
                     spParameters.Add("@ImageThumbPath", DbType.String, objG.ImageThumbPath, ParameterDirection.Input);
                     spParameters.Add("@Title", DbType.String, objG.Title, ParameterDirection.Input);
@@ -254,7 +254,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         "Student Master"
                     };
-                    SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                     spParameters.Add("@VideoPath", DbType.String, objG.VideoPath, ParameterDirection.Input);
                     spParameters.Add("@VideoThumbPath", DbType.String, objG.VideoThumbPath, ParameterDirection.Input);
                     spParameters.Add("@Title", DbType.String, objG.Title, ParameterDirection.Input);

@@ -44,7 +44,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[1] { "Section Master" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@ClassId", System.Data.DbType.Int32, objH.ClassId, System.Data.ParameterDirection.Input);
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "RALVINEX.prGetSectionByClassIdForSendHomework", dataSet, tableNames, spParameters);
 

@@ -48,7 +48,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataTable dt = new DataTable();
                 Hashtable hashtable = new Hashtable();
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is lowercased with no null check, so a request without Action throws here
                 // and is answered with "Database Exception".
                 if (objIndescipline.Action.ToLower() == "save")
@@ -182,7 +182,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
                 DataSet dataset = new DataSet();
                 string[] tableNames = { "Student Master" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // Zero or a negative value means "all", sent as DBNull; BranchId is always sent as
                 // given.
                 if (objIndescipline.ClassId > 0)
@@ -285,7 +285,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = { "Student Master" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objectIndescipline.Action, ParameterDirection.Input);
                 if (objectIndescipline.Action.ToLower() == "get")
                 {

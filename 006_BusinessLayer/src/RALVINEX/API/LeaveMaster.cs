@@ -40,7 +40,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSP.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -118,7 +118,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
                 objSP.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSP.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -195,7 +195,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -246,7 +246,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -292,7 +292,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -340,7 +340,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
 
                 string[] xml = { "LeaveReport" };
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffCategoryId", DbType.Int32, objLeaveMasterBO.StaffCategoryid, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -386,7 +386,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -436,7 +436,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSP.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -531,7 +531,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSP.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -626,7 +626,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@Id", DbType.Int32, objLeaveMasterBO.Id, ParameterDirection.Input);
                 objSP.Add("@LeaveStatusRemarks", DbType.String, objLeaveMasterBO.Remarks, ParameterDirection.Input);
@@ -668,7 +668,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -760,7 +760,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "LeaveSetting", "LeaveRull", "EmployeeLeave", "StaffTakenLeave"};
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -920,7 +920,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "LeaveSetting", "LeaveRull", "EmployeeLeave", "StaffTakenLeave" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -1081,7 +1081,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = {"LeaveDetail" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1176,7 +1176,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "LeaveDetail" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
 
@@ -1277,7 +1277,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "LeaveDetail" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objLeaveMasterBO.FromDate))
@@ -1397,7 +1397,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -1477,7 +1477,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -1557,7 +1557,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -1637,7 +1637,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@FromDate", DbType.String, objLeaveMasterBO.FromDate, ParameterDirection.Input);
@@ -1718,7 +1718,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
 
                 objSP.Add("@Action", DbType.String, objLeaveMasterBO.Action, ParameterDirection.Input);
                 objSP.Add("@LeaveStatus", DbType.String, objLeaveMasterBO.LeaveStatus, ParameterDirection.Input);
@@ -1838,7 +1838,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@Action", DbType.String, objLeaveMasterBO.Action, ParameterDirection.Input);
                 objSP.Add("@LeaveStatus", DbType.String, objLeaveMasterBO.LeaveStatus, ParameterDirection.Input);
@@ -1975,7 +1975,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@Action", DbType.String, objLeaveMasterBO.Action, ParameterDirection.Input);
                 objSP.Add("@LeaveStatus", DbType.String, objLeaveMasterBO.LeaveStatus, ParameterDirection.Input);
@@ -2112,7 +2112,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@Action", DbType.String, objLeaveMasterBO.Action, ParameterDirection.Input);
                 objSP.Add("@LeaveStatus", DbType.String, objLeaveMasterBO.LeaveStatus, ParameterDirection.Input);
@@ -2261,7 +2261,7 @@ namespace BusinessLayer.RALVINEX.API
                     EmployeeInfo.Rows.Add(faq.Id);
                 }
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.AddSQL("@lstLeaveId", SqlDbType.Structured, EmployeeInfo, ParameterDirection.Input);
                 objSP.Add("@CreatedBy", DbType.Int32, objLeaveMasterBO.CreatedBy, ParameterDirection.Input);
                 objSP.Add("@LeaveStatusRemarks", DbType.String, objLeaveMasterBO.Remarks, ParameterDirection.Input);
@@ -2300,7 +2300,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "CategoryList" };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
 
                 objSP.Add("@Action", DbType.String, objLeaveMasterBO.Action, ParameterDirection.Input);
                 if (objLeaveMasterBO.Action.ToLower() == "save")
@@ -2430,7 +2430,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "StaffList", "LeaveList", };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@LeaveTypeId", DbType.Int32, objLeaveMasterBO.LeaveTypeId, ParameterDirection.Input);
@@ -2590,7 +2590,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet objDataSet = new DataSet();
                 string[] xmlString = { "LeaveList", "StaffList", };
 
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);
                 objSP.AddSQL("@StaffId", SqlDbType.Structured, StaffId, ParameterDirection.Input);
                 objSP.Add("@Stafftype", DbType.String, objLeaveMasterBO.Stafftype, ParameterDirection.Input);
@@ -2779,7 +2779,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objExecutor = new CommandExecutor(Convert.ToString(webConfigSetting["ConnectionString"]), true);
 
                 string[] xml = { "Staff Leave List" };
-                SpParameters objSP = new SpParameters(RdbmsType.SQL);
+                SpParameters objSP = new SpParameters(RdbmsType.SqlServer);
 
                 objSP.Add("@StaffId", DbType.Int32, objLeaveMasterBO.StaffId, ParameterDirection.Input);
                 objSP.Add("@BranchId", DbType.Int32, objLeaveMasterBO.BranchId, ParameterDirection.Input);

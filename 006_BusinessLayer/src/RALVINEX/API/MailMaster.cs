@@ -39,7 +39,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master", "Mail Attachment", "MailSender" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@MailId", DbType.Int32, DBNull.Value, ParameterDirection.Input); 
                 param.Add("@ParentMailId", DbType.Int32, objMailMaster.ParentMailId, ParameterDirection.Input);
                 param.Add("@FileId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
@@ -91,7 +91,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master", "AttachMentFile" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMailMaster.Action, ParameterDirection.Input);
                 if (objMailMaster.Action.ToLower() == "getmaildeatilbybranchid")
                 {
@@ -241,7 +241,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master Category" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMailMaster.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objMailMaster.BranchId, ParameterDirection.Input);
                 param.Add("@SchoolId", DbType.Int32, objMailMaster.SchoolId, ParameterDirection.Input);
@@ -307,7 +307,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master", "AttachMentFile" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);  
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);  
                 param.Add("@Action", DbType.String, objMailMaster.Action,ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objMailMaster.BranchId, ParameterDirection.Input);
                 param.Add("@UserId", DbType.Int32, objMailMaster.UserId, ParameterDirection.Input);
@@ -408,7 +408,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master Category" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMailMaster.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objMailMaster.BranchId, ParameterDirection.Input);
                 param.Add("@MailTo", DbType.Int32, objMailMaster.MailTo, ParameterDirection.Input);
@@ -472,7 +472,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor CE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "Mail Master", "AttachMentFile" };
-                SpParameters param = new SpParameters(RdbmsType.MSSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMailMaster.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objMailMaster.BranchId, ParameterDirection.Input);
                 param.Add("@MailTo", DbType.Int32, objMailMaster.MailTo, ParameterDirection.Input);

@@ -82,7 +82,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     Hashtable hashtable = new Hashtable();
                     CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
-                    SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                    SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                     // The single-column sid table is passed as a structured parameter and looked
                     // up by the procedure.
                     spParameters.AddSQL("@studentDT", SqlDbType.Structured, dt, ParameterDirection.Input);

@@ -27,7 +27,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] arTable = { "Student Master" };
 
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
                 // ToLower makes the action match case-insensitive here, but @Action above still
                 // carries the caller's original casing to the procedure. A null ActionResult
@@ -273,7 +273,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] arTable = { "Student Master" };
 
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
                 if (objMTF.ActionResult.ToLower() == "betweendate")
                 {

@@ -35,7 +35,7 @@ namespace BusinessLayer.RALVINEX.API
                 // This names the first table filled into ds. The code below reads that table as
                 // ds.Tables[0].
                 string[] strStudentMaster = new string[] { "Student Master" };
-                SpParameters spStudentMaster = new SpParameters(RdbmsType.MySql);
+                SpParameters spStudentMaster = new SpParameters(RdbmsType.SqlServer);
                 spStudentMaster.Add("@BranchId", DbType.Int32, objMTF.BranchId, ParameterDirection.Input);
                 spStudentMaster.Add("@ClassId", DbType.Int32, objMTF.ClassId, ParameterDirection.Input);
                 spStudentMaster.Add("@SectionId", DbType.Int32, objMTF.SectionId, ParameterDirection.Input);
@@ -100,7 +100,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htResults = new Hashtable();
                 CommandExecutor ceStudentMaster = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strStudentMaster = new string[] { "Student Master" };
-                SpParameters spStudentMaster = new SpParameters(RdbmsType.MySql);
+                SpParameters spStudentMaster = new SpParameters(RdbmsType.SqlServer);
                 spStudentMaster.Add("@BranchId", DbType.Int32, objMTF.BranchId, ParameterDirection.Input);
                 spStudentMaster.Add("@StaffId", DbType.Int32, objMTF.StaffId, ParameterDirection.Input);
                 // Both dates must be day-month-year with dashes. Otherwise the catch block returns
@@ -152,7 +152,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htResults = new Hashtable();
                 CommandExecutor ceStudentMaster = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strStudentMaster = new string[] { "Student Master" };
-                SpParameters spStudentMaster = new SpParameters(RdbmsType.MySql);
+                SpParameters spStudentMaster = new SpParameters(RdbmsType.SqlServer);
                 spStudentMaster.Add("@BranchId", DbType.Int32, objMTF.BranchId, ParameterDirection.Input);
                 spStudentMaster.Add("@ClassId", DbType.Int32, objMTF.ClassId, ParameterDirection.Input);
                 spStudentMaster.Add("@SectionId", DbType.Int32, objMTF.SectionId, ParameterDirection.Input);
@@ -205,7 +205,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htResults = new Hashtable();
                 CommandExecutor ceStudentMaster = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strStudentMaster = new string[] { "Student Master" };
-                SpParameters spStudentMaster = new SpParameters(RdbmsType.MySql);
+                SpParameters spStudentMaster = new SpParameters(RdbmsType.SqlServer);
                 // Action is passed through unchanged. Its accepted values are decided by the
                 // procedure.
                 spStudentMaster.Add("@Action", DbType.String, objMTF.Action, ParameterDirection.Input);

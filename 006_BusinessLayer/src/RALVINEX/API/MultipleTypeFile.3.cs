@@ -91,7 +91,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
                 tableNames = new string[] { "Student Master" };
-                spc = new SpParameters(RdbmsType.SQLSERVER);
+                spc = new SpParameters(RdbmsType.SqlServer);
                 spc.AddSQL("@ClassIdList", SqlDbType.Structured, tblClassList, ParameterDirection.Input);
                 spc.AddSQL("@StudentIdList", SqlDbType.Structured, tblStudentList, ParameterDirection.Input);
                 spc.AddSQL("@FileList", SqlDbType.Structured, tblFileList, ParameterDirection.Input);
@@ -327,7 +327,7 @@ namespace BusinessLayer.RALVINEX.API
                             cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                             tableNames = new string[] { "Student Master" };
 
-                            spc = new SpParameters(RdbmsType.SQLSERVER);
+                            spc = new SpParameters(RdbmsType.SqlServer);
                             spc.AddSQL("@NotificationSentHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                             spc.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                             spc.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -440,7 +440,7 @@ namespace BusinessLayer.RALVINEX.API
                 SpParameters spc;
 
 
-                spc = new SpParameters(RdbmsType.SQLSERVER);
+                spc = new SpParameters(RdbmsType.SqlServer);
                 spc.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spc.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
@@ -599,7 +599,7 @@ namespace BusinessLayer.RALVINEX.API
                         cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                         tableNames = new string[] { "Student Master" };
 
-                        spc = new SpParameters(RdbmsType.SQLSERVER);
+                        spc = new SpParameters(RdbmsType.SqlServer);
                         spc.AddSQL("@NotificationSentHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                         spc.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                         spc.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -96,7 +96,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] depTables = { "Student Master" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQL);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.AddSQL("@ClassIdList", SqlDbType.Structured, DtClass, ParameterDirection.Input);
                 spParams.AddSQL("@StudentIdList", SqlDbType.Structured, DtStudent, ParameterDirection.Input);
                 spParams.AddSQL("@FileList", SqlDbType.Structured, dtFileDetails, ParameterDirection.Input);
@@ -286,7 +286,7 @@ namespace BusinessLayer.RALVINEX.API
                         // A fresh executor and parameter set are built so that no first-call
                         // parameters are sent to the update procedure.
                         cmdEx = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
-                        spParams = new SpParameters(RdbmsType.SQL);
+                        spParams = new SpParameters(RdbmsType.SqlServer);
                         spParams.AddSQL("@NotificationSentHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                         spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                         spParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -425,7 +425,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] depTables = { "Student Master" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQL);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.AddSQL("@ClassIdList", SqlDbType.Structured, DtClass, ParameterDirection.Input);
                 spParams.AddSQL("@StudentIdList", SqlDbType.Structured, DtStudent, ParameterDirection.Input);
                 spParams.AddSQL("@FileList", SqlDbType.Structured, dtFileDetails, ParameterDirection.Input);
@@ -605,7 +605,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         param = new Hashtable();
                         cmdEx = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
-                        spParams = new SpParameters(RdbmsType.SQL);
+                        spParams = new SpParameters(RdbmsType.SqlServer);
                         spParams.AddSQL("@NotificationSentHistory", SqlDbType.Structured, dt, ParameterDirection.Input);
                         spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                         spParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -91,7 +91,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Outside an HTTP request HttpContext.Current is null, and this throws.
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
                 string[] source = new string[1] { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.AddSQL("@ClassIdList", SqlDbType.Structured, ClassIds, ParameterDirection.Input);
                 parameters.AddSQL("@StudentIdList", SqlDbType.Structured, StudentIdList, ParameterDirection.Input);
                 parameters.AddSQL("@FileList", SqlDbType.Structured, FileDetails, ParameterDirection.Input);
@@ -275,7 +275,7 @@ namespace BusinessLayer.RALVINEX.API
                         // insert call is sent to the update procedure.
                         cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
                         source = new string[1] { "Student Master" };
-                        parameters = new SpParameters(RdbmsType.MsSql);
+                        parameters = new SpParameters(RdbmsType.SqlServer);
                         parameters.AddSQL("@NotificationSentHistory", SqlDbType.Structured, updateStudentList, ParameterDirection.Input);
                         parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                         parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -421,7 +421,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htable = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
                 string[] source = new string[1] { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
                 // The date-range scope fixes the category code at 0 and ignores class and section.
                 // The branch is still sent.

@@ -37,7 +37,7 @@ namespace BusinessLayer.RALVINEX.API
                 }
                 dal.CommandExecutor _ObjCmnExecutor = new dal.CommandExecutor(connectionString, true);
                 string[] DBTables = new string[] { "Student Master" };
-                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 osp1.Add("@FileId", DbType.String, objMTF.FileId, ParameterDirection.Input);
                 osp1.Add("@IsActive", DbType.String, objMTF.IsActive, ParameterDirection.Input);
                 osp1.AddSQL("@StudentFileHistoryIdList", SqlDbType.Structured, dtFilePath, ParameterDirection.Input);
@@ -163,7 +163,7 @@ namespace BusinessLayer.RALVINEX.API
                 string connectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 dal.CommandExecutor _ObjCmnExecutor = new dal.CommandExecutor(connectionString, true);
                 string[] DBTables = new string[] { "Student Master" };
-                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 osp1.AddSQL("@ClassIdList", SqlDbType.Structured, dtUserType, ParameterDirection.Input);
                 osp1.AddSQL("@StudentIdList", SqlDbType.Structured, dtFilePath, ParameterDirection.Input);
                 osp1.AddSQL("@FileList", SqlDbType.Structured, dtFileSave, ParameterDirection.Input);
@@ -325,7 +325,7 @@ namespace BusinessLayer.RALVINEX.API
                 string connectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 dal.CommandExecutor _ObjCmnExecutor = new dal.CommandExecutor(connectionString, true);
                 string[] DBTables = new string[] { "Student Master" };
-                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 osp1.AddSQL("@ClassIdList", SqlDbType.Structured, dtUserType, ParameterDirection.Input);
                 osp1.AddSQL("@StudentIdList", SqlDbType.Structured, dtFilePath, ParameterDirection.Input);
                 osp1.AddSQL("@FileList", SqlDbType.Structured, dtFileSave, ParameterDirection.Input);
@@ -565,7 +565,7 @@ namespace BusinessLayer.RALVINEX.API
                     string connectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                     dal.CommandExecutor _ObjCmnExecutor = new dal.CommandExecutor(connectionString, true);
                     string[] DBTables = new string[] { "Student Master" };
-                    dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.MsSql);
+                    dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.SqlServer);
                     osp1.AddSQL("@NotificationSentHistory", SqlDbType.Structured, updateSentResponsedt, ParameterDirection.Input);
                     osp1.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                     osp1.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -638,7 +638,7 @@ namespace BusinessLayer.RALVINEX.API
             dal.CommandExecutor _ObjCmnExecutor = new dal.CommandExecutor(connectionString, true);
             DataSet ds = new DataSet();
             string[] DBTables = new string[] { "Quiz Students" };
-            dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.MsSql);
+            dal.SpParameters osp1 = new dal.SpParameters(dal.RdbmsType.SqlServer);
             osp1.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
             osp1.Add("@EditTime", DbType.Int16, 0, ParameterDirection.Output);
             _ObjCmnExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "[RALVINEX].[GetHomeworkEditableTime]", osp1);

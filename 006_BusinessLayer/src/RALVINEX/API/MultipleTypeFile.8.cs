@@ -30,7 +30,7 @@ namespace BusinessLayer.RALVINEX.API
                 // window. Any failure here ends in the catch and returns code "0" with no rows.
                 int CretedHour = returnEditHomeworkPermission(objMTF.BranchId);
                 string[] tableNames = { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
 
                 // Every branch adds the same parameter names in the same order; only which values
@@ -283,7 +283,7 @@ namespace BusinessLayer.RALVINEX.API
                 string connectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor objCmd = new CommandExecutor(connectionString, true);
                 string[] tableNames = { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
 
                 if (objMTF.ActionResult.ToLower() == "betweendate")

@@ -30,7 +30,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(strConnectionString, true);
 
                 string[] objArray = { "Student Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
 
                
@@ -184,7 +184,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdEx = new CommandExecutor(strConnectionString, true);
 
                 string[] objArray = { "Student Master" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);
 
 

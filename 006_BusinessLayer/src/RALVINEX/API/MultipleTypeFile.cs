@@ -109,7 +109,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string[] MasterTableName = new string[] { "Student Master" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLPDO);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.AddSQL("@ClassIdList", SqlDbType.Structured, dt, ParameterDirection.Input);
                 objSpParameters.AddSQL("@StudentIdList", SqlDbType.Structured, dtStudentList, ParameterDirection.Input);
@@ -315,7 +315,7 @@ namespace BusinessLayer.RALVINEX.API
 
                         string[] MasterTableName2 = new string[] { "Student Master" };
 
-                        SpParameters objSpParameters2 = new SpParameters(RdbmsType.SQLPDO);
+                        SpParameters objSpParameters2 = new SpParameters(RdbmsType.SqlServer);
 
                         objSpParameters2.AddSQL("@NotificationSentHistory", SqlDbType.Structured, DtresponseNotification, ParameterDirection.Input);
                         objSpParameters2.Add("@Rcode", DbType.Int16, 0, System.Data.ParameterDirection.Output);

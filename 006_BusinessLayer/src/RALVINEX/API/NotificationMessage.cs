@@ -85,7 +85,7 @@ namespace BusinessLayer.RALVINEX.API
                     DataSet birthDayStudentDS = new DataSet();
                     string[] Students = new string[] { "Student Master" };
 
-                    spParam = new SpParameters(RdbmsType.SQLSERVER);
+                    spParam = new SpParameters(RdbmsType.SqlServer);
 
 
 
@@ -129,7 +129,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     //////After getting all response from SMS and Notification database inserting record
                     cmdExecutor = new CommandExecutor(dbConnectionString, true);
-                    spParam = new SpParameters(RdbmsType.SQLSERVER);
+                    spParam = new SpParameters(RdbmsType.SqlServer);
                     spParam.Add("@Category", DbType.String, "Fee", ParameterDirection.Input);
                     spParam.Add("@BranchId", DbType.Int32, objNotificationMessageBO.BranchId, ParameterDirection.Input);
                     spParam.Add("@createBy", DbType.Int32, objNotificationMessageBO.CreatedBy, ParameterDirection.Input);
@@ -349,7 +349,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Username = objNotificationMessageBO.Username;
                 string SchoolCode = objNotificationMessageBO.SchoolCode;
                 string Usertype = objNotificationMessageBO.Usertype;
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Username", DbType.String, objNotificationMessageBO.Username, ParameterDirection.Input);
                 spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
                 spParam.Add("@OTP", DbType.String, objNotificationMessageBO.OTP, ParameterDirection.Input);
@@ -420,7 +420,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Username = objNotificationMessageBO.Username;
                 string SchoolCode = objNotificationMessageBO.SchoolCode;
                 string Usertype = objNotificationMessageBO.Usertype;
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@MobileNo1", DbType.String, objNotificationMessageBO.MobileNo1, ParameterDirection.Input);
                 spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
                 spParam.Add("@OTP", DbType.String, objNotificationMessageBO.OTP, ParameterDirection.Input);
@@ -494,7 +494,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Username = objNotificationMessageBO.Username;
                 string SchoolCode = objNotificationMessageBO.SchoolCode;
                 string Usertype = objNotificationMessageBO.Usertype;
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Username", DbType.String, objNotificationMessageBO.Username, ParameterDirection.Input);
                 spParam.Add("@MobileNo1", DbType.String, objNotificationMessageBO.MobileNo1, ParameterDirection.Input);
                 spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
@@ -528,7 +528,7 @@ namespace BusinessLayer.RALVINEX.API
                                 {
                                     dsNotificationMessage = new DataSet();
                                     SMSStatus = 1;
-                                    spParam = new SpParameters(RdbmsType.SQLSERVER);
+                                    spParam = new SpParameters(RdbmsType.SqlServer);
                                     spParam.Add("@Username", DbType.String, username, ParameterDirection.Input);
                                     spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
                                     spParam.Add("@OTP", DbType.String, otp, ParameterDirection.Input);
@@ -625,7 +625,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Username = objNotificationMessageBO.Username;
                 string SchoolCode = objNotificationMessageBO.SchoolCode;
                 string Usertype = objNotificationMessageBO.Usertype;
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Username", DbType.String, objNotificationMessageBO.Username, ParameterDirection.Input);
                 spParam.Add("@MobileNo1", DbType.String, objNotificationMessageBO.MobileNo1, ParameterDirection.Input);
                 spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
@@ -664,7 +664,7 @@ namespace BusinessLayer.RALVINEX.API
                                 {
                                     dsNotificationMessage = new DataSet();
                                     SMSStatus = 1;
-                                    spParam = new SpParameters(RdbmsType.SQLSERVER);
+                                    spParam = new SpParameters(RdbmsType.SqlServer);
                                     spParam.Add("@Username", DbType.String, username, ParameterDirection.Input);
                                     spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
                                     spParam.Add("@OTP", DbType.String, otp, ParameterDirection.Input);
@@ -761,7 +761,7 @@ namespace BusinessLayer.RALVINEX.API
                 string mobileNo = objNotificationMessageBO.MobileNo1;
                 string SchoolCode = objNotificationMessageBO.SchoolCode;
                 int BranchId = objNotificationMessageBO.BranchId;
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 string Rcode = "0";
                 string Rmessage = "";
                 DataTable dtSmsAPICredential = new DataTable();
@@ -777,7 +777,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         dsNotificationMessage = new DataSet();
                         SMSStatus = 1;
-                        spParam = new SpParameters(RdbmsType.SQLSERVER);
+                        spParam = new SpParameters(RdbmsType.SqlServer);
                         spParam.Add("@Username", DbType.String, username, ParameterDirection.Input);
                         spParam.Add("@SchoolCode", DbType.String, objNotificationMessageBO.SchoolCode, ParameterDirection.Input);
                         spParam.Add("@OTP", DbType.String, otp, ParameterDirection.Input);
@@ -869,7 +869,7 @@ namespace BusinessLayer.RALVINEX.API
                 string dbConnectionString = ((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString();
                 CommandExecutor cmdExecutor;
                 cmdExecutor = new CommandExecutor(dbConnectionString, true);
-                SpParameters spParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                 dtSmsApiCredential = cmdExecutor.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.prGetSMSApiCredential", spParam);

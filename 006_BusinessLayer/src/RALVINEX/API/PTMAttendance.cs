@@ -49,7 +49,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htStudentAttendance = new Hashtable();
                 CommandExecutor cmdAttendance = new CommandExecutor((string)(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 String[] reftables = new String[] { "StudentMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ClassId", DbType.Int32, objPTMAttendanceBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objPTMAttendanceBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@SectionId", DbType.Int32, objPTMAttendanceBO.SectionId, ParameterDirection.Input);
@@ -144,7 +144,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 Hashtable htSaveUpdatePTMAttendance = new Hashtable();
                 CommandExecutor cmdSavePTMAttendance = new CommandExecutor((string)(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ClassId", DbType.Int32, objPTMAttendanceBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objPTMAttendanceBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@SectionId", DbType.Int32, objPTMAttendanceBO.SectionId, ParameterDirection.Input);

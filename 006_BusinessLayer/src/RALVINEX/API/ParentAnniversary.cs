@@ -64,7 +64,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor dbCmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 String[] refTables = new String[] { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@ActionResult", DbType.String, objBdSMS.ActionResult, ParameterDirection.Input);
 
                 if (objBdSMS.ActionResult.ToLower() == "get")

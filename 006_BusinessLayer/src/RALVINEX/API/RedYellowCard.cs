@@ -71,7 +71,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor objcmd = new dal.CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spparam.Add("@BranchId", DbType.Int32, objRedYellowCardBO.BranchId, ParameterDirection.Input);
                 spparam.Add("@ClassId", DbType.Int32, objRedYellowCardBO.ClassId, ParameterDirection.Input);
@@ -168,7 +168,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 // The id is passed as a string under DbType.Int32, so a non-numeric or empty value
                 // fails when the command runs and is reported through the catch block.
@@ -248,7 +248,7 @@ namespace BusinessLayer.RALVINEX.API
                     studentId = listItem.StudentId;
                     warningStatus = listItem.WarningStatus;
                 }
-                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spparam.Add("@BranchId", DbType.Int32, objRedYellowCardBO.BranchId, ParameterDirection.Input);
                 spparam.Add("@CreatedBy", DbType.Int32, objRedYellowCardBO.CreatedBy, ParameterDirection.Input);

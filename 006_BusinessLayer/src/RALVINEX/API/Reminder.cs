@@ -55,7 +55,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
 
 
-                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 // Presumably Id selects between insert and update inside the procedure; this
@@ -120,7 +120,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor objcmd = new dal.CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
 
                 string[] tablenames = new string[] { "Student Master" };
-                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spparam = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spparam.Add("@Action", DbType.String, objReminderBO.Action, ParameterDirection.Input);
                 spparam.Add("@BranchId", DbType.Int32, objReminderBO.BranchId, ParameterDirection.Input);

@@ -26,7 +26,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCmdExecutor = new CommandExecutor(Convert.ToString((((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"])), true);
                 DataSet objDS = new DataSet();
                 string[] resultTables = { "TestList" };
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // The action is lowercased before it is sent, so the procedure sees the same value
                 // whatever casing the caller used. A null Action throws here and is reported
                 // through the catch.
@@ -135,7 +135,7 @@ namespace BusinessLayer.RALVINEX.API
                     sno++;
                 }
 
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 // The DataTable is passed as a structured (table-valued) parameter, so every row
                 // reaches the procedure in one round trip.
@@ -190,7 +190,7 @@ namespace BusinessLayer.RALVINEX.API
                     ExamToolNameList.Rows.Add(sno++, ExamToolName);
                 }
 
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 // Fixed to "insert", unlike the other methods, which send the caller's lowercased
                 // Action.
                 objSpParameter.Add("@Action", DbType.String, "insert", ParameterDirection.Input);
@@ -244,7 +244,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCmdExecutor = new CommandExecutor(Convert.ToString((((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"])), true);
                 DataSet objDS = new DataSet();
                 string[] resultTables = { "TestList" };
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameter.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameter.Add("@ExamToolId", DbType.Int32, objReportCardTestTypeBO.ExamToolId, ParameterDirection.Input);
@@ -335,7 +335,7 @@ namespace BusinessLayer.RALVINEX.API
                     sno++;
                 }
 
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameter.AddSQL("@ExamSubjectToolList", SqlDbType.Structured, List, ParameterDirection.Input);
                 objSpParameter.Add("@CreatedBy", DbType.Int32, objReportCardTestTypeBO.CreatedBy, ParameterDirection.Input);
@@ -374,7 +374,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCmdExecutor = new CommandExecutor(Convert.ToString((((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"])), true);
                 DataSet objDS = new DataSet();
                 string[] resultTables = { "TestList" };
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameter.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameter.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -470,7 +470,7 @@ namespace BusinessLayer.RALVINEX.API
                     sno++;
                 }
 
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameter.AddSQL("@ExamSubjectToolList", SqlDbType.Structured, List, ParameterDirection.Input);
                 objSpParameter.Add("@CreatedBy", DbType.Int32, objReportCardTestTypeBO.CreatedBy, ParameterDirection.Input);
@@ -509,7 +509,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCmdExecutor = new CommandExecutor(Convert.ToString((((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"])), true);
                 DataSet objDS = new DataSet();
                 string[] resultTables = { "TestList" };
-                SpParameters objSpParameter = new SpParameters((RdbmsType)SpParameters.RdbmsSp.SqlServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameter.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameter.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);

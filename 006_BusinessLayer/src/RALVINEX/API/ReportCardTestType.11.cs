@@ -42,7 +42,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableName1 = { "TestList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 // The Action is lower-cased before it is sent, so the procedure only ever sees
                 // lower-case action names. A null Action throws here and ends up as the "0" error
@@ -177,7 +177,7 @@ namespace BusinessLayer.RALVINEX.API
                     ExamToolList.Rows.Add(Row++, ExamToolName);
                 }
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 // The action is fixed to "insert", so any Action value on the BO is ignored by
                 // this method.
                 objParams.Add("@Action", System.Data.DbType.String, "insert", System.Data.ParameterDirection.Input);
@@ -226,7 +226,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableName1 = { "TestList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 // As above, "getexamtools" ignores the caller's tool id, tool name and class and
@@ -338,7 +338,7 @@ namespace BusinessLayer.RALVINEX.API
                     ExamToolList.Rows.Add(Row++, ExamToolName);
                 }
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", System.Data.DbType.String, "insert", System.Data.ParameterDirection.Input);
                 objParams.Add("@SchoolId", System.Data.DbType.Int32, objReportCardTestTypeBO.SchoolId, System.Data.ParameterDirection.Input);
                 objParams.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
@@ -384,7 +384,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableName1 = { "TestList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 // Unlike the other methods, Action is passed as given, without ToLower. The
                 // procedure receives the caller's casing, and a null Action is sent rather than
@@ -485,7 +485,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableName1 = { "TestList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objParams.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -596,7 +596,7 @@ namespace BusinessLayer.RALVINEX.API
                 }
 
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
 
                 objParams.AddSQL("@ExamSubjectToolList", SqlDbType.Structured, ExamSubjectToolList, ParameterDirection.Input);
@@ -653,7 +653,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableName1 = { "TestList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objParams.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);

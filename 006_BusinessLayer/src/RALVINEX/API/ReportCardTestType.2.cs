@@ -25,7 +25,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // ToLower throws when Action is null; the catch below then returns code "0" with
                 // the exception text instead of calling the procedure.
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
@@ -114,7 +114,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "ExamList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@StudentId", DbType.Int32, objReportCardTestTypeBO.StudentId, ParameterDirection.Input);
                 prms.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -169,7 +169,7 @@ namespace BusinessLayer.RALVINEX.API
                 dal.CommandExecutor objCmd = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
                 prms.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -216,7 +216,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 prms.Add("@ExamToolId", DbType.Int32, objReportCardTestTypeBO.ExamToolId, ParameterDirection.Input);
@@ -322,7 +322,7 @@ namespace BusinessLayer.RALVINEX.API
                     i++;
                 }
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 // SqlDbType.Structured marks this as a table-valued parameter, so it goes through
                 // AddSQL rather than the DbType-based Add.
@@ -365,7 +365,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 prms.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -446,7 +446,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@SchoolId", DbType.Int32, objReportCardTestTypeBO.SchoolId, ParameterDirection.Input);
                 prms.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -492,7 +492,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 prms.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 prms.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -596,7 +596,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] TableNames = { "TestList" };
 
-                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters prms = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 prms.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
                 prms.AddSQL("@MaxMarksList", SqlDbType.Structured, dt, ParameterDirection.Input);
                 prms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

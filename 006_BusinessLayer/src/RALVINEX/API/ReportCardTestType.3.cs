@@ -39,7 +39,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 // The procedure always receives the action in lower case, whatever casing the
                 // caller used. ToLower follows the current culture, so under a culture such as
                 // Turkish an upper-case "I" does not become "i". A null Action throws here, before
@@ -143,7 +143,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor executer = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dSet = new DataSet();
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -227,7 +227,7 @@ namespace BusinessLayer.RALVINEX.API
                 #endregion
 
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 // DbType has no table-valued member, so this parameter is declared with
                 // SqlDbType.Structured.
@@ -273,7 +273,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 paramList.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -356,7 +356,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@SchoolId", DbType.Int32, objReportCardTestTypeBO.SchoolId, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -403,7 +403,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 paramList.Add("@ExamToolId", DbType.Int32, objReportCardTestTypeBO.ExamToolId, ParameterDirection.Input);
@@ -484,7 +484,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor executer = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dSet = new DataSet();
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -530,7 +530,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 paramList.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -610,7 +610,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dSet = new DataSet();
                 string[] tableNames = { "TestList" };
                 //Prepeare Parameter for Stored Procedure//
-                SpParameters paramList = new SpParameters(RdbmsType.MSSql);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 paramList.Add("@SchoolId", DbType.Int32, objReportCardTestTypeBO.SchoolId, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);

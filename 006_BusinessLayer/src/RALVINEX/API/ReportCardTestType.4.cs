@@ -51,7 +51,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     i++;
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 // Action is lowercased before sending, so the procedure only ever sees lower-case
                 // action names. A null Action throws here and ends in the catch with code "0".
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
@@ -98,7 +98,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] dsNames = { "TestList" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@ExamId", System.Data.DbType.Int32, objReportCardTestTypeBO.ExamId, System.Data.ParameterDirection.Input);
                 objParam.Add("@ExamToolId", System.Data.DbType.Int32, objReportCardTestTypeBO.ExamToolId, System.Data.ParameterDirection.Input);
@@ -199,7 +199,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
 
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@Session", System.Data.DbType.String, objReportCardTestTypeBO.Session, System.Data.ParameterDirection.Input);
                 objParam.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
@@ -263,7 +263,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     i++;
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.AddSQL("@ExamSubjectToolList", System.Data.SqlDbType.Structured, Gradetab, System.Data.ParameterDirection.Input);
                 objParam.Add("@CreatedBy", System.Data.DbType.Int32, objReportCardTestTypeBO.CreatedBy, System.Data.ParameterDirection.Input);
@@ -305,7 +305,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] dsNames = { "TestList" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@ExamId", System.Data.DbType.Int32, objReportCardTestTypeBO.ExamId, System.Data.ParameterDirection.Input);
                 objParam.Add("@ClassId", System.Data.DbType.Int32, objReportCardTestTypeBO.ClassId, System.Data.ParameterDirection.Input);
@@ -399,7 +399,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strCon = (string)dbSetting["ConnectionString"];
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@SchoolId", System.Data.DbType.Int32, objReportCardTestTypeBO.SchoolId, System.Data.ParameterDirection.Input);
                 objParam.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
@@ -453,7 +453,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] dsNames = { "TestList" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@ExamId", System.Data.DbType.Int32, objReportCardTestTypeBO.ExamId, System.Data.ParameterDirection.Input);
                 objParam.Add("@ExamToolId", System.Data.DbType.Int32, objReportCardTestTypeBO.ExamToolId, System.Data.ParameterDirection.Input);
@@ -545,7 +545,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
 
 
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.Add("@Session", System.Data.DbType.String, objReportCardTestTypeBO.Session, System.Data.ParameterDirection.Input);
                 objParam.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
@@ -613,7 +613,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     i++;
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", System.Data.DbType.String, objReportCardTestTypeBO.Action.ToLower(), System.Data.ParameterDirection.Input);
                 objParam.AddSQL("@ExamSubjectToolList", System.Data.SqlDbType.Structured, Gradetab, System.Data.ParameterDirection.Input);
                 objParam.Add("@CreatedBy", System.Data.DbType.Int32, objReportCardTestTypeBO.CreatedBy, System.Data.ParameterDirection.Input);

@@ -34,7 +34,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Action is lower-cased before it is sent, so the procedure sees "GetList" as
                 // "getlist". A null Action throws at that call and ends in the catch with code
                 // "0".
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 //Action,ExamId,ClassId,Session,BranchId,SchoolId
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -132,7 +132,7 @@ namespace BusinessLayer.RALVINEX.API
                 string[] TableNames = new string[] { "TestList" };
                 // Action,SchoolId,BranchId,Session,ExamId,ClassId
 
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.Add("@SchoolId", DbType.Int32, objReportCardTestTypeBO.SchoolId, ParameterDirection.Input);
                 objSpParameterCollection.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
@@ -179,7 +179,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet dsGradeList = new DataSet();
 
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 //Action,Session,BranchId,SchoolId,ExamSemiToolName,CreatedBy
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
@@ -229,7 +229,7 @@ namespace BusinessLayer.RALVINEX.API
                 string[] TableNames = new string[] { "TestList" };
                 //Action,ExamId,ExamSemiToolId,ExamSemiToolName,ClassId,Session,BranchId,SchoolId
 
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 // The comparison is in lower case, so "GetExamTools" in any casing takes this
                 // branch.
@@ -336,7 +336,7 @@ namespace BusinessLayer.RALVINEX.API
                 string[] TableNames = new string[] { "TestList" };
                 //Action,ExamId,ClassId,Session,BranchId,SchoolId,SubjectId
 
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 //Action,ExamId,ClassId,Session,BranchId,SchoolId,SubjectId
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -459,7 +459,7 @@ namespace BusinessLayer.RALVINEX.API
                     dtExamToolMapping.Rows.Add(srno, dr.SchoolId, dr.BranchId, dr.Session, dr.ClassId, dr.ExamId, dr.SubjectId, dr.ExamToolId,dr.ExamSemiToolId);
                     srno += 1;
                 }
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.AddSQL("@ExamSubjectToolList", SqlDbType.Structured, dtExamToolMapping, ParameterDirection.Input);
@@ -510,7 +510,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsGradeList = new DataSet();
                 string[] TableNames = new string[] { "TestList" };
 
-                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameterCollection = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameterCollection.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameterCollection.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameterCollection.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);

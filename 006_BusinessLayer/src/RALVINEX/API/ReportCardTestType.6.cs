@@ -27,7 +27,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataTable table = new DataTable();
                 DataTable tbl1 = new DataTable();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // Action is dereferenced before any branch, so a null Action throws here and is
                 // returned as code "0" with the exception text.
@@ -218,7 +218,7 @@ namespace BusinessLayer.RALVINEX.API
                     rowindex++;
                 }
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamName", DbType.String, objReportCardTestTypeBO.ExamName, ParameterDirection.Input);
@@ -268,7 +268,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -355,7 +355,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable App_Setting = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
@@ -396,7 +396,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -480,7 +480,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable App_Setting = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
@@ -519,7 +519,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -605,7 +605,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(App_Setting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "semiToolList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SemiToolId", DbType.Int32, objReportCardTestTypeBO.SemiToolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objReportCardTestTypeBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objReportCardTestTypeBO.SchoolId, ParameterDirection.Input);

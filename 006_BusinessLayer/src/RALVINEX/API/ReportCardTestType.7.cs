@@ -28,7 +28,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] objTableNames = new string[] { "semiToolList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Unlike the other methods, Action is passed exactly as the caller sent it,
                 // without lower-casing. The procedure receives its original case.
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action, ParameterDirection.Input);
@@ -81,7 +81,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] objTableNames = new string[] { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // ClassId is sent together with subject, branch and exam, so the same subject can
                 // list different tools for different classes.
                 objSpParameters.Add("@SubjectId", DbType.Int32, objReportCardTestTypeBO.SubjectId, ParameterDirection.Input);
@@ -155,7 +155,7 @@ namespace BusinessLayer.RALVINEX.API
                 htConnectionString = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is lower-cased before it is sent. A null Action throws here and is
                 // returned as code "0" with the exception message.
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
@@ -203,7 +203,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] objTableNames = new string[] { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is lower-cased here, as in the other write and list calls that take an
                 // Action. A null Action ends in the catch with code "0".
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
@@ -291,7 +291,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] objTableNames = new string[] { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Only the student id is sent. Any narrowing by branch or session has to happen
                 // inside the procedure.
                 objSpParameters.Add("@StudentId", DbType.Int32, objReportCardTestTypeBO.StudentId, ParameterDirection.Input);
@@ -367,7 +367,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objDal = new CommandExecutor((string)htConnectionString["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] objTableNames = new string[] { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Unlike the subject-wise lookup, no ClassId is sent, so the tools listed are
                 // limited only by subject, branch and exam.
                 objSpParameters.Add("@SubjectId", DbType.Int32, objReportCardTestTypeBO.SubjectId, ParameterDirection.Input);
@@ -452,7 +452,7 @@ namespace BusinessLayer.RALVINEX.API
                     dtClassList.Rows.Add(p, iSlot.ClassId, iSlot.SectionId);
                     p++;
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is lower-cased before it is sent. A null Action throws here and comes
                 // back as code "0" through the catch.
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);

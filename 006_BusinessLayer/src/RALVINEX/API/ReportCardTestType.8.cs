@@ -36,7 +36,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     DataSet ds = new DataSet();
                     string[] tables = { "TestList" };
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         // ToLower on a null Action throws before any database call is made.
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
@@ -174,7 +174,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     DataSet ds = new DataSet();
                     string[] tables = { "TestList" };
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         sPparams.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -295,7 +295,7 @@ namespace BusinessLayer.RALVINEX.API
                         i++;
                     }
 
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         // AddSQL is used instead of Add because a structured parameter needs
@@ -351,7 +351,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     DataSet ds = new DataSet();
                     string[] tables = { "TestList" };
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         sPparams.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -469,7 +469,7 @@ namespace BusinessLayer.RALVINEX.API
                             SchoolList.AssignExamToolId);
                     }
 
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         sPparams.AddSQL("@DeleteToolsList", SqlDbType.Structured, StList, ParameterDirection.Input);
@@ -537,7 +537,7 @@ namespace BusinessLayer.RALVINEX.API
                         i++;
                     }
 
-                    SpParameters sPparams = new SpParameters(RdbmsType.MSSql);
+                    SpParameters sPparams = new SpParameters(RdbmsType.SqlServer);
                     {
                         sPparams.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         sPparams.Add("@ExamName", DbType.String, objReportCardTestTypeBO.ExamName, ParameterDirection.Input);

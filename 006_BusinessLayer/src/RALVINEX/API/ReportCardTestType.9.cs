@@ -75,7 +75,7 @@ namespace BusinessLayer.RALVINEX.API
                     // handled before that failure have already been sent to the database.
                     foreach (var CheckBox in objReportCardTestTypeBO.ExamToolNameListMulti)
                     {
-                        objSpParameters = new SpParameters(RdbmsType.MsSql);
+                        objSpParameters = new SpParameters(RdbmsType.SqlServer);
                         objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                         objSpParameters.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
                         objSpParameters.Add("@ExamToolName", DbType.String, CheckBox, ParameterDirection.Input);
@@ -140,7 +140,7 @@ namespace BusinessLayer.RALVINEX.API
                         i = i + 1;
                     }
 
-                    objSpParameters = new SpParameters(RdbmsType.MsSql);
+                    objSpParameters = new SpParameters(RdbmsType.SqlServer);
                     objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                     objSpParameters.Add("@Session", DbType.String, objReportCardTestTypeBO.Session, ParameterDirection.Input);
                     // Parameters this action does not use are still sent as database nulls, so the
@@ -224,7 +224,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablesName = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
@@ -302,7 +302,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablesName = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objReportCardTestTypeBO.ClassId, ParameterDirection.Input);
@@ -445,7 +445,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
 
-                objSpParameters = new SpParameters(RdbmsType.MsSql);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.AddSQL("@ExamSubjectToolList", SqlDbType.Structured, dtExamSubjectToolList, ParameterDirection.Input);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objReportCardTestTypeBO.CreatedBy, ParameterDirection.Input);
@@ -489,7 +489,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablesName = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);
                 objSpParameters.Add("@ExamSemiToolId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
@@ -564,7 +564,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablesName = { "TestList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objReportCardTestTypeBO.Action.ToLower(), ParameterDirection.Input);
                 objSpParameters.Add("@ExamId", DbType.Int32, objReportCardTestTypeBO.ExamId, ParameterDirection.Input);

@@ -97,7 +97,7 @@ namespace BusinessLayer.RALVINEX.API
                     CategoryList.Rows.Add(Count2, item.CommonMasterValueCode, item.TestType);
                     Count2++;
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.AddSQL("@CoscholasticClassList", System.Data.SqlDbType.Structured, ClassIdList, System.Data.ParameterDirection.Input);
@@ -146,7 +146,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet dsPublishDetails = new DataSet();
    
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Id", System.Data.DbType.Int32, objReportCardTestTypeBO.Id, System.Data.ParameterDirection.Input);
 
@@ -187,7 +187,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Name given to the first result set. The mapping below reads it as Tables[0].
                 string[] strtable = { "TestList" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", System.Data.DbType.Int32, objReportCardTestTypeBO.ClassId, System.Data.ParameterDirection.Input);
@@ -276,7 +276,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsPublishDetails = new DataSet();
                 string[] strtable = { "TestList" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", System.Data.DbType.Int32, objReportCardTestTypeBO.ClassId, System.Data.ParameterDirection.Input);
@@ -381,7 +381,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsPublishDetails = new DataSet();
                 string[] strtable = { "TestList" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.AddSQL("@AssignedMaxMarksList", System.Data.SqlDbType.Structured, AssignedMaximumMarks_List2, System.Data.ParameterDirection.Input);
@@ -430,7 +430,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsPublishDetails = new DataSet();
                 string[] strtable = { "TestList" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objReportCardTestTypeBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", System.Data.DbType.Int32, objReportCardTestTypeBO.ClassId, System.Data.ParameterDirection.Input);
@@ -529,7 +529,7 @@ namespace BusinessLayer.RALVINEX.API
                     ClassIdList.Rows.Add(Count3, item.ClassId);
                     Count3++;
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The procedure always receives Action in lower case. A null Action throws a
                 // NullReferenceException and returns code "0". ToLower uses the current culture.
@@ -588,7 +588,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsPublishDetails = new DataSet();
                 string[] strtable = { "TestList" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // As in CreateExamination, Action is lower-cased, and a null Action ends in the
                 // catch block with code "0".

@@ -94,7 +94,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
 
                 string[] Tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.MSSQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
 
                 if (objSendAppCredentialBO.Action.ToLower() == "branch")
@@ -229,7 +229,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor ce = new CommandExecutor(conn, true);
                 DataSet ds = new DataSet();
                 string[] Tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.MSSQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", System.Data.DbType.String, objSendAppCredentialBO.Action, System.Data.ParameterDirection.Input);
 
                 if (objSendAppCredentialBO.Action == "save")
@@ -342,7 +342,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet ds = new DataSet();
                 string[] Tables = { "Student Master" };
-                SpParameters param = new SpParameters(RdbmsType.MSSQL);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@Action", System.Data.DbType.String, objSendAppCredentialBO.Action, System.Data.ParameterDirection.Input);
                 if (objSendAppCredentialBO.Action.ToLower() == "date")

@@ -61,7 +61,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
 
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objSessionMaster.Action, ParameterDirection.Input);
                

@@ -49,7 +49,7 @@ namespace BusinessLayer.RALVINEX.API
                 BranchId = objSmsSenderBO.BranchId;
                 CommandExecutor cmdExecutor = new CommandExecutor(conn, true);
                 string[] Tables = { "SmsSender" };
-                SpParameters sPParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters sPParameters = new SpParameters(RdbmsType.SqlServer);
                 sPParameters.Add("@BranchId", DbType.Int32, BranchId, System.Data.ParameterDirection.Input);
                 sPParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 sPParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);

@@ -54,7 +54,7 @@ namespace BusinessLayer.RALVINEX.API
             try
             {
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@FilePath", DbType.String, objStaffComplaintsBO.FilePath, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@Title", DbType.String, objStaffComplaintsBO.Title, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@AuthorizeUserId", DbType.Int32, objStaffComplaintsBO.AuthorizeUserId, System.Data.ParameterDirection.Input);
@@ -140,7 +140,7 @@ namespace BusinessLayer.RALVINEX.API
                     dt.Rows.Add(item.Description, item.FilePath, item.FileType);
                 }
                 string[] TableNames = { "Notification Detail" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@ComplaintId", DbType.Int32, objStaffComplaintsBO.ComplaintId, System.Data.ParameterDirection.Input);
                 // This is a structured, table-valued parameter. The three columns must match the
                 // SQL table type, both in order and in count.
@@ -205,7 +205,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
 
                 string[] TableNames = { "ComplaintsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);                
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);                
                 objSpParameters.Add("@AuthorizeUserId", DbType.Int32, objStaffComplaintsBO.AuthorizeUserId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@StaffId", DbType.Int32, objStaffComplaintsBO.StaffId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffComplaintsBO.BranchId, System.Data.ParameterDirection.Input);
@@ -301,7 +301,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
 
                 string[] TableNames = { "Complaints Reply" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@ComplaintId", DbType.Int32, objStaffComplaintsBO.ComplaintId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -372,7 +372,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
 
                 string[] TableNames = { "Complaint Staff" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffComplaintsBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

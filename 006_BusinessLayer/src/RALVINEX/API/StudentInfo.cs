@@ -51,7 +51,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableNames = { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentInfoBO.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudentInfoBO.ClassId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudentInfoBO.SectionId, System.Data.ParameterDirection.Input);
@@ -134,7 +134,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] TableNames = { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // SchoolId and Action are sent only by this method. GetStudentInfo filters by
                 // branch, class and section alone.
                 objSpParameters.Add("@Action", DbType.String, objAdmissionCountBO.Action, ParameterDirection.Input);

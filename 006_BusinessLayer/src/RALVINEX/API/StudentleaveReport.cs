@@ -69,7 +69,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((HttpContext.Current.Application["Setting"] as System.Collections.Hashtable)["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "StudentLeaveMaster" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlAzure);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objStdLeaveReport.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objStdLeaveReport.BranchId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStdLeaveReport.ClassId, ParameterDirection.Input);

@@ -23,7 +23,7 @@ namespace BusinessLayer.RALVINEX.API
                 // null, and the exception lands in the catch below as a code "0" response.
                 CommandExecutor dbWrapperExecutionContext = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] strArray = new string[] { "Test Marks" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer2005);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 // Action is compared in lower case, so any casing works. The original value is
                 // still passed to the procedure unchanged. "pageload" and "datewise" run the SMS
@@ -246,7 +246,7 @@ namespace BusinessLayer.RALVINEX.API
                 System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
                 CommandExecutor dbWrapperExecutionContext = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] strArray = new string[] { "Test Marks" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer2005);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 
                 // Unlike GetTestMarksSMSList, this method sends no @Action parameter.
@@ -314,7 +314,7 @@ namespace BusinessLayer.RALVINEX.API
                 System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
                 CommandExecutor dbWrapperExecutionContext = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] strArray = new string[] { "Test Marks" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer2005);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
 
                 param.Add("@BranchId", System.Data.DbType.String, objTestMarksSMSBO.BranchId, System.Data.ParameterDirection.Input);
@@ -388,7 +388,7 @@ namespace BusinessLayer.RALVINEX.API
                 // This procedure returns two result sets. The names map in order to Tables[0] for
                 // marks and Tables[1] for the subject and test-type pairs.
                 String[] strArray = new string[] { "Test Marks", "Subject Details" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer2005);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 // Ids are sent as Int32 here, unlike the String type used by the other methods. A
                 // non-numeric id fails when the command runs.
                 param.Add("@BranchId", System.Data.DbType.Int32, objTestMarksSMSBO.BranchId, System.Data.ParameterDirection.Input);
@@ -506,7 +506,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Only one table name is given, so any further result sets the procedure returns
                 // are not read by this method.
                 String[] strArray = new string[] { "Test Marks" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer2005);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
 
                 param.Add("@BranchId", System.Data.DbType.String, objTestMarksSMSBO.BranchId, System.Data.ParameterDirection.Input);

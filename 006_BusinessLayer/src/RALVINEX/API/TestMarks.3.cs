@@ -83,7 +83,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsResult = new DataSet();
 
                 string[] strTableNames = new string[] { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objTestMarksBO.CreatedBy, ParameterDirection.Input);
                 objSpParameters.Add("@IsDisplayOnApp", DbType.Int32, objTestMarksBO.IsDisplayOnApp, ParameterDirection.Input);
@@ -120,7 +120,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable objHashtable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strTableNames = new string[] { "Test Marks" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
                 if (objTestMarksSMSBO.Action.ToLower() == "pageload")
                 {
@@ -228,7 +228,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet dsResult = new DataSet();
 
                 string[] strTableNames = new string[] { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@UpdatedBy", DbType.Int32, objTestMarksBO.CreatedBy, ParameterDirection.Input);
                 objSpParameters.Add("@MaxMarks", DbType.Int32, objTestMarksBO.MaxMarks, ParameterDirection.Input);
                 objSpParameters.Add("@Subject", DbType.String, objTestMarksBO.Subject, ParameterDirection.Input);
@@ -266,7 +266,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@MaxMarks", DbType.Int32, objTestMarksBO.MaxMarks, ParameterDirection.Input);
                 objSpParameters.Add("@IsDisplayOnApp", DbType.Int32, objTestMarksBO.IsDisplayOnApp, ParameterDirection.Input);
                 objSpParameters.Add("@Subject", DbType.String, objTestMarksBO.Subject, ParameterDirection.Input);
@@ -310,7 +310,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable objHashtable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strTableNames = new string[] { "Test Marks" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 if (objTestMarksSMSBO.Action.ToLower() == "pageload")
                 {
                     objSpParameters.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
@@ -417,7 +417,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable objHashtable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strTableNames = new string[] { "Test Marks" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassName", DbType.String, objTestMarksSMSBO.ClassName, ParameterDirection.Input);
                 objSpParameters.Add("@SectionName", DbType.String, objTestMarksSMSBO.SectionName, ParameterDirection.Input);

@@ -26,7 +26,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable setting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor commandExecutor = new CommandExecutor(setting["ConnectionString"].ToString(), true);
                 string[] tableNames = new string[1] { "Test Marks" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassName", DbType.String, objTestMarksSMSBO.ClassName, ParameterDirection.Input);
                 parameters.Add("@SectionName", DbType.String, objTestMarksSMSBO.SectionName, ParameterDirection.Input);
@@ -134,7 +134,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 Hashtable setting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor commandExecutor = new CommandExecutor(setting["ConnectionString"].ToString(), true);
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@StudentId", DbType.Int32, objTestMarksSMSBO.Studentid, ParameterDirection.Input);
                 parameters.Add("@IsRead", DbType.Int32, objTestMarksSMSBO.IsRead, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
@@ -172,7 +172,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable setting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor commandExecutor = new CommandExecutor(setting["ConnectionString"].ToString(), true);
                 string[] tableNames = new string[1] { "Test Marks" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassName", DbType.String, objTestMarksSMSBO.ClassName, ParameterDirection.Input);
                 parameters.Add("@SectionName", DbType.String, objTestMarksSMSBO.SectionName, ParameterDirection.Input);
@@ -243,7 +243,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(setting["ConnectionString"].ToString(), true);
                 DataSet schema = new DataSet();
                 string[] schemaArray = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@CreatedBy", DbType.Int32, objTestMarksBO.CreatedBy, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@IsDisplayOnApp", DbType.Int32, objTestMarksBO.IsDisplayOnApp, ParameterDirection.Input);
@@ -338,7 +338,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(setting["ConnectionString"].ToString(), true);
                 DataSet schema = new DataSet();
                 string[] schemaArray = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@CreatedBy", DbType.Int32, objTestMarksBO.CreatedBy, ParameterDirection.Input);
                 parameters.Add("@ipAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 parameters.AddSQL("@tpTestMarksSMS", SqlDbType.Structured, tableOnly, ParameterDirection.Input);
@@ -391,7 +391,7 @@ namespace BusinessLayer.RALVINEX.API
                     dataTable.Rows.Add(copy.studentId);
                 }
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // Ids are sent as strings here, unlike the Int32 used elsewhere. The procedure's
                 // parameter types govern the conversion.
                 parameters.Add("@BranchId", DbType.String, objTestMarksSMSBO.BranchId, ParameterDirection.Input);

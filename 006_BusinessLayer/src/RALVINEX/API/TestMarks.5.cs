@@ -38,7 +38,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     dtStudentId.Rows.Add(dt.studentId);
                 }
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.String, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.String, objTestMarksSMSBO.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.String, objTestMarksSMSBO.SectionId, ParameterDirection.Input);
@@ -197,7 +197,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     dtStudentId.Rows.Add(dt.studentId);
                 }
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.String, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.String, objTestMarksSMSBO.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.String, objTestMarksSMSBO.SectionId, ParameterDirection.Input);
@@ -316,7 +316,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] tableNames = new string[] { "Test Marks" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Id", DbType.Int32, objTestMarksSMSBO.Id, ParameterDirection.Input);
                 sp.Add("@Title", DbType.String, objTestMarksSMSBO.Title, ParameterDirection.Input);
                 // TestDate is optional. When empty, @TestDate is not added at all, so the
@@ -360,7 +360,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] tableNames = new string[] { "Test Marks" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Id", DbType.Int32, objTestMarksSMSBO.Id, ParameterDirection.Input);
                 // BranchId is bound as Int32 here, while the read methods send it as String. The
                 // value must therefore hold a whole number.
@@ -450,7 +450,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] tableNames = new string[] { "Late Fine" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 sp.Add("@Fine", DbType.Int32, objTestMarksSMSBO.Fine, ParameterDirection.Input);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -513,7 +513,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[] { "AttendanceList" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
                 sp.Add("@IsDisplayOnApp", DbType.Int32, objTestMarksBO.IsDisplayOnApp, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objTestMarksBO.SectionId, ParameterDirection.Input);

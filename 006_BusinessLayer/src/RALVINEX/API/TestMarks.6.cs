@@ -36,7 +36,7 @@ namespace BusinessLayer.RALVINEX.API
                 // lookups by name below depend on the procedure returning students first and
                 // subjects second.
                 string[] tablenames = { "Student Master", "Subject Master", "Attendance Master" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@ClassId", DbType.Int32, objTestMarksBO.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objTestMarksBO.SectionId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
@@ -179,7 +179,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable hstbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] tablenames = { "weakMarksList", "MockMarksList" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 // yearly entries
 
@@ -316,7 +316,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable hstbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] tablenames = { "RentatiaAppraisalRemarks" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", System.Data.DbType.Int32, objTestMarksSMSBO.BranchId, System.Data.ParameterDirection.Input);
                 param.Add("@studentId", System.Data.DbType.Int32, objTestMarksSMSBO.Studentid, System.Data.ParameterDirection.Input);
                 param.Add("@Action", System.Data.DbType.String, objTestMarksSMSBO.Action, System.Data.ParameterDirection.Input);
@@ -410,7 +410,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Six result sets are expected, in this order. Tables 3 to 5 are named "a", "b"
                 // and "c" but are read by index and returned as JSON strings.
                 string[] tablenames = { "AttendanceList","AverageList", "Remarkslist" ,"a","b","c" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.String, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
 
                 param.Add("@ClassId", DbType.String, objTestMarksSMSBO.ClassId, ParameterDirection.Input);
@@ -590,7 +590,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Names are applied in order, so the procedure must return students first and
                 // subjects second.
                 string[] tablenames = { "Student Master", "Subject Master" };
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@ClassId", DbType.Int32, objTestMarksBO.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objTestMarksBO.SectionId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
@@ -702,7 +702,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 Hashtable hstbl = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
-                SpParameters param = new SpParameters(RdbmsType.MSSqlServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", System.Data.DbType.Int32, objTestMarksSMSBO.BranchId, System.Data.ParameterDirection.Input);
             
                 param.Add("@Studentid", DbType.Int32, objTestMarksSMSBO.Studentid, ParameterDirection.Input);

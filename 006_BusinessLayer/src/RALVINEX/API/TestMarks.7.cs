@@ -39,7 +39,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Names are given to returned result sets in order, so the first table returned by
                 // the procedure is named RentatiaAppraisalRemarks.
                 string[] TableArray = { "RentatiaAppraisalRemarks" };
-                SpParameters pram1 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters pram1 = new SpParameters(RdbmsType.SqlServer);
 
                 pram1.Add("@StudentId", DbType.Int32, objTestMarksSMSBO.Studentid, ParameterDirection.Input);
                 pram1.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
@@ -119,7 +119,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor;
                 objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 string[] TableArray = { "RentatiaAppraisalRemarks" };
-                SpParameters pram1 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters pram1 = new SpParameters(RdbmsType.SqlServer);
 
                 pram1.Add("@StudentId", DbType.Int32, objTestMarksSMSBO.Studentid, ParameterDirection.Input);
                 pram1.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
@@ -196,7 +196,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor;
                 objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters pram1 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters pram1 = new SpParameters(RdbmsType.SqlServer);
                 pram1.Add("@Branchid", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 pram1.Add("@Studentid", DbType.Int32, objTestMarksSMSBO.Studentid, ParameterDirection.Input);
                 pram1.Add("@Remarks", DbType.String, objTestMarksSMSBO.Remarks, ParameterDirection.Input);
@@ -263,7 +263,7 @@ namespace BusinessLayer.RALVINEX.API
                 }
 
 
-                SpParameters prams2 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters prams2 = new SpParameters(RdbmsType.SqlServer);
 
 
 
@@ -497,7 +497,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Any result set returned is named "Sub ResultAnalysis" and then ignored. Only
                 // Rcode and Rmessage reach the caller.
                 string[] TableName1 = { "Sub ResultAnalysis" };
-                SpParameters pram1 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters pram1 = new SpParameters(RdbmsType.SqlServer);
 
 
                 pram1.AddSQL("@tpSubResultAnalysis", SqlDbType.Structured, tabSubResultAnalysis, ParameterDirection.Input);
@@ -547,7 +547,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Names A and B are only labels inside the DataSet.
                 string[] TableArray = { "SchoolMasterList", "A", "B" };
 
-                SpParameters prams2 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters prams2 = new SpParameters(RdbmsType.SqlServer);
 
                 // These four filters are sent as Int32, so non-numeric values cause a failure when
                 // the command runs, which is reported through the catch.
@@ -655,7 +655,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor objCommandExecutor;
                 objCommandExecutor = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
 
-                SpParameters pram1 = new SpParameters(RdbmsType.SqlAzure);
+                SpParameters pram1 = new SpParameters(RdbmsType.SqlServer);
                 pram1.Add("@AppraisalID", DbType.Int32, objTestMarksSMSBO.AppraisalID, ParameterDirection.Input);
                 pram1.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);                
                 pram1.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -44,7 +44,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     dt.Rows.Add(studentName.studentId);
                 }
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.String, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.String, objTestMarksSMSBO.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.String, objTestMarksSMSBO.SectionId, ParameterDirection.Input);
@@ -216,7 +216,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet dsTestType = new DataSet();
                 string[] strTestTypeTable = { "TestType" };
-                SpParameters spTestType = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spTestType = new SpParameters(RdbmsType.SqlServer);
                 spTestType.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
                 // Each branch supplies the same four parameters so the procedure always receives a
                 // full set; values not used by that action go as DBNull. ToLower throws on a null
@@ -305,7 +305,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 DataSet dsTestType = new DataSet();
                 string[] strTestTypeTable = { "TotalTestType" };
-                SpParameters spTestType = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spTestType = new SpParameters(RdbmsType.SqlServer);
                 spTestType.Add("@Action", DbType.String, objTestMarksSMSBO.Action, ParameterDirection.Input);
                 spTestType.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spTestType.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -369,7 +369,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(setting["ConnectionString"]), true);
                 string[] strTable = { "SchoolMasterList", "A", "B" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 // Branch, section, class and subject are sent as Int32, so their values must
                 // convert to integers or the call fails into the catch.
                 sp.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
@@ -477,7 +477,7 @@ namespace BusinessLayer.RALVINEX.API
                 // read.
                 string[] strTable = { "SchoolMasterList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objTestMarksSMSBO.BranchId, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.Int32, objTestMarksSMSBO.StudentId, ParameterDirection.Input);
                 sp.Add("@SubjectId", DbType.Int32, objTestMarksSMSBO.SubjectId, ParameterDirection.Input);

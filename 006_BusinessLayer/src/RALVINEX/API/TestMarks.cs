@@ -40,7 +40,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string tableNames = "Student Master,Subject Master";
 
-                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 pSpParameters.Add("@ClassId", DbType.Int32, objTestMarksBO.ClassId, ParameterDirection.Input);
                 pSpParameters.Add("@SectionId", DbType.Int32, objTestMarksBO.SectionId, ParameterDirection.Input);
                 pSpParameters.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
@@ -152,7 +152,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string tableNames = "Student Master,Subject Master";
 
-                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 pSpParameters.Add("@ClassId", DbType.Int32, objTestMarksBO.ClassId, ParameterDirection.Input);
                 pSpParameters.Add("@SectionId", DbType.Int32, objTestMarksBO.SectionId, ParameterDirection.Input);
                 pSpParameters.Add("@BranchId", DbType.Int32, objTestMarksBO.BranchId, ParameterDirection.Input);
@@ -335,7 +335,7 @@ namespace BusinessLayer.RALVINEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Student Master" };
 
-                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 pSpParameters.Add("@BranchId", System.Data.DbType.Int32, objTestMarksBO.BranchId, System.Data.ParameterDirection.Input);
                 pSpParameters.Add("@IsDisplayOnApp", System.Data.DbType.Int32, objTestMarksBO.IsDisplayOnApp, System.Data.ParameterDirection.Input);
                 pSpParameters.Add("@CreatedBy", System.Data.DbType.Int32, objTestMarksBO.CreatedBy, System.Data.ParameterDirection.Input);
@@ -418,7 +418,7 @@ namespace BusinessLayer.RALVINEX.API
                 
                 string[] tableNames = { "Student Master" };
 
-                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters pSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 pSpParameters.Add("@BranchId", System.Data.DbType.Int32, objTestMarksBO.BranchId, System.Data.ParameterDirection.Input);
                 pSpParameters.Add("@IsDisplayOnApp", System.Data.DbType.Int32, objTestMarksBO.IsDisplayOnApp, System.Data.ParameterDirection.Input);
                 pSpParameters.Add("@CreatedBy", System.Data.DbType.Int32, objTestMarksBO.CreatedBy, System.Data.ParameterDirection.Input);

@@ -110,8 +110,8 @@ namespace BusinessLayer.RALVINEX.API
                 DataTable dt = new DataTable();
                 string[] tablenames = { "Student Master" };
 
-                SpParameters objsp = new SpParameters(RdbmsType.Postgre);
-                SpParameters objspUpdate = new SpParameters(RdbmsType.Postgre);
+                SpParameters objsp = new SpParameters(RdbmsType.SqlServer);
+                SpParameters objspUpdate = new SpParameters(RdbmsType.SqlServer);
                 objsp.Add("@TRSRoundId", DbType.Int32, TrsRoute, ParameterDirection.Input);
                 objsp.Add("@Latitude", DbType.String, Latitude, ParameterDirection.Input);
                 objsp.Add("@Longitude", DbType.String, Longitude, ParameterDirection.Input);

@@ -51,7 +51,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet ds = new DataSet();
                 String[] Tables = new String[] { "CountryMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // The id is sent as a string parameter even though CountryID is an integer. The
                 // procedure receives its text form.
                 spParameters.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
@@ -127,7 +127,7 @@ namespace BusinessLayer.Reportcard.API
                 // name does not affect which rows are read.
                 String[] Tables = new String[] { "State Master" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -184,7 +184,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet ds = new DataSet();
                 String[] Tables = new String[] { "City Master" };
                 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // The state id is sent as a string parameter.
                 spParameters.Add("@StateId", DbType.String, objCommon.StageId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -243,7 +243,7 @@ namespace BusinessLayer.Reportcard.API
 
 
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@Path", DbType.String, objCommon.Path, ParameterDirection.Input);
                 // The @CommonId input is the fixed value "VED" on every call, regardless of
@@ -287,7 +287,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet ds = new DataSet();
                 String[] Tables = new String[] { "City Master" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@CommonId", DbType.String, "VED", ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -343,7 +343,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet ds = new DataSet();
                 String[] Tables = new String[] { "CountryMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // A null CommonMasterCode is passed through as given. What the procedure does with
                 // it decides the result.
                 spParameters.Add("@CommonMasterCode", DbType.String, objCommon.CommonMasterCode, ParameterDirection.Input);

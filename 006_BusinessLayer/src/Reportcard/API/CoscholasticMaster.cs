@@ -81,7 +81,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objCom = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
                 DataSet dsReportBO = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objCoscholasticMasterBO.CreatedBy);
                 objSpParameters.Add("@CommonMasterCode", DbType.Int32, objCoscholasticMasterBO.CommonMasterCode);
@@ -137,7 +137,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet dsReportBO = new DataSet();
                 // Names the first result table. Only Tables[0] is read below.
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
                 objSpParameters.Add("@CommonMasterCode", DbType.Int32, objCoscholasticMasterBO.CommonMasterCode);
@@ -244,7 +244,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
                 objSpParameters.Add("@SectionId", DbType.Int32, objCoscholasticMasterBO.SectionId);
                 objSpParameters.Add("@CommonMasterValueCode", DbType.Int32, objCoscholasticMasterBO.CommonMasterValueCode);
@@ -367,7 +367,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objCom = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
                 DataSet dsReportBO = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objCoscholasticMasterBO.CreatedBy);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
@@ -415,7 +415,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@branchid", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
                 objSpParameters.Add("@SectionId", DbType.Int32, objCoscholasticMasterBO.SectionId);
@@ -518,7 +518,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
                 objSpParameters.Add("@TermName", DbType.String, objCoscholasticMasterBO.TermName);                
@@ -608,7 +608,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SubjectId", DbType.Int32, objCoscholasticMasterBO.SubjectId);                
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -692,7 +692,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SubjectId", DbType.Int32, objCoscholasticMasterBO.SubjectId);
                 objSpParameters.Add("@SubSubjectId", DbType.Int32, objCoscholasticMasterBO.SubSubjectId);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -794,7 +794,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objCom = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
                 DataSet dsReportBO = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objCoscholasticMasterBO.CreatedBy);
                 objSpParameters.Add("@ClassId", DbType.Int32, objCoscholasticMasterBO.ClassId);
@@ -837,7 +837,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet dsReportBO = new DataSet();
                 string[] dsTable1 = { "CategoryList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is passed through as-is. The procedure decides what it selects for each
                 // value.
                 objSpParameters.Add("@Action", DbType.String, objCoscholasticMasterBO.Action);
@@ -916,7 +916,7 @@ namespace BusinessLayer.Reportcard.API
                 // the tool list. The procedure must return at least two result sets whenever the
                 // first one has rows.
                 string[] dsTable1 = { "StaffCLassList","ToolList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.Add("@ExamId", DbType.Int32, objCoscholasticMasterBO.ExamId);
                 objSpParameters.Add("@StaffId", DbType.Int32, objCoscholasticMasterBO.StaffId);
@@ -1016,7 +1016,7 @@ namespace BusinessLayer.Reportcard.API
                 // Two table names are supplied, but only Tables[0] is serialized into the
                 // response.
                 string[] dsTable1 = { "StaffCLassList","ToolList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);              
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);              
                 objSpParameters.Add("@Action", DbType.String, objCoscholasticMasterBO.Action);
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);
                 objSpParameters.AddSQL("@AssignList", SqlDbType.Structured, dtAssignList);                
@@ -1100,7 +1100,7 @@ namespace BusinessLayer.Reportcard.API
                 // assignments, class/section list, then tools. Indexes 1 and 2 are read whenever
                 // index 0 has rows.
                 string[] dsTable1 = { "StaffCLassList", "ClassSectionList","ToolList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql2008);    
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);    
                 objSpParameters.Add("@BranchId", DbType.Int32, objCoscholasticMasterBO.BranchId);                
                 objSpParameters.Add("@StaffId", DbType.Int32, objCoscholasticMasterBO.StaffId);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -71,7 +71,7 @@ namespace BusinessLayer.Reportcard.API
                 // this only works while an HttpContext is present.
                 CommandExecutor cmdExecutorGradeGenerate = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objGradeSubjectMasterBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@CreatedBy", DbType.Int32, objGradeSubjectMasterBO.CreatedBy, ParameterDirection.Input);
                 spParameters.Add("@CommonMasterCode", DbType.Int32, objGradeSubjectMasterBO.CommonMasterCode, ParameterDirection.Input);
@@ -123,7 +123,7 @@ namespace BusinessLayer.Reportcard.API
                 // The single result set is loaded under the name "CategoryList" and read back by
                 // index 0. Only the first table returned by the procedure is used.
                 string[] tableNames = { "CategoryList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objGradeSubjectMasterBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objGradeSubjectMasterBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@CommonMasterCode", DbType.Int32, objGradeSubjectMasterBO.CommonMasterCode, ParameterDirection.Input);
@@ -221,7 +221,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdExecutorGradeGenerate = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "CategoryList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@ClassId", DbType.Int32, objGradeSubjectMasterBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SectionId", DbType.Int32, objGradeSubjectMasterBO.SectionId, ParameterDirection.Input);
                 spParameters.Add("@CommonMasterValueCode", DbType.Int32, objGradeSubjectMasterBO.CommonMasterValueCode, ParameterDirection.Input);
@@ -325,7 +325,7 @@ namespace BusinessLayer.Reportcard.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutorGradeGenerate = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objGradeSubjectMasterBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@CreatedBy", DbType.Int32, objGradeSubjectMasterBO.CreatedBy, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objGradeSubjectMasterBO.ClassId, ParameterDirection.Input);

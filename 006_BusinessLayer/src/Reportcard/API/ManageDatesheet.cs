@@ -48,7 +48,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdExecutorGradeGenerate = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "ManageDatesheet" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objManageDatesheetBO.Action, ParameterDirection.Input);
                 // Save and update send the same six parameters. The only difference is @Id, sent
                 // as String for save and as Int32 for update.
@@ -187,7 +187,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "ManageDatesheet" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objManageDatesheetBO.BranchId, ParameterDirection.Input);
                 // @ExamId is typed Int32 here but String in the other date sheet calls.
                 spParameters.Add("@ExamId", DbType.Int32, objManageDatesheetBO.ExamId, ParameterDirection.Input);
@@ -261,7 +261,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "SubjectList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objManageDatesheetBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ExamId", DbType.String, objManageDatesheetBO.ExamId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.String, objManageDatesheetBO.Class, ParameterDirection.Input);

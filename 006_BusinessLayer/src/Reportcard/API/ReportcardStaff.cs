@@ -51,7 +51,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objCommand = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 System.Data.DataSet dsStaff = new System.Data.DataSet();
                 string[] tableNames = new string[] { "StaffMaster" };
-                SpParameters objPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
 
 
@@ -149,7 +149,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objCommand = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 System.Data.DataSet dsStaff=new DataSet();
                 string[] tableNames = new string[] { "ReportcardStaffMaster" };
-                SpParameters objPara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
 
                 // This parameter is InputOutput: the caller's id goes in, and the id the procedure
                 // hands back is read after the call, so a new entry can report the id it was

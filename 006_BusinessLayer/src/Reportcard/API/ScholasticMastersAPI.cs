@@ -44,7 +44,7 @@ namespace BusinessLayer.Reportcard.API
                 // is Last5 and 6 is AllStudent. Reordering this array or the procedure's SELECTs
                 // would put the rows in the wrong lists.
                 string[] Table = { "SchoolMaster", "ScholasticStudentList", "CoscholasticStudentList", "DisciplineStudentList", "Top5", "Last5", "AllStudent" };
-                SpParameters ObjSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters ObjSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 ObjSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 ObjSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -335,7 +335,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdCommand = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] Table = { "StudentList", "AssignedToolsList" };
-                SpParameters ObjSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters ObjSpParameters = new SpParameters(RdbmsType.SqlServer);
                 ObjSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 ObjSpParameters.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 ObjSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -468,7 +468,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdCommand = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] Table = { "StudentList1", "StudentList2" };
-                SpParameters ObjSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters ObjSpParameters = new SpParameters(RdbmsType.SqlServer);
                 ObjSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 ObjSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 ObjSpParameters.Add("@StudentId", DbType.Int64, objscholasticMasterBO.StudentId, ParameterDirection.Input);
@@ -581,7 +581,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor cmdCommand = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] Table = { "StudentList1" };
-                SpParameters ObjSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters ObjSpParameters = new SpParameters(RdbmsType.SqlServer);
                 ObjSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 ObjSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 ObjSpParameters.Add("@StudentId", DbType.Int64, objscholasticMasterBO.StudentId, ParameterDirection.Input);

@@ -55,7 +55,7 @@ namespace BusinessLayer.Reportcard.API
                 // The names map the procedure's first result set to students and the second to
                 // subjects, in that order.
                 string[] tableNames = new string[] { "StudentDetails", "SubjectDetails" };
-                SpParameters objpara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@StudentMasterId", DbType.Int32, objStudentDetailsBO.StudentMasterId, ParameterDirection.Input);
                 objpara.Add("@Action", DbType.String, objStudentDetailsBO.Action, ParameterDirection.Input);
                 objpara.Add("@BranchId", DbType.Int32, objStudentDetailsBO.BranchId, ParameterDirection.Input);
@@ -259,7 +259,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet dataSet = new DataSet();
                 CommandExecutor idbCommandObj = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tableNames = new string[] { "StudentDetails" };
-                SpParameters objpara = new SpParameters(RdbmsType.MsSql);
+                SpParameters objpara = new SpParameters(RdbmsType.SqlServer);
                 objpara.Add("@Action", DbType.String, objStudentDetailsBO.Action, ParameterDirection.Input);
                 objpara.Add("@Id", DbType.Int32, objStudentDetailsBO.ApplicationId, ParameterDirection.Input);
                 objpara.Add("@BranchId", DbType.Int32, objStudentDetailsBO.BranchId, ParameterDirection.Input);

@@ -69,7 +69,7 @@ namespace BusinessLayer.Reportcard.API
                 }
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
                 string[] tablesArray = new string[] { "LoanMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objUploadCoScholasticMarksBO.Action, ParameterDirection.Input);
                 // ClassId and SectionId are sent as strings here, unlike the Int32 used in
                 // UploadStudentMarks.

@@ -47,7 +47,7 @@ namespace BusinessLayer.Reportcard.API
                           
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
                 string[] tablesArray = new string[] { "LoanMaster" };
-                SpParameters  spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters  spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objUploadStudentMarksBO.Action, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objUploadStudentMarksBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SectionId", DbType.Int32, objUploadStudentMarksBO.SectionId, ParameterDirection.Input);
@@ -157,7 +157,7 @@ namespace BusinessLayer.Reportcard.API
 
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
                 string[] tablesArray = new string[] { "LoanMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objUploadStudentMarksBO.Action, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objUploadStudentMarksBO.ClassId, ParameterDirection.Input);
                 spParameters.Add("@SectionId", DbType.Int32, objUploadStudentMarksBO.SectionId, ParameterDirection.Input);

@@ -47,7 +47,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet dataset = new DataSet();
                 string[] tables = { "StudentList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 // BranchId and ClassId are sent as strings to this procedure, while the other two
                 // procedures take them as Int32.
                 sp.Add("@BranchId", DbType.String, Convert.ToString(objscholasticMasterBO.BranchId), ParameterDirection.Input);
@@ -144,7 +144,7 @@ namespace BusinessLayer.Reportcard.API
                 // second is exam tools.
                 string[] tables = { "objAllCompilelist", "objAllCompileToollist" };
 
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -349,7 +349,7 @@ namespace BusinessLayer.Reportcard.API
                 // below, and a missing one throws into the catch.
                 string[] tables = { "StudentList", "AssignedToolsList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);

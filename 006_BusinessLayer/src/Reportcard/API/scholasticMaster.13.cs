@@ -33,7 +33,7 @@ namespace BusinessLayer.Reportcard.API
                 // order, or a shift silently maps columns to the wrong lists. A missing set makes
                 // Tables[n] throw before any list is built.
                 string[] dt = { "SchoolMaster", "ScholasticStudentList", "ScholasticHeader", "CoscholasticStudentList", "DisciplineStudentList", "OtherDetailStudentList", "GradeSubjectStudentList", "Top5", "Last5", "AllStudent", "RemarksList", "ResultList", "AttributeList" };
-                SpParameters paramList = new SpParameters(RdbmsType.MsSql2);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 paramList.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
@@ -451,7 +451,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor execE = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
 
-                SpParameters paramList = new SpParameters(RdbmsType.MsSql2);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.AddSQL("@AttributeMarks", SqlDbType.Structured, dtt, ParameterDirection.Input);
                 paramList.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 paramList.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -494,7 +494,7 @@ namespace BusinessLayer.Reportcard.API
                 // Only three names are given. Table 0 holds the student mark rows even though it
                 // is named "SchoolMaster", and the code below reads the tables by position.
                 string[] dt = { "SchoolMaster", "CompileTool", "CompilesubjectToolcount" };
-                SpParameters paramList = new SpParameters(RdbmsType.MsSql2);
+                SpParameters paramList = new SpParameters(RdbmsType.SqlServer);
                 paramList.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 paramList.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 paramList.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);

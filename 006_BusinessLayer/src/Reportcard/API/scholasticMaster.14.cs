@@ -35,7 +35,7 @@ namespace BusinessLayer.Reportcard.API
                 tablenames[0] = "StudentList";
                 tablenames[1] = "AssignedToolsList";
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 // BranchId and ClassId go as Int32. A BO value outside that range fails when the
                 // parameter is built, before the procedure runs.
@@ -170,7 +170,7 @@ namespace BusinessLayer.Reportcard.API
                 tablenames[0] = "AssignedToolsList";
 
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -248,7 +248,7 @@ namespace BusinessLayer.Reportcard.API
                 tablenames[0] = "StudentList";
                 tablenames[1] = "AssignedToolsList";
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@Session", DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
@@ -385,7 +385,7 @@ namespace BusinessLayer.Reportcard.API
                 tablenames[0] = "StudentList";
                 tablenames[1] = "AssignedToolsList";
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 // Session is passed as a string exactly as it is held on the BO. The procedure
@@ -509,7 +509,7 @@ namespace BusinessLayer.Reportcard.API
                 tablenames[0] = "AssignedToolsList";
       
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);

@@ -50,7 +50,7 @@ namespace BusinessLayer.Reportcard.API
                     dtLockUnLockList.Rows.Add(RowNo, element.BranchId, element.Session, element.ClassId, element.SectionId, element.ExamId, element.CreatedBy, element.IsLocked, element.SubjectId, element.ExamToolId);
                     RowNo += 1;
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Session", DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
@@ -174,7 +174,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor obj_CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ListData" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Session", DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -233,7 +233,7 @@ namespace BusinessLayer.Reportcard.API
                 // error.
                 string[] tables = { "ListData", "Students", "Subjects", "Tools" };
                 DataTable dtstudentIdList = new DataTable();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -300,7 +300,7 @@ namespace BusinessLayer.Reportcard.API
                     dtstudentIdList.Rows.Add(element.studentId);
                 }
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -351,7 +351,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor obj_CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ListData" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 // StudentId is bound as Int32 here, while GetCalmeliaDMCRecord binds it as Int64.
@@ -389,7 +389,7 @@ namespace BusinessLayer.Reportcard.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor obj_CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@StudentId", DbType.Int32, objscholasticMasterBO.StudentId, ParameterDirection.Input);
@@ -435,7 +435,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor obj_CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ListData" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Session", DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 // SchoolId is bound as Int32 here, while GetLockUnLockExamList binds it as Int64.
@@ -479,7 +479,7 @@ namespace BusinessLayer.Reportcard.API
                 // StudentList is read as table 0. AssignedToolsList is named but never mapped into
                 // the response.
                 string[] tables = { "StudentList", "AssignedToolsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, obj.SectionId, ParameterDirection.Input);

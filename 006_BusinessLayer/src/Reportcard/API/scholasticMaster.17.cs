@@ -34,7 +34,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objDb = new CommandExecutor((string)AppSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentList", "AssignedToolsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, obj.SectionId, ParameterDirection.Input);
@@ -153,7 +153,7 @@ namespace BusinessLayer.Reportcard.API
                     dtt.Rows.Add(i.studentId);
                 }
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
@@ -440,7 +440,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objDb = new CommandExecutor((string)AppSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentSubjectDetails" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -522,7 +522,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor objDb = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tables = { "ClassWiseList", "AttendanceTopperList", "SubjectWiseList" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, obj.SectionId, ParameterDirection.Input);

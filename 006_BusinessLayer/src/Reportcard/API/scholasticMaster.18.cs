@@ -30,7 +30,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor dataBase = new CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "StudentReExamApplicationList", "StudentReExamSubjectList" };
-                SpParameters sqlParam = new SpParameters(dal.RdbmsType.MsSql);
+                SpParameters sqlParam = new SpParameters(dal.RdbmsType.SqlServer);
                 sqlParam.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -187,7 +187,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor dataBase = new CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "StudentList", "AssignedToolsList" };
-                SpParameters sqlParam = new SpParameters(dal.RdbmsType.MsSql);
+                SpParameters sqlParam = new SpParameters(dal.RdbmsType.SqlServer);
                 sqlParam.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 sqlParam.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -359,7 +359,7 @@ namespace BusinessLayer.Reportcard.API
                 string connectionString = (string)settingSchools["ConnectionString"];
                 CommandExecutor dataBase = new CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
-                SpParameters sqlParam = new SpParameters(dal.RdbmsType.MsSql);
+                SpParameters sqlParam = new SpParameters(dal.RdbmsType.SqlServer);
                 // The table is sent as a table-valued parameter, which SQL Server matches to its
                 // table type by column position, not by name. Adding, removing or reordering
                 // columns above must therefore follow the table type exactly.
@@ -404,7 +404,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor dataBase = new CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] dsTableName = { "ClassSectionList" };
-                SpParameters sqlParam = new SpParameters(dal.RdbmsType.MsSql);
+                SpParameters sqlParam = new SpParameters(dal.RdbmsType.SqlServer);
                 sqlParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 dataBase.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "RALVINEX.GetAllClass&SectionByBranchId", ds, dsTableName, sqlParam);
                 List<ClasswiseSection> objClasswiseSection = new List<ClasswiseSection>();
@@ -486,7 +486,7 @@ namespace BusinessLayer.Reportcard.API
                     dataTable.Rows.Add(ex.studentId);
                 }
 
-                SpParameters sqlParam = new SpParameters(dal.RdbmsType.MsSql);
+                SpParameters sqlParam = new SpParameters(dal.RdbmsType.SqlServer);
                 sqlParam.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);

@@ -40,7 +40,7 @@ namespace BusinessLayer.Reportcard.API
                 // procedure's result order must stay the same.
                 string[] tablesArray = new string[] { "StudentList", "AssignedToolsList" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -241,7 +241,7 @@ namespace BusinessLayer.Reportcard.API
                 }
                          
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);

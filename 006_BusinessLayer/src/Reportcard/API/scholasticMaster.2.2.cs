@@ -37,7 +37,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] strTable = new string[] { "StudentList"};
 
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@SectionId", DbType.Int32, objscholasticMasterBO.SectionId, ParameterDirection.Input);
@@ -151,7 +151,7 @@ namespace BusinessLayer.Reportcard.API
                     RowNo++;
                 }
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The name "@Branchd" must match the procedure's parameter name as written.
                 parameters.Add("@Branchd", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -283,7 +283,7 @@ namespace BusinessLayer.Reportcard.API
                     RowNo++;
                 }
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Branchd", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -400,7 +400,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] strTable = new string[] { "SchoolMaster", "ScholasticStudentList", "CoscholasticStudentList", "DisciplineStudentList" };
 
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -620,7 +620,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] strTable = new string[] { "StudentList" };
 
 
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 // ClassId is sent as a string here, unlike the other methods, which send it as
                 // Int32.

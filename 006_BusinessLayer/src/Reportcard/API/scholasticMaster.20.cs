@@ -91,7 +91,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] aListTableNames = new string[] { "StudentList" };
 
                 // SpParameters object is created.
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Add various parameters and its values.
                 objSPParam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -233,7 +233,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet ds = new DataSet();
                 // SpParameters object is created.
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Add various parameters and its values.
                 objSPParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -306,7 +306,7 @@ namespace BusinessLayer.Reportcard.API
 
                 DataSet ds = new DataSet();
                 // SpParameters object is created.
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Add various parameters and its values.
                 objSPParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -365,7 +365,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] aListTableNames = new string[] { "SchoolMaster", "ScholasticStudentList", "CoscholasticStudentList", "DisciplineStudentList" };
 
                 // SpParameters object is created.
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Add various parameters and its values.
                 objSPParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -586,7 +586,7 @@ namespace BusinessLayer.Reportcard.API
                 string[] aListTableNames = new string[] { "SchoolMaster", "ScholasticStudentList" };
 
                 // SpParameters object is created.
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 // Add various parameters and its values.
                 objSPParam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSPParam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);

@@ -41,7 +41,7 @@ namespace BusinessLayer.Reportcard.API
                 // than five sets, an index lookup below throws and the caller gets a code "0"
                 // response.
                 string[] tableNames = { "SchoolMaster", "ScholasticStudentList", "CoscholasticStudentList", "GradeSubjectMarksList", "DisciplineStudentList" };
-                SpParameters objspparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objspparam = new SpParameters(RdbmsType.SqlServer);
                 objspparam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objspparam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 objspparam.Add("@SectionId", DbType.Int32, objscholasticMasterBO.SectionId, ParameterDirection.Input);
@@ -305,7 +305,7 @@ namespace BusinessLayer.Reportcard.API
                 // student rows. If the procedure returns a single set, Tables[1] throws and the
                 // caller gets a code "0" response.
                 string[] tableName = { "SchoolMaster", "ScholasticStudentList" };
-                SpParameters objspparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objspparam = new SpParameters(RdbmsType.SqlServer);
 
                 objspparam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objspparam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -441,7 +441,7 @@ namespace BusinessLayer.Reportcard.API
                 // discipline rows come from Tables[3], not Tables[4] as in the dynamic variant, so
                 // the two methods cannot share an index layout.
                 string[] tableNames = { "SchoolMaster", "ScholasticStudentList", "CoscholasticStudentList", "DisciplineStudentList" };
-                SpParameters objspparam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objspparam = new SpParameters(RdbmsType.SqlServer);
                 objspparam.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objspparam.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 objspparam.Add("@SectionId", DbType.Int32, objscholasticMasterBO.SectionId, ParameterDirection.Input);

@@ -51,7 +51,7 @@ namespace BusinessLayer.Reportcard.API
                 // If that entry or key is missing, this line throws and the caller gets code "0".
                 CommandExecutor obj = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.AddSQL("@ScholasticMarksList", SqlDbType.Structured, dt);
                 // @Rcode is an Int16 output. It is turned into a string below, so callers compare
                 // against text such as "0" or "1".
@@ -114,7 +114,7 @@ namespace BusinessLayer.Reportcard.API
                     rowNo++;
                 }
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", System.Data.DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Session", System.Data.DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
@@ -226,7 +226,7 @@ namespace BusinessLayer.Reportcard.API
                 DataSet ds = new DataSet();
                 // The names map, in order, to the two result sets: students first, tools second.
                 string[] RefTableNames = new string[] { "StudentList", "AssignedToolsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", System.Data.DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", System.Data.DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -375,7 +375,7 @@ namespace BusinessLayer.Reportcard.API
                 Hashtable htSetting = new Hashtable();
                 CommandExecutor obj = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.AddSQL("@CoScholasticMarksList", SqlDbType.Structured, dt);
                 // Only this save sends the client IP address to the procedure.
                 objSpParameters.Add("@IpAddress", System.Data.DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
@@ -415,7 +415,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor obj = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] RefTableNames = new string[] { "StudentList", "AssignedToolsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", System.Data.DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", System.Data.DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
@@ -528,7 +528,7 @@ namespace BusinessLayer.Reportcard.API
                 CommandExecutor obj = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] RefTableNames = new string[] { "AssignedToolsList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", System.Data.DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", System.Data.DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
@@ -614,7 +614,7 @@ namespace BusinessLayer.Reportcard.API
                 Hashtable htSetting = new Hashtable();
                 CommandExecutor obj = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // The parameter is named @CoScholasticMarksList because that is the name the
                 // discipline procedure declares. Renaming it here alone would break the call.
                 objSpParameters.AddSQL("@CoScholasticMarksList", SqlDbType.Structured, dt);

@@ -51,7 +51,7 @@ namespace BusinessLayer.Reportcard.API
                 String[] tableName = { "SchoolMaster", "ScholasticStudentList", "ScholasticHeader", "CoscholasticStudentList", "DisciplineStudentList", "OtherDetailStudentList", "GradeSubjectStudentList", "Top5", "Last5", "AllStudent", "RemarksList", "ResultList" };
 
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 // Tables are matched to result sets by position. The stored procedure must return

@@ -37,7 +37,7 @@ namespace BusinessLayer.Reportcard.API
                 // students, other details, school, co-scholastic.
                 string[] tables = { "StudentList", "OtherDetailStudentList", "SchoolMaster", "coscholstic" };
                 string dtaScholasticString = "";
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // The parameter names and DbTypes must match the procedure signature. BranchId,
                 // ClassId and SectionId go in as Int32, while Session goes in as a string.
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
@@ -243,7 +243,7 @@ namespace BusinessLayer.Reportcard.API
                 // Positional mapping again: students, other details, school, remarks. The
                 // procedure must return them in this order.
                 string[] tables = { "StudentList", "OtherDetailStudentList", "SchoolMaster", "RemarksList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Session", DbType.String, objscholasticMasterBO.Session, ParameterDirection.Input);
@@ -452,7 +452,7 @@ namespace BusinessLayer.Reportcard.API
                 // feed CompileListMarksList. The names only label the result sets; the position
                 // decides the meaning.
                 string[] tables = { "SchoolMaster", "CompileTool", "CompilesubjectToolcount" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objscholasticMasterBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objscholasticMasterBO.SchoolId, ParameterDirection.Input);

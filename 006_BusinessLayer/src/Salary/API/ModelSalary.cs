@@ -111,7 +111,7 @@ namespace BusinessLayer.Salary.API
 
 
                 DataSet dataSet = new DataSet();
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParameters.Add("@BranchId", DbType.Int32, objModelSalaryBO.BranchId, ParameterDirection.Input);
@@ -184,7 +184,7 @@ namespace BusinessLayer.Salary.API
                 // The first result set is loaded into a table named "SaleMaster". Rows are later
                 // read from Tables[0], so the name only labels it.
                 string[] dataSetTableName = { "SaleMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objModelSalaryBO.Action, ParameterDirection.Input);
 

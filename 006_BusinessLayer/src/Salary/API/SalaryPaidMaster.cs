@@ -52,7 +52,7 @@ namespace BusinessLayer.Salary.API
 
 
                 DataSet dataSet = new DataSet();
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
 
 
@@ -155,7 +155,7 @@ namespace BusinessLayer.Salary.API
                 // Names are given to the three result sets by position. The code reads the tables
                 // by index 0, 1 and 2.
                 string[] dataSetTableName = {"StaffSalaryList","EarningList", "DeductionList" };
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                            
 
                 spParameters.Add("@BranchId", DbType.Int32, objSalaryPaidMasterBO.BranchId, ParameterDirection.Input);

@@ -85,7 +85,7 @@ namespace BusinessLayer.Salary.API
 
                 DataSet resultDataSet = new DataSet();
                 string[] tableNames = { "AppSettingList" };
-                SpParameters cmdParms = new SpParameters(RdbmsType.MsSql);
+                SpParameters cmdParms = new SpParameters(RdbmsType.SqlServer);
                 cmdParms.Add("@BranchId", DbType.Int32, objStaffMonthlyAllowanaceBO.BranchId, ParameterDirection.Input);
                 cmdParms.Add("@CreatedBy", DbType.Int32, objStaffMonthlyAllowanaceBO.CreatedBy, ParameterDirection.Input);
                 cmdParms.Add("@StaffId", DbType.Int32, objStaffMonthlyAllowanaceBO.StaffId, ParameterDirection.Input);
@@ -150,7 +150,7 @@ namespace BusinessLayer.Salary.API
                 DataSet resultDataSet = new DataSet();
 
                 string[] tableNames = { "EarningList", "DeductionList" };
-                SpParameters cmdParms = new SpParameters(RdbmsType.MsSql);
+                SpParameters cmdParms = new SpParameters(RdbmsType.SqlServer);
                 cmdParms.Add("@BranchId", DbType.Int32, objStaffMonthlyAllowanaceBO.BranchId, ParameterDirection.Input);
                 cmdParms.Add("@StaffId", DbType.Int32, objStaffMonthlyAllowanaceBO.StaffId, ParameterDirection.Input);
                 cmdParms.Add("@MonthId", DbType.Int32, objStaffMonthlyAllowanaceBO.MonthId, ParameterDirection.Input);

@@ -48,7 +48,7 @@ namespace BusinessLayer.School.API
                 CommandExecutor ceSelect = new CommandExecutor((string)htAppSettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = { "Notification Setting" };
-                SpParameters spPri = new SpParameters(RdbmsType.Sql);
+                SpParameters spPri = new SpParameters(RdbmsType.SqlServer);
                 spPri.Add("@SchoolId", DbType.Int32, objNotificationSettingBO.SchoolId, ParameterDirection.Input);
                 spPri.Add("@BranchId", DbType.Int32, objNotificationSettingBO.BranchId, ParameterDirection.Input);
                 spPri.Add("@StaffId", DbType.Int32, objNotificationSettingBO.StaffId, ParameterDirection.Input);

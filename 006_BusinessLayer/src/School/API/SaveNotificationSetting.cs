@@ -57,7 +57,7 @@ namespace BusinessLayer.School.API
                 String RCode; String RMessage;
                 Hashtable htAppSettings = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor ceInsert = new CommandExecutor((string)htAppSettings["ConnectionString"], true);
-                SpParameters spPri = new SpParameters(RdbmsType.Sql);
+                SpParameters spPri = new SpParameters(RdbmsType.SqlServer);
                 spPri.Add("@CreatedBy", DbType.Int32, objSaveNotificationSettingBO.CreatedBy, ParameterDirection.Input);
                 spPri.Add("@SchoolId", DbType.Int32, objSaveNotificationSettingBO.SchoolId, ParameterDirection.Input);
                 spPri.Add("@BranchId", DbType.Int32, objSaveNotificationSettingBO.BranchId, ParameterDirection.Input);

@@ -43,7 +43,7 @@ namespace BusinessLayer.School.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Leave Notification Record" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@StaffId", DbType.String, objStaffLeaveBO.StaffLeaveList[0].StaffId, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.StaffLeaveList[0].BranchId, ParameterDirection.Input);
                 sqlParam.Add("@CreatedBy", DbType.Int32, objStaffLeaveBO.CreatedBy, ParameterDirection.Input);
@@ -142,7 +142,7 @@ namespace BusinessLayer.School.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@StaffId", DbType.Int32, objStaffLeaveBO.StaffId, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -243,7 +243,7 @@ namespace BusinessLayer.School.API
             {
                 Hashtable Settings = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor exec = new CommandExecutor(((string)Settings["ConnectionString"]), true);
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
 
                 sqlParam.Add("@Action", DbType.String, objStaffLeaveBO.Action, ParameterDirection.Input);
                 sqlParam.Add("@StaffId", DbType.String, objStaffLeaveBO.StaffId, ParameterDirection.Input);
@@ -309,7 +309,7 @@ namespace BusinessLayer.School.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffDetail" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@AdminId", DbType.Int32, objStaffLeaveBO.AdminId, ParameterDirection.Input);
                 sqlParam.Add("@StaffId", DbType.Int32, objStaffLeaveBO.StaffId, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
@@ -441,7 +441,7 @@ namespace BusinessLayer.School.API
                 CommandExecutor exec = new CommandExecutor(((string)Settings["ConnectionString"]), true);
                 string[] tableNames = { "Leave User Record" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@ApprovedBy", DbType.Int32, objStaffLeaveBO.CreatedBy, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@LeaveStatus", DbType.String, objStaffLeaveBO.StaffLeaveList[0].LeaveStatus, ParameterDirection.Input);
@@ -521,7 +521,7 @@ namespace BusinessLayer.School.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffDetail" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@AdminId", DbType.Int32, objStaffLeaveBO.AdminId, ParameterDirection.Input);
                 sqlParam.Add("@StaffId", DbType.Int32, objStaffLeaveBO.StaffId, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
@@ -659,7 +659,7 @@ namespace BusinessLayer.School.API
                     dt.Rows.Add(obj.LeaveId);
                 }
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@ApprovedBy", DbType.Int32, objStaffLeaveBO.CreatedBy, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@LeaveStatus", DbType.String, objStaffLeaveBO.Status, ParameterDirection.Input);
@@ -720,7 +720,7 @@ namespace BusinessLayer.School.API
                     dt.Rows.Add(obj.LeaveId);
                 }
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@ApprovedBy", DbType.Int32, objStaffLeaveBO.CreatedBy, ParameterDirection.Input);
                 sqlParam.Add("@BranchId", DbType.Int32, objStaffLeaveBO.BranchId, ParameterDirection.Input);
                 sqlParam.Add("@LeaveStatus", DbType.String, objStaffLeaveBO.Status, ParameterDirection.Input);
@@ -772,7 +772,7 @@ namespace BusinessLayer.School.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Leave Permissions" };
 
-                SpParameters sqlParam = new SpParameters((RdbmsType.SQLSERVER));
+                SpParameters sqlParam = new SpParameters((RdbmsType.SqlServer));
                 sqlParam.Add("@OldStaffId", DbType.Int32, objStaffBO.StaffId, ParameterDirection.Input);
                 sqlParam.Add("@FromBranchId", DbType.Int32, objStaffBO.FromBranchId, ParameterDirection.Input);
                 sqlParam.Add("@ToBranchId", DbType.Int32, objStaffBO.ToBranchId, ParameterDirection.Input);

@@ -49,7 +49,7 @@ namespace BusinessLayer.SittingPlanner.API
                 // The names are given to the result tables in order; the JSON built below reads
                 // the tables by index, not by name.
                 string[] tablenames = { "Floors", "FilledRooms" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MySql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // The table parameter is added only for "Save"; other actions send no bench list
                 // at all.
                 if (objBenchMaster.Action == "Save")
@@ -154,7 +154,7 @@ namespace BusinessLayer.SittingPlanner.API
                 System.Collections.Hashtable hshOut = new System.Collections.Hashtable();
                 CommandExecutor ObjCmd = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tablenames = { "Floors", "RoomsFilled" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MySql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 int Rowno = 0;
                 DataTable dt = new DataTable();
                 dt.Columns.Add("StudentId");

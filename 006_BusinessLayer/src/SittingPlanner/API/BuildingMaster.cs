@@ -38,7 +38,7 @@ namespace BusinessLayer.SittingPlanner.API
                 System.Collections.Hashtable hshOut = new System.Collections.Hashtable();
                 CommandExecutor ObjCmd = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tablenames = { "Buildings" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MySql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objBuildingMaster.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BuildingMasterId", DbType.Int32, objBuildingMaster.BuildingMasterId, ParameterDirection.Input);
                 objSpParameters.Add("@Quantity", DbType.Int32, objBuildingMaster.Quantity, ParameterDirection.Input);

@@ -41,7 +41,7 @@ namespace BusinessLayer.SittingPlanner.API
                 System.Collections.Hashtable hshOut = new System.Collections.Hashtable();
                 CommandExecutor ObjCmd = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tablenames = { "Floors" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MySql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objFloorMaster.Action, ParameterDirection.Input);
                 objSpParameters.Add("@FloorMasterId", DbType.Int32, objFloorMaster.FloorMasterId, ParameterDirection.Input);
                 objSpParameters.Add("@BuildingMasterId", DbType.Int32, objFloorMaster.BuildingMasterId, ParameterDirection.Input);

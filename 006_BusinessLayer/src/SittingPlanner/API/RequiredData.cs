@@ -64,7 +64,7 @@ namespace BusinessLayer.SittingPlanner.API
 
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Buildings" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@Action", DbType.String, objRequiredData.Action, ParameterDirection.Input);
                 // AddSQL is used rather than Add because a structured table parameter needs
                 // SqlDbType.Structured, which DbType cannot express.
@@ -136,7 +136,7 @@ namespace BusinessLayer.SittingPlanner.API
                 // Only the first tableName entry's meaning is fixed by position; the three names
                 // map in order onto the three result sets read below.
                 string[] tableName = { "Buildings", "Students", "abc" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@Branch", DbType.String, objRequiredData.BranchId, ParameterDirection.Input);
                 spsGetMenu.Add("@Date", DbType.String, objRequiredData.Date, ParameterDirection.Input);
                 spsGetMenu.Add("@Shift", DbType.Int32, objRequiredData.Shift, ParameterDirection.Input);
@@ -201,7 +201,7 @@ namespace BusinessLayer.SittingPlanner.API
                 string constring = (string)hastabe1["ConnectionString"];
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Buildings" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 // @BranchId is sent as a string here while the room methods send it as Int32; the
                 // procedure's declared type decides the conversion.
                 spsGetMenu.Add("@BranchId", DbType.String, objRequiredData.BranchId, ParameterDirection.Input);

@@ -45,7 +45,7 @@ namespace BusinessLayer.SittingPlanner.API
                 string constring = (string)hastabe1["ConnectionString"];
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Floors" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@Action", DbType.String, objRoomMaster.Action, ParameterDirection.Input);
                 spsGetMenu.Add("@RoomMasterId", DbType.Int32, objRoomMaster.RoomMasterId, ParameterDirection.Input);
                 spsGetMenu.Add("@FloorMasterId", DbType.Int32, objRoomMaster.FloorMasterId, ParameterDirection.Input);
@@ -117,7 +117,7 @@ namespace BusinessLayer.SittingPlanner.API
                 string constring = (string)hastabe1["ConnectionString"];
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Floors" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@RoomId", DbType.Int32, objRoomMaster.RoomMasterId, ParameterDirection.Input);
                 spsGetMenu.Add("@FloorId", DbType.Int32, objRoomMaster.FloorMasterId, ParameterDirection.Input);
                 spsGetMenu.Add("@BuildingId", DbType.Int32, objRoomMaster.BuildingMasterId, ParameterDirection.Input);
@@ -252,7 +252,7 @@ namespace BusinessLayer.SittingPlanner.API
                 string constring = (string)hastabe1["ConnectionString"];
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Floors" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@RoomId", DbType.Int32, objRoomMaster.RoomMasterId, ParameterDirection.Input);
                 spsGetMenu.Add("@FloorId", DbType.Int32, objRoomMaster.FloorMasterId, ParameterDirection.Input);
                 spsGetMenu.Add("@BuildingId", DbType.Int32, objRoomMaster.BuildingMasterId, ParameterDirection.Input);
@@ -360,7 +360,7 @@ namespace BusinessLayer.SittingPlanner.API
                 string constring = (string)hastabe1["ConnectionString"];
                 CommandExecutor ce = new CommandExecutor(constring, true);
                 string[] tableName = { "Floors" };
-                SpParameters spsGetMenu = new SpParameters(RdbmsType.Mssql);
+                SpParameters spsGetMenu = new SpParameters(RdbmsType.SqlServer);
                 spsGetMenu.Add("@Shift", DbType.Int32, objRoomMaster.Shift, ParameterDirection.Input);
                 spsGetMenu.Add("@ClassId", DbType.Int32, objRoomMaster.ClassId, ParameterDirection.Input);
                 spsGetMenu.Add("@BranchId", DbType.Int32, objRoomMaster.BranchId, ParameterDirection.Input);

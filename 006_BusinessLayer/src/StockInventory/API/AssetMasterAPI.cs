@@ -55,7 +55,7 @@ namespace BusinessLayer.StockInventory.API
                 // The rows are still read by index 0, not by this name.
                 string[] table = { "AssetMaster" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
 
                 //Output Parameters
@@ -120,7 +120,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 // Action is passed to the procedure unchanged, and its accepted values are defined
                 // by the procedure.
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
@@ -181,7 +181,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
 
@@ -260,7 +260,7 @@ namespace BusinessLayer.StockInventory.API
                 // has no effect, because rows are read through index 0.
                 string[] table = { "AssetMaster" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
 
@@ -323,7 +323,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
                 spParams.Add("@AssetSubTypeId", DbType.Int32, objAssetMaster.AssetSubTypeId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
@@ -369,7 +369,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
 
                 //Output Parameters
@@ -442,7 +442,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
 
                 //Output Parameters
@@ -505,7 +505,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
                 spParams.Add("@AssetNameId", DbType.Int32, objAssetMaster.AssetNameId, ParameterDirection.Input);
                 spParams.Add("@AssetSubTypeId", DbType.Int32, objAssetMaster.AssetSubTypeId, ParameterDirection.Input);
@@ -559,7 +559,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
@@ -638,7 +638,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AssetSubTypeId", DbType.Int32, objAssetMaster.AssetSubTypeId, ParameterDirection.Input);
 
                 //Output Parameters
@@ -702,7 +702,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
                 spParams.Add("@CreatedBy", DbType.Int32, objAssetMaster.CreatedBy, ParameterDirection.Input);
                 spParams.Add("@AssetId", DbType.Int32, objAssetMaster.AssetId, ParameterDirection.Input);
@@ -775,7 +775,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
                 spParams.Add("@CreatedBy", DbType.Int32, objAssetMaster.CreatedBy, ParameterDirection.Input);
                 spParams.Add("@AssetId", DbType.Int32, objAssetMaster.AssetId, ParameterDirection.Input);
@@ -834,7 +834,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
@@ -923,7 +923,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
@@ -1013,7 +1013,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AssignAssetId", DbType.Int32, objAssetMaster.AssignAssetId, ParameterDirection.Input);
                 spParams.Add("@Action", DbType.String, objAssetMaster.Action, ParameterDirection.Input);
                 spParams.Add("@CreatedBy", DbType.Int32, objAssetMaster.CreatedBy, ParameterDirection.Input);
@@ -1063,7 +1063,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AssetNameId", DbType.Int32, objAssetMaster.AssetNameId, ParameterDirection.Input);
 
                 //Output Parameters
@@ -1129,7 +1129,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);
@@ -1216,7 +1216,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
                 string[] table = { "AssetTypeDetail" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@SchoolId", DbType.Int32, objAssetMaster.SchoolId, ParameterDirection.Input);
                 spParams.Add("@CategoryId", DbType.Int32, objAssetMaster.CategoryId, ParameterDirection.Input);
                 spParams.Add("@AssetTypeId", DbType.Int32, objAssetMaster.AssetTypeId, ParameterDirection.Input);

@@ -130,7 +130,7 @@ namespace BusinessLayer.StockInventory.API
 
                 dal.CommandExecutor objCmdExecutor = new dal.CommandExecutor(ConnString, true);
                 string[] tableNames = { "LoanMaster" };
-                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 objcol.Add("@Action", DbType.String, objFirmMasterBO.Action, ParameterDirection.Input);
                 objcol.Add("@CreatedBy", DbType.Int32, objFirmMasterBO.CreatedBy, ParameterDirection.Input);

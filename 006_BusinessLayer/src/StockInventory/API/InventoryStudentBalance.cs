@@ -105,7 +105,7 @@ namespace BusinessLayer.StockInventory.API
                 dal.CommandExecutor objCmdExecutor = new dal.CommandExecutor(ConnString, true);
 
                 string[] tableNames = { "InventoryStudentBalance" };
-                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 objcol.Add("@BranchId", DbType.Int32, objInventoryStudentBalanceBO.BranchId, ParameterDirection.Input);
                 objcol.Add("@ClassId", DbType.Int32, objInventoryStudentBalanceBO.ClassId, ParameterDirection.Input);
@@ -168,7 +168,7 @@ namespace BusinessLayer.StockInventory.API
                 dal.CommandExecutor objCmdExecutor = new dal.CommandExecutor(ConnString, true);
                 DataSet dtout = new DataSet();
                 string[] tableNames = { "Table1" };
-                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objcol.Add("@Action", DbType.String, objInventoryStudentBalanceBO.Action, ParameterDirection.Input);
                 objcol.Add("@BranchId", DbType.Int32, objInventoryStudentBalanceBO.BranchId, ParameterDirection.Input);
                 // A missing BillNo or CreatedBy goes as 0, not NULL; blank PaymentMode and Remarks

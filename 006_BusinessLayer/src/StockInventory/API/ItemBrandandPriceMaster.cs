@@ -114,7 +114,7 @@ namespace BusinessLayer.StockInventory.API
 
                 dal.CommandExecutor objCmdExecutor = new dal.CommandExecutor(ConnString, true);
                 string[] tableNames = { "ItemPriceMaster" };
-                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objcol = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 objcol.Add("@Action", DbType.String, objItemBrandandPriceMasterBO.Action, ParameterDirection.Input);
                 objcol.Add("@CreatedBy", DbType.Int32, objItemBrandandPriceMasterBO.CreatedBy, ParameterDirection.Input);

@@ -98,7 +98,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
                 string[] tables = { "GroupMaster", "GroupItemList" };
 
-                SpParameters oSpP = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpP = new SpParameters(RdbmsType.SqlServer);
 
                 oSpP.Add("@GroupName", DbType.String, GroupName, ParameterDirection.Input);
                 oSpP.Add("@Remarks", DbType.String, Remarks, ParameterDirection.Input);

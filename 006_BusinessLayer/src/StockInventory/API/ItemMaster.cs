@@ -43,7 +43,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tables = { "CountryMaster" };
 
-                SpParameters oSpP = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpP = new SpParameters(RdbmsType.SqlServer);
 
                 oSpP.Add("@BranchId", DbType.Int32, objCommon.CommonBranchId, ParameterDirection.Input);
                 oSpP.Add("@CommonMasterCode", DbType.String, objCommon.CommonMasterCode, ParameterDirection.Input);
@@ -157,7 +157,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
                 string[] tables = { "LoanMaster" };
 
-                SpParameters oSpP = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpP = new SpParameters(RdbmsType.SqlServer);
 
                 oSpP.Add("@Action", DbType.String, objItemMasterBO.Action, ParameterDirection.Input);
                 oSpP.Add("@CreatedBy", DbType.Int32, objItemMasterBO.CreatedBy, ParameterDirection.Input);
@@ -245,7 +245,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tables = { "CountryMaster" };
 
-                SpParameters oSpP = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpP = new SpParameters(RdbmsType.SqlServer);
 
                 oSpP.Add("@BranchId", DbType.Int32, objCommon.CommonBranchId, ParameterDirection.Input);
                 oSpP.Add("@ItemId", DbType.Int32, objCommon.ItemId, ParameterDirection.Input);
@@ -333,7 +333,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor cmd = new CommandExecutor(strCon, true);
                 string[] tables = { "LoanMaster" };
 
-                SpParameters oSpP = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpP = new SpParameters(RdbmsType.SqlServer);
 
                 oSpP.Add("@BranchId", DbType.Int32, objBranchId, ParameterDirection.Input);
                 oSpP.Add("@ItemName", DbType.String, objItemName, ParameterDirection.Input);

@@ -80,7 +80,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor _objCmd = new CommandExecutor(strConnectionString, true);
                 string[] tableName = new string[] { "OrderMaster", "OrderItemList" };
 
-                SpParameters oSpParameters = new SpParameters(RdbmsType.UMS);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 if (objPurchaseOrderBO.Action.ToLower() == "save")
                 {
                     oSpParameters.Add("@OrderId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
@@ -312,7 +312,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor _objCmd = new CommandExecutor(strConnectionString, true);
                 string[] tableName = new string[] {  "OrderHistory" };
 
-                SpParameters oSpParameters = new SpParameters(RdbmsType.UMS);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is added under the name "@Remarks", and the remark below is added under
                 // that same name, so both go under one parameter name and Action is never sent on
                 // its own.

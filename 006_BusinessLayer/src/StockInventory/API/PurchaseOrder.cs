@@ -73,7 +73,7 @@ namespace BusinessLayer.StockInventory.API
                 }
                 CommandExecutor objCmd = new CommandExecutor(strConnection, true);
                 string[] strTableNames = new string[2] { "OrderMaster", "OrderItemList" };
-                SpParameters oParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters oParam = new SpParameters(RdbmsType.SqlServer);
                 if (objPurchaseOrderBO.Action.ToLower() == "save")
                 {
                     oParam.Add("@OrderId", DbType.Int32, System.DBNull.Value, ParameterDirection.Input);
@@ -276,7 +276,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor objCmd = new CommandExecutor(strConnection, true);
                 // The procedure's single result set is read below as table 0.
                 string[] strTableNames = new string[1] { "OrderHistory" };
-                SpParameters oParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters oParam = new SpParameters(RdbmsType.SqlServer);
 
                 oParam.Add("@Remarks", DbType.String, objPurchaseOrderBO.Action, ParameterDirection.Input);
                 oParam.Add("@PurchaseOrderId", DbType.Int32, PurchaseOrderId, ParameterDirection.Input);

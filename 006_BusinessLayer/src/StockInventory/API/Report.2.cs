@@ -47,7 +47,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] afield = new string[] { "StockList" };
 
-                SpParameters oSpParameters = new SpParameters(RdbmsType.UMS);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objReportBO.BranchId, ParameterDirection.Input);             
                 oSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 oSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -43,7 +43,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor objCmd = new CommandExecutor(strConnection, true);
                 result = new DataSet();
                 string[] strTableNames = new string[1] { "StockList" };
-                SpParameters oParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters oParam = new SpParameters(RdbmsType.SqlServer);
                 oParam.Add("@BranchId", DbType.Int32, objReportBO.BranchId, ParameterDirection.Input);
                 oParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 oParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -128,7 +128,7 @@ namespace BusinessLayer.StockInventory.API
                 CommandExecutor objCmd = new CommandExecutor(strConnection, true);
                 result = new DataSet();
                 string[] strTableNames = new string[1] { "StockList" };
-                SpParameters oParam = new SpParameters(RdbmsType.SQLServer);
+                SpParameters oParam = new SpParameters(RdbmsType.SqlServer);
                 oParam.Add("@Action", DbType.String, objReportBO.Action, ParameterDirection.Input);
                 oParam.Add("@BranchId", DbType.Int32, objReportBO.BranchId, ParameterDirection.Input);
                 oParam.Add("@ItemMasterId", DbType.Int32, objReportBO.ItemMasterId, ParameterDirection.Input);

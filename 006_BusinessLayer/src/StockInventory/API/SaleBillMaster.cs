@@ -139,7 +139,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@Action",     DbType.String,  objSaleBillMasterBO.Action,             ParameterDirection.Input);
                 paramcoll.Add("@BranchId",   DbType.Int32,   objSaleBillMasterBO.BranchId,           ParameterDirection.Input);
@@ -390,7 +390,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId",  DbType.Int32,   objSaleBillMasterBO.BranchId,         ParameterDirection.Input);
                 DateTime d1 = DateTime.ParseExact(objSaleBillMasterBO.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -494,7 +494,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleMaster" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 paramcoll.Add("@ClassId", DbType.Int32, objSaleBillMasterBO.ClassId, ParameterDirection.Input);
@@ -594,7 +594,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@Action",     DbType.String, objSaleBillMasterBO.Action,              ParameterDirection.Input);
                 paramcoll.Add("@BranchId",   DbType.Int32, objSaleBillMasterBO.BranchId,            ParameterDirection.Input);
@@ -871,7 +871,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@Action",            DbType.String, objSaleBillMasterBO.Action,                      ParameterDirection.Input);
                 paramcoll.Add("@TotalItem",         DbType.Int32,    objSaleBillMasterBO.TotalItem,                 ParameterDirection.Input);
@@ -937,7 +937,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@SaleId",        DbType.Int32,   objSaleBillMasterBO.SaleId,            ParameterDirection.Input);
                 paramcoll.Add("@BranchId",      DbType.Int32,   objSaleBillMasterBO.BranchId,          ParameterDirection.Input);
@@ -983,7 +983,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 paramcoll.Add("@StudentId", DbType.Int32, objSaleBillMasterBO.StudentId, ParameterDirection.Input);
@@ -1064,7 +1064,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@Id", DbType.Int32, objSaleBillMasterBO.SaleId, ParameterDirection.Input);
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
@@ -1127,7 +1127,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 if (objSaleBillMasterBO.FromDate != "")
@@ -1222,7 +1222,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 if (objSaleBillMasterBO.FromDate != "")
@@ -1347,7 +1347,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 if (objSaleBillMasterBO.FromDate != "")
@@ -1492,7 +1492,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 paramcoll.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1556,7 +1556,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@BranchId", DbType.Int32, objSaleBillMasterBO.BranchId, ParameterDirection.Input);
                 paramcoll.Add("@StudentId", DbType.Int32, objSaleBillMasterBO.StudentId, ParameterDirection.Input);
@@ -1618,7 +1618,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
                 int rownum = 0;
                 DataTable dtSaleBillMasterBO = new DataTable();
                 dtSaleBillMasterBO.Columns.Add("AdmNo");
@@ -1696,7 +1696,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@ItemBrandId", DbType.Int32, objSaleBillMasterBO.ItemBrandId, ParameterDirection.Input);
                 paramcoll.Add("@Action", DbType.String, objSaleBillMasterBO.Action, ParameterDirection.Input);
@@ -1752,7 +1752,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] tablesName = { "SaleList", "StudentList" };
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@ItemBrandId", DbType.Int32, objSaleBillMasterBO.ItemBrandId, ParameterDirection.Input);
                 DateTime d1 = DateTime.ParseExact(objSaleBillMasterBO.BillDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -1825,7 +1825,7 @@ namespace BusinessLayer.StockInventory.API
 
                 string[] tablesName = { "SaleMaster", "SaleMasterItem" };
 
-                SpParameters paramcoll = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters paramcoll = new SpParameters(RdbmsType.SqlServer);
 
                 paramcoll.Add("@Action", DbType.String, GetStringOrDbNull(objSaleBillMasterBO.Action), ParameterDirection.Input);
                 // The student list is passed as one string, not an int, so that a single call can

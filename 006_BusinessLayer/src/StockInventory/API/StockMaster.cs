@@ -108,7 +108,7 @@ namespace BusinessLayer.StockInventory.API
                 // The result tables are named in the order the procedure returns them. Index 0
                 // holds the bills and index 1 holds their item lines.
                 string[] tableName = { "OrderMaster", "OrderItemList" };
-                SpParameters spParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 spParams.Add("@FirmId", DbType.Int32, FirmId, ParameterDirection.Input);
                 spParams.Add("@BillNo", DbType.String, BillNo, ParameterDirection.Input);

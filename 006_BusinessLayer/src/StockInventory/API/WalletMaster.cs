@@ -42,7 +42,7 @@ namespace BusinessLayer.StockInventory.API
                 var Connstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor commandExecutor = new CommandExecutor(Connstring, true);
 
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.AddSQL("@WalletNoList", SqlDbType.Structured, dtWalletNo, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objWalletMasterBO.BranchId, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objWalletMasterBO.CreatedBy, ParameterDirection.Input);
@@ -83,7 +83,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletUnAssignList", "WalletAssignList" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objWalletMasterBO.BranchId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -167,7 +167,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletUserList" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@WalletId", DbType.Int32, objWalletMasterBO.WalletId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -243,7 +243,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletUserList", "UserList" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objWalletMasterBO.Action, ParameterDirection.Input);
                 sp.Add("@AccountType", DbType.String, objWalletMasterBO.AccountType, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objWalletMasterBO.BranchId, ParameterDirection.Input);
@@ -380,7 +380,7 @@ namespace BusinessLayer.StockInventory.API
                 var Connstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor commandExecutor = new CommandExecutor(Connstring, true);
 
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@WalletId", DbType.Int32, objWalletMasterBO.WalletId, ParameterDirection.Input);
                 sp.Add("@IsLocked", DbType.Int32, objWalletMasterBO.IsLocked, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objWalletMasterBO.CreatedBy, ParameterDirection.Input);
@@ -416,7 +416,7 @@ namespace BusinessLayer.StockInventory.API
                 var Connstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor commandExecutor = new CommandExecutor(Connstring, true);
 
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Remarks", DbType.String, objWalletMasterBO.Remarks, ParameterDirection.Input);
                 sp.Add("@WalletId", DbType.Int32, objWalletMasterBO.WalletId, ParameterDirection.Input);
                 sp.Add("@Amount", DbType.Double, objWalletMasterBO.Amount, ParameterDirection.Input);
@@ -458,7 +458,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletTransactionList", "WalletBalance" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objWalletMasterBO.Action, ParameterDirection.Input);
                 string action = objWalletMasterBO.Action.ToLower();
                 if (action == "bywalletid")
@@ -564,7 +564,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletTransactionList" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objWalletMasterBO.Action, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.Int32, objWalletMasterBO.StudentId, ParameterDirection.Input);
                 sp.Add("@StaffId", DbType.Int32, objWalletMasterBO.StaffId, ParameterDirection.Input);
@@ -631,7 +631,7 @@ namespace BusinessLayer.StockInventory.API
                 DataSet ds = new DataSet();
 
                 string[] _tablenames = { "WalletAmount" };
-                var sp = new SpParameters(RdbmsType.MsSql2016);
+                var sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objWalletMasterBO.Action, ParameterDirection.Input);
                 if (objWalletMasterBO.Action == "addbalance")//If Add From Admin then we receive this data
                 {

@@ -55,7 +55,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Student Master" };
                 //sp parameter
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", System.Data.DbType.String, objAddFileCategoryBO.Action, ParameterDirection.Input);
                 spParams.Add("@ipAddress", System.Data.DbType.String,CommonMethods.GetIPAddress(), ParameterDirection.Input);
 

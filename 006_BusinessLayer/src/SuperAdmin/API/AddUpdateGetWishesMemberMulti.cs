@@ -84,7 +84,7 @@ namespace BusinessLayer.SuperAdmin.API
                     dtWishesMembers.Rows.Add(i, dr.MemberName, dr.MemberDate, dr.MemberImage, dr.FramedImage);
                     i++;
                 }
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 objSPParam.Add("@Action", DbType.String, objWishesMembersMultiBO.Action, ParameterDirection.Input);
                 objSPParam.Add("@BranchId", DbType.Int32, objWishesMembersMultiBO.BranchId, ParameterDirection.Input);
                 objSPParam.Add("@SchoolId", DbType.Int32, objWishesMembersMultiBO.SchoolId, ParameterDirection.Input);

@@ -61,7 +61,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string[] strTableNames = { "AdvClick" };
 
 
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 objSPParam.Add("@Action", DbType.String, objAdvClickBO.Action, ParameterDirection.Input);
 
                 // The action is compared in lower case, so "Save" and "SAVE" match. A null Action

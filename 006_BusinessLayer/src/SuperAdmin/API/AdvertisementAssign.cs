@@ -60,7 +60,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string[] strTableNames = { "AdvertisementAssign" };
 
 
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 objSPParam.Add("@Action", DbType.String, objAdvertisementAssignBO.Action, ParameterDirection.Input);
 
                 // Action matching is case-insensitive; a null Action throws and is returned as
@@ -181,7 +181,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string[] strTableNames = { "CompanyMaster " };
 
 
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 objSPParam.Add("@Action", DbType.String, objAdvertisementAssignBO.Action, ParameterDirection.Input);
 
                 if (objAdvertisementAssignBO.Action.ToLower() == "getassigned")

@@ -61,7 +61,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string[] strTableNames = { "AdvertisementMaster" };
 
 
-                SpParameters objSPParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParam = new SpParameters(RdbmsType.SqlServer);
                 objSPParam.Add("@Action", DbType.String, objAdvertisementMasterBO.Action, ParameterDirection.Input);
 
                 // Lower-case comparison makes the action case-insensitive; a null Action throws

@@ -51,7 +51,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExe = new CommandExecutor((string)htTable["ConnectionString"], true);
                 DataSet cds = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAppAccessTypeBO.Action, ParameterDirection.Input);
                 string AppAccess = "";
                 string DashboardURL = "";

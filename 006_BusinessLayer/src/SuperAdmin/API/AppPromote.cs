@@ -34,7 +34,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsCondolenceCategoryDetail = new DataSet();
                 String[] tables = { "Condolence Category" };
-                var p = new SpParameters(RdbmsType.SqlServer2008);
+                var p = new SpParameters(RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objAppPromote.Action, ParameterDirection.Input);
                 p.Add("@SchoolId", DbType.Int32, objAppPromote.SchoolId, ParameterDirection.Input);
                 p.Add("@BranchId", DbType.Int32, objAppPromote.BranchId, ParameterDirection.Input);

@@ -48,7 +48,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExe = new CommandExecutor((string)htTable["ConnectionString"], true);
                 DataSet cds = new DataSet();
                 string[] tableNames = new string[] { "Student Master" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objAppsettingBO.Action, ParameterDirection.Input);
                 string AppName = "";
                 string AppSenderId = "";
@@ -270,7 +270,7 @@ namespace BusinessLayer.SuperAdmin.API
                 hashtable = (System.Collections.Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor commandExecutor = new CommandExecutor((string)hashtable["ConnectionString"], true);
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 // An empty list sends an empty table. A null list throws and ends in the catch.
                 foreach (var item in objAppsettingBO.UserNameandSchoolCodeList)
                 {
@@ -316,7 +316,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExe = new CommandExecutor((string)htTable["ConnectionString"], true);
                 DataSet cds = new DataSet();
                 string[] tableNames = new string[] { "AppMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 string AppName = "";
                 foreach (var item in objAppsettingBO.appSettingList)
@@ -397,7 +397,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExe = new CommandExecutor((string)htTable["ConnectionString"], true);
                 DataSet cds = new DataSet();
                 string[] tableNames = new string[] { "AppMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 string AppName = "";
                 int branchId = 0;
@@ -487,7 +487,7 @@ namespace BusinessLayer.SuperAdmin.API
                 hashtable = (System.Collections.Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor commandExecutor = new CommandExecutor((string)hashtable["ConnectionString"], true);
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 foreach (var item in objAppsettingBO.BranchIdList)
                 {
                     dataTable.Rows.Add(item.BranchId);

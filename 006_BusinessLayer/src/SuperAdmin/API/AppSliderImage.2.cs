@@ -50,7 +50,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecInst = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "Slider Image" };
-                SpParameters objSpParametersselctAll = new SpParameters(RdbmsType.SQLDB);
+                SpParameters objSpParametersselctAll = new SpParameters(RdbmsType.SqlServer);
                 objSpParametersselctAll.Add("@Action", DbType.String, objAppSliderImageBO.Action, ParameterDirection.Input);
                 // Action is compared case-sensitively here, so "Save" falls through to the listing
                 // branch.

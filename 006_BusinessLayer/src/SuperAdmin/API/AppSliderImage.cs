@@ -54,7 +54,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet dsResult = new DataSet();
                 string[] strArrTables = { "Slider Image" };
 
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 oSpParameters.Add("@Action", DbType.String, objAppSliderImageBO.Action, ParameterDirection.Input);
 

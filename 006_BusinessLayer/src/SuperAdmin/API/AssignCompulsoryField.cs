@@ -58,7 +58,7 @@ namespace BusinessLayer.SuperAdmin.API
                 dal.ICommandExecutor objCommand = new CommandExecutor((string)Tb["ConnectionString"], true);
                 dsInformation = new DataSet();
                 String[] Tables = { "tblAssignCompulsoryField" };
-                dal.SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                dal.SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objAssignCompulsoryFieldBO.Action, ParameterDirection.Input);
                 // The procedure expects the same parameter names on every path, so unused ones are
                 // still sent as DBNull rather than left out.

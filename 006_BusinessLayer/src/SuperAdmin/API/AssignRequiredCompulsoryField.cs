@@ -68,7 +68,7 @@ namespace BusinessLayer.SuperAdmin.API
                 }
                 dal.ICommandExecutor objCommand = new CommandExecutor((string)Tb["ConnectionString"], true);
                 String[] Tables = { "AssignCompulsoryField" };
-                dal.SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                dal.SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objAssignRequiredCompulsoryFieldBO.Action, ParameterDirection.Input);
 
                 // Structured is the SQL Server table-valued parameter type, so this parameter is

@@ -88,7 +88,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // assignments, the second the festival images.
                 string[] arrayDmlCrudtable = { "TblAssignThoughtCategory", "FestivalImage" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAssignThoughtCategoryBO.Action, ParameterDirection.Input);
                 spParameters.AddSQL("@ThoughtCategoryList", SqlDbType.Structured, dtAssignThoughtCategoryList, ParameterDirection.Input);
 
@@ -271,7 +271,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string[] arrayDmlCrudtable = { "DashBoardTrendingCategory", "FestivalImage" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objAssignThoughtCategoryBO.Action, ParameterDirection.Input);
                 spParameters.AddSQL("@ThoughtCategoryList", SqlDbType.Structured, dtAssignThoughtCategoryList, ParameterDirection.Input);
 

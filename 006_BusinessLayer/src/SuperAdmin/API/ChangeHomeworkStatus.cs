@@ -53,7 +53,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet dsOutPut = new DataSet();
                 string[] resvar1 = { "Student Master" };
-                SpParameters resvar2 = new SpParameters(RdbmsType.Oracle);
+                SpParameters resvar2 = new SpParameters(RdbmsType.SqlServer);
                 resvar2.Add("@HomeworkDate", DbType.String, objChangeHomeworkStatusBO.HomeworkDate, ParameterDirection.Input);
                 resvar2.Add("@ClassId", DbType.Int32, objChangeHomeworkStatusBO.ClassId, ParameterDirection.Input);
                 resvar2.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -137,7 +137,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor executor = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet dsOutPut = new DataSet();
                 string[] resvar1 = { "Student Master" };
-                SpParameters resvar2 = new SpParameters(RdbmsType.Oracle);
+                SpParameters resvar2 = new SpParameters(RdbmsType.SqlServer);
                 // A null homeworkStatusList throws and ends in the catch. An empty list still
                 // calls the procedure with an empty table.
                 foreach (HomeworkStatusList s in objChangeHomeworkStatusBO.homeworkStatusList)

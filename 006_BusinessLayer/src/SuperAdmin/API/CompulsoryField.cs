@@ -35,7 +35,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsCompulsoryFieldDetail = new DataSet();
                 String[] tables = { "tblCompulsoryField" };
-                var p = new SpParameters(RdbmsType.SqlServer2008);
+                var p = new SpParameters(RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objCompulsoryFieldBO.Action, ParameterDirection.Input);
                 p.Add("@ColumnType", DbType.String, objCompulsoryFieldBO.ColumnType, ParameterDirection.Input);
                 p.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -36,7 +36,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsCondolenceCategoryDetail = new DataSet();
                 String[] tables = { "Condolence Category" };
-                var p = new SpParameters(RdbmsType.SqlServer2008);
+                var p = new SpParameters(RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objCondolenceCategoryBO.Action, ParameterDirection.Input);
                 if (objCondolenceCategoryBO.Action.ToLower() == "save" || objCondolenceCategoryBO.Action.ToLower() == "update")
                 {

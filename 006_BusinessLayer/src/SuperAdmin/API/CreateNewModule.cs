@@ -42,7 +42,7 @@ namespace BusinessLayer.SuperAdmin.API
                 dal.ICommandExecutor objCommand = new CommandExecutor((string)Tb["ConnectionString"], true);
                 dsNewModuleInfo = new DataSet();
                 String[] Tables = { "MenuCategoryMaster" };
-                dal.SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                dal.SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objNewModule.Action, ParameterDirection.Input);
                 // Only "new", "update" and "get" add the detail parameters; any other action sends
                 // just Action and the outputs, so the procedure has to accept missing inputs.

@@ -50,7 +50,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor ce = new CommandExecutor(con, true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "CustomCardImage" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlClient);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objCustomCardImageBO.Action, ParameterDirection.Input);
                 // Action is compared lower-cased, so "Save" and "SAVE" take the same branch; a
                 // null Action throws here and ends in the catch block.

@@ -43,7 +43,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor ce = new CommandExecutor(con, true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "FrameMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlClient);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objCustomFrameMasterBO.Action, ParameterDirection.Input);
                 // Here the insert action is named "custom", not "save"; callers of this class must
                 // send that word.

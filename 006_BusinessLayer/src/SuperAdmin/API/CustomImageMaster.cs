@@ -42,7 +42,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor ce = new CommandExecutor(con, true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "CustomImageMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlClient);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objCustomImageMasterBO.Action, ParameterDirection.Input);
                 // Upload type and active flag are sent only for the two known actions; for any
                 // other action the procedure receives just Action and must accept the missing

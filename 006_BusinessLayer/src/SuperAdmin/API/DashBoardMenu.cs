@@ -42,7 +42,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor ce = new CommandExecutor(con, true);
                 DataSet ds = new DataSet();
                 string[] tableName = { "tblDashBoardMenu" };
-                SpParameters sp = new SpParameters(RdbmsType.SqlClient);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objDashBoardMenuBO.Action, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -53,7 +53,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // Tables[1] holds their image rows.
                 string[] strTableNames = { "Festival Master", "Festival Image" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SqlServer2008_Ado);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Action", DbType.String, objFestivalBO.Action, ParameterDirection.Input);
 

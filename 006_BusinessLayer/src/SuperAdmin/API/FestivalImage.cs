@@ -71,7 +71,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet dsResult = new DataSet();
                 string[] strTableNames = { "FestivalImage Master" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SqlServer2008_Ado);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 // These four parameters are sent whatever the action is.
                 objParam.Add("@Action", DbType.String, objFestivalImageBO.Action, ParameterDirection.Input);

@@ -59,7 +59,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connString, true);
                 string[] strTableNames = { "AssignFileCategory", "UnFileCategory" };
 
-                SpParameters objCommand = new SpParameters(RdbmsType.SqlServer2008_Ado);
+                SpParameters objCommand = new SpParameters(RdbmsType.SqlServer);
                 objCommand.Add("@Action", DbType.String, objFileCategoryBranchAssignmentBO.Action, ParameterDirection.Input);
 
                 // Actions are compared in lower case. An action other than get, save or

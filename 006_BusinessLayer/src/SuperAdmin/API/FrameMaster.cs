@@ -46,7 +46,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet dataSet = new DataSet();
                 string[] table = new string[] { "FrameMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.msSql);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objFrameMasterBO.Action, ParameterDirection.Input);
                 // Action is compared case-insensitively, so "Save" and "SAVE" take the same
                 // branch. A null Action throws here, and the catch turns that into response code

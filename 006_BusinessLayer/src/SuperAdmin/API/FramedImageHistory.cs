@@ -47,7 +47,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string[] strTableNames = { "Framed Image" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.SqlServer2008_Ado);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Action", DbType.String, objFramedImageHistoryBO.Action, ParameterDirection.Input);
 

@@ -77,7 +77,7 @@ namespace BusinessLayer.SuperAdmin.API
                     "Random Thought", "Category", "FestivalImageList",
                     "FestivalList", "SubCategoryImage", "RamRamJiCategory", "TrendingCategoryImage"
                 };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServerAzure);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGreetingDashboardBO.Action, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objGreetingDashboardBO.CreatedBy, ParameterDirection.Input);
                 sp.Add("@AppAccessId", DbType.String, objGreetingDashboardBO.AppAccessId, ParameterDirection.Input);
@@ -332,7 +332,7 @@ namespace BusinessLayer.SuperAdmin.API
                     "GreetingDashboard Master", "GreetingDashboard Image", "ThoughtCategory",
                     "FestivalImage", "Festival"
                 };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServerAzure);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGreetingDashboardBO.Action, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objGreetingDashboardBO.CreatedBy, ParameterDirection.Input);
                 sp.Add("@AppAccessId", DbType.String, objGreetingDashboardBO.AppAccessId, ParameterDirection.Input);
@@ -492,7 +492,7 @@ namespace BusinessLayer.SuperAdmin.API
                     "GreetingDashboard Master", "GreetingDashboard Image", "ThoughtCategory",
                     "FestivalImage", "Festival","SubCategoryImage"
                 };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServerAzure);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGreetingDashboardBO.Action, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objGreetingDashboardBO.CreatedBy, ParameterDirection.Input);
                 sp.Add("@AppAccessId", DbType.String, objGreetingDashboardBO.AppAccessId, ParameterDirection.Input);
@@ -672,7 +672,7 @@ namespace BusinessLayer.SuperAdmin.API
                     "GreetingDashboard Master", "GreetingDashboard Image", "ThoughtCategory",
                     "FestivalImage", "Festival","SubCategoryImage"
                 };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServerAzure);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGreetingDashboardBO.Action, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objGreetingDashboardBO.CreatedBy, ParameterDirection.Input);
                 sp.Add("@AppAccessId", DbType.String, objGreetingDashboardBO.AppAccessId, ParameterDirection.Input);
@@ -852,7 +852,7 @@ namespace BusinessLayer.SuperAdmin.API
                     "Random Thought", "Category", "FestivalImageList",
                     "FestivalList", "SubCategoryImage", "RamRamJiCategory"
                 };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServerAzure);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objGreetingDashboardBO.Action, ParameterDirection.Input);
                 sp.Add("@CreatedBy", DbType.Int32, objGreetingDashboardBO.CreatedBy, ParameterDirection.Input);
                 sp.Add("@AppAccessId", DbType.String, objGreetingDashboardBO.AppAccessId, ParameterDirection.Input);

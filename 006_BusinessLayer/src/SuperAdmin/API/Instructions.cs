@@ -60,7 +60,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // and Tables[1].
                 string[] objTableName = { "Instruction Master", "Video List" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objInstructionsBO.Action, ParameterDirection.Input);
                 
                 if (objInstructionsBO.Action.ToLower() == "save" || objInstructionsBO.Action.ToLower() == "update")

@@ -45,7 +45,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new DataSet();
                 string[] objTableName = { "Instruction Master"};
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objInstructionsMasterBO.Action, ParameterDirection.Input);
 
                 // A null @InstructionsMasterId on save lets the procedure create a new row. Update

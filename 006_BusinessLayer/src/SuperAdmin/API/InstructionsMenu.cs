@@ -44,7 +44,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new DataSet();
                 string[] objTableName = { "Instruction Menu" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objInstructionsMenuBO.Action, ParameterDirection.Input);
 
                 // @CategoryId is added only for "get". Any other action calls the procedure

@@ -40,7 +40,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] strArrTables = { "BranchMaster" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 oSpParameters.Add("@Action", DbType.String, objLoginOTPBO.Action, ParameterDirection.Input);
 

@@ -45,7 +45,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new DataSet();
                 string[] objTableName = { "AppAccess" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objNewAppAccess.Action, ParameterDirection.Input);
 
                 // Update sends the new type along with who made the change. Get sends nulls for

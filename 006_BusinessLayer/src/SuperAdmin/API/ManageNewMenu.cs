@@ -54,7 +54,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)mySettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "tblMenuMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objNewMenu.Action, ParameterDirection.Input);
                 // Any other Action value sends only @Action plus the output parameters, and the
                 // procedure decides what to do with that.

@@ -49,7 +49,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // This DataSet is never filled; results go into dsMenuMasterCategory.
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objMenuMasterCategoryBO.Action, ParameterDirection.Input);
                 string MenuCategoryName = "";
                 string Icon = "";
@@ -185,7 +185,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)mySettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "MenuDescriptionList" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@MenuName", DbType.String, objMenuMasterCategoryBO.MenuName, ParameterDirection.Input);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -51,7 +51,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)mySettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "TodayThoughts" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objNotificationThoughtBO.Action, ParameterDirection.Input);
                 parameters.Add("@ThoughtDate", DbType.String, objNotificationThoughtBO.ThoughtDate, ParameterDirection.Input);
                 parameters.Add("@CreatedBy", DbType.String, objNotificationThoughtBO.CreatedBy, ParameterDirection.Input);
@@ -125,7 +125,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)mySettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "TodayThoughts" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objNotificationThoughtBO.Action, ParameterDirection.Input);
                 parameters.Add("@ThoughtDate", DbType.String, objNotificationThoughtBO.ThoughtDate, ParameterDirection.Input);
                 parameters.Add("@CreatedBy", DbType.String, objNotificationThoughtBO.CreatedBy, ParameterDirection.Input);

@@ -42,7 +42,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)mySettings["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Anniversary Screen" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objParentAppAnniversaryNotificationScreenBO.Action, ParameterDirection.Input);
                 parameters.Add("@NotificationDate", DbType.String, objParentAppAnniversaryNotificationScreenBO.NotificationDate, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.String, objParentAppAnniversaryNotificationScreenBO.BranchId, ParameterDirection.Input);

@@ -51,7 +51,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new System.Data.DataSet();
                 // Names the result table in order; only table 0 is read below.
                 string[] strMasterTables = { "Birthday Screen" };
-                SpParameters _objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters _objSPParams = new SpParameters(RdbmsType.SqlServer);
 
                 _objSPParams.Add("@Action", DbType.String, objParentAppBirthdayNotificationScreenBO.Action, ParameterDirection.Input);
                 _objSPParams.Add("@NotificationDate", DbType.String, objParentAppBirthdayNotificationScreenBO.NotificationDate, ParameterDirection.Input);

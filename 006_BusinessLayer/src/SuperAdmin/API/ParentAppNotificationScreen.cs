@@ -49,7 +49,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // procedure must return both result sets even when one is empty, or indexing
                 // Tables[1] throws.
                 string[] strMasterTables = { "Birthday Screen", "Anniversary Screen" };
-                SpParameters _objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters _objSPParams = new SpParameters(RdbmsType.SqlServer);
 
                 _objSPParams.Add("@Action", DbType.String, objParentAppNotificationScreenBO.Action, ParameterDirection.Input);
                 _objSPParams.Add("@NotificationDate", DbType.String, objParentAppNotificationScreenBO.NotificationDate, ParameterDirection.Input);

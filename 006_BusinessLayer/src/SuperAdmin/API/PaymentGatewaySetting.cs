@@ -52,7 +52,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet ds = new System.Data.DataSet();
                 string[] strMasterTables = { "URLMaster" };
 
-                SpParameters _objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters _objSPParams = new SpParameters(RdbmsType.SqlServer);
                 // BranchId is sent as Int32 here, unlike the string branch ids used by the
                 // notification screens.
                 _objSPParams.Add("@BranchId", DbType.Int32, objPaymentGatewaySettingBO.BranchId, ParameterDirection.Input);

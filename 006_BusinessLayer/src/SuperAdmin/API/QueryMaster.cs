@@ -71,7 +71,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet dsResult = new DataSet();
                 String[] arrResultTable = new String[] { "QueryMaster" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 // Action is sent exactly as received. The branch checks below use ToLower, so
                 // "Save" and "save" pick the same parameter set. A null Action throws at the first
@@ -240,7 +240,7 @@ namespace BusinessLayer.SuperAdmin.API
                 DataSet dsResult = new DataSet();
                 String[] arrResultTable = new String[] { "QueryMaster" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objQueryMasterBO.Action, ParameterDirection.Input);
                 // Each branch must add the same fifteen parameters, so all actions keep the same
                 // set.
@@ -462,7 +462,7 @@ namespace BusinessLayer.SuperAdmin.API
                 String connectString = (String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor objExe = new CommandExecutor(connectString, true);
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.AddSQL("@ReplyList", SqlDbType.Structured, dtChk, ParameterDirection.Input);
                 // CreatedBy is sent as Int64 here, unlike the string used by the two procedures
                 // above. Its text must be numeric, or the call fails and returns code "0".
@@ -537,7 +537,7 @@ namespace BusinessLayer.SuperAdmin.API
                 String connectString = (String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor objExe = new CommandExecutor(connectString, true);
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.AddSQL("@StudentList", SqlDbType.Structured, dtChk, ParameterDirection.Input);
                 spParams.Add("@SchoolId", DbType.Int32, objQueryMasterBO.SchoolId, ParameterDirection.Input);
                 spParams.Add("@BranchId", DbType.Int32, objQueryMasterBO.BranchId, ParameterDirection.Input);

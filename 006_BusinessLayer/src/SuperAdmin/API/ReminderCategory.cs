@@ -48,7 +48,7 @@ namespace BusinessLayer.SuperAdmin.API
                 objCommandExecutor = new dal.CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 String[] tableNames = new String[] { "tbl_ThoughtCategory" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MySql);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objReminderCategoryBO.Action, ParameterDirection.Input);
                 // Every recognised action sends the same nine input parameters, using DBNull where

@@ -39,7 +39,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
                 DataSet StudentData = new DataSet();
                 string[] TableName = { "Student Master" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSMSCredentialSettingBO.Action, ParameterDirection.Input);
                 // IpAddress and the trailing ClientId and ApiKey are sent for every action. The
                 // middle parameter group depends on the action.

@@ -47,7 +47,7 @@ namespace BusinessLayer.SuperAdmin.API
                 objCommandExecutor = new dal.CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 String[] tableNames = new String[] { "Frame List" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MySql);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objSchoolFrameBO.Action, ParameterDirection.Input);
                 // Every branch sends the same nine inputs, with DBNull where a value does not
@@ -180,7 +180,7 @@ namespace BusinessLayer.SuperAdmin.API
                 objCommandExecutor = new dal.CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 String[] tableNames = new String[] { "Frame List" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MySql);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objSchoolFrameBO.Action, ParameterDirection.Input);
                 // Same rules as the other frame method: Action is case-insensitive, and unknown

@@ -69,7 +69,7 @@ namespace BusinessLayer.SuperAdmin.API
                  {
                     "ShareCustomCardDesignHistoy"
                 };
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer) ;
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer) ;
                 objSpParameter.Add("@Action", DbType.String, objShareCustomCardDesignHistoyBO.Action, ParameterDirection.Input);
                 // Every parameter is added in both branches, with DBNull where it is unused, so
                 // the procedure always receives the same full parameter list whatever the action.

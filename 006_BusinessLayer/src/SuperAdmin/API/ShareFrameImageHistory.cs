@@ -58,7 +58,7 @@ namespace BusinessLayer.SuperAdmin.API
                 {
                     "ShareFrameImageHistory"
                  };
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objShareFrameImageHistoryBO.Action, ParameterDirection.Input);
                 if (objShareFrameImageHistoryBO.Action.ToLower() == "save" || objShareFrameImageHistoryBO.Action.ToLower() == "update")
                 {

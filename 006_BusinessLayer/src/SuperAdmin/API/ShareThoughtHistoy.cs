@@ -59,7 +59,7 @@ namespace BusinessLayer.SuperAdmin.API
                 {
                     "ShareThoughtHistoy"
                  };
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objShareThoughtHistoyBO.Action, ParameterDirection.Input);
                 if (objShareThoughtHistoyBO.Action.ToLower() == "save" || objShareThoughtHistoyBO.Action.ToLower() == "update")
                 {

@@ -53,7 +53,7 @@ namespace BusinessLayer.SuperAdmin.API
                  {
                     "Share Wishes"
                 };
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objShareWishesHistoryBO.Action, ParameterDirection.Input);
 
                 if (objShareWishesHistoryBO.Action.ToLower() == "save")

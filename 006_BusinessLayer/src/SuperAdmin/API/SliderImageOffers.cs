@@ -62,7 +62,7 @@ namespace BusinessLayer.SuperAdmin.API
                 System.Data.DataSet dataObj = new DataSet();
                 string[] strTableNames = { "Slider Offer Image" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objSliderImageOffersBO.Action, ParameterDirection.Input);
                 // Any Action other than the four handled here sends only @Action and the two
                 // output parameters, leaving the procedure to apply its own defaults.

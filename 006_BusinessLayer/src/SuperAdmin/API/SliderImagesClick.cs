@@ -49,7 +49,7 @@ namespace BusinessLayer.SuperAdmin.API
                 System.Data.DataSet dataObj = new DataSet();
                 string[] strTableNames = { "Clicks" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objSliderImagesClickBO.Action, ParameterDirection.Input);
                 if (objSliderImagesClickBO.Action.ToLower() == "save")
                 {
@@ -97,7 +97,7 @@ namespace BusinessLayer.SuperAdmin.API
                 System.Data.DataSet dataObj = new DataSet();
                 string[] strTableNames = { "Click" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objSliderImagesClickBO.Action, ParameterDirection.Input);
                 if (objSliderImagesClickBO.Action.ToLower() == "get")
                 {

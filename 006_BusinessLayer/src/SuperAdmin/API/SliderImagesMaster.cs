@@ -50,7 +50,7 @@ namespace BusinessLayer.SuperAdmin.API
                 System.Data.DataSet dataObj = new DataSet();
                 string[] strTableNames = { "Slider Image" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.MsSql);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objSliderImagesMasterBO.Action, ParameterDirection.Input);
 

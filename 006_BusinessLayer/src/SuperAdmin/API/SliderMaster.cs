@@ -49,7 +49,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Slider Image" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSliderMasterBO.Action, ParameterDirection.Input);
                 // The match is case-sensitive: only "Save" and "Get" fill the procedure's
                 // parameters. Any other action sends only @Action and the output parameters.

@@ -41,7 +41,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Clicks" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSliderOfferImagesClickBO.Action, ParameterDirection.Input);
                 // ToLower makes the action match case-insensitive, unlike SliderMaster. A null
                 // Action throws and ends in the catch with code "0".
@@ -87,7 +87,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Click" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objSliderOfferImagesClickBO.Action, ParameterDirection.Input);
                 // The id filters are only sent for "get"; any other action reaches the procedure
                 // with only @Action and the output parameters.

@@ -40,7 +40,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "StaffAssignedMenus" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objStaffAssignedMenusBO.Action, ParameterDirection.Input);
                 // Only "getall" (any case) sends BranchId and StaffId; otherwise the procedure
                 // receives just @Action and the output parameters.

@@ -55,7 +55,7 @@ namespace BusinessLayer.SuperAdmin.API
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tableNames = { "StaffAttendReport" };
                 //sp parameter
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@BranchId", System.Data.DbType.Int32, objStaffAttendReportBO.BranchId, ParameterDirection.Input);
                 spParams.Add("@Month", System.Data.DbType.Int32, objStaffAttendReportBO.Month, ParameterDirection.Input);
                 // The output parameters start as an empty string and 0; after the call their
@@ -113,7 +113,7 @@ namespace BusinessLayer.SuperAdmin.API
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tableNames = { "StaffAttendReport" };
                 //sp parameter
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@BranchId", System.Data.DbType.Int32, objStaffAttendReportBO.BranchId, ParameterDirection.Input);
                 spParams.Add("@Month", System.Data.DbType.Int32, objStaffAttendReportBO.Month, ParameterDirection.Input);
                 spParams.Add("@Rmessage", System.Data.DbType.String, "", ParameterDirection.Output);

@@ -46,7 +46,7 @@ namespace BusinessLayer.SuperAdmin.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] value = { "StaffAttendReport" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // Month is passed as an Int32, as given by the caller.
                 oSpParameters.Add("@BranchId", DbType.Int32, objStaffAttendReportBO.BranchId, ParameterDirection.Input);
                 oSpParameters.Add("@Month", DbType.Int32, objStaffAttendReportBO.Month, ParameterDirection.Input);
@@ -110,7 +110,7 @@ namespace BusinessLayer.SuperAdmin.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] value = { "StaffAttendReport" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 oSpParameters.Add("@BranchId", DbType.Int32, objStaffAttendReportBO.BranchId, ParameterDirection.Input);
                 oSpParameters.Add("@Month", DbType.Int32, objStaffAttendReportBO.Month, ParameterDirection.Input);
                 oSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

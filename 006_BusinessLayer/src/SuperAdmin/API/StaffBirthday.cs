@@ -42,7 +42,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // Result set 0 is birthdays and result set 1 is anniversaries; the code that reads
                 // them depends on this order.
                 string[] TableName = { "StaffBirthdayList", "StaffAnniversaryList" };
-                SpParameters parameters = new SpParameters(RdbmsType.MsSqlServer);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objStaffBirthday.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, objStaffBirthday.BranchId, ParameterDirection.Input);
                 parameters.Add("@StaffId", DbType.Int32, objStaffBirthday.StaffId, ParameterDirection.Input);

@@ -50,7 +50,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dataSet = new DataSet();
                 string[] tables = new string[] { "StaffListForMenuAssign" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStaffListForMenuAssignBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffListForMenuAssignBO.BranchId, ParameterDirection.Input);
 

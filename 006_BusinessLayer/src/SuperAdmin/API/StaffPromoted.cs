@@ -46,7 +46,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dataSet = new DataSet();
                 string[] tables = new string[] { "staff Promoted" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffPromotedBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@PromoteId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                 objSpParameters.Add("@CreatedBy", DbType.Int32, objStaffPromotedBO.CreatedBy, ParameterDirection.Input);
@@ -111,7 +111,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dataSet = new DataSet();
                 string[] tables = new string[] { "staff Promoted" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStaffPromotedBO.Action, ParameterDirection.Input);
                 objSpParameters.Add("@OldBranchId", DbType.Int32, objStaffPromotedBO.OldBranchId, ParameterDirection.Input);
                 objSpParameters.Add("@NewBranchId", DbType.Int32, objStaffPromotedBO.NewBranchId, ParameterDirection.Input);

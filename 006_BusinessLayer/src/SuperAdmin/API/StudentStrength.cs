@@ -47,7 +47,7 @@ namespace BusinessLayer.SuperAdmin.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 dataSet = new DataSet();
                 string[] tables = new string[] { "Student Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objStudentStrengthBO.Action, ParameterDirection.Input);
                 // A null Action throws here and returns through the catch. Any other value adds

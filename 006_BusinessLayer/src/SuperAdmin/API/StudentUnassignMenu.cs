@@ -59,7 +59,7 @@ namespace BusinessLayer.SuperAdmin.API
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] taleNames = { "Unassigned Menu Master" };
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", System.Data.DbType.String, objStuMenuBO.Action, ParameterDirection.Input);
                 // A null Action throws here and ends up as code "0". Any Action other than get or
                 // delete adds no @Id, @BranchId or @CreatedBy, so the procedure receives only
@@ -150,7 +150,7 @@ namespace BusinessLayer.SuperAdmin.API
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] taleNames = { "Unassigned Menu Master" };
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", System.Data.DbType.String, objStuMenuBO.Action, ParameterDirection.Input);
                 if (objStuMenuBO.Action.ToLower() == "get")
                 {
@@ -228,7 +228,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 Hashtable SpNames = new Hashtable();
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 // A null MenuIdslist throws and is reported as code "0"; an empty list sends an
                 // empty table, and what that does is up to the procedure.
                 foreach (MenuIdsList objList in objStuMenuBO.MenuIdslist)
@@ -289,7 +289,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 Hashtable SpNames = new Hashtable();
                 var cmdExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                var spParams = new SpParameters(RdbmsType.SQLServer);
+                var spParams = new SpParameters(RdbmsType.SqlServer);
                 foreach (MenuIdsList objList in objStuMenuBO.MenuIdslist)
                 {
                     tbl.Rows.Add(new object[] { objList.StudentId, objList.MenuId });

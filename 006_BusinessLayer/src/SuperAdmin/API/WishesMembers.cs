@@ -67,7 +67,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // below reads only Tables[0].
                 String[] tables = new String[] { "Members" };
 
-                SpParameters prms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters prms = new SpParameters(RdbmsType.SqlServer);
                 // The Action string is passed exactly as the caller sent it, not lowercased. The
                 // procedure receives the caller's casing even though branch selection here ignores
                 // case.
@@ -290,7 +290,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // As above, the Action string goes to the procedure unchanged and branch selection
                 // ignores case.
-                SpParameters prms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters prms = new SpParameters(RdbmsType.SqlServer);
                 prms.Add("@Action", DbType.String, objWishesMembersBO.Action, ParameterDirection.Input);
 
                 if (objWishesMembersBO.Action.ToLower() == "save")

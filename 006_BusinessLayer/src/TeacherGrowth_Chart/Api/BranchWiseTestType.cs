@@ -56,7 +56,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 // Name given to the table the procedure fills in the DataSet.
                 var _StrFlName = new string[] { "AppAccess" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", DbType.String, objBranchWiseTestTypeBO.Action, ParameterDirection.Input);
                 spParam.Add("@BranchId", DbType.Int32, objBranchWiseTestTypeBO.BranchId, ParameterDirection.Input);
                 // Rcode and Rmessage are outputs and are read only after the procedure runs.

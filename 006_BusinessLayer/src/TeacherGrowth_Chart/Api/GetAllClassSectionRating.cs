@@ -52,7 +52,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 CommandExecutor cmdExecutor = new CommandExecutor((string)settings["ConnectionString"], true);
                 DataSet dsRecords = new DataSet();
                 string[] TableNames = { "GetClassSectionRating" };
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@BranchId", DbType.Int32, objGetAllClassSectionRatingBO.BranchId, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objGetAllClassSectionRatingBO.ClassId, ParameterDirection.Input);
                 spParams.Add("@WindowId", DbType.Int32, objGetAllClassSectionRatingBO.WindowId, ParameterDirection.Input);
@@ -119,7 +119,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 CommandExecutor cmdExecutor = new CommandExecutor((string)settings["ConnectionString"], true);
                 DataSet dsRecords = new DataSet();
                 string[] TableNames = { "ClassSectionwiseRating" };
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objGetAllClassSectionRatingBO.Action, ParameterDirection.Input);
                 spParams.Add("@BranchId", DbType.Int32, objGetAllClassSectionRatingBO.BranchId, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objGetAllClassSectionRatingBO.ClassId, ParameterDirection.Input);
@@ -186,7 +186,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 CommandExecutor cmdExecutor = new CommandExecutor((string)settings["ConnectionString"], true);
                 DataSet dsRecords = new DataSet();
                 string[] TableNames = { "ClassSectionsubjectStaffWiseRating" };
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objGetAllClassSectionRatingBO.Action, ParameterDirection.Input);
                 spParams.Add("@BranchId", DbType.Int32, objGetAllClassSectionRatingBO.BranchId, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objGetAllClassSectionRatingBO.ClassId, ParameterDirection.Input);

@@ -57,7 +57,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 // Name given to the table the procedure fills in the DataSet.
                 var _StrFlName = new string[] { "GetBirthday" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParam.Add("@BranchId", DbType.Int32, objGetBirthdayBO.BranchId, ParameterDirection.Input);

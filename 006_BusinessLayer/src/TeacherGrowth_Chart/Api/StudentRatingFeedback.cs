@@ -57,7 +57,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 // Name given to the table the procedure fills in the DataSet.
                 var _StrFlName = new string[] { "GetStudentRatingFeedback" };
 
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 // Parameter names must match the procedure's declared parameters exactly.
                 spParam.Add("@Action", DbType.String, objStudentRaTingFeedbackBO.Action, ParameterDirection.Input);
                 spParam.Add("@BranchId", DbType.Int32, objStudentRaTingFeedbackBO.BranchId, ParameterDirection.Input);

@@ -48,7 +48,7 @@ namespace BusinessLayer.TimeTable.API
                 CommandExecutor ex = new CommandExecutor((string)Setting["ConnectionString"], true);
                 DataSet dsUser = new DataSet();
                 string[] tableNames = { "timetable Master" };
-                SpParameters spParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 // Every branch adds the same four parameters, passing DBNull for the ones that
                 // action does not use, so the procedure always gets a full parameter set. An

@@ -58,7 +58,7 @@ namespace BusinessLayer.TimeTable.API
                 DataSet ds = new DataSet();
                 // These names only label the filled tables; the rows are read from table 0.
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objTimetableBO.Action, ParameterDirection.Input);
                 // Action is compared lower-cased, so "New" and "new" take the same branch, but the
@@ -166,7 +166,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objManageAllocation.Action, ParameterDirection.Input);
                 // DailyCompulsory is sent for every action, outside the branches below.
@@ -305,7 +305,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objManageTimeTableMaster.Action, ParameterDirection.Input);
                 
@@ -456,7 +456,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Teacher's Lecture List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objManageTimeTableMaster.Action, ParameterDirection.Input);
                 
@@ -581,7 +581,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Teacher's Lecture List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objTimetableBO.Action, ParameterDirection.Input);
                 
@@ -689,7 +689,7 @@ namespace BusinessLayer.TimeTable.API
                 DataSet ds = new DataSet();
                 // The name passed here only labels the first filled table.
                 string[] tableNames = new string[1] { "[Timetable].[LectureMaster]" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objManageLectureDetails.Action, ParameterDirection.Input);
                 if (objManageLectureDetails.Action.ToLower() == "get")
@@ -763,7 +763,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Student Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageAllocation.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objManageAllocation.ClassId, ParameterDirection.Input);
@@ -830,7 +830,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Student Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageAllocation.BranchId, ParameterDirection.Input);
                 // StaffCategoryId and StaffId are taken from ClassId and SectionId, so callers
@@ -896,7 +896,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Student Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // Each selected class becomes one row of @classList. An empty classList sends an
                 // empty table, and the procedure decides what that means.
                 DataTable tvp = new DataTable();
@@ -944,7 +944,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // The four columns must stay in this order to line up with the table type expected
                 // by @lecturesdata.
                 DataTable tvp = new DataTable();
@@ -1002,7 +1002,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 // Date is not parsed here, so a malformed value reaches the procedure as given.
@@ -1064,7 +1064,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@Date", DbType.String, objManageTimeTableMaster.Date, ParameterDirection.Input);
@@ -1124,7 +1124,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // The staff-wise variant adds ClassId and SectionId as the last two columns,
                 // because here one call spans many classes. The class-wise variant takes the class
                 // and section as scalar parameters instead.
@@ -1184,7 +1184,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[2] { "Student Master", "Subject Master" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 
                 sp.Add("@Action", DbType.String, objManageTimeTableMaster.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
@@ -1260,7 +1260,7 @@ namespace BusinessLayer.TimeTable.API
                 // These names only label the filled tables; the order of the procedure's result
                 // sets is what matters.
                 string[] tableNames = new string[4] { "Absent Staff", "Absent Staff Leacture", "Avaliable Staff", "Leacture wise" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@Date", DbType.String, objManageTimeTableMaster.Date, ParameterDirection.Input);
@@ -1335,7 +1335,7 @@ namespace BusinessLayer.TimeTable.API
                 DataSet ds = new DataSet();
                 // Table order is lectures, days, then list.
                 string[] tableNames = new string[3] { "Lectures", "Days", "List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@StaffId", DbType.Int32, objManageTimeTableMaster.StaffId, ParameterDirection.Input);
@@ -1408,7 +1408,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[3] { "Lectures", "Days", "List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objManageTimeTableMaster.ClassId, ParameterDirection.Input);
@@ -1477,7 +1477,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[3] { "Lectures", "Days", "List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@StaffId", DbType.Int32, objManageTimeTableMaster.StaffId, ParameterDirection.Input);
@@ -1545,7 +1545,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[3] { "Lectures", "Days", "List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@BranchId", DbType.Int32, objManageTimeTableMaster.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objManageTimeTableMaster.ClassId, ParameterDirection.Input);
@@ -1622,7 +1622,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Teacher's Lecture List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objTimetableBO.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objTimetableBO.BranchId, ParameterDirection.Input);
@@ -1718,7 +1718,7 @@ namespace BusinessLayer.TimeTable.API
                 dal.CommandExecutor cmdExe = new dal.CommandExecutor(connectionString, true);
                 DataSet ds = new DataSet();
                 string[] tableNames = new string[1] { "Teacher's Lecture List" };
-                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objTimetableBO.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objTimetableBO.BranchId, ParameterDirection.Input);

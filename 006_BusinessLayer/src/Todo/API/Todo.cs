@@ -60,7 +60,7 @@ namespace BusinessLayer.Todo.API
                 // The table names are only labels for the returned result sets. The mapping code
                 // reads the sets by index, not by these names.
                 string[] lstTables = { "Student Master", "Subject Master" };
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 // Each action branch sends the same six parameters. Values the action does not use
                 // are sent as DBNull so the procedure always receives a complete parameter list.
@@ -214,7 +214,7 @@ namespace BusinessLayer.Todo.API
                 DataSet ds = new DataSet();
                 string[] lstTables = { "Student Master", "Subject Master" };
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 if (objTodoBO.Action.ToLower() == "get")
                 {
@@ -337,7 +337,7 @@ namespace BusinessLayer.Todo.API
                 DataSet ds = new DataSet();
                 string[] lstTables = { "AssignedWorkEntryList", "AssignedWorkEntryMaster" };
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 if (objTodoBO.Action.ToLower() == "getassignedwork")
                 {
@@ -479,7 +479,7 @@ namespace BusinessLayer.Todo.API
                 DataSet ds = new DataSet();
                 string[] lstTables = { "BranchMaster" };
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 _opSpParameters.Add("@BranchId", DbType.Int32, objTodoBO.BranchId, ParameterDirection.Input);
                 _opSpParameters.Add("@Date", DbType.String, objTodoBO.Date, ParameterDirection.Input);
@@ -570,7 +570,7 @@ namespace BusinessLayer.Todo.API
                 // returned, in the order work rows then branch details.
                 string[] lstTables = { "BranchMaster", "BranchId" };
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@WorkStatusId", DbType.Int32, objTodoBO.WorkStatusId, ParameterDirection.Input);
                 _opSpParameters.Add("@BranchId", DbType.Int32, objTodoBO.BranchId, ParameterDirection.Input);             
                 _opSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -687,7 +687,7 @@ namespace BusinessLayer.Todo.API
                 DataSet ds = new DataSet();
                 string[] lstTables = { "ToDo Report List" };
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 // The input must be in dd-MM-yyyy form. For example, "05-03-2024" becomes
                 // "2024-03-05". Any other form throws FormatException, which is reported as code
@@ -815,7 +815,7 @@ namespace BusinessLayer.Todo.API
                 string[] lstTables = { "Student Master", "Subject Master" };
 
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 _opSpParameters.Add("@Work", DbType.String, GetStringOrDbNull(objTodoBO.Work), ParameterDirection.Input);
                 _opSpParameters.Add("@Project", DbType.String, GetStringOrDbNull(objTodoBO.Project), ParameterDirection.Input);
@@ -912,7 +912,7 @@ namespace BusinessLayer.Todo.API
                 DataSet ds = new DataSet();
                 string[] lstTables = { "Student Master", "Subject Master" };
                
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);                
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);                
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 // A null BranchId or StaffId is sent as 0.
                 _opSpParameters.Add("@BranchId", DbType.Int32, GetIntOrDefault(objTodoBO.BranchId), ParameterDirection.Input);
@@ -993,7 +993,7 @@ namespace BusinessLayer.Todo.API
                 string[] lstTables = { "AssignedWorkEntryList", "AssignedWorkEntryMaster" };
                
 
-                SpParameters _opSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _opSpParameters = new SpParameters(RdbmsType.SqlServer);
                 _opSpParameters.Add("@Action", DbType.String, objTodoBO.Action, ParameterDirection.Input);
                 _opSpParameters.Add("@BranchId", DbType.Int32, GetIntOrDefault(objTodoBO.BranchId), ParameterDirection.Input);
                 _opSpParameters.Add("@StaffId", DbType.Int32, GetIntOrDefault(objTodoBO.StaffId), ParameterDirection.Input);

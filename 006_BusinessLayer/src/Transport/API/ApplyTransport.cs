@@ -49,7 +49,7 @@ namespace BusinessLayer.Transport.API
                 string databaseFrom = (string)appSettings["ConnectionString"];
                 CommandExecutor dbCon = new CommandExecutor(databaseFrom, true);
                 String[] tableNames = { "ApplyTransport" };
-                SpParameters cmdParms = new SpParameters(RdbmsType.MsSql);
+                SpParameters cmdParms = new SpParameters(RdbmsType.SqlServer);
                 cmdParms.Add("@Action", DbType.String, objApplyTransportBO.Action, ParameterDirection.Input);
                 int BranchId = 0;
                 int ApplyId = 0;

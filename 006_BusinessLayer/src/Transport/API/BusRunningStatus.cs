@@ -60,7 +60,7 @@ namespace BusinessLayer.Transport.API
 
                 string[] TableNames = { "BusRunningStatus" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@BranchId", DbType.Int32, objBusRunningStatusBO.BranchId, ParameterDirection.Input);
                 objParams.Add("@CompanyMasterId", DbType.Int32, objBusRunningStatusBO.CompanyMasterId, ParameterDirection.Input);
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

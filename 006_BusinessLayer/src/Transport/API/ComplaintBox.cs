@@ -54,7 +54,7 @@ namespace BusinessLayer.Transport.API
                 // The loaded result table is named "LoanMaster", but the row mapping below reads
                 // it only by index 0, so the name has no effect on the output.
                 string[] tableName = new string[] { "LoanMaster" };
-                SpParameters pr = new SpParameters(RdbmsType.Sql);
+                SpParameters pr = new SpParameters(RdbmsType.SqlServer);
                 string ComplaintDetails = string.Empty;
                 string ComplaintDate = string.Empty;
                 string ComplaintResources = string.Empty;

@@ -42,7 +42,7 @@ namespace BusinessLayer.Transport.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 // The table name only labels the loaded table, which is then read by index.
                 string[] tableName = new string[] { "Transport.TransportShiftRouteStudentRelation" };
-                SpParameters pr = new SpParameters(RdbmsType.Sql);
+                SpParameters pr = new SpParameters(RdbmsType.SqlServer);
                 pr.Add("@StudentId", DbType.Int32, objTerminalListBO.StudentId, ParameterDirection.Input);
                 // ShiftName is passed as given, so its exact text and case must match what the
                 // procedure expects.

@@ -51,7 +51,7 @@ namespace BusinessLayer.Transport.API
 
                 string[] TableNames = { "LoanMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 // These defaults are sent unchanged when loanManagementList is empty. In that case
                 // TransportId and Id go out as 0.

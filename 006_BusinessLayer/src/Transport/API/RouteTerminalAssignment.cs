@@ -58,7 +58,7 @@ namespace BusinessLayer.Transport.API
                 // Names given to the two result sets in order: the first is read as assigned
                 // stops, the second as unassigned stops.
                 string[] dt = { "AssignTerminal Master", "UnAssignTerminal Master" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objRouteTerminalAssignmentBO.Action, ParameterDirection.Input);
 
                 // Get still sends an empty @TerminalMasterId table because the procedure is called

@@ -51,7 +51,7 @@ namespace BusinessLayer.Transport.API
             System.Data.DataSet ds = new System.Data.DataSet();
 
             string[] tableNames = { "NextTwoTerminalStudents" };
-            SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+            SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
             objSpParameters.Add("@TrsRoundId", System.Data.DbType.Int32, trsRouteId, System.Data.ParameterDirection.Input);
             objSpParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
             objSpParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -78,7 +78,7 @@ namespace BusinessLayer.Transport.API
             System.Data.DataSet ds = new System.Data.DataSet();
 
             string[] tableNames = { "NextTwoTerminalStudents" };
-            SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+            SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
             objSpParameters.Add("@TrsRoundId", System.Data.DbType.Int32, trsRouteId, System.Data.ParameterDirection.Input);
             objSpParameters.Add("@DelayInMinute", System.Data.DbType.Int32, delayTime, System.Data.ParameterDirection.Input);
             objSpParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
@@ -122,7 +122,7 @@ namespace BusinessLayer.Transport.API
                 objDtParameterList.Columns.Add("Title");
                 objDtParameterList.Columns.Add("ParentId");
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 DataSet dsNextTwoStudents = new DataSet();
                 dsNextTwoStudents = returnNextTerminalStudentRecordInEmergency(objSendNotificationBO.TrsRoundId, objSendNotificationBO.DelayInMinute);
@@ -240,7 +240,7 @@ namespace BusinessLayer.Transport.API
                 objDtParameterList.Columns.Add("Title");
                 objDtParameterList.Columns.Add("ParentId");
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 DataSet dsNextTwoStudents = new DataSet();
                 dsNextTwoStudents = returnNextTerminalStudentRecord(TrsRoute);
@@ -345,7 +345,7 @@ namespace BusinessLayer.Transport.API
             System.Data.DataSet ds = new System.Data.DataSet();
 
             string[] tableNames = { "NextTwoTerminalStudents" };
-            SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+            SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
             objSpParameters.Add("@TrsRoundId", System.Data.DbType.Int32, trsRouteId, System.Data.ParameterDirection.Input);
             objSpParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
             objSpParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -381,7 +381,7 @@ namespace BusinessLayer.Transport.API
                 objDtParameterList.Columns.Add("Title");
                 objDtParameterList.Columns.Add("ParentId");
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 DataSet dsStudents = new DataSet();
                 dsStudents = returnStudentRecordByRouteId(TrsRoute);

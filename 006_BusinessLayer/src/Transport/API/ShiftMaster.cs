@@ -40,7 +40,7 @@ namespace BusinessLayer.Transport.API
                 // below.
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "Transport Master" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 string strShiftName = "";
                 string strIsActive = "";
                 int ShiftMasterId = 0;

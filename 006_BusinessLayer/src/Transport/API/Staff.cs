@@ -36,7 +36,7 @@ namespace BusinessLayer.Transport.API
                 // the try block and comes back as the error message.
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "StaffMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@CategoryId", DbType.String, objStaffBO.Category, ParameterDirection.Input);
                 objSpParameters.Add("@DesignationName", DbType.String, objStaffBO.DesignationName, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaffBO.BranchId, ParameterDirection.Input);
@@ -122,7 +122,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable objHashTable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "StaffTransportMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", DbType.String, objStaffBO.StaffId, ParameterDirection.Input);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -202,7 +202,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable objHashTable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "StaffTransportMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // TransportId is passed as a string parameter.
                 objSpParameters.Add("@TransportId", DbType.String, objStaffBO.TransportId, ParameterDirection.Input);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -39,7 +39,7 @@ namespace BusinessLayer.Transport.API
                 // entry throws and is caught below.
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@RouteId", DbType.Int32, objStudentListBO.RouteId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentListBO.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -125,7 +125,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable objHashTable = new Hashtable();
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 String[] TableNames = new String[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // The parameter name reads TransportShiftRouteRelationId, while the staff rows
                 // carry TransportRouteShiftRelationId; the procedure's own parameter name decides
                 // which one has to match.

@@ -59,7 +59,7 @@ namespace BusinessLayer.Transport.API
                 string connectionstring = (string)hashTable["ConnectionString"];
                 cmdObj = new CommandExecutor(connectionstring, true);
                 string[] tablenames; tablenames = new string[] { "Transport Master" };
-                var param = new SpParameters(RdbmsType.SqlServerSYSATRA);
+                var param = new SpParameters(RdbmsType.SqlServer);
                 // Action is compared in lower case, so "Get", "GET" and "get" all choose this
                 // branch. A null Action throws on ToLower and is reported through the catch. Every
                 // branch passes the same set of parameter names, so the procedure always receives
@@ -307,7 +307,7 @@ namespace BusinessLayer.Transport.API
                 string connectionstring = (string)hashTable["ConnectionString"];
                 cmdObj = new CommandExecutor(connectionstring, true);
                 string[] tablenames; tablenames = new string[] { "Transport Master" };
-                var param = new SpParameters(RdbmsType.SqlServerSYSATRA);
+                var param = new SpParameters(RdbmsType.SqlServer);
                 // The procedure's parameter name is TransportShiftRouteRoundRelationId, while the
                 // property supplying its value is RouteRoundRelationId.
                 param.Add("@TransportShiftRouteRoundRelationId", DbType.Int32, objTransportMasterBO.RouteRoundRelationId, ParameterDirection.Input);
@@ -375,7 +375,7 @@ namespace BusinessLayer.Transport.API
                 string connectionstring = (string)hashTable["ConnectionString"];
                 cmdObj = new CommandExecutor(connectionstring, true);
                 string[] tablenames; tablenames = new string[] { "Transport Master" };
-                var param = new SpParameters(RdbmsType.SqlServerSYSATRA);
+                var param = new SpParameters(RdbmsType.SqlServer);
                 // The column order must match the table type that the procedure expects: the
                 // student id first, then the month id. The columns have no declared type, so the
                 // values are sent in their untyped form.

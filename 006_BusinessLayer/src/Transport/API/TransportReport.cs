@@ -60,7 +60,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 string[] dsName = { "StudentList" };
 
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@ClassId", DbType.Int32, objTransportReportBO.ClassId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@MonthId", DbType.Int32, objTransportReportBO.MonthId, ParameterDirection.Input);
@@ -174,7 +174,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 string[] dsName = { "StudentList" };
 
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@ClassId", DbType.Int32, objTransportReportBO.ClassId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@RouteId", DbType.Int32, objTransportReportBO.RouteId, ParameterDirection.Input);
@@ -285,7 +285,7 @@ namespace BusinessLayer.Transport.API
                 // The result table name is only the DataSet label. The code reads the table by
                 // index, so renaming it changes nothing here.
                 string[] dsName = { "HeadwiseBalance" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -345,7 +345,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable sqlParam = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] dsName = { "HeadwiseBalance" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -436,7 +436,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable sqlParam = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] dsName = { "HeadwiseBalance" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -495,7 +495,7 @@ namespace BusinessLayer.Transport.API
                 Hashtable sqlParam = new Hashtable();
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] dsName = { "report" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objTransportReportBO.BranchId, ParameterDirection.Input);
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -568,7 +568,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 string[] dsName = { "StudentList" };
 
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 // Action selects the procedure's mode. It is passed through unchecked, so its
                 // accepted values are defined by the procedure.
                 param.Add("@Action", DbType.String, objTransportReportBO.Action, ParameterDirection.Input);
@@ -645,7 +645,7 @@ namespace BusinessLayer.Transport.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] dsName = { "StudentList" };
-                SpParameters param = new SpParameters(RdbmsType.SQLServer);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 // Action and SchoolId are passed as given. The procedure decides what each Action
                 // value returns.
                 param.Add("@Action", DbType.String, objTransportReportBO.Action, ParameterDirection.Input);

@@ -96,7 +96,7 @@ namespace BusinessLayer.Transport.API
                 // The names map result sets in order: table 0 is the relation rows and table 1 the
                 // route list; the reading code below indexes them by position.
                 String[] tables = new string[] { "AssignTransportRouteShiftRelation", "RouteList" };
-                SpParameters spCol = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spCol = new SpParameters(RdbmsType.SqlServer);
                 spCol.Add("@Action", DbType.String, objTransportRouteShiftRelationBO.Action, ParameterDirection.Input);
 
                 // Action is compared case-insensitively here, but it is passed to the procedure as
@@ -272,7 +272,7 @@ namespace BusinessLayer.Transport.API
 
                 CommandExecutor _objExecute = new CommandExecutor(connection, true);
                 String[] tables = new string[] { "StaffMaster" };
-                SpParameters spCol = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spCol = new SpParameters(RdbmsType.SqlServer);
 
                 spCol.Add("@BranchId", DbType.Int32, objTransportRouteShiftRelationBO.BranchId, ParameterDirection.Input);
                 spCol.Add("@RouteId", DbType.Int32, GetIntOrDefault(objTransportRouteShiftRelationBO.Id), ParameterDirection.Input);

@@ -46,7 +46,7 @@ namespace BusinessLayer.Transport.API
                
                 CommandExecutor _objExecute = new CommandExecutor(connection, true);
                 String[] tables = new string[] { "TransportShiftRoundTerminalRelation" };
-                SpParameters spCol = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters spCol = new SpParameters(RdbmsType.SqlServer);
                 spCol.Add("@Action", DbType.String, objTransportShiftRoundTerminalRelationBO.Action, ParameterDirection.Input);
 
                 // Only "save", "delete" and "get" add inputs, compared ignoring case; any other

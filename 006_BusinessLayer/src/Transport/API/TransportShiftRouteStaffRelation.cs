@@ -49,7 +49,7 @@ namespace BusinessLayer.Transport.API
                 // the catch reports the error.
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objTransportShiftRouteStaffRelationBO.Action, ParameterDirection.Input);
                 // Action is compared without regard to case, so "Save", "SAVE" and "save" all take
                 // the same branch. A null Action throws here, and the catch returns its message
@@ -185,7 +185,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@StaffId", DbType.Int32, objTransportShiftRouteStaffRelationBO.StaffMasterId, ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -258,7 +258,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objTransportShiftRouteStaffRelationBO.BranchId, ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -330,7 +330,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@RouteId", DbType.Int32, objTransportShiftRouteStaffRelationBO.RouteId, ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -394,7 +394,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@RouteId", DbType.Int32, objTransportShiftRouteStaffRelationBO.RouteId, ParameterDirection.Input);
                 spParameters.Add("@TerminalId", DbType.Int32, objTransportShiftRouteStaffRelationBO.TerminalId, ParameterDirection.Input);
                 // The parameter name is spelled @Latidute and has to match the procedure's
@@ -471,7 +471,7 @@ namespace BusinessLayer.Transport.API
                 DataSet ds = new DataSet();
                 dal.CommandExecutor cmdexecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] table_name = new string[] { "StaffMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 // MultiBranchId is passed as one string and split by the procedure. Its expected
                 // format is set there.
                 spParameters.Add("@BranchId", DbType.String, objTransportShiftRouteStaffRelationBO.MultiBranchId, ParameterDirection.Input);
@@ -536,7 +536,7 @@ namespace BusinessLayer.Transport.API
                 // The procedure's result sets are named in order by these two names. Only their
                 // positions, Tables[0] and Tables[1], are read below.
                 string[] table_name = new string[] { "StaffMaster","Driver Detail"};
-                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.sqlserver);
+                dal.SpParameters spParameters = new dal.SpParameters(RdbmsType.SqlServer);
                 // Branches, routes, stops, classes and month are all passed as strings and
                 // filtered by the procedure.
                 spParameters.Add("@BranchId", DbType.String, objTransportShiftRouteStaffRelationBO.MultiBranchId, ParameterDirection.Input);

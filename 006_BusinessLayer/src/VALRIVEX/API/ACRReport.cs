@@ -94,7 +94,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // this order: the main report, the class rows, the book rows, then the session
                 // rows.
                 string[] arrTable = new string[] { "AnnualConfidentialReport", "AnnualConfidentialReport13", "AnnualConfidentialReport22" , "ARC14_a" };
-                SpParameters _spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _spParameters = new SpParameters(RdbmsType.SqlServer);
                 _spParameters.AddSQL("@tpAnnualConfidentialReport13", SqlDbType.Structured, tp, ParameterDirection.Input);
                 _spParameters.AddSQL("@tpAnnualConfidentialReport22", SqlDbType.Structured, tpp, ParameterDirection.Input);
                 _spParameters.AddSQL("@tpACRQuestion_14_a", SqlDbType.Structured, tppp, ParameterDirection.Input);
@@ -369,7 +369,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] arrTable = new string[] { "AnnualConfidentialReport", "AnnualConfidentialReport13", "AnnualConfidentialReport22" , "ARC14_a" };
-                SpParameters _spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _spParameters = new SpParameters(RdbmsType.SqlServer);
                 // @StaffId is a table here, while in the save method it is a single integer. The
                 // two procedures differ on this parameter.
                 _spParameters.AddSQL("@StaffId", SqlDbType.Structured, tp, ParameterDirection.Input);
@@ -540,7 +540,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 // A single table named "StaffReport" is expected. Only index 0 is read.
                 string[] arrTable = new string[] { "StaffReport" };
-                SpParameters _spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _spParameters = new SpParameters(RdbmsType.SqlServer);
                 _spParameters.Add("@Action", DbType.String, objACRReportBO.Action, ParameterDirection.Input);
                 _spParameters.Add("@StaffCategoryId", DbType.Int32, objACRReportBO.StaffCategoryId, ParameterDirection.Input);
                 _spParameters.Add("@BranchId", DbType.Int32, objACRReportBO.Branchid, ParameterDirection.Input);
@@ -627,7 +627,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] arrTable = new string[] { "StaffReport" };
-                SpParameters _spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _spParameters = new SpParameters(RdbmsType.SqlServer);
                 _spParameters.Add("@Action", DbType.String, objACRReportBO.Action, ParameterDirection.Input);
                 _spParameters.Add("@StaffCategoryId", DbType.Int32, objACRReportBO.StaffCategoryId, ParameterDirection.Input);
                 _spParameters.Add("@BranchId", DbType.Int32, objACRReportBO.Branchid, ParameterDirection.Input);
@@ -712,7 +712,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor CommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] arrTable = new string[] { "StaffReport" };
-                SpParameters _spParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters _spParameters = new SpParameters(RdbmsType.SqlServer);
                 _spParameters.Add("@Action", DbType.String, objACRReportBO.Action, ParameterDirection.Input);
                 _spParameters.Add("@StaffCategoryId", DbType.Int32, objACRReportBO.StaffCategoryId, ParameterDirection.Input);
                 _spParameters.Add("@BranchId", DbType.Int32, objACRReportBO.Branchid, ParameterDirection.Input);

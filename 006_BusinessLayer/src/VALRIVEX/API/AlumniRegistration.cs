@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor(settings["ConnectionString"] as string, true);
                 DataSet ds = new DataSet();
                 string[] tables = new string[] { "AlumniMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Status", DbType.String, objAlumniRegistrationBO.Status, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.String, objAlumniRegistrationBO.BranchId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -131,7 +131,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 Hashtable settings = ((Hashtable)HttpContext.Current.Application["Setting"]);
                 CommandExecutor cmd = new CommandExecutor(settings["ConnectionString"] as string, true);
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Status", DbType.String, objAlumniRegistrationBO.Status, ParameterDirection.Input);
                 sp.Add("@Alumni_Reg_ID", DbType.String, objAlumniRegistrationBO.Alumni_Reg_ID, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -162,7 +162,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 Hashtable settings = ((Hashtable)HttpContext.Current.Application["Setting"]);
                 CommandExecutor cmd = new CommandExecutor(settings["ConnectionString"] as string, true);
-                SpParameters sp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 if (objAlumniRegistrationBO.Action.ToLower() == "get")
                 {
                     sp.Add("@Action", DbType.String, objAlumniRegistrationBO.Action, ParameterDirection.Input);

@@ -38,7 +38,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsData = new DataSet();
 
                 string[] tables = { "AppSettingList" };
-                SpParameters objsqlParam = new SpParameters(RdbmsType.MSSql);
+                SpParameters objsqlParam = new SpParameters(RdbmsType.SqlServer);
                 if (objAppSettingBO.Action.ToLower() == "save")
                 {
                     objsqlParam.Add("@AppName", DbType.String, objAppSettingBO.AppName, ParameterDirection.Input);
@@ -127,7 +127,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsData = new DataSet();
 
                 string[] tables = { "AppSettingList" };
-                SpParameters objsqlParam = new SpParameters(RdbmsType.MSSql);
+                SpParameters objsqlParam = new SpParameters(RdbmsType.SqlServer);
                 if (objAppSettingBO.Action.ToLower() == "save")
                 {
                     objsqlParam.Add("@AppUpdateDescription", DbType.String, objAppSettingBO.AppUpdateDescription, ParameterDirection.Input);

@@ -49,7 +49,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dataSet = new DataSet();
                 string[] strTblName = { "Appraisal Form" };
-                SpParameters oSPattendance = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSPattendance = new SpParameters(RdbmsType.SqlServer);
                 oSPattendance.Add("@BranchId", DbType.Int32, objAppraisalFormBO.BranchId, ParameterDirection.Input);
                 oSPattendance.Add("@Action", DbType.String, objAppraisalFormBO.Action, ParameterDirection.Input);
                 // Action is compared in lower case, so "Save", "SAVE" and "save" all take this
@@ -224,7 +224,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                
                 string[] strTblName = { "Appraisal Form" };
-                SpParameters oSPattendance = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSPattendance = new SpParameters(RdbmsType.SqlServer);
                 oSPattendance.Add("@BranchId", DbType.Int32, objAppraisalFormBO.BranchId, ParameterDirection.Input);
                 // FromMonth selects the period being read and goes to the procedure exactly as the
                 // caller supplied it.
@@ -310,7 +310,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable htblOPFee = new Hashtable();
                 CommandExecutor commandExecutor = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strTblName = { "Appraisal Form" };
-                SpParameters oSPattendance = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSPattendance = new SpParameters(RdbmsType.SqlServer);
                 oSPattendance.Add("@Action", DbType.String, objAppraisalFormBO.Action, ParameterDirection.Input);
                 oSPattendance.Add("@BranchId", DbType.Int32, objAppraisalFormBO.BranchId, ParameterDirection.Input);
                 oSPattendance.Add("@FromMonth", DbType.String, objAppraisalFormBO.FromMonth, ParameterDirection.Input);
@@ -427,7 +427,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable htblOPFee = new Hashtable();
                 CommandExecutor commandExecutor = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] strTblName = { "Appraisal Form" };
-                SpParameters oSPattendance = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSPattendance = new SpParameters(RdbmsType.SqlServer);
                 oSPattendance.Add("@Action", DbType.String, objAppraisalFormBO.Action, ParameterDirection.Input);
                 oSPattendance.Add("@BranchId", DbType.Int32, objAppraisalFormBO.BranchId, ParameterDirection.Input);
                 oSPattendance.Add("@StaffId", DbType.Int32, objAppraisalFormBO.StaffId, ParameterDirection.Input);

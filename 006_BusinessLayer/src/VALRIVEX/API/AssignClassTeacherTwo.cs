@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsData = new DataSet();
 
                 string[] tables = { "ClassTeacherAssign" };
-                SpParameters objsqlParam = new SpParameters(RdbmsType.MSSql);
+                SpParameters objsqlParam = new SpParameters(RdbmsType.SqlServer);
                 objsqlParam.Add("@Action", DbType.String, objAssignClassTeacherTwoBO.Action, ParameterDirection.Input);
                 if (objAssignClassTeacherTwoBO.Action.ToLower() == "save")
                 {

@@ -34,7 +34,7 @@ namespace BusinessLayer.VALRIVEX.API
                 htblSection = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor objcommand = new CommandExecutor(htblSection["ConnectionString"].ToString(), true);
                 string[] tables = { "RALVINEX.NotificationSetting.DeviceType" };
-                SpParameters objsqlParam = new SpParameters(RdbmsType.MSSql);
+                SpParameters objsqlParam = new SpParameters(RdbmsType.SqlServer);
                 objsqlParam.Add("@DeviceId", DbType.String, objAutoLoginBO.DeviceId, ParameterDirection.Input);
                 objsqlParam.Add("@AccessId", DbType.String, objAutoLoginBO.AccessId, ParameterDirection.Input);
                 objsqlParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -70,7 +70,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // position, not by this name.
                 string[] tableList = new string[] { "BranchMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objBranchDetailBO.BranchId, ParameterDirection.Input);
                 // Output parameters are read back after execution; a procedure that never sets
                 // them leaves the seeded 0 and "" or a DB null, which Convert.ToString turns into
@@ -184,7 +184,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "BranchMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
@@ -292,7 +292,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "School List" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Session", DbType.String, objBranchDetailBO.Session, ParameterDirection.Input);
                 spParameters.Add("@Status", DbType.Int32, objBranchDetailBO.Status, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -366,7 +366,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "School List" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objBranchDetailBO.Action, ParameterDirection.Input);
                 spParameters.Add("@Session", DbType.String, objBranchDetailBO.Session, ParameterDirection.Input);
                 spParameters.Add("@Status", DbType.Int32, objBranchDetailBO.Status, ParameterDirection.Input);
@@ -451,7 +451,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "Branch List", "School List" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Session", DbType.String, objBranchDetailBO.Session, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -527,7 +527,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "School List" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objBranchDetailBO.Action, ParameterDirection.Input);
                 spParameters.Add("@Session", DbType.String, objBranchDetailBO.Session, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -45,7 +45,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet dsBusinessRelation = new DataSet();
                 string[] strTableNames = new string[] { "BusinessRelation" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 // Sent as-is; whether a zero id means "all partners" depends on the procedure.
                 objSpParameters.Add("@BRId", DbType.Int32, objBusinessRelation.BRId, ParameterDirection.Input);
@@ -106,7 +106,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet dsBusinessRelation = new DataSet();
                 string[] strTableNames = new string[] { "BusinessRelation" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BRTypeId", DbType.Int32, objBusinessRelation.BRTypeId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -150,7 +150,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet dsBusinessRelation = new DataSet();
                 string[] strTableNames = new string[] { "BusinessRelation" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BRId", DbType.Int32, objBusinessRelation.BRId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -199,7 +199,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] strTableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 // The id is sent both ways so one procedure serves insert and update, and the
                 // procedure decides which by the value it receives.
                 objSpParameters.Add("@BRId", DbType.Int32, objBusinessRelation.BRId, ParameterDirection.InputOutput);

@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "Table1" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParameters.Add("@SelectedForNextRound", DbType.Int32, objCareerVacancyBO.SelectedForNextRound, ParameterDirection.Input);

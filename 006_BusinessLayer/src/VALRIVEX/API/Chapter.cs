@@ -45,7 +45,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "Chapter Master" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 param17.Add("@Action", DbType.String, objChapter.Action, ParameterDirection.Input);
                 param17.Add("@ChapterMasterId", DbType.Int32, objChapter.ChapterId, ParameterDirection.Input);
                 param17.Add("@ClassSubjectId", DbType.Int32, objChapter.ClassSubjectId, ParameterDirection.Input);
@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "StudentMaster" };
 
                 // Add output parameter
-                SpParameters objSpparm = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpparm = new SpParameters(RdbmsType.SqlServer);
                 // InputOutput lets the procedure overwrite the id. How it treats the incoming
                 // value decides between insert and update.
                 objSpparm.Add("@ChapterId", DbType.Int32, objChapter.ChapterId, ParameterDirection.InputOutput);

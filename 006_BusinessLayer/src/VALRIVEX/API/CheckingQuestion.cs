@@ -54,7 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResultList = new DataSet();
                 string[] tableList = new string[] { "ModuleMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@studentid", DbType.Int32, objRequestCheckingQuestion.StudentID, ParameterDirection.Input);
                 spParameters.Add("@ModuleId", DbType.Int32, objRequestCheckingQuestion.ModuleId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -108,7 +108,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = { "AppAccess" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objClassAndSubjectWiseStaffList.Action, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.Int32, objClassAndSubjectWiseStaffList.StudentId, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objClassAndSubjectWiseStaffList.BranchId, ParameterDirection.Input);
@@ -213,7 +213,7 @@ namespace BusinessLayer.VALRIVEX.API
                     );
                 }
 
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.AddSQL("@TVP", SqlDbType.Structured, dt, ParameterDirection.Input);
                 sp.Add("@Action", DbType.String, objClassAndSubjectWiseStaffList.Action, ParameterDirection.Input);
                 sp.Add("@ExecutedBy", DbType.Int32, objClassAndSubjectWiseStaffList.ExecutedBy, ParameterDirection.Input);
@@ -278,7 +278,7 @@ namespace BusinessLayer.VALRIVEX.API
                         );
                 }
 
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.AddSQL("@ClassMasterIds", SqlDbType.Structured, dt, ParameterDirection.Input);
                 sp.Add("@Action", DbType.String, objClassAndSubjectWiseStaffList.Action, ParameterDirection.Input);
                 sp.Add("@SchoolId", DbType.Int32, GetIntOrDefault(objClassAndSubjectWiseStaffList.SchoolId), ParameterDirection.Input);

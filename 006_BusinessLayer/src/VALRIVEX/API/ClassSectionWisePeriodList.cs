@@ -53,7 +53,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = { "AppAccess 1" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@ClassId", DbType.Int32, objClassSectionWisePeriodList.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objClassSectionWisePeriodList.SectionId, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objClassSectionWisePeriodList.BranchId, ParameterDirection.Input);
@@ -123,7 +123,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = { "AppAccess 1" };
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@ClassId", DbType.Int32, objClassSectionWisePeriodList.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objClassSectionWisePeriodList.SectionId, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objClassSectionWisePeriodList.BranchId, ParameterDirection.Input);

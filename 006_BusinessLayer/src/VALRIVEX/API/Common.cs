@@ -51,7 +51,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "CountryMaster" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 // CountryID is bound as DbType.String, so the provider converts the number to text
                 // before the procedure sees it.
                 param17.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
@@ -118,7 +118,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "State Master" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 param17.Add("@CountryId", DbType.String, objCommon.CountryID, ParameterDirection.Input);
                 param17.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 param17.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -176,7 +176,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "City Master" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 // The state id is sent as DbType.String under the name @StateId.
                 param17.Add("@StateId", DbType.String, objCommon.StageId, ParameterDirection.Input);
                 param17.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -238,7 +238,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "StudentMaster" };
 
                 // Add output parameter
-                SpParameters objSpparm = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpparm = new SpParameters(RdbmsType.SqlServer);
                 // @Action is passed through as given. The procedure decides what happens for an
                 // unknown or null action.
                 objSpparm.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
@@ -288,7 +288,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "City Master" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 param17.Add("@CommonId", DbType.String, "VED", ParameterDirection.Input);
                 param17.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 param17.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -347,7 +347,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = new string[1] { "CountryMaster" };
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 // The branch id is typed Int32 here, while most other ids in this file are sent as
                 // strings.
                 param17.Add("@BranchId", DbType.Int32, objCommon.CommonBranchId, ParameterDirection.Input);
@@ -421,7 +421,7 @@ namespace BusinessLayer.VALRIVEX.API
                 }
 
                 // Add output parameter
-                SpParameters param17 = new SpParameters(RdbmsType.MsSql);
+                SpParameters param17 = new SpParameters(RdbmsType.SqlServer);
                 // AddSQL with SqlDbType.Structured is needed for the table-valued parameter,
                 // because DbType has no structured member.
                 param17.AddSQL("@BranchList", System.Data.SqlDbType.Structured, Branchlist, ParameterDirection.Input);

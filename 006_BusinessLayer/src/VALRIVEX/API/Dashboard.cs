@@ -57,7 +57,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // These names label the result sets in the order the procedure returns them. The
                 // indexes used below depend on this order.
                 string[] sTables = { "Dashboard", "Approval", "Expired Exam" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
                 // The procedure sets @Rcode and @Rmessage. Their values are passed back to the
@@ -176,7 +176,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Dashboard", "Approval", "Expired Exam" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@BranchId", DbType.Int32, objDashboard.BranchId, ParameterDirection.Input);
                 oSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -290,7 +290,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category", "TopMenu" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -405,7 +405,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor(((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"] as string, true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "More Links" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
                 oSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -466,7 +466,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category", "TopMenu" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -573,7 +573,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category", "TopMenu", "Ads List", "Permission List" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -704,7 +704,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category", "TopMenu", "Ads List", "Permission List" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -831,7 +831,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -899,7 +899,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@StaffId", DbType.Int32, objDashboard.StaffId, ParameterDirection.Input);
                 oSpPara.Add("@Action", DbType.String, objDashboard.Action, ParameterDirection.Input);
@@ -989,7 +989,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "ExamMaster" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@StudentID", DbType.Int32, dashboard.StudentId, ParameterDirection.Input);
                 // Incoming dates must be dd-MM-yyyy. They are sent as yyyy-MM-dd text, so day 05,
@@ -1080,7 +1080,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Dashboard", "Approval", "Expired Exam" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@StaffId", DbType.Int32, dashboard.StaffId, ParameterDirection.Input);
                 oSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1198,7 +1198,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "DashboardCounter", "CircularList", "FeeChart", "StaffSalary", "new" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, dashboard.SchoolId, ParameterDirection.Input);
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);
@@ -1433,7 +1433,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "HomeworkList", "AttendanceList", "StudentBirthdayList", "StaffBirthdayList", "Circular List" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);
 
@@ -1594,7 +1594,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "HomeworkList", "AttendanceList", "StudentBirthdayList", "StaffBirthdayList" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);
 
@@ -1724,7 +1724,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "DashboardCounter", "FeeChart", "CircularReport" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, dashboard.SchoolId, ParameterDirection.Input);
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);
@@ -1858,7 +1858,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "NewsList" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@CreatedBy", DbType.Int32, dashboard.CreatedBy, ParameterDirection.Input);
                 oSpPara.AddSQL("@tpSchoolNews", System.Data.SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -1945,7 +1945,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "NewsList" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@Action", DbType.String, dashboard.Action.ToLower(), ParameterDirection.Input);
                 // For "get" and "save", @Id and @isActive are sent as DBNull. For any other
@@ -2033,7 +2033,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "FeeChart" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, dashboard.SchoolId, ParameterDirection.Input);
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);
@@ -2104,7 +2104,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -2200,7 +2200,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "Menu", "Category" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@AppAccessTypeID", DbType.Int32, objDashboard.AppaccessTypeId, ParameterDirection.Input);
                 oSpPara.Add("@SchoolId", DbType.Int32, objDashboard.SchoolId, ParameterDirection.Input);
@@ -2293,7 +2293,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor _objcmd = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] sTables = { "DashboardCounter", "CircularList", "FeeChart", "StaffSalary", "new" };
-                SpParameters oSpPara = new SpParameters(RdbmsType.SQL);
+                SpParameters oSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 oSpPara.Add("@SchoolId", DbType.Int32, dashboard.SchoolId, ParameterDirection.Input);
                 oSpPara.Add("@BranchId", DbType.Int32, dashboard.BranchId, ParameterDirection.Input);

@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
 				// by this name.
 				string[] strTableNames = new string[] { "Student Master" };
 
-				SpParameters objSqlParameters = new SpParameters(RdbmsType.mySql);
+				SpParameters objSqlParameters = new SpParameters(RdbmsType.SqlServer);
 				objSqlParameters.Add("@Action", System.Data.DbType.String, objDesignationMasterBO.Action, System.Data.ParameterDirection.Input);
 
 				#region "Save"

@@ -75,7 +75,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objExam.BranchId, ParameterDirection.Input);
@@ -166,7 +166,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objExam.BranchId, ParameterDirection.Input);
@@ -257,7 +257,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 // ExamId is input-output so that on insert the procedure can return the new id.
                 sp.Add("@ExamId", DbType.Int32, objExam.ExamId, ParameterDirection.InputOutput);
@@ -378,7 +378,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@ExamId", DbType.Int32, objExam.ExamId, ParameterDirection.InputOutput);
                 sp.Add("@BranchId", DbType.Int32, objExam.BranchId, ParameterDirection.Input);
@@ -486,7 +486,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor(ConfigurationManager.AppSettings["ConnectionString"].ToString(), true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, "Exam", ParameterDirection.Input);
                 // Action and CompanyCode are fixed literals here rather than taken from the
                 // request.
@@ -529,7 +529,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@ClassSubjectId", DbType.Int32, objExam.ClassSubjectId, ParameterDirection.Input);
@@ -598,7 +598,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "Student Master" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@ExamId", DbType.Int32, objExam.ExamId, ParameterDirection.Input);
                 // StudentIdList goes through as one string; splitting it is left to the procedure.
@@ -642,7 +642,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@studentid", DbType.Int32, objModule.StudentID, ParameterDirection.Input);
@@ -710,7 +710,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 // The student id comes from obj.Enrollment, not from a StudentID field.
@@ -758,7 +758,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "QuestionMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 // @DateTime is input-output: the caller's timestamp goes in and the procedure's
@@ -841,7 +841,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "QuestionMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@StudentID", System.Data.DbType.Int32, objQuestion.StudentID, ParameterDirection.Input);
                 sp.Add("@ModuleID", System.Data.DbType.Int32, objQuestion.ModuleID, ParameterDirection.Input);
                 sp.Add("@Rcode", System.Data.DbType.Int16, 0, ParameterDirection.Output);
@@ -903,7 +903,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "QuestionMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@StudentID", System.Data.DbType.Int32, objQuestion.StudentID, ParameterDirection.Input);
                 sp.Add("@ModuleID", System.Data.DbType.Int32, objQuestion.ModuleID, ParameterDirection.Input);
                 sp.Add("@Rcode", System.Data.DbType.Int16, 0, ParameterDirection.Output);
@@ -971,7 +971,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@ModuleID", DbType.Int32, moduleID, ParameterDirection.Input);
@@ -1039,7 +1039,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@StudentID", System.Data.DbType.Int32, objExam.StudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1116,7 +1116,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleCurrentQuestion" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 // Ids are sent as Int64 here, while most other methods use Int32.
                 sp.Add("@ModuleID", System.Data.DbType.Int64, moduleCurrentQuestion.ModuleID, ParameterDirection.Input);
                 sp.Add("@StudentID", System.Data.DbType.Int64, moduleCurrentQuestion.StudentID, ParameterDirection.Input);
@@ -1171,7 +1171,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleCurrentQuestion" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@ModuleID", System.Data.DbType.Int64, moduleCurrentQuestion.ModuleID, ParameterDirection.Input);
@@ -1218,7 +1218,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1293,7 +1293,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@studentid", DbType.Int32, objModule.StudentID, ParameterDirection.Input);
@@ -1351,7 +1351,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@StudentID", System.Data.DbType.Int32, objExam.StudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1416,7 +1416,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@studentid", DbType.Int32, objModule.StudentID, ParameterDirection.Input);
@@ -1483,7 +1483,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@ClassSubjectId", DbType.Int32, objExam.ClassSubjectId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objExam.StartDate))
@@ -1552,7 +1552,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@StudentID", System.Data.DbType.Int32, objExam.StudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1626,7 +1626,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable ht = new Hashtable();
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 // The request object and the current question of the response are stored as JSON
@@ -1675,7 +1675,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@StudentID", System.Data.DbType.Int32, objExam.StudentId, ParameterDirection.Input);
 
@@ -1741,7 +1741,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ModuleMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
 
                 sp.Add("@studentid", DbType.Int32, objModule.StudentID, ParameterDirection.Input);
@@ -1817,7 +1817,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@StudentID", System.Data.DbType.Int32, objExam.StudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1891,7 +1891,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", System.Data.DbType.String, objExam.Action, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objExam.ExamDate))
@@ -2031,7 +2031,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
 
@@ -2138,7 +2138,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "ExamMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
 
 
@@ -2206,7 +2206,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] table = { "IsTermsAccepted" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
 
@@ -2299,7 +2299,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dtResponse.Rows.Add(new Object[] { item.StudentId, item.SentNotification, item.NotificationResponse, item.Message, item.Title });
                 }
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 DataTable table = new DataTable();
                 // Nothing is sent for an empty list, but ds then stays an empty DataSet and
                 // Tables[0] below throws, so an empty list ends in the catch.
@@ -2367,7 +2367,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 // Three table names are given, but only the first two result sets are read.
                 string[] table = { "QuizReportDashboard", "QuizReportDateWise", "QuizReportList" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 // Dates here are dd/MM/yyyy with slashes, unlike the dd-MM-yyyy used elsewhere;
@@ -2473,7 +2473,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "QuizReportDashboard", "QuizReportDateWise", "QuizReportList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 DateTime dtStartDate = System.DateTime.ParseExact(objExam.FromDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
@@ -2602,7 +2602,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "ReferWinnerDashboard", "ReferWinnersSchoolWise", "ReferReportList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 DateTime dtStartDate = System.DateTime.ParseExact(objExam.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -2691,7 +2691,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Refer Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objExam.BranchId, ParameterDirection.Input);
@@ -2766,7 +2766,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Refer Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@ExamType", DbType.String, objExam.Type, ParameterDirection.Input);
@@ -2842,7 +2842,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "QuizWinnerDashboard", "QuizWinnersSchoolWise", "QuizReportList" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 DateTime dtStartDate = System.DateTime.ParseExact(objExam.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -2929,7 +2929,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Quiz Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objExam.BranchId, ParameterDirection.Input);
@@ -3006,7 +3006,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Quiz Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
 
@@ -3066,7 +3066,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Quiz Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@ExamId", DbType.Int32, objExam.ExamId, ParameterDirection.Input);
@@ -3145,7 +3145,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Ds = new DataSet();
                 string[] table = { "Quiz Winners List Branchwise" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 sp.Add("@ExamType", DbType.String, objExam.Type, ParameterDirection.Input);
@@ -3211,7 +3211,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] dtname = { "Quiz Winners List Branchwise" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@Action", DbType.String, objExam.Action, ParameterDirection.Input);
                 DateTime dtStartDate = System.DateTime.ParseExact(objExam.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -3261,7 +3261,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet Ds = new DataSet();
                 string[] dtname = { "Quiz Winners List Branchwise" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 // The search value is taken from objExam.Action.
                 sp.Add("@searchvalue", DbType.String, objExam.Action, ParameterDirection.Input);

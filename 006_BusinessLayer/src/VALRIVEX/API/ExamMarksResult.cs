@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
                     , true);
                 DataSet dsResult = new DataSet();
                 string[] tablenames = { "ModuleMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // Only the exam filter is sent; the module filter in the request is ignored by
                 // this call.
                 objSpPara.Add("@ExamID", DbType.Int32, objRequestExamMarksResult.ExamID, ParameterDirection.Input);
@@ -113,7 +113,7 @@ namespace BusinessLayer.VALRIVEX.API
                     , true);
                 DataSet dsResult = new DataSet();
                 string[] tablenames = { "ModuleMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // Only ModuleId is sent here; ExamID in the request is ignored by this call.
                 objSpPara.Add("@ModuleId", DbType.Int32, objRequestExamMarksResult.ModuleId, ParameterDirection.Input);
                 objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Objds = new DataSet();
                 string[] tableNames = { "ModuleMaster" };
 
-                SpParameters objPara = new SpParameters(RdbmsType.mssql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@studentid", DbType.Int32, objExamResult.StudentID, ParameterDirection.Input);
                 objPara.Add("@ModuleId", DbType.Int32, objExamResult.ModuleId, ParameterDirection.Input);
                 objPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -112,7 +112,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Objds = new DataSet();
                 string[] tableNames = { "ModuleMaster" };
 
-                SpParameters objPara = new SpParameters(RdbmsType.mssql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@studentid", DbType.Int32, objExamResult.StudentID, ParameterDirection.Input);
                 objPara.Add("@ModuleId", DbType.Int32, objExamResult.ModuleId, ParameterDirection.Input);
                 objPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

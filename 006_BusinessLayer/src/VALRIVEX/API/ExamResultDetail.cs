@@ -53,7 +53,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Objds = new DataSet();
                 string[] tableNames = { "ModuleMaster" };
 
-                SpParameters objPara = new SpParameters(RdbmsType.mssql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@studentid", DbType.Int32, objExamResultDetail.StudentID, ParameterDirection.Input);
                 objPara.Add("@ModuleId", DbType.Int32, objExamResultDetail.ModuleId, ParameterDirection.Input);
                 objPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Objds = new DataSet();
                 string[] tableNames = { "ModuleMaster" };
 
-                SpParameters objPara = new SpParameters(RdbmsType.mssql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@studentid", DbType.Int32, objExamResultDetail.StudentID, ParameterDirection.Input);
                 objPara.Add("@ExamID", DbType.Int32, objExamResultDetail.ExamID, ParameterDirection.Input);
                 objPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -182,7 +182,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet Objds = new DataSet();
                 string[] tableNames = { "ModuleMaster" };
 
-                SpParameters objPara = new SpParameters(RdbmsType.mssql);
+                SpParameters objPara = new SpParameters(RdbmsType.SqlServer);
                 objPara.Add("@studentid", DbType.Int32, objExamResultDetail.StudentID, ParameterDirection.Input);
                 objPara.Add("@ModuleId", DbType.Int32, objExamResultDetail.ModuleId, ParameterDirection.Input);
                 objPara.Add("@Status", DbType.String, objExamResultDetail.Status, ParameterDirection.Input);

@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExec = new CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsResult = new DataSet();
                 string[] tablenames = { "ModuleMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // The lowercase "@studentid" still binds, since SQL Server parameter names are not
                 // case-sensitive under the usual collations.
                 objSpPara.Add("@studentid", DbType.Int32, objRequestExamResultDetailSubjective.StudentID, ParameterDirection.Input);

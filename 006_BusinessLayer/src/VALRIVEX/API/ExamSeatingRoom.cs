@@ -49,7 +49,7 @@ namespace BusinessLayer.VALRIVEX.API
 				System.Data.DataSet objDataSet = new System.Data.DataSet();
 				string[] strTableNames = new string[] { "StudentMaster" };
 
-				SpParameters objSqlParameters = new SpParameters(RdbmsType.mySql);
+				SpParameters objSqlParameters = new SpParameters(RdbmsType.SqlServer);
 				objSqlParameters.Add("@Action", System.Data.DbType.String, objExamSeatingRoomBO.Action, System.Data.ParameterDirection.Input);
 				if (objExamSeatingRoomBO.Action.ToLower() == "save")
 				{
@@ -164,7 +164,7 @@ namespace BusinessLayer.VALRIVEX.API
 				CommandExecutor objCommandExecuter = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 
 				// execute stored procedure using command executer 
-				SpParameters objSqlParameters = new SpParameters(RdbmsType.mySql);
+				SpParameters objSqlParameters = new SpParameters(RdbmsType.SqlServer);
 				objSqlParameters.Add("@ExamSeatingRoomId", System.Data.DbType.Int32, objExamSeatingRoomBO.Id, System.Data.ParameterDirection.Input);
 				objSqlParameters.Add("@BranchId", System.Data.DbType.Int32, objExamSeatingRoomBO.BranchId, System.Data.ParameterDirection.Input);
 				objSqlParameters.Add("@ClassId", System.Data.DbType.Int32, objExamSeatingRoomBO.ClassId, System.Data.ParameterDirection.Input);
@@ -212,7 +212,7 @@ namespace BusinessLayer.VALRIVEX.API
 				System.Data.DataSet objDataSet = new System.Data.DataSet();
 				string[] strTableNames = new string[] { "StudentMaster" };
 
-				SpParameters objSqlParameters = new SpParameters(RdbmsType.mySql);
+				SpParameters objSqlParameters = new SpParameters(RdbmsType.SqlServer);
 				objSqlParameters.Add("@ExamSeatingRoomId", System.Data.DbType.Int32, objExamSeatingRoomBO.Id, System.Data.ParameterDirection.Input);
 				objSqlParameters.Add("@BranchId", System.Data.DbType.Int32, objExamSeatingRoomBO.BranchId, System.Data.ParameterDirection.Input);
 				// The parameter name's casing differs from the save call. Whether it binds depends

@@ -51,7 +51,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tablenames = { "AppAccess" };
 
-                SpParameters sp = new SpParameters(RdbmsType.SQLServer);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objFeedBack.Action, ParameterDirection.Input);
                 // A null Action throws a NullReferenceException here, and the catch returns code
                 // "0".

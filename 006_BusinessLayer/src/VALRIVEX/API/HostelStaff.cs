@@ -54,7 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connectionStringName, true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "HostelStaffMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // SchoolId or BranchId is passed as null when the caller leaves it unset.
                 spParameters.Add("@SchoolId", DbType.Int32, objHostelStaff.SchoolId != null ? objHostelStaff.SchoolId : null, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objHostelStaff.BranchId != null ? objHostelStaff.BranchId : null, ParameterDirection.Input);
@@ -169,7 +169,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connectionStringName, true);
                 DataSet dsResult = new DataSet();
                 string[] tableName = new string[] { "Staff Master" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 spParameters.Add("@Action", DbType.String, objHostelStaff.Action, ParameterDirection.Input);
                 // Action is compared case-sensitively. A value other than "save", "get" or "date"
@@ -313,7 +313,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connectionStringName, true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "PresentMaster", "AbsentMaster", "LeaveMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objHostelStaff.BranchId != null ? objHostelStaff.BranchId : null, ParameterDirection.Input);
                 // Both dates are sent as null only when both are empty strings. If just one is
                 // empty, both are passed through as given, including "". A null FromDate is also
@@ -431,7 +431,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connectionStringName, true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "SchoolWiseStaff" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@SchoolId", DbType.Int32, objHostelStaff.SchoolId != null ? objHostelStaff.SchoolId : null, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -486,7 +486,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecuter = new CommandExecutor(connectionStringName, true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "SchoolWiseStaff" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQL);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@SchoolId", DbType.Int32, objHostelStaff.SchoolId != null ? objHostelStaff.SchoolId : null, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

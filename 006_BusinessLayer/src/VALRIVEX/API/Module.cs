@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
 
                 String[] arrtableName = { "ModuleMaster" };
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 par.Add("@Action", DbType.String, objModule.Action, ParameterDirection.Input);
                 par.Add("@ModuleId", DbType.Int32, objModule.ModuleId, ParameterDirection.Input);
                 par.Add("@ExamId", DbType.Int32, objModule.ExamID, ParameterDirection.Input);
@@ -122,7 +122,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 String[] arrtableName = { "ExamMaster" };
                 //parameters at data access layer
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 par.Add("@ModuleId", DbType.Int32, objModule.ModuleId, ParameterDirection.Input);
                 par.Add("@ModuleTitle", DbType.String, objModule.ModuleTitle, ParameterDirection.Input);
                 par.Add("@ExamID", DbType.Int32, objModule.ExamID, ParameterDirection.Input);

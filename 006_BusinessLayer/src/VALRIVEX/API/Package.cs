@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = { "AppAccess" };
 
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -86,7 +86,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet queryResult = new DataSet();
                 string[] tableNames = { "PackageMaster" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.InputOutput);
                 spParams.Add("@PackageName", DbType.String, objPackage.PackageName, ParameterDirection.Input);
                 spParams.Add("@PackageCode", DbType.String, objPackage.PackageCode, ParameterDirection.Input);
@@ -135,7 +135,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet queryResult = new DataSet();
                 string[] tableNames = { "ClassPackageAssignment" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParams.Add("@PackageId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
                 spParams.Add("@DetailType", DbType.Int32, objPackage.DetailTypeId, ParameterDirection.Input);
@@ -176,7 +176,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet queryResult = new DataSet();
                 string[] tableNames = { "AppAccess" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -217,7 +217,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = { "PackageDetail" };
 
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
                 spParams.Add("@PackageDetailId", DbType.Int32, objPackage.PackageDetailId, ParameterDirection.Input);
@@ -265,7 +265,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = { "PackageDetail" };
 
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objPackage.Action, ParameterDirection.Input);
                 spParams.Add("@UserId", DbType.Int32, objPackage.UserId, ParameterDirection.Input);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
@@ -315,7 +315,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tableNames = { "PackageDetail" };
 
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objPackage.Action, ParameterDirection.Input);
                 spParams.Add("@UserId", DbType.Int32, objPackage.UserId, ParameterDirection.Input);
                 spParams.Add("@PackageMasterId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
@@ -368,7 +368,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet queryResult = new DataSet();
                 string[] tableNames = { "UserPackageAssignment" };
 
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objPackage.Action, ParameterDirection.Input);
                 spParams.Add("@PackageId", DbType.Int32, objPackage.PackageId, ParameterDirection.Input);
                 spParams.Add("@UserId", DbType.Int32, objPackage.UserId, ParameterDirection.Input);

@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objComm = new CommandExecutor((string)info["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = { "AppAccess" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@ClassId", DbType.Int32, objPeriodWiseSubject.ClassId, ParameterDirection.Input);
                 objParam.Add("@SectionId", DbType.Int32, objPeriodWiseSubject.SectionId, ParameterDirection.Input);
                 objParam.Add("@PeriodId", DbType.Int32, objPeriodWiseSubject.PeriodId, ParameterDirection.Input);

@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 String[] arrtableName = { "QuestionMaster" };
                 //parameters at data access layer
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 // Zero is passed through unchanged. Whether it means insert or update is decided
                 // inside SP_AddUpdateQuestionBank.
                 par.Add("@QuestionBankId", DbType.Int32, objQuestionbank.QuestionBankId, ParameterDirection.Input);
@@ -140,7 +140,7 @@ namespace BusinessLayer.VALRIVEX.API
                 }
 
                 //parameters at data access layer
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 // Structured is a SQL Server table-valued type, so this goes through AddSQL rather
                 // than Add with DbType.
                 par.AddSQL("@lstExcel", SqlDbType.Structured,dt, System.Data.ParameterDirection.Input);               
@@ -187,7 +187,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
 
                 String[] arrtableName = { "QuestionMaster" };
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 par.Add("@Action", DbType.String, objQuestionbank.Action, ParameterDirection.Input);
                 par.Add("@QuestionBankId", DbType.Int32, objQuestionbank.QuestionBankId, ParameterDirection.Input);
                 par.Add("@ClassId", DbType.Int32, objQuestionbank.ClassId, ParameterDirection.Input);
@@ -265,7 +265,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 String[] arrtableName = { "QuestionMaster" };
                 //parameters at data access layer
-                SpParameters par = new SpParameters(RdbmsType.DB2);
+                SpParameters par = new SpParameters(RdbmsType.SqlServer);
                 par.Add("@QuestionBankIdList", DbType.String, (objQuestionbank.QuestionBankIdList), ParameterDirection.Input);
                 par.Add("@ModuleId", DbType.String, (objQuestionbank.ModuleId), ParameterDirection.Input);                
                 par.Add("@InsertedUserID", DbType.String, objQuestionbank.InsertedUserID, ParameterDirection.Input);

@@ -40,7 +40,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "QuestionPaperYearMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The caller's Action value picks what the procedure does, so the same call serves
                 // listing and other actions.
@@ -94,7 +94,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "SubjectMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // InputOutput: 0 or an existing id goes in, and the saved header id comes back out
                 // so the documents can point at it.
                 parameters.Add("@QuestionPaperHeaderId", DbType.Int32, objQuestionPaper.QuestionPaperId, ParameterDirection.InputOutput);
@@ -180,7 +180,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "SubjectMaster" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // InputOutput so a new document's id comes back; the list built from it below is
                 // never returned.
                 parameters.Add("@QuestionPaperDocumentId", DbType.Int32, objQuestionPaperDocument.DocumentId, ParameterDirection.InputOutput);
@@ -223,7 +223,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "QuestionPaperYearMaster", "DocumentList" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, objQuestionPaper.Action, ParameterDirection.Input);
                 parameters.Add("@QuestionPaperId", DbType.Int32, objQuestionPaper.QuestionPaperId, ParameterDirection.Input);

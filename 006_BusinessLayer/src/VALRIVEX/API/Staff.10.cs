@@ -22,7 +22,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] paramValue = { "Count Complaint", "Staff Master" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objSpParameters.Add("@ComplaintStatus", DbType.String, objStaff.ComplaintStatus, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
@@ -154,7 +154,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] paramValue = { "PresentMaster" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 // Action values are matched case-sensitively: "new", "update", "Getall",
                 // "Deactive", "ByDefault" and "Getdefault". Each branch supplies all nine inputs,
@@ -295,7 +295,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] paramValue = { "StaffAttendance", "AttendanceRecord" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // The dates here are passed through exactly as received. The QR-code and face-scan
                 // methods, by contrast, reformat them from dd-MM-yyyy first.
@@ -420,7 +420,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] paramValue = { "StaffAttendance" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // The date is converted from dd-MM-yyyy to yyyy-MM-dd, so "05-03-2024" becomes
                 // "2024-03-05". A null or empty date is sent as "". Any other format makes
@@ -504,7 +504,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] paramValue = { "Staff Attendance" };
 
-                SpParameters objSpParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // The date rules are the same as in the QR-code method: dd-MM-yyyy in, yyyy-MM-dd
                 // out, and null or empty sent as "".

@@ -24,7 +24,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)objSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "PresentMaster" };
-                SpParameters parms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
                 parms.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
 
                 // ToLower here means "New" and "NEW" both take this branch. The attendance save
@@ -298,7 +298,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)objSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "Staff Master" };
-                SpParameters parms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
 
                 parms.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 // This check is case-sensitive, unlike the profile method. For any Action other
@@ -404,7 +404,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)objSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StaffMaster" };
-                SpParameters parms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
 
                 parms.Add("@MessId", DbType.Int32, objStaff.MessId, ParameterDirection.Input);
                 parms.Add("@MessSlotId", DbType.Int32, objStaff.MessSlotId, ParameterDirection.Input);
@@ -479,7 +479,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)objSetting["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StaffMaster" };
-                SpParameters parms = new SpParameters(RdbmsType.SQLServer);
+                SpParameters parms = new SpParameters(RdbmsType.SqlServer);
 
                 parms.Add("@MessId", DbType.Int32, objStaff.MessId, ParameterDirection.Input);
                 parms.Add("@MessSlotId", DbType.Int32, objStaff.MessSlotId, ParameterDirection.Input);

@@ -33,7 +33,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objTrans = new CommandExecutor(Setting["ConnectionString"].ToString(), true);
                 DataSet dsStaff = new DataSet();
                 string[] _TableNames = new string[1] { "StaffMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 // A null MessId or MessSlotId is sent as DBNull rather than left out, so the
                 // parameter always exists and the procedure decides what a missing filter means.
@@ -133,7 +133,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Three table names are registered, but only the first table, StaffMaster, is
                 // mapped below.
                 string[] _TableNames = new string[3] { "StaffMaster", "Branch", "UserType" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 parameter.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 // The IsActive1 value is sent as a string, not a boolean, so its exact text has to
@@ -189,7 +189,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objTrans = new CommandExecutor(Setting["ConnectionString"].ToString(), true);
                 DataSet dsPresent = new DataSet();
                 string[] _TableNames = new string[1] { "PresentMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 // BranchId is sent without a null check here, unlike the other methods, so
                 // whatever the property holds is passed straight through.
                 parameter.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -236,7 +236,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // The single result table is registered under the name "UserType", but it is read
                 // by index, so the name has no effect on the mapping.
                 string[] _TableNames = new string[1] { "UserType" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 parameter.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 parameter.Add("@IsActive", DbType.String, objStaff.IsActive1, ParameterDirection.Input);
@@ -285,7 +285,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objTrans = new CommandExecutor(Setting["ConnectionString"].ToString(), true);
                 DataSet dsStaff = new DataSet();
                 string[] _TableNames = new string[1] { "StaffMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 // All four filters are sent as they are, with no DBNull mapping, so unset ids
                 // reach the procedure as whatever defaults the Staff object holds.
                 parameter.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -343,7 +343,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objTrans = new CommandExecutor(Setting["ConnectionString"].ToString(), true);
                 DataSet dsStaff = new DataSet();
                 string[] _TableNames = new string[1] { "StaffMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 // ClassTeacherAssignId is sent as a string parameter even though the list method
                 // reads it as an Int32 column.
                 parameter.Add("@ClassTeacherAssignId", DbType.String, objStaff.ClassTeacherAssignId, ParameterDirection.Input);
@@ -375,7 +375,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objTrans = new CommandExecutor(Setting["ConnectionString"].ToString(), true);
                 DataSet dsStaff = new DataSet();
                 string[] _TableNames = new string[1] { "StaffMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@SchoolId", DbType.Int32, objStaff.SchoolId == null ? (object)DBNull.Value : objStaff.SchoolId, ParameterDirection.Input);
                 parameter.Add("@BranchId", DbType.Int32, objStaff.BranchId == null ? (object)DBNull.Value : objStaff.BranchId, ParameterDirection.Input);
                 // An empty or null Date sends DBNull, leaving the date choice to the procedure. A

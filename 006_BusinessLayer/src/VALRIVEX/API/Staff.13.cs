@@ -65,7 +65,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 var tableNamesList = new string[] { "Staff Master" };
-                var objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                var objSpParameter = new SpParameters(RdbmsType.SqlServer);
                 objSpParameter.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
                 {
@@ -210,7 +210,7 @@ namespace BusinessLayer.VALRIVEX.API
                     }
                 }
 
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameter.AddSQL("@BranchList", SqlDbType.Structured, dtBranchMaster, ParameterDirection.Input);
                 objSpParameter.AddSQL("@AppAccessList", SqlDbType.Structured, dtLoginTypeList, ParameterDirection.Input);
@@ -348,7 +348,7 @@ namespace BusinessLayer.VALRIVEX.API
                                                      objSubjectClassSection.SectionIdList);
                 }
 
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameter.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objSpParameter.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -402,7 +402,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var tableNamesList = new string[] { "StaffCLassSubjectList", "StaffCLassSectionList" };
 
 
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameter.Add("@StaffId", DbType.Int32,objStaff.StaffId, ParameterDirection.Input);
                 objSpParameter.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -463,7 +463,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var tableNamesList = new string[] { "StaffCLassSectionSubjectDetailList" };
 
 
-                SpParameters objSpParameter = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParameter = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameter.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 objSpParameter.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);

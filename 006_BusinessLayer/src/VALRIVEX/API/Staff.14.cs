@@ -28,7 +28,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "StaffMaster", "Branch", "UserType" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 param.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
@@ -215,7 +215,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "StaffMaster", "Branch", "UserType" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 param.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
@@ -396,7 +396,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dt.Rows.Add(_objBranch.BranchId, _objBranch.StaffId);
                 }
-                param = new SpParameters(RdbmsType.MsSql);
+                param = new SpParameters(RdbmsType.SqlServer);
                 param.AddSQL("@BranchList", SqlDbType.Structured, dt, ParameterDirection.Input);
                 // @StaffId is passed InputOutput, but its output value is not read back here.
                 param.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.InputOutput);
@@ -444,7 +444,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "StaffList", "BranchList", "StaffBranchAssignmentList" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@Schoolid", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
                 param.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
@@ -515,7 +515,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dt.Rows.Add(_objsubject.StaffId, _objsubject.BranchId);
                 }
-                param = new SpParameters(RdbmsType.MsSql);
+                param = new SpParameters(RdbmsType.SqlServer);
                 param.AddSQL("@AssignStaffBranch", SqlDbType.Structured, dt, ParameterDirection.Input);
                 param.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 param.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
@@ -555,7 +555,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmex = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableName = new string[] { "StaffBranchAssignmentList" };
-                SpParameters param = new SpParameters(RdbmsType.MsSql);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
 
                 param.Add("@Schoolid", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
                 param.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);

@@ -30,7 +30,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsDS = new DataSet();
                 string[] aryTableNames = { "StaffBranchAssignmentList" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
 
@@ -85,7 +85,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsDS = new DataSet();
                 string[] aryTableNames = { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 spParam.Add("@isActive", DbType.Int32, objStaff.IsActive1, ParameterDirection.Input);
@@ -144,7 +144,7 @@ namespace BusinessLayer.VALRIVEX.API
             CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
             DataSet dsDS = new DataSet();
             string[] aryTableNames = { "StaffMaster" };
-            SpParameters spParam = new SpParameters(RdbmsType.MsSql);
+            SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
             spParam.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
             spParam.Add("@StudentId", DbType.Int32, StudentId, ParameterDirection.Input);
             spParam.Add("@StaffId", DbType.Int32, staffid, ParameterDirection.Input);

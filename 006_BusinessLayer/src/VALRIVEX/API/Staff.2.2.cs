@@ -26,7 +26,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action.ToLower() == "delete_account")
                 {
@@ -72,7 +72,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -143,7 +143,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffClassSubjectAssignment" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
                 objParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
@@ -188,7 +188,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@CategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -254,7 +254,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster", "StaffPeriodDayList" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@StaffMasterId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -345,7 +345,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, "CLASS", ParameterDirection.Input);
                 objParams.Add("@CommonId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -413,7 +413,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, "SECTION", ParameterDirection.Input);
                 objParams.Add("@CommonId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -481,7 +481,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                 objParams.Add("@Action", DbType.String, "SUBJECT", ParameterDirection.Input);
                 objParams.Add("@CommonId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -563,7 +563,7 @@ namespace BusinessLayer.VALRIVEX.API
                         dtDayIdList.Rows.Add(objDay.DayCode,objDay.TeacherTimeTableId);
                     }
 
-                        SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                        SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
                     objParams.Add("@TeacherTimeTableId", DbType.Int32, objPeriod.TeacherTimeTableId, ParameterDirection.InputOutput);
                     objParams.AddSQL("@TeacherDayIdList", SqlDbType.Structured, dtDayIdList, ParameterDirection.Input);
                     objParams.Add("@PeriodId", DbType.Int32, objPeriod.PeriodId, ParameterDirection.Input);
@@ -637,7 +637,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 objParams.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -702,7 +702,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -774,7 +774,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] strDbSchemaTableUsedInStoreProcedure = { "StaffMaster" };
 
-                SpParameters objParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParams = new SpParameters(RdbmsType.SqlServer);
 
                 objParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -69,7 +69,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdEx = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] SPTables = { "Staff Master" };
-                SpParameters SP_List = new SpParameters(RdbmsType.MsSql);
+                SpParameters SP_List = new SpParameters(RdbmsType.SqlServer);
 
                 SP_List.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -236,7 +236,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdEx = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] SPTables = { "Staff Master" };
-                SpParameters SP_List = new SpParameters(RdbmsType.MsSql);
+                SpParameters SP_List = new SpParameters(RdbmsType.SqlServer);
 
                 SP_List.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -376,7 +376,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdEx = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] SPTables = { "Staff Master" };
-                SpParameters SP_List = new SpParameters(RdbmsType.MsSql);
+                SpParameters SP_List = new SpParameters(RdbmsType.SqlServer);
 
                 SP_List.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -488,7 +488,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdEx = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] SPTables = { "StaffMaster" };
-                SpParameters SP_List = new SpParameters(RdbmsType.MsSql);
+                SpParameters SP_List = new SpParameters(RdbmsType.SqlServer);
                 SP_List.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 if (objStaff.FromDate == "" && objStaff.ToDate == "")
                 {

@@ -35,7 +35,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // procedure returns them matters.
                 string[] objArrTables = { "Count Complaint", "Staff Master" };
 
-                SpParameters objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParams = new SpParameters(RdbmsType.SqlServer);
 
                 objSPParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objSPParams.Add("@ComplaintStatus", DbType.String, objStaff.ComplaintStatus, ParameterDirection.Input);
@@ -178,7 +178,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTables = { "PresentMaster" };
 
-                SpParameters objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParams = new SpParameters(RdbmsType.SqlServer);
                 objSPParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
 
                 // Action is matched exactly and case-sensitively against "new", "update",
@@ -328,7 +328,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTables = { "StaffAttendance", "AttendanceRecord" };
 
-                SpParameters objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParams = new SpParameters(RdbmsType.SqlServer);
                 objSPParams.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // FromDate and ToDate are passed exactly as given, with no reformatting. The
                 // QR-code and face-scan methods below do convert their dates, so callers must send
@@ -458,7 +458,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTables = { "StaffAttendance" };
 
-                SpParameters objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParams = new SpParameters(RdbmsType.SqlServer);
                 objSPParams.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // FromDate must arrive as dd-MM-yyyy and is reordered to yyyy-MM-dd text before it
                 // reaches the procedure. ParseExact accepts only that exact shape. Slashes, a
@@ -546,7 +546,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTables = { "Staff Attendance" };
 
-                SpParameters objSPParams = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSPParams = new SpParameters(RdbmsType.SqlServer);
                 objSPParams.Add("@BranchId", DbType.String, objStaff.BranchId, ParameterDirection.Input);
                 // This uses the same dd-MM-yyyy to yyyy-MM-dd conversion as the QR-code method,
                 // with the same failure on any other shape.

@@ -107,7 +107,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecFill = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 String[] strTableName = { "Staff Master" };
-                SpParameters obSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters obSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 obSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -321,7 +321,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecFill = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 String[] strTableName = { "Staff Master" };
-                SpParameters obSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters obSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 obSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -490,7 +490,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecFill = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 String[] strTableName = { "Staff Master" };
-                SpParameters obSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters obSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 obSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -606,7 +606,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecFill = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 String[] strTableName = { "StaffMaster" };
-                SpParameters obSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters obSpParameters = new SpParameters(RdbmsType.SqlServer);
                 obSpParameters.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 // When both dates are empty, the procedure gets NULL, presumably to cover every
                 // date. If only one is empty, both are passed through as given, including the

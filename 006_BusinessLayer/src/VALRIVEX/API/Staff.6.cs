@@ -21,7 +21,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "StaffMaster" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@BranchId", System.Data.DbType.Int32, objStaff.BranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@isActive", System.Data.DbType.Int32, objStaff.IsActive1, System.Data.ParameterDirection.Input);
@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
             DataSet objDataSet = new DataSet();
             String[] SourceTables = { "StaffMaster" };
             SpParameters objSpParameters;
-            objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+            objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
             objSpParameters.Add("@BranchId", System.Data.DbType.Int32, BranchId, System.Data.ParameterDirection.Input);
             objSpParameters.Add("@StudentId", System.Data.DbType.Int32, StudentId, System.Data.ParameterDirection.Input);
@@ -280,7 +280,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "Staff Master" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", System.Data.DbType.String, objStaff.Action, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@InOut", System.Data.DbType.String, objStaff.InOut, System.Data.ParameterDirection.Input);
                 if (objStaff.Action == "save")
@@ -410,7 +410,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "StaffMaster" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 DateTime _FromDate = DateTime.ParseExact(objStaff.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
                 objSpParameters.Add("@InOut", System.Data.DbType.String, objStaff.InOut, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@FromDate", System.Data.DbType.String, _FromDate.ToString("yyyy-MM-dd"), System.Data.ParameterDirection.Input);
@@ -484,7 +484,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "StaffBranchAssignmentList" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", System.Data.DbType.Int32, objStaff.StaffId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@FromBranchId ", System.Data.DbType.Int32, objStaff.FromBranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ToBranchId ", System.Data.DbType.Int32, objStaff.ToBranchId, System.Data.ParameterDirection.Input);
@@ -524,7 +524,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "Migrate Staff List" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", System.Data.DbType.Int32, objStaff.StaffId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@FromBranchId ", System.Data.DbType.Int32, objStaff.FromBranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ToBranchId ", System.Data.DbType.Int32, objStaff.ToBranchId, System.Data.ParameterDirection.Input);
@@ -567,7 +567,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 String[] SourceTables = { "Migrate Staff List" };
                 SpParameters objSpParameters;
-                objSpParameters = new SpParameters(RdbmsType.MsSql2008);
+                objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", System.Data.DbType.Int32, objStaff.StaffId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@FromBranchId ", System.Data.DbType.Int32, objStaff.FromBranchId, System.Data.ParameterDirection.Input);
                 objSpParameters.Add("@ToBranchId ", System.Data.DbType.Int32, objStaff.ToBranchId, System.Data.ParameterDirection.Input);

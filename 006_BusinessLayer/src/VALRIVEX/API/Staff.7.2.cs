@@ -38,7 +38,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
                 spp.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
 
@@ -125,7 +125,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
                 spp.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spp.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -191,7 +191,7 @@ namespace BusinessLayer.VALRIVEX.API
              "StaffSectionAssignList"
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
 
                 // The untyped columns must stay in this order, staff, class, section, because the
@@ -268,7 +268,7 @@ namespace BusinessLayer.VALRIVEX.API
                    
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
           
 
                 spp.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
@@ -372,7 +372,7 @@ namespace BusinessLayer.VALRIVEX.API
                    
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
 
                 spp.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
@@ -438,7 +438,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
                 spp.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 // Only the lowercased values "save", "update" and "get" add procedure parameters,
@@ -671,7 +671,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 };
                 //--------------------Method parameters-------------------------------
-                SpParameters spp = new SpParameters(RdbmsType.SqlDatacon);
+                SpParameters spp = new SpParameters(RdbmsType.SqlServer);
 
 
                 spp.Add("@StaffType", DbType.String, objStaff.StaffType, ParameterDirection.Input);

@@ -31,7 +31,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExcCFMS = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tablenames = { " Staff List" };
-                SpParameters objSp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSp = new SpParameters(RdbmsType.SqlServer);
 
                 objSp.Add("@Session", DbType.String, objStaff.Session, System.Data.ParameterDirection.Input);
                 objSp.Add("@SchoolId ", DbType.Int32, objStaff.SchoolId, System.Data.ParameterDirection.Input);
@@ -88,7 +88,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExcCFMS = new CommandExecutor((String)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds1 = new DataSet();
                 string[] tablenames = { "Get Branch" };
-                SpParameters objSp = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objSp = new SpParameters(RdbmsType.SqlServer);
 
                 objSp.Add("@OldBranchId", DbType.Int32, UpdateBranchPriority.OldBranchId, System.Data.ParameterDirection.Input);
                 objSp.Add("@NewBranchId", DbType.Int32, UpdateBranchPriority.NewBranchId, System.Data.ParameterDirection.Input);

@@ -35,7 +35,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // so changing the order or count of result sets in the procedure breaks the joins
                 // below.
                 string[] tables = new[] { "StaffMaster", "Branch", "UserType" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 spParam.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParam.Add("@IsActive", DbType.String, objStaff.IsActive1, ParameterDirection.Input);
@@ -208,7 +208,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage;
                 string Rcode;
                 string[] tables = new[] { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 // Unlike the staff list method, these ids are sent without any DBNull
                 // substitution.
@@ -263,7 +263,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage;
                 string Rcode;
                 string[] tables = new[] { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@AppAccessId", DbType.Int32, objStaff.AppAccessID, ParameterDirection.Input);
                 spParam.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -338,7 +338,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage;
                 string Rcode;
                 string[] tables = new[] { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@AppAccessId", DbType.Int32, objStaff.AppAccessID, ParameterDirection.Input);
                 spParam.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -413,7 +413,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string Rmessage;
                 string Rcode;
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@ImagePath", DbType.String, objStaff.ImagePath, ParameterDirection.Input);
                 spParam.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -452,7 +452,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage;
                 string Rcode;
                 string[] tables = new[] { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 spParam.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -524,7 +524,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage;
                 string Rcode;
                 string[] tables = new[] { "StaffMaster" };
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
 
                 spParam.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 spParam.Add("@ClassId", DbType.Int32, objStaff.ClassId, ParameterDirection.Input);
@@ -586,7 +586,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string Rmessage;
                 string Rcode;
-                SpParameters spParam = new SpParameters(RdbmsType.Oracle);
+                SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@Address", DbType.String, objStaff.Address, ParameterDirection.Input);
                 spParam.Add("@MobileNo", DbType.String, objStaff.MobileNo, ParameterDirection.Input);
                 spParam.Add("@BloodGroup", DbType.String, objStaff.BloodGroup, ParameterDirection.Input);

@@ -31,7 +31,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // These names are given, in order, to the result sets the procedure returns. Only
                 // the first result set is read below.
                 string[] strDSNames = { "StaffMaster"};
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 objSpParams.Add("@DesignationId", DbType.Int32, objStaff.DesignationId, ParameterDirection.Input);
                 objSpParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
@@ -102,7 +102,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] strDSNames = { "StaffMaster" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objSpParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -160,7 +160,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] strDSNames = { "StaffMaster" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 // Both dates are sent as DBNull only when both are exactly empty strings. For
                 // example, FromDate "" with ToDate set sends both as given, with FromDate as an
@@ -236,7 +236,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds = new System.Data.DataSet();
                 string[] strDSNames = { "StaffMaster" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 // FromDate doubles as the single attendance date here. ToDate is not sent.
                 objSpParams.Add("@AttendanceDate", DbType.String, objStaff.FromDate, ParameterDirection.Input);
@@ -302,7 +302,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // absent, leave. The loops below read tables 0, 1 and 2 by position, not by these
                 // names.
                 string[] strDSNames = { "PresentMaster", "AbsentMaster", "LeaveMaster" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 
                 // This is the same date rule as the count report: both dates go as DBNull only
@@ -410,7 +410,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds1 = new System.Data.DataSet();
                 string[] strDSNames = { "Staff Master" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 // StaffId is sent with DbType.String even though it is numeric on the BO side.
                 objSpParams.Add("@StaffId", DbType.String, objStaff.StaffId, ParameterDirection.Input);
@@ -511,7 +511,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 System.Data.DataSet ds1 = new System.Data.DataSet();
                 string[] strDSNames = { "Staff Master" };
-                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.MsSql);
+                dal.SpParameters objSpParams = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objSpParams.Add("@ComplaintStatus", DbType.String, objStaff.ComplaintStatus, ParameterDirection.Input);
                 // BranchId is sent as a string here, unlike the other methods, which send it as

@@ -28,7 +28,7 @@ namespace BusinessLayer.VALRIVEX.API
                     BranchList.Rows.Add(dr.BranchId);
                 }
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.AddSQL("@BranchList", SqlDbType.Structured, BranchList, ParameterDirection.Input);
                 cmdParams.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 cmdParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -70,7 +70,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "AppAccess" };
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@AppaccessId", DbType.Int32, objStaff.AppAccessID, ParameterDirection.InputOutput);
                 cmdParams.Add("@Password", DbType.Int32, objStaff.Password, ParameterDirection.Input);
                 cmdParams.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
@@ -109,7 +109,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "StaffMaster" };
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@SchoolId", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
                 cmdParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 cmdParams.Add("@Category", DbType.Int32, objStaff.Category, ParameterDirection.Input);
@@ -177,7 +177,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "StaffMaster" };
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 DateTime FromDate = DateTime.ParseExact(objStaff.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
                 cmdParams.Add("@FromDate", DbType.String, FromDate.ToString("yyyy-MM-dd"), ParameterDirection.Input);
                 cmdParams.Add("@SchoolId", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
@@ -246,7 +246,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "StaffMaster" };
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 if (objStaff.FromDate == "" && objStaff.ToDate == "")
                 {
@@ -304,7 +304,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "StaffMaster" };
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 cmdParams.Add("@AttendanceDate", DbType.String, objStaff.FromDate, ParameterDirection.Input);
                 cmdParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
@@ -375,7 +375,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] DBTables = new string[] { "StaffMaster" };
 
-                SpParameters cmdParams = new SpParameters(RdbmsType.MSSQL);
+                SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 if (objStaff.FromDate == "" || objStaff.ToDate == "")
                 {

@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor(strConnectionString, useSp);
 
                 string[] tableNames = { "StaffSectionAssignList" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 DataTable dt = new DataTable();
 
@@ -102,7 +102,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet DS = new DataSet();
                 string[] tableNames = { "StaffMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -165,7 +165,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet DS = new DataSet();
                 string[] tableNames = { "StaffMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -214,7 +214,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet DS = new DataSet();
                 string[] tableNames = { "StaffMaster", "Branch", "UserType" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 objSpParameters.Add("@IsActive", DbType.String, objStaff.IsActive1, ParameterDirection.Input);
@@ -388,7 +388,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet DS = new DataSet();
                 string[] tableNames = { "StaffMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@StaffType", DbType.String, objStaff.StaffType, ParameterDirection.Input);
                 objSpParameters.Add("@categoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);

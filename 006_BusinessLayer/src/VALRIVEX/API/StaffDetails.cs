@@ -39,7 +39,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Query1" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@BranchId", DbType.Int32, objStaffDetailsBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@SchoolCode", DbType.String, objStaffDetailsBO.SchoolCode, ParameterDirection.Input);
@@ -108,7 +108,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Query2" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@BranchId", DbType.Int32, objStaffDetailsBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@SchoolCode", DbType.String, objStaffDetailsBO.SchoolCode, ParameterDirection.Input);
@@ -177,7 +177,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Query2" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@BranchId", DbType.Int32, objStaffDetailsBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@SchoolCode", DbType.String, objStaffDetailsBO.SchoolCode, ParameterDirection.Input);

@@ -48,7 +48,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStudent = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStudent = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStudent = new SpParameters(RdbmsType.SqlServer);
                 spStudent.Add("@CreatedBy", DbType.Int32, objStaffSharingBO.CreatedBy, ParameterDirection.Input);
                 spStudent.Add("@BranchId", DbType.Int32, objStaffSharingBO.BranchId, ParameterDirection.Input);
                 spStudent.Add("@StaffId", DbType.Int32, objStaffSharingBO.StaffId, ParameterDirection.Input);
@@ -98,7 +98,7 @@ namespace BusinessLayer.VALRIVEX.API
                 SaveStaffSharingNotification(objStaffSharingBO.BranchId, "staffsharinglist", objStaffSharingBO.FileDescription, objStaffSharingBO.FileTitle, objStaffSharingBO.CreatedBy, objStaffSharingBO.StaffList);
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStudent = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStudent = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStudent = new SpParameters(RdbmsType.SqlServer);
                 spStudent.Add("@CreatedBy", DbType.Int32, objStaffSharingBO.CreatedBy, ParameterDirection.Input);
                 spStudent.Add("@BranchId", DbType.Int32, objStaffSharingBO.BranchId, ParameterDirection.Input);
                 spStudent.Add("@StaffId", DbType.Int32, objStaffSharingBO.StaffId, ParameterDirection.Input);
@@ -150,7 +150,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
             CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-            SpParameters spNewStudent = new SpParameters(RdbmsType.SQLServer);
+            SpParameters spNewStudent = new SpParameters(RdbmsType.SqlServer);
             spNewStudent.Add("@PageUrl", DbType.String, pageurl, ParameterDirection.Input);
             spNewStudent.Add("@BranchId", DbType.Int32, branchId, ParameterDirection.Input);
             spNewStudent.AddSQL("@ResponseList", SqlDbType.Structured, tblMembers, ParameterDirection.Input);
@@ -175,7 +175,7 @@ namespace BusinessLayer.VALRIVEX.API
             DataSet dtSet = new DataSet();
             string[] arrTableName = { "Staff Master" };
 
-            SpParameters spNewStudent = new SpParameters(RdbmsType.SQLServer);
+            SpParameters spNewStudent = new SpParameters(RdbmsType.SqlServer);
             spNewStudent.Add("@Action", DbType.String, action, ParameterDirection.Input);
             spNewStudent.Add("@BranchId", DbType.Int32, branchId, ParameterDirection.Input);
             spNewStudent.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -232,7 +232,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseStaffSharingBO.RecordCount = TotalSMSSent;
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStudent = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStudent = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStudent = new SpParameters(RdbmsType.SqlServer);
                 spStudent.Add("@CreatedBy", DbType.Int32, objStaffSharingBO.CreatedBy, ParameterDirection.Input);
                 spStudent.Add("@BranchId", DbType.Int32, objStaffSharingBO.BranchId, ParameterDirection.Input);
                 spStudent.Add("@StaffId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
@@ -292,7 +292,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var Result = new DataSet();
                 string[] tblNames = { "SentList", "RecievedList" };
                 CommandExecutor cmdTemplates = new CommandExecutor(connectionstring, true);
-                SpParameters spTemplates = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spTemplates = new SpParameters(RdbmsType.SqlServer);
 
                 spTemplates.Add("@StaffId", DbType.Int32, objStaffSharingBO.StaffId, ParameterDirection.Input);
                 spTemplates.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -379,7 +379,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdstaff = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spstaff = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spstaff = new SpParameters(RdbmsType.SqlServer);
                 spstaff.Add("@Id", DbType.Int32, objStaffSharingBO.Id, ParameterDirection.Input);
                 spstaff.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spstaff.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -411,7 +411,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var Result = new DataSet();
                 string[] tblNames = { "FileList" };
                 CommandExecutor cmdTemplates = new CommandExecutor(connectionstring, true);
-                SpParameters spTemplates = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spTemplates = new SpParameters(RdbmsType.SqlServer);
                 spTemplates.Add("@Id", DbType.Int32, objStaffSharingBO.Id, ParameterDirection.Input);
                 spTemplates.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spTemplates.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -479,7 +479,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var Result = new DataSet();
                 string[] tblNames = { "StaffList" };
                 CommandExecutor cmdTemplates = new CommandExecutor(connectionstring, true);
-                SpParameters spTemplates = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spTemplates = new SpParameters(RdbmsType.SqlServer);
                 spTemplates.Add("@Id", DbType.Int32, objStaffSharingBO.Id, ParameterDirection.Input);
                 spTemplates.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spTemplates.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -558,7 +558,7 @@ namespace BusinessLayer.VALRIVEX.API
                 }
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStaff = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStaff = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStaff = new SpParameters(RdbmsType.SqlServer);
                 spStaff.AddSQL("@tpStaffsharingIsReadrecord", SqlDbType.Structured, StaffIslist, ParameterDirection.Input);
                 spStaff.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spStaff.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -591,7 +591,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStudent = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStudent = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStudent = new SpParameters(RdbmsType.SqlServer);
                 spStudent.Add("@Staffsharingid", DbType.Int32, objStaffSharingBO.Id, ParameterDirection.Input);
                 spStudent.AddSQL("@StaffList", SqlDbType.Structured, StaffList, ParameterDirection.Input);
                 spStudent.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -627,7 +627,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 Hashtable htconstant = new Hashtable();
                 CommandExecutor cmdStudent = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters spStudent = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spStudent = new SpParameters(RdbmsType.SqlServer);
                 spStudent.Add("@Staffsharingid", DbType.Int32, objStaffSharingBO.Id, ParameterDirection.Input);
                 spStudent.AddSQL("@StaffList", SqlDbType.Structured, StaffList, ParameterDirection.Input);
                 spStudent.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

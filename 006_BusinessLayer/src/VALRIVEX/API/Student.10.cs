@@ -28,7 +28,7 @@ namespace BusinessLayer.VALRIVEX.API
                 
                 // Parameter names must match the stored procedure's parameter names exactly,
                 // because each value is bound by name.
-                SpParameters parameters = new SpParameters(RdbmsType.MSSQL); 
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer); 
                 parameters.Add("@OnlineWebId",       DbType.Int32,  objStudent.OnlineWebId,    ParameterDirection.Input);
                 parameters.Add("@StudentId",       DbType.Int32,  objStudent.StudentId,    ParameterDirection.Input);
                 parameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -251,7 +251,7 @@ namespace BusinessLayer.VALRIVEX.API
                      index = index + 1;
                 }
 
-                SpParameters parameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // An empty list still sends a table with zero rows, so the procedure is called
                 // even when there is nothing to assign.
                 parameters.AddSQL("@lstStudentSubjectList", SqlDbType.Structured, table, ParameterDirection.Input);
@@ -361,7 +361,7 @@ namespace BusinessLayer.VALRIVEX.API
                         dr.GrossSalary_A, dr.ProvidentFund_A, dr.ESI_A, dr.Adv_A, dr.IncomeTax_A,dr.TotalDeduction_A,dr.NetSalary_A);
                 }
 
-                SpParameters parameters = new SpParameters(RdbmsType.MSSQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.AddSQL("@SalaryDetails", SqlDbType.Structured, table, ParameterDirection.Input);
                  parameters.Add("@BranchId",   DbType.Int32, objStudent.BranchId,    ParameterDirection.Input);
                 // BranchId, MonthId and YearId identify which sheet the rows belong to. Together

@@ -34,7 +34,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = new string[] { "Question" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.String, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@MonthId", DbType.String, objStudent.MonthId, ParameterDirection.Input);
                 sp.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -174,7 +174,7 @@ namespace BusinessLayer.VALRIVEX.API
            
                 // Declared but never passed on, because ExecuteDBQuery takes no table names.
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@StudentId", DbType.String, objStudent.StudentId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -224,7 +224,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 // ClassId is sent as a string here but as Int32 in the other reports, so the
                 // procedure receives whatever text the object holds.
                 sp.Add("@ClassId", DbType.String, objStudent.ClassId, ParameterDirection.Input);
@@ -290,7 +290,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -346,7 +346,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -410,7 +410,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 sp.Add("@FromAge", DbType.Int32, objStudent.FromAge, ParameterDirection.Input);
@@ -468,7 +468,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);                
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -525,7 +525,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);            
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -586,7 +586,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(htblSetting["ConnectionString"].ToString(), true);
                 DataSet dsResult = new DataSet();
                 string[] sa_Tables = { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -650,7 +650,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // the gender counts. Changing the procedure's result order breaks both loops
                 // below.
                 string[] sa_Tables = { "StudentMaster", "SubjectList" };
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);

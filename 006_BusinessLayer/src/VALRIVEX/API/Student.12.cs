@@ -27,7 +27,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] ar = { "StudentMaster" };
 
                 SpParameters @params
-                  = new SpParameters(RdbmsType.MsSql);
+                  = new SpParameters(RdbmsType.SqlServer);
                 @params.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 @params.Add("@StudentIdList", DbType.String, objStudent.StudentIdList, ParameterDirection.Input);
                 @params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -94,7 +94,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] ar = { "StudentMaster" };
 
                 SpParameters @params
-                  = new SpParameters(RdbmsType.MsSql);
+                  = new SpParameters(RdbmsType.SqlServer);
                 @params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 @params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 @params.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -232,7 +232,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] ar = { "StudentMaster" };
 
                 SpParameters @params
-                  = new SpParameters(RdbmsType.MsSql);
+                  = new SpParameters(RdbmsType.SqlServer);
                 @params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 @params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 @params.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -338,7 +338,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] ar = { "StudentMaster" };
 
                 SpParameters @params
-                  = new SpParameters(RdbmsType.MsSql);
+                  = new SpParameters(RdbmsType.SqlServer);
                 @params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 @params.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                 @params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -408,7 +408,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsEmployee = new DataSet();
                 string[] ar = { "StudentMaster" };
 
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@StudentName", DbType.String, objStudent.StudentName, ParameterDirection.Input);
                 sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -451,7 +451,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] ar = { "StudentMaster" };
 
                 SpParameters @params
-                  = new SpParameters(RdbmsType.MsSql);
+                  = new SpParameters(RdbmsType.SqlServer);
                 @params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 @params.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                 @params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -572,7 +572,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dtSalaryDetail.Rows.Add(item.StaffId, item.NameOfEmpDesignation, item.StaffType, item.LWOP, item.EmpId, item.Rate, item.Period, item.BasicConsolePay, item.GradePay, item.DA, item.HRA, item.MedicalAll, item.GrossSalary, item.ProvidentFund, item.ESI, item.ContToCoronaFund,item.IncomeTax,item.TDeduction,item.NetSalary, item.OtherAllowance, item.Adv);
                 }
-                SpParameters sp = new SpParameters(RdbmsType.MsSql);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.AddSQL("@SalaryDetails", System.Data.SqlDbType.Structured, dtSalaryDetail, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);

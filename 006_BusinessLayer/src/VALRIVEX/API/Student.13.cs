@@ -21,7 +21,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(strConnectionString, true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = new string[1] { "StudentMaster" };
-                SpParameters inputSpParams = new SpParameters((RdbmsType.SQLServer));
+                SpParameters inputSpParams = new SpParameters((RdbmsType.SqlServer));
                 inputSpParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 inputSpParams.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 inputSpParams.Add("@AdmissionStatus", DbType.String, objStudent.AdmissionStatus, ParameterDirection.Input);
@@ -205,7 +205,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(strConnectionString, true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = new string[1] { "StudentMaster" };
-                SpParameters inputSpParams = new SpParameters((RdbmsType.SQLServer));
+                SpParameters inputSpParams = new SpParameters((RdbmsType.SqlServer));
 
 				inputSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
 				inputSpParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -269,7 +269,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(strConnectionString, true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = new string[1] { "StudentMaster" };
-                SpParameters inputSpParams = new SpParameters((RdbmsType.SQLServer));
+                SpParameters inputSpParams = new SpParameters((RdbmsType.SqlServer));
                 inputSpParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 inputSpParams.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                 inputSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -318,7 +318,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(strConnectionString, true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = new string[1] { "StudentMaster" };
-                SpParameters inputSpParams = new SpParameters((RdbmsType.SQLServer));
+                SpParameters inputSpParams = new SpParameters((RdbmsType.SqlServer));
                 inputSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 inputSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 inputSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -362,7 +362,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor(strConnectionString, true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = new string[1] { "StudentMaster" };
-                SpParameters inputSpParams = new SpParameters((RdbmsType.SQLServer));
+                SpParameters inputSpParams = new SpParameters((RdbmsType.SqlServer));
                 inputSpParams.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 inputSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
 

@@ -34,7 +34,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] counts = { "StudentMaster", "AdmissionList" };
 
 
-                SpParameters objSpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParam = new SpParameters(RdbmsType.SqlServer);
                 objSpParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objSpParam.Add("@AdmissionNo", DbType.String, objStudent.AdmissionNo, ParameterDirection.Input);
                 objSpParam.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
@@ -196,7 +196,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objComm = new CommandExecutor(Convert.ToString(strConnectstring), true);
                 DataSet ds = new DataSet();
                 string[] counts = { "StudentMaster" };
-                SpParameters objSpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParam = new SpParameters(RdbmsType.SqlServer);
                 objSpParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objSpParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParam.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -296,7 +296,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objComm = new CommandExecutor(Convert.ToString(strConnectstring), true);
                 DataSet ds = new DataSet();
                 string[] counts = { "StudentMaster" };
-                SpParameters objSpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParam = new SpParameters(RdbmsType.SqlServer);
 
                  objSpParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -345,7 +345,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objComm = new CommandExecutor(Convert.ToString(strConnectstring), true);
                 DataSet ds = new DataSet();
                 string[] counts = { "StudentMaster" };
-                SpParameters objSpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParam = new SpParameters(RdbmsType.SqlServer);
 
                
                 objSpParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -420,7 +420,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objComm = new CommandExecutor(Convert.ToString(strConnectstring), true);
                 DataSet ds = new DataSet();
                 string[] counts = { "StudentMaster" };
-                SpParameters objSpParam = new SpParameters(RdbmsType.MSSQL);
+                SpParameters objSpParam = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);

@@ -29,7 +29,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor CommandExecutor = new dal.CommandExecutor(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 System.Data.DataSet ds = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @Action is sent in the caller's original casing. Only the branch choice below is
                 // lowered, so the procedure gets "Update" as typed, not "update".
                 spParameters.Add("@Action", System.Data.DbType.String, (object)objStudent.Action, ParameterDirection.Input);
@@ -169,7 +169,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor CommandExecutor = new dal.CommandExecutor(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 System.Data.DataSet ds = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SQLSERVER);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@Action", System.Data.DbType.String, (object)objStudent.Action, ParameterDirection.Input);
                 // The "search" test below starts a new if chain rather than continuing this one.
                 // After "get" matches, the later tests are still evaluated, but none of them match

@@ -30,7 +30,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsRecord = new DataSet();
                 string[] SetTable = { "StudentMaster"};
             
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 oSpParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 oSpParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 oSpParam.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -180,7 +180,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsRecord = new DataSet();
                 string[] SetTable = { "StudentMaster" };
 
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 // Action is sent as Int32 here, while the other methods send it as a string. The
                 // value must therefore convert to an integer for this procedure.
                 oSpParam.Add("@Action", DbType.Int32, objStudent.Action, ParameterDirection.Input);
@@ -229,7 +229,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsRecord = new DataSet();
                 string[] SetTable = { "StudentMaster" };
 
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 oSpParam.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 oSpParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 oSpParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -259,7 +259,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsRecord = new DataSet();
                 string[] SetTable = { "StudentMaster" };
 
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 oSpParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 oSpParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 oSpParam.Add("@Admission", DbType.String, objStudent.AdmissionNo, ParameterDirection.Input);
@@ -371,7 +371,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // result sets in the procedure would mismatch the columns read below.
                 string[] SetTable = { "StudentMaster", "SubjectList" };
 
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 oSpParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 oSpParam.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 oSpParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -476,7 +476,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsRecord = new DataSet();
                 string[] SetTable = { "StudentMaster", "SubjectList" };
 
-                SpParameters oSpParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParam = new SpParameters(RdbmsType.SqlServer);
                 oSpParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 // The value comes from AdmissionNumber, a separate property from the AdmissionNo
                 // used by GetStudentDetailsByAdmissionNo.

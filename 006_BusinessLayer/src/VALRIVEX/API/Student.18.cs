@@ -30,7 +30,7 @@ namespace BusinessLayer.VALRIVEX.API
                 devicetoken.Columns.Add("Request");
 
                 string[] tables = { "StudentMaster" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 foreach (var detail in objStudent.DeactivateStudent)
                 {
                     devicetoken.Rows.Add(detail.StudentId, detail.Remarks, detail.PendingStatus, detail.BranchId, detail.CreatedBy, detail.Request);
@@ -93,7 +93,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDS = new DataSet();
 
                 string[] tables = { "StudentMaster" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 objSPParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 if (objStudent.Action.ToLower() == "insert")
                 {
@@ -213,7 +213,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDS = new DataSet();
 
                 string[] tables = { "StudentMaster" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 objSPParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 if (objStudent.Action.ToLower() == "insert")
                 {
@@ -311,7 +311,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDS = new DataSet();
 
                 string[] tables = { "StudentMaster" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 objSPParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objSPParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSPParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -414,7 +414,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDS = new DataSet();
 
                 string[] tables = { "StudentMaster" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 objSPParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSPParameters.Add("@MessId", DbType.Int32, objStudent.MessId, ParameterDirection.Input);
                 objSPParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -458,7 +458,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDS = new DataSet();
 
                 string[] tables = { "StudentRequestList" };
-                SpParameters objSPParameters = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSPParameters = new SpParameters(RdbmsType.SqlServer);
                 objSPParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSPParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSPParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

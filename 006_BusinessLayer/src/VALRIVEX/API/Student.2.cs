@@ -21,7 +21,7 @@ namespace BusinessLayer.VALRIVEX.API
                 
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 
                 spParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -140,7 +140,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 spParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -271,7 +271,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
 
                 string[] tableNames = { "StudentMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -327,7 +327,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
 
                 string[] tableNames = { "StudentMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -378,7 +378,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(htSetting["ConnectionString"].ToString(), true);
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
-                SpParameters spParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
 
                 spParams.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParams.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);

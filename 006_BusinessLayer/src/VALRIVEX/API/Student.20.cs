@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResult = new DataSet();
                 string[] TableName = { "StudentMaster" };
 
-                SpParameters sqlParams = new SpParameters(RdbmsType.Sql);
+                SpParameters sqlParams = new SpParameters(RdbmsType.SqlServer);
                 // Every filter is sent as a string, so a list of several ids reaches the procedure
                 // as one text value and is split there.
                 sqlParams.Add("@SchoolIdSelected", DbType.String, objStudent.SchoolIdSelected, ParameterDirection.Input);
@@ -126,7 +126,7 @@ namespace BusinessLayer.VALRIVEX.API
                     count++;
                 }
                 
-                SpParameters sqlParams = new SpParameters(RdbmsType.Sql);
+                SpParameters sqlParams = new SpParameters(RdbmsType.SqlServer);
 
                 // The rows go as a table-valued parameter, so the whole batch reaches the server
                 // in one round trip instead of one call per student.
@@ -175,7 +175,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResult = new DataSet();
                 string[] TableName = { "StudentMaster" };
 
-                SpParameters sqlParams = new SpParameters(RdbmsType.Sql);
+                SpParameters sqlParams = new SpParameters(RdbmsType.SqlServer);
 
                 sqlParams.Add("@ShiftRemarks", DbType.String, objStudent.ShiftRemarks, ParameterDirection.Input);
 
@@ -356,7 +356,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet dsResult = new DataSet();
                 string[] TableName = { "StudentMaster" };
 
-                SpParameters sqlParams = new SpParameters(RdbmsType.Sql);
+                SpParameters sqlParams = new SpParameters(RdbmsType.SqlServer);
 
                 sqlParams.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 sqlParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);

@@ -24,7 +24,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 				sp.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
 				sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
 				sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -158,7 +158,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 				sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
 				sp.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
@@ -242,7 +242,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 				sp.Add("@StudentID", DbType.Int32, objStudent.StudentID, ParameterDirection.Input);
 				sp.Add("@AdmissionNumber", DbType.String, objStudent.AdmissionNumber, ParameterDirection.Input);
 				sp.Add("@ToBranchID", DbType.Int32, objStudent.ToBranchID, ParameterDirection.Input);
@@ -299,7 +299,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 				sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
 				sp.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
 				sp.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
@@ -394,7 +394,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 				sp.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
 				sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 				sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -458,7 +458,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dal.CommandExecutor dc = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
 				DataSet ds = new DataSet();
 				string[] TableNames = { "StudentMaster" };
-				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.MsSql);
+				dal.SpParameters sp = new dal.SpParameters(dal.RdbmsType.SqlServer);
 				sp.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
 				sp.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
 				sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);

@@ -27,7 +27,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] enumerator = { EIAPP.Tables.StudentMaster.ToString() };
 
-                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 param.Add("@HouseNameList", DbType.Int32, objStudent.HouseNameList, ParameterDirection.Input);
                 param.Add("@Ncode", DbType.Int32, objStudent.Ncode, ParameterDirection.Input);
                 param.Add("@ShiftRemarks", DbType.String, objStudent.ShiftRemarks, ParameterDirection.Input);
@@ -208,7 +208,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] enumerator = { EIAPP.Tables.StudentMaster.ToString() };
 
-                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 param.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -397,7 +397,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] enumerator = { EIAPP.Tables.StudentMaster.ToString() };
 
-                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.MSSql);
+                dal.SpParameters param = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);

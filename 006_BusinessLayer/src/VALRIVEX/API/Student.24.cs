@@ -31,7 +31,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -99,7 +99,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
@@ -197,7 +197,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StudentMaster" };
 
-                SpParameters parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);

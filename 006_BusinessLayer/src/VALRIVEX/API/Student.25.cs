@@ -31,7 +31,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdexec = new dal.CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
 
                 sp.Add("@ShiftRemarks", DbType.String, objStudent.ShiftRemarks,ParameterDirection.Input);
                 // StudentId is InputOutput, and its value after the call is read back and returned
@@ -227,7 +227,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -294,7 +294,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdexec = new dal.CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -348,7 +348,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchIdSelected", DbType.String,objStudent.BranchIdSelected, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -406,7 +406,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "CountList", "NotDownloadList" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sp.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -468,7 +468,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdexec = new dal.CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.String, objStudent.MultipleStudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -523,7 +523,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdexec = new dal.CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tablenames = new string[] { "StudentMaster" };
-                SpParameters sp = new SpParameters(RdbmsType.SQL);
+                SpParameters sp = new SpParameters(RdbmsType.SqlServer);
                 sp.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 sp.Add("@StudentId", DbType.String, objStudent.MultipleStudentId, ParameterDirection.Input);
                 sp.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

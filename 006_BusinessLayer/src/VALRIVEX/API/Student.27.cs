@@ -23,7 +23,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentMaster" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParmsIn.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 spParmsIn.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -163,7 +163,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentMaster" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 spParmsIn.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParmsIn.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -245,7 +245,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentMaster" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@AdmNo", DbType.String, objStudent.AdmissionNo, ParameterDirection.Input);
                 spParmsIn.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
 
@@ -287,7 +287,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentMaster" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@Schoolid", DbType.Int32, objStudent.cmvSchoolid, ParameterDirection.Input);
 
                 spParmsIn.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -341,7 +341,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "Notification Template" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 if (objStudent.Action == "Get")
                 {
@@ -420,7 +420,7 @@ namespace BusinessLayer.VALRIVEX.API
                 }
 
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
 
 
                 spParmsIn.AddSQL("@StudentList", SqlDbType.Structured, StudentList, ParameterDirection.Input);
@@ -470,7 +470,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentMaster" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParmsIn.Add("@LetterNo", DbType.Int32, objStudent.LetterNo, ParameterDirection.Input);
 
@@ -517,7 +517,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "StudentIdList" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@BranchIdSelected", DbType.String, objStudent.BranchIdSelected, ParameterDirection.Input);
 
                 spParmsIn.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -560,7 +560,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] arrTableName = { "CountList" };
 
-                SpParameters spParmsIn = new SpParameters(RdbmsType.MsSql);
+                SpParameters spParmsIn = new SpParameters(RdbmsType.SqlServer);
                 spParmsIn.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 spParmsIn.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
 

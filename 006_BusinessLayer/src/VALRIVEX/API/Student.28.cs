@@ -27,7 +27,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "StudentMaster" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 param.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -172,7 +172,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "StudentMaster","Subject", "Assigned" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -218,7 +218,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "StudentMaster" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@Action", DbType.String, GetStringOrDbNull(objStudent.Action), ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -290,7 +290,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dtaddSysOt.Rows.Add(item.StaffId,item.Status,item.Remarks,item.Paid,item.Balance);
                 }
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.AddSQL("@SaveStaffStatus", SqlDbType.Structured, dtaddSysOt, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
@@ -348,7 +348,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "Staff Salary" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@StaffId", DbType.Int32, objStudent.StaffId, ParameterDirection.Input);
                 param.Add("@Status", DbType.String, objStudent.Status, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -410,7 +410,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "StudentMaster" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 
@@ -465,7 +465,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "Squardon" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objSquadron.BranchId, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objSquadron.BranchId, ParameterDirection.Input);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -513,7 +513,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet objDataSet = new DataSet();
                 string[] strTableNames = { "StudentMaster" };
 
-                SpParameters param = new SpParameters(RdbmsType.SqlServer2008);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 param.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -19,7 +19,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 string ConnectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
-                SpParameters Parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameters = new SpParameters(RdbmsType.SqlServer);
                 // StudentId is InputOutput: the value sent picks the record, and the procedure
                 // writes back the id it saved, which is read after execution.
                 Parameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
@@ -157,7 +157,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 string ConnectionString = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
-                SpParameters Parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameters = new SpParameters(RdbmsType.SqlServer);
                 Parameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
                 Parameters.Add("@StudentName", DbType.String, objStudent.StudentName, ParameterDirection.Input);
                 Parameters.Add("@EnrollmentNo", DbType.String, objStudent.EnrollmentNo, ParameterDirection.Input);
@@ -380,7 +380,7 @@ namespace BusinessLayer.VALRIVEX.API
                     });
                     i++;
                 }
-                SpParameters Parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameters = new SpParameters(RdbmsType.SqlServer);
                 // The DataTable is passed as a table-valued parameter. Its columns are matched by
                 // position, so the order of Columns.Add above and the value order in Rows.Add must
                 // match each other and the table type the procedure expects.
@@ -432,7 +432,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // The first result set is named "StudentMaster"; the loop below still reads it by
                 // index.
                 string[] lstTables = { "StudentMaster" };
-                SpParameters Parameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters Parameters = new SpParameters(RdbmsType.SqlServer);
                 Parameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 Parameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 Parameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -497,7 +497,7 @@ namespace BusinessLayer.VALRIVEX.API
                     // call; an exception part way through leaves earlier assignments in place and
                     // discards the collected list.
                     CommandExecutor cmdExecutor = new CommandExecutor(ConnectionString, true);
-                    SpParameters Parameters = new SpParameters(RdbmsType.MsSql);
+                    SpParameters Parameters = new SpParameters(RdbmsType.SqlServer);
                     Parameters.Add("@StudentId", DbType.Int32, obj.StudentId, ParameterDirection.Input);
                     // RollNo is sent as Int32 here, while the save methods send it as a string.
                     Parameters.Add("@RollNo", DbType.Int32, obj.RollNo, ParameterDirection.Input);

@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(conn, true);
                 DataSet ds1 = new DataSet();
                 string[] tblList = new string[] { "StudentMaster" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Religion", DbType.String, objStudent.Religion, ParameterDirection.Input);
                 objSpParameters.Add("@ShiftRemarks", DbType.String, objStudent.ShiftRemarks, ParameterDirection.Input);
                 // StudentId is InputOutput, so the value read back after the call is whatever the
@@ -250,7 +250,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(conn, true);
                 DataSet ds1 = new DataSet();
                 string[] tblList = new string[] { "SalaryCountList" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -317,7 +317,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(conn, true);
                 DataSet ds1 = new DataSet();
                 string[] tblList = new string[] { "StudentMaster", "Subject", "Assigned" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -408,7 +408,7 @@ namespace BusinessLayer.VALRIVEX.API
                         rows.IsAdditional);
                     indexValue = indexValue + 1;
                 }
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -462,7 +462,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(conn, true);
                 DataSet ds1 = new DataSet();
                 string[] tblList = new string[] { "StudentMaster" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -542,7 +542,7 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.CommandExecutor cmdExec = new dal.CommandExecutor(conn, true);
                 DataSet ds1 = new DataSet();
                 string[] tblList = new string[] { "StudentMaster" };
-                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SQL);
+                dal.SpParameters objSpParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);

@@ -42,7 +42,7 @@ namespace BusinessLayer.VALRIVEX.API
                     attendancedt.Rows.Add(atten.StaffId);
                 }
 
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 // SqlDbType.Structured is needed for a DataTable value. A DbType cannot describe a
                 // table-valued parameter, which is why this uses AddSQL instead of Add.
                 objSpParams.AddSQL("@StaffIdList", SqlDbType.Structured, attendancedt, ParameterDirection.Input);
@@ -121,7 +121,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "StaffList" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@StaffIds", DbType.String, objStudent.StaffIds, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
@@ -197,7 +197,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Two table names are mapped, but only the first table is read below.
                 var mTable = new[] { "StaffList", "Allowance List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@StaffId", DbType.Int32, objStudent.StaffId, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
@@ -264,7 +264,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "StaffList" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@StaffIds", DbType.String, objStudent.StaffIds, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
@@ -330,7 +330,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "Salary List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 objSpParams.Add("@CategoryId", DbType.Int32, objStudent.CategoryId, ParameterDirection.Input);
@@ -395,7 +395,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "Salary List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 objSpParams.Add("@SalaryId", DbType.Int32, objStudent.SalaryId, ParameterDirection.Input);
@@ -492,7 +492,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "Salary List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@StaffId", DbType.Int32, objStudent.StaffId, ParameterDirection.Input);
                 objSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -560,7 +560,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // to 1, attendance to 2, staff headers to 3 and salaries to 4.
                 var mTable = new[] { "Earning Allowance List","Deduction Allowance List","Attendance List","Staff Header List","Salary List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 objSpParams.Add("@CategoryId", DbType.Int32, objStudent.CategoryId, ParameterDirection.Input);
@@ -658,7 +658,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 var mTable = new[] { "Salary List" };
                 DataTable dtConfig = new DataTable();
-                SpParameters objSpParams = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpParams = new SpParameters(RdbmsType.SqlServer);
                 objSpParams.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParams.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 objSpParams.Add("@CategoryId", DbType.Int32, objStudent.CategoryId, ParameterDirection.Input);

@@ -55,7 +55,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     objSpPara.Add("@PaymentId", DbType.Int32, objStudent.PaymentId, ParameterDirection.Input);
                     // @Rcode and @Rmessage are output parameters. They can only be read after
                     // ExecuteDataSet has run.
@@ -134,7 +134,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     objSpPara.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     objSpPara.Add("@CategoryId", DbType.Int32, objStudent.CategoryId, ParameterDirection.Input);
 
@@ -239,7 +239,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     objSpPara.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     objSpPara.Add("@CategoryId", DbType.Int32, objStudent.CategoryId, ParameterDirection.Input);
 
@@ -336,7 +336,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     objSpPara.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 // AllowanceIds goes to the procedure as a single string, not a list. Its separator
@@ -404,7 +404,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     // Action is sent as plain text, so its spelling must match what
                     // [Salary].[GetSchoolBankDetails] compares against.
                     objSpPara.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -483,7 +483,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     objSpPara.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 // StaffIds is a single string that can hold several staff members. Its format is
                 // whatever sp_GetSalarySlip parses.
@@ -598,7 +598,7 @@ namespace BusinessLayer.VALRIVEX.API
                         dt.Rows.Add(item.SalaryId, item.BranchId, item.StaffId, item.MonthId, item.Year, item.AmountPaid);
                     }
 
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     // AddSQL is used because a Structured (table-valued) parameter needs
                     // SqlDbType, which the DbType overload used elsewhere cannot express.
                     objSpPara.AddSQL("@Payments", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -678,7 +678,7 @@ namespace BusinessLayer.VALRIVEX.API
                     };
                     DataSet ds = new DataSet();
                     DataTable dtValues = new DataTable();
-                    SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                    SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                     // Action is sent as plain text, so its spelling must match what
                     // [ReportCard].[GetCalmeliaDMCLink] compares against.
                     objSpPara.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -749,7 +749,7 @@ namespace BusinessLayer.VALRIVEX.API
                 };
                 DataSet ds = new DataSet();
                 DataTable dtValues = new DataTable();
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // Session is sent as a string, not an id, so its text must match the form the
                 // procedure stores.
                 objSpPara.Add("@Session", DbType.String, objStudent.Session, ParameterDirection.Input);

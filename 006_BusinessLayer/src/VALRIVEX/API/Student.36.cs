@@ -29,7 +29,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataTable dt = new System.Data.DataTable();
 
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@AdjustmentId", DbType.Int32, objStudent.AdjustmentId, ParameterDirection.Input);
                 spParameters.Add("@CreatedBy", DbType.Int32, objStudent.CreatedBy, ParameterDirection.Input);
                 spParameters.Add("@Remarks", DbType.String, objStudent.Remarks, ParameterDirection.Input);
@@ -106,7 +106,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] tables = { "Salary List" };
                 System.Data.DataTable dt = new System.Data.DataTable();
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParameters.Add("@MonthId", DbType.Int32, objStudent.MonthId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -170,7 +170,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataTable dt = new System.Data.DataTable();
 
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @Action is passed through as a string, so the procedure decides what the
                 // operation is, for example insert or update, from its value.
                 spParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -244,7 +244,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataTable dt = new System.Data.DataTable();
 
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ExistingSchoolId", DbType.Int32, objStudent.ExistingSchoolId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -314,7 +314,7 @@ namespace BusinessLayer.VALRIVEX.API
                     dt.Rows.Add(row.StudentId);
                 }
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ExistingSchoolId", DbType.Int32, objStudent.ExistingSchoolId, ParameterDirection.Input);
 
@@ -389,7 +389,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataTable dt = new System.Data.DataTable();
 
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // Every input is passed as is, without defaults, so unset integer properties reach
                 // the procedure as their default value, normally 0.
                 spParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -453,7 +453,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataSet dsdata = new System.Data.DataSet();
                 string[] tables = { "StudentMaster" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 // A missing section or active flag is sent as 0 rather than NULL, so the procedure
@@ -525,7 +525,7 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataSet dsdata = new System.Data.DataSet();
                 string[] tables = { "Existing School List" };
 
-                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.MSSQL);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // The admission status goes as a string and the student status as an Int32, so
                 // each must match its procedure parameter type.
                 spParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);

@@ -33,7 +33,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@StudentIdList", DbType.String, objStudent.StudentIdList, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -91,7 +91,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 Hashtable ht = new Hashtable();
                 CommandExecutor objCommand = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 int Id = 0;
                 int DocumentTypeId = 0;
                 int CreatedBy = 0;
@@ -219,7 +219,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
@@ -303,7 +303,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The ids are passed as a structured table-valued parameter. In AssignSection, by
                 // contrast, the list is passed as one comma-separated string.
@@ -410,7 +410,7 @@ namespace BusinessLayer.VALRIVEX.API
                         dt.Rows.Add(item.InsertedUserID, item.HostelNo, item.MobileNo1, item.MobileNo2, item.StudentId, item.StudentName, item.EnrollmentNo, item.FatherName, item.MotherName, item.GenderId, item.AddressLine1, item.AddressLine2, parsedDate.ToString("yyyy-MM-dd"), item.SectionId, item.RollNo, item.AdmissionNumber, item.CategoryId, item.AadharNumber, item.StudentType, item.FamilyIdNo, item.FatherAadharNo, item.MotherAadharNo, item.HouseName, item.UseTransport, item.UseCafeteria, item.BusNo, item.SRNNo, item.SiblingName, item.BloodGroup, item.SiblingClass, item.RegistrationNoix, item.RegistrationNox, item.BranchId, item.PermanentEducationNum, item.CBSERollNoX, item.CBSERollNoXII, item.ApaarId);
                     }
                 }
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The table is sent even when it has no rows. That happens when
                 // StudentBulkUpdation is empty or every item lacks a DOB.
@@ -464,7 +464,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommand = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
                 objSpParameters.Add("@PartnerId", DbType.Int32, objStudent.PartnerId, ParameterDirection.Input);
@@ -511,7 +511,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -657,7 +657,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = "", responseMessage = "";
                 DataSet objResponse = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);

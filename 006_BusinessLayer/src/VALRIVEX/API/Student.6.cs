@@ -40,7 +40,7 @@ namespace BusinessLayer.VALRIVEX.API
                     i += 1;
                 }
 
-                SpParameters _Params = new SpParameters(RdbmsType.SqlServer2005);
+                SpParameters _Params = new SpParameters(RdbmsType.SqlServer);
                 _Params.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 _Params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 _Params.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
@@ -202,7 +202,7 @@ namespace BusinessLayer.VALRIVEX.API
                     i += 1;
                 }
 
-                SpParameters _Params = new SpParameters(RdbmsType.SqlServer2005);
+                SpParameters _Params = new SpParameters(RdbmsType.SqlServer);
                 _Params.AddSQL("@lstExcel", SqlDbType.Structured, myDataTable, ParameterDirection.Input);
                 _Params.Add("@BranchId", DbType.String, objStudent.BranchId, ParameterDirection.Input);
                 _Params.Add("@SchoolId", DbType.String, objStudent.SchoolId, ParameterDirection.Input);
@@ -252,7 +252,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tName = { "StudentMaster" };
 
-                SpParameters _Params = new SpParameters(RdbmsType.SqlServer2005);
+                SpParameters _Params = new SpParameters(RdbmsType.SqlServer);
                 _Params.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 _Params.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 _Params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -391,7 +391,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tName = { "StudentMaster" };
 
-                SpParameters _Params = new SpParameters(RdbmsType.SqlServer2005);
+                SpParameters _Params = new SpParameters(RdbmsType.SqlServer);
                 _Params.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 _Params.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 _Params.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);

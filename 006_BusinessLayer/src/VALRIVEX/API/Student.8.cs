@@ -20,7 +20,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 CommandExecutor objCommandExecutor = new CommandExecutor(
                     (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 objSpParameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
                 objSpParameters.Add("@StudentName", DbType.String, objStudent.StudentName, ParameterDirection.Input);
@@ -163,7 +163,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsReport = new DataSet();
                 string[] strTableNames = new string[1] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -207,7 +207,7 @@ namespace BusinessLayer.VALRIVEX.API
             {
                 CommandExecutor objCommandExecutor = new CommandExecutor(
                     (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchName", DbType.String, objStudent.BranchName, ParameterDirection.Input);
                 objSpParameters.Add("@AcademicYear", DbType.String, objStudent.AcademicYear, ParameterDirection.Input);
@@ -258,7 +258,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsReport = new DataSet();
                 string[] strTableNames = new string[1] { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
                 objSpParameters.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

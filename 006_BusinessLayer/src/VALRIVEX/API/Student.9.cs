@@ -21,7 +21,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objEx = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 DataSet objDataSet = new DataSet();
                 string[] strTableName = { "StudentMaster" };
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 if (!string.IsNullOrEmpty(objStudent.FromDate))

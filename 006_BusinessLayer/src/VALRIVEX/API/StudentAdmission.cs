@@ -68,7 +68,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentAdmission" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 objSpParameters.Add("@StudentEnquiryMasterId", DbType.Int32, objStudentAdmission.StudentEnquiryMasterId, ParameterDirection.Input);
@@ -187,7 +187,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // InputOutput: the caller's id is sent in, and the procedure's value is read back
                 // after execution into StudentEnquiryMasterId.
@@ -343,7 +343,7 @@ namespace BusinessLayer.VALRIVEX.API
                 }
 
 
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // Structured sends dtstud as a SQL Server table-valued parameter, which needs the
                 // matching user-defined table type on the server.
@@ -399,7 +399,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // Single-column table of student ids for @tvp. The order of rows follows
                 // StudentIdList. Duplicate ids are passed through as they are.
@@ -455,7 +455,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 DataTable dtstud = new DataTable();
                 dtstud.Columns.Add("StudentId");
@@ -511,7 +511,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 DataTable dtstud = new DataTable();
                 dtstud.Columns.Add("StudentId");
@@ -564,7 +564,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
                 objSpParameters.Add("@Action", DbType.String, objStudentAdmission.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentAdmission.BranchId, ParameterDirection.Input);
                 objSpParameters.Add("@CurrentClassId", DbType.Int32, objStudentAdmission.CurrentClassId, ParameterDirection.Input);
@@ -653,7 +653,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // Same single-column id table as the other promotion methods. Its column layout
                 // must match the table type that @tvp expects.
@@ -719,7 +719,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string[] TableNames = { "Concession" };
 
                 CommandExecutor objCommandExecutor = new CommandExecutor(connectionString, true);
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 objSpParameters.Add("@Action", DbType.String, objStudentAdmission.Action, ParameterDirection.Input);
                 objSpParameters.Add("@BranchId", DbType.Int32, objStudentAdmission.BranchId, ParameterDirection.Input);
@@ -795,7 +795,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor objCommandExecutor = new CommandExecutor(Convert.ToString(Setting["ConnectionString"]), true);
                 DataSet objDataSet = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.MSSql);
+                SpParameters objSpParameters = new SpParameters(dal.RdbmsType.SqlServer);
 
                 // Two-column table: StudentId, then AdmissionNo, in that order, to match the
                 // positional Rows.Add below and the table type expected by @tvp.

@@ -44,7 +44,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // HttpContext.Current is set.
                 CommandExecutor objCmdExe = new CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]
                 , true);
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@ToBranchID", DbType.Int32, objStudentBranchShiftBO.ToBranchID, ParameterDirection.Input);
                 objSpPara.Add("@StudentID", DbType.Int32, objStudentBranchShiftBO.StudentID, ParameterDirection.Input);
                 objSpPara.Add("@ClassID", DbType.Int32, objStudentBranchShiftBO.ClassID, ParameterDirection.Input);

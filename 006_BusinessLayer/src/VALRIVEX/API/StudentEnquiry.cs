@@ -124,7 +124,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@PageSize", DbType.Int32, objCommon.PageSize, ParameterDirection.Input);
                 spParameters.Add("@StudentEnquiryMasterId", DbType.Int32, objStudentEnquiry.StudentEnquiryMasterId, ParameterDirection.Input);
@@ -256,7 +256,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@PageSize", DbType.Int32, objCommon.PageSize, ParameterDirection.Input);
                 spParameters.Add("@StudentEnquiryMasterId", DbType.Int32, objStudentEnquiry.StudentEnquiryMasterId, ParameterDirection.Input);
@@ -405,7 +405,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@PageSize", DbType.Int32, objCommon.PageSize, ParameterDirection.Input);
                 // Session is passed as given. A null here reaches the procedure without being
@@ -524,7 +524,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objStudentEnquiry.SchoolId, ParameterDirection.Input);
                 DateTime fromDt = DateTime.ParseExact(objStudentEnquiry.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -607,7 +607,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@SchoolId", DbType.Int32, objStudentEnquiry.SchoolId, ParameterDirection.Input);
                 DateTime enqDate = DateTime.ParseExact(objStudentEnquiry.EnquiryDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
@@ -736,7 +736,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // This is an InputOutput parameter. The caller's id goes in, and the procedure's
                 // value is read back into StudentEnquiryNo after the call.
                 spParameters.Add("@StudentEnquiryMasterId", DbType.Int32, objStudentEnquiry.StudentEnquiryMasterId, ParameterDirection.InputOutput);
@@ -892,7 +892,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tables = { "RegistrationPayment" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@TransactionType", DbType.String, objStudentRegistration.TransactionType, ParameterDirection.Input);
                 // Amount is sent as a string parameter, so the procedure does any numeric
                 // conversion.
@@ -1024,7 +1024,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 );
                 }
                 #endregion
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // AddSQL is used for the structured type because DbType has no table-valued
                 // member.
                 spParameters.AddSQL("@lstExcel", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -1155,7 +1155,7 @@ namespace BusinessLayer.VALRIVEX.API
                     indexNo = indexNo + 1;
                 }
                 #endregion
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.AddSQL("@lstExcel", SqlDbType.Structured, dt, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.String, objStudent.BranchId, ParameterDirection.Input);
                 spParameters.Add("@InsertedUserID", DbType.String, objStudent.InsertedUserID, ParameterDirection.Input);
@@ -1195,7 +1195,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tables = { "RegistrationPayment" };
 
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@TransactionType", DbType.String, objStudentRegistration.TransactionType, ParameterDirection.Input);
                 spParameters.Add("@Amount", DbType.String, objStudentRegistration.Amount, ParameterDirection.Input);
                 spParameters.Add("@Remarks", DbType.String, objStudentRegistration.Remarks, ParameterDirection.Input);
@@ -1241,7 +1241,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@StudentEnqueryId", DbType.Int32, objStudentEnquiry.StudentEnquiryMasterId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@CreatedBy", DbType.Int32, objStudentEnquiry.CreatedBy, ParameterDirection.Input);
@@ -1324,7 +1324,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // The ids are passed as a single string under @StudentEnquiryMasterId. The
                 // procedure defines how that string is split.
                 spParameters.Add("@StudentEnquiryMasterId", DbType.String, objStudentEnquiry.StudentEnqireIds, ParameterDirection.Input);
@@ -1388,7 +1388,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@ClassId", DbType.Int32, objStudentEnquiry.ClassIdEnquiryFor, ParameterDirection.Input);
@@ -1461,7 +1461,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objStudentEnquiry.Action2, ParameterDirection.Input);
                 spParameters.Add("@StudentEnqueryId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
@@ -1528,7 +1528,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@StaffId", DbType.Int32, objStudentEnquiry.StaffId, ParameterDirection.Input);
                 spParameters.Add("@Status", DbType.String, objStudentEnquiry.Status, ParameterDirection.Input);
                 spParameters.Add("@AssignStatus", DbType.String, objStudentEnquiry.AssignStatus, ParameterDirection.Input);
@@ -1587,7 +1587,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "StudentMaster" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 if (objStudentEnquiry.ToDate == "")
                 {
@@ -1660,7 +1660,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "DayWisecount", "DayWisecountDetails" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 if (objStudentEnquiry.ToDate == "")
                 {
@@ -1779,7 +1779,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor commandExecutor = new CommandExecutor(Convert.ToString(htSetting["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 string[] tables = { "DayWisecount", "DayWisecountDetails" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@Action", DbType.String, objStudentEnquiry.Action2, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -1883,7 +1883,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 // Two table names are supplied, but only the first table is read below.
                 string[] tables = { "DayWisecount", "DayWisecountDetails" };
-                SpParameters spParameters = new SpParameters(RdbmsType.SQLSRVR);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@StudentEnqueryId", DbType.Int32, objStudentEnquiry.StudentEnquiryMasterId, ParameterDirection.Input);
                 spParameters.Add("@BranchId", DbType.Int32, objStudentEnquiry.BranchId, ParameterDirection.Input);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

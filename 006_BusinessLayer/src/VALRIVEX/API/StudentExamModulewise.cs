@@ -51,7 +51,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmdExec = new CommandExecutor((String)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsResult = new DataSet();
                 string[] tablenames = { "ModuleMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@ModuleId", DbType.Int32, objRequestStudentExamModulewise.ModuleId, ParameterDirection.Input);
                 objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpPara.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -113,7 +113,7 @@ namespace BusinessLayer.VALRIVEX.API
                     , true);
                 DataSet dsResult = new DataSet();
                 string[] tablename = { "ModuleCheckingFinalize" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@StudentId", DbType.Int32, objRequestStudentExamModulewise.StudentId, ParameterDirection.Input);
                 // ModuleId is sent as a string here, while the listing call sends it as Int32; the
                 // procedure must accept the text form.
@@ -175,7 +175,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dtExcelData.Rows.Add(dcSubInItem.QuestionId, dcSubInItem.QuestionMark, dcSubInItem.StudentId, dcSubInItem.CheckerComment, dcSubInItem.CheckerAnswer);
                 }
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // AddSQL is used instead of Add because Structured has no DbType counterpart.
                 objSpPara.AddSQL("@lstExcel", SqlDbType.Structured, dtExcelData, ParameterDirection.Input);
                 objSpPara.Add("@InsertedUserID", DbType.String, objRequestStudentExamModulewise.InsertedUserID, ParameterDirection.Input);

@@ -65,7 +65,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet _dsStudentMedicalDetailsDetails = new DataSet();
 
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", System.Data.DbType.String, objStudentMedicalDetailsBO.Action, ParameterDirection.Input);
                 // The comparison ignores case, so "GET", "Get" and "get" all take the fetch
                 // branch. Every other value, including an empty string or a misspelling, takes the
@@ -208,7 +208,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet _StudentMedicalDetailsBO = new DataSet();
 
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", System.Data.DbType.String, objStudentMedicalDetailsBO.Action, ParameterDirection.Input);
                 // As with the profile method, only a case-insensitive "get" sends nulls. Any other
                 // Action sends the disease and medicine text.
@@ -325,7 +325,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 CommandExecutor cmd = new CommandExecutor(CS, true);
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 // This parameter is added through AddSQL with SqlDbType.Structured, because DbType
                 // has no table-valued type.
                 parameter.AddSQL("@StudentMedicalHistoryNew", System.Data.SqlDbType.Structured, dataTable, ParameterDirection.Input);
@@ -439,7 +439,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet _StudentMedicalDetailsBO = new DataSet();
 
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", System.Data.DbType.String, objStudentMedicalDetailsBO.Action, ParameterDirection.Input);
                 parameter.Add("@Id", System.Data.DbType.Int32, objStudentMedicalDetailsBO.Id, ParameterDirection.Input);
                 parameter.Add("@StudentId", System.Data.DbType.Int32, objStudentMedicalDetailsBO.StudentId, ParameterDirection.Input);
@@ -535,7 +535,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet _StaffMedicalDetailsBO = new DataSet();
 
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", System.Data.DbType.String, objStudentMedicalDetailsBO.Action, ParameterDirection.Input);
                 // Only a case-insensitive "get" sends nulls for everything except StaffId.
                 if (objStudentMedicalDetailsBO.Action.ToLower() == "get")
@@ -651,7 +651,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet _StaffMedicalDetailsBO = new DataSet();
 
                 string[] _tableNames = { "MedicalMaster" };
-                SpParameters parameter = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters parameter = new SpParameters(RdbmsType.SqlServer);
                 parameter.Add("@Action", System.Data.DbType.String, objStudentMedicalDetailsBO.Action, ParameterDirection.Input);
                 if (objStudentMedicalDetailsBO.Action.ToLower() == "get")
                 {

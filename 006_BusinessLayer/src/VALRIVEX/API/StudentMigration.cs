@@ -48,7 +48,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // null and the resulting exception ends up in the catch block as code "0".
                 string Constr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 arrInsert.Add("@FromBranchID", DbType.Int32, objStudentMigrationBO.FromBranchID, ParameterDirection.Input);
@@ -121,7 +121,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // read through Tables[0], so the label has no effect on which rows are used.
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 arrselect.Add("@BranchId", DbType.Int32, objStudentMigrationBO.FromBranchID, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 arrselect.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -202,7 +202,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 arrselect.Add("@BranchId", DbType.Int32, objStudentMigrationBO.FromBranchID, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 arrselect.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -293,7 +293,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 arrselect.Add("@BranchId", DbType.Int32, objStudentMigrationBO.ToBranchID, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 arrselect.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -384,7 +384,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 arrselect.Add("@BranchId", DbType.Int32, objStudentMigrationBO.FromBranchID, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 arrselect.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -452,7 +452,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 arrselect.Add("@BranchId", DbType.Int32, objStudentMigrationBO.FromBranchID, ParameterDirection.Input);
                 arrselect.Add("@Class", DbType.String, objStudentMigrationBO.Class, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -542,7 +542,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] tableNames = { "StaffList" };
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrselect = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // MigrationID is the only filter. An unset ID (0) reaches the procedure as 0.
                 arrselect.Add("@MigrationID", DbType.Int32, objStudentMigrationBO.MigrationID, ParameterDirection.Input);
                 arrselect.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -629,7 +629,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Constr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 arrInsert.Add("@MigrationID", DbType.Int32, objStudentMigrationBO.MigrationID, ParameterDirection.Input);
@@ -678,7 +678,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Constr = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 dal.CommandExecutor cmd = new dal.CommandExecutor(Constr, true);
-                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SQLServer);
+                dal.SpParameters arrInsert = new dal.SpParameters(dal.RdbmsType.SqlServer);
 
 
                 arrInsert.Add("@MigrationID", DbType.Int32, objStudentMigrationBO.MigrationID, ParameterDirection.Input);

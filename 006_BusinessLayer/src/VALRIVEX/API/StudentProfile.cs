@@ -110,7 +110,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // missing, the exception is caught below.
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster", "EventList", "Sibling", "document", "Transport", "Fee", "Scholestic", "CoScholestic" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
                 spparamerter.Add("@StudentId", DbType.Int32, objStudentProfileBO.StudentId, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
                 // The output parameters are read only after ExecuteDataSet returns. Their values
@@ -366,7 +366,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster", "EventList", "Sibling", "document", "Transport", "Fee", "Scholestic", "CoScholestic" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
                 spparamerter.Add("@StudentId", DbType.Int32, objStudentProfileBO.StudentId, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
                 spparamerter.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -590,7 +590,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 // The name is passed as given. A null or empty name reaches the procedure
                 // unchanged, unlike Session, which is turned into NULL when blank.
@@ -684,7 +684,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@Name", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
@@ -767,7 +767,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@Name", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
@@ -851,7 +851,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@Name", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
@@ -940,7 +940,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@Name", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
@@ -1025,7 +1025,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@Name", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
@@ -1112,7 +1112,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster", "EventList", "Sibling", "document", "Transport", "Fee", "Scholestic", "AttendanceList", "Doutes List" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
                 spparamerter.Add("@StudentId", DbType.Int32, objStudentProfileBO.StudentId, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);
                 spparamerter.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -1363,7 +1363,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable settings = new Hashtable();
                 CommandExecutor executor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), true);
                 string[] table = { "StudentMaster" };
-                SpParameters spparamerter = new SpParameters(RdbmsType.MsSql);
+                SpParameters spparamerter = new SpParameters(RdbmsType.SqlServer);
 
                 spparamerter.Add("@StudentName", DbType.String, objStudentProfileBO.StudentName, ParameterDirection.Input);
                 spparamerter.Add("@BranchId", DbType.Int32, objStudentProfileBO.BranchId, ParameterDirection.Input);

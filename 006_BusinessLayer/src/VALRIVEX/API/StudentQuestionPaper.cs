@@ -43,7 +43,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "ChapterMaster", "QuestionPaperYearMaster", "DocumentList" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, "GETCHAPTERANDDOCUMENTOFSUBECT", ParameterDirection.Input);
                 parameters.Add("@StudentId", DbType.Int32, objStudentQuestionPaper.BRID, ParameterDirection.Input);
@@ -145,7 +145,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] ExecuteTableName = new string[] { "ChapterMaster", "QuestionPaperYearMaster", "DocumentList" };
-                SpParameters parameters = new SpParameters(RdbmsType.SQL);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
 
                 parameters.Add("@Action", DbType.String, "GETTOPICANDDOCUMENTOFCHAPTER", ParameterDirection.Input);
                 parameters.Add("@StudentId", DbType.Int32, objStudentQuestionPaper.BRID, ParameterDirection.Input);

@@ -53,7 +53,7 @@ namespace BusinessLayer.VALRIVEX.API
                , true);
                 DataSet dsResult = new DataSet();
                 string[] tablenames = { "StudentMaster" };
-                SpParameters objSpPara = new SpParameters(RdbmsType.SQLServer);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 objSpPara.Add("@BranchId", DbType.Int32, objStudentRegistrationCount.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@SchoolId", DbType.Int32, objStudentRegistrationCount.SchoolId, ParameterDirection.Input);
                 // Dates arrive as dd-MM-yyyy and are sent as yyyy-MM-dd text, e.g. "05-03-2024"

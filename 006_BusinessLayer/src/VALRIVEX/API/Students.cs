@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "CountList" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -90,7 +90,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "CountList" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -137,7 +137,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "LastEnteredStaffCode" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@SchoolId", DbType.Int32, objStudent.SchoolId, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
@@ -187,7 +187,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objParam.Add("@LetterNo", DbType.Int32, objStudent.LetterNo, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -270,7 +270,7 @@ namespace BusinessLayer.VALRIVEX.API
                         item.spcBoardingAll, item.TDSRecove, item.TDS, item.NETDeb, item.SigCLEncashment,
                         item.SecurityPerMonth, item.NetSalary, item.OverTime);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 // A Structured parameter sends the DataTable as a table-valued parameter in one
                 // call instead of one call per staff row.
                 objParam.AddSQL("@SalaryDetails", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -346,7 +346,7 @@ namespace BusinessLayer.VALRIVEX.API
                         item.spcBoardingAll, item.TDSRecove, item.TDS, item.NETDeb, item.SigCLEncashment,
                         item.SecurityPerMonth, item.NetSalary, item.OverTime, item.Paid, item.Remarks);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 // The Action value selects whether the procedure edits or deletes, going by the
                 // method name; this code passes it on unchecked.
                 objParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
@@ -442,7 +442,7 @@ namespace BusinessLayer.VALRIVEX.API
                         item.TDSPerMonth, item.AdvancePerMonth, item.TotalAdvance, item.SecurityPerMonth,
                         item.TotalSecurity, item.txtOtherAllowance1, item.txtOtherAllowance2, item.txtOtherdeduction1, item.txtOtherdeduction2);
                 }
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objParam.AddSQL("@SalaryDetails", SqlDbType.Structured, dt, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
@@ -564,7 +564,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "Staff Salary" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 // StudentID is sent as the enquiry master id, so the caller must put the enquiry
                 // record's id into that field.
@@ -619,7 +619,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "StudentIdList" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objParam.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
@@ -674,7 +674,7 @@ namespace BusinessLayer.VALRIVEX.API
                 db objCmd = new db((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableNames = { "StudentMaster" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQL);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                 objParam.Add("@LetterNo", DbType.Int32, objStudent.LetterNo, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

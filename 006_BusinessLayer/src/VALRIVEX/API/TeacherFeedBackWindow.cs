@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 DataSet ds = new DataSet();
                 string[] tableNames = { "Feedback Window" };
-                SpParameters objParam = new SpParameters(RdbmsType.SQLSERVER);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
 
                 objParam.Add("@Action", DbType.String, objTeacherFeedBackWindow.Action, ParameterDirection.Input);
 

@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "StudentMaster" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objTenderBO.Action, ParameterDirection.Input);
                 if (objTenderBO.Action.ToLower() == "save")
                 {
@@ -180,7 +180,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "TableDetail", "TableDetails2" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@BranchId", DbType.Int32, objTenderBO.BranchId, ParameterDirection.Input);
                 objParam.Add("@Tender_Id", DbType.Int32, objTenderBO.Tender_Id, ParameterDirection.Input);
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -308,7 +308,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DataSet ds = new DataSet();
                 string[] TableName = { "tendernews" };
 
-                SpParameters objParam = new SpParameters(RdbmsType.MsSql);
+                SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objTenderBO.Action, ParameterDirection.Input);
                 objParam.Add("@CategoryCode", DbType.Int32, objTenderBO.TenderNews[0].CategoryCode, ParameterDirection.Input);
                 if (objTenderBO.Action.ToLower() == "save")

@@ -51,7 +51,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 DataSet dsInfo = new DataSet();
                 string[] tableNames = { "Terminal Master" };
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 pCollection.Add("@TransportId", DbType.Int32, objTerminal.TransportId, ParameterDirection.Input);
                 pCollection.Add("@TerminalId", DbType.Int32, objTerminal.TerminalId, ParameterDirection.Input);

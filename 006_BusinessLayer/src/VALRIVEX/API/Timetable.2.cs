@@ -42,7 +42,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Hashtable Setting = new Hashtable();
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 string[] tableNames = { "TimeTableDayWise" };
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@BranchId", DbType.Int32, objTimeTableDayWiseBO.BranchId, ParameterDirection.Input);
                 pCollection.Add("@DayCode", DbType.Int32, objTimeTableDayWiseBO.DayCode, ParameterDirection.Input);
                 // Output parameters are added in the opposite order to other calls; they are read
@@ -140,7 +140,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     dtPeriodDayIdList.Rows.Add(message.StaffId, message.ClassSectionId, message.ClassSubjectId, message.PeriodId, message.DayCode);
                 }
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 // SqlDbType.Structured is needed for a table-valued parameter, so AddSQL is used
                 // instead of Add.
                 pCollection.AddSQL("@TeacherDayIdList", SqlDbType.Structured, dtPeriodDayIdList, ParameterDirection.Input);

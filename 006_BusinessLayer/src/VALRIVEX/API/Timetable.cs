@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 DataSet dsInfo = new DataSet();
                 string[] tableNames = { "StaffMaster" };
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@BranchId", DbType.Int32, objTimetableBO.BranchId, ParameterDirection.Input);
                 pCollection.Add("@IsActive", DbType.Int32,objTimetableBO.IsActive, ParameterDirection.Input);
                 pCollection.Add("@categoryId", DbType.Int32, objTimetableBO.StaffCategoryId, ParameterDirection.Input);
@@ -129,7 +129,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 DataSet dsInfo = new DataSet();
                 string[] tableNames = { "TeacherTimeTable" };
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@StaffId", DbType.Int32, objTimetableBO.StaffId, ParameterDirection.Input);
                 pCollection.Add("@BranchId", DbType.Int32, objTimetableBO.BranchId, ParameterDirection.Input);
                 pCollection.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -215,7 +215,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 Hashtable Setting = new Hashtable();
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@TeacherTimeTableId", DbType.Int32, obj.TeacherTimeTableId, ParameterDirection.Input);
                 pCollection.Add("@StaffId", DbType.Int32, obj.StaffId, ParameterDirection.Input);
                 pCollection.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -54,7 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String[] objSplitTableNames = new string[] { "Topic Master" };
 
                 SpParameters objSp_parms;
-                objSp_parms = new SpParameters(RdbmsType.MsSql);
+                objSp_parms = new SpParameters(RdbmsType.SqlServer);
                 objSp_parms.Add("@Action", DbType.String, objTopic.Action, ParameterDirection.Input);
                 objSp_parms.Add("@ChapterMasterId", DbType.Int32, objTopic.ChapterId, ParameterDirection.Input);
                 objSp_parms.Add("@TopicMasterId", DbType.Int32, objTopic.TopicId, ParameterDirection.Input);
@@ -142,7 +142,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String[] objSplitTableNames = new string[] { "StudentMaster" };
 
                 SpParameters objSp_parms;
-                objSp_parms = new SpParameters(RdbmsType.MsSql);
+                objSp_parms = new SpParameters(RdbmsType.SqlServer);
                 // TopicId is InputOutput so the procedure can return the id it assigns to a new
                 // topic. That value is read back after execution.
                 objSp_parms.Add("@TopicId", DbType.Int32, objTopic.TopicId, ParameterDirection.InputOutput);

@@ -50,7 +50,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor Executor = new CommandExecutor((string)((Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
                 DataSet dsInfo = new DataSet();
                 string[] tableNames = { "Transport Master" };
-                SpParameters pCollection = new SpParameters(RdbmsType.MsSql);
+                SpParameters pCollection = new SpParameters(RdbmsType.SqlServer);
                 pCollection.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 pCollection.Add("@TransportId", DbType.Int32, objTransport.TransportId, ParameterDirection.Input);
                 pCollection.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

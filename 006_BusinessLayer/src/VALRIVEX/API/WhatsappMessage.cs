@@ -58,7 +58,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ceObject = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 String[] strArrTablesName = new String[] { "WhatsappMessage" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // Action is sent as given, but the branch test uses its lower-case form. So "Save"
                 // and "save" both take the save path, and the procedure gets the original casing.
@@ -220,7 +220,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ceObject = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 String[] strArrTablesName = new String[] { "WhatsappMessage" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 oSpParameters.Add("@Action", DbType.String, objWhatsappMessageBO.Action, ParameterDirection.Input);
                 // Reads element 0 of ObjectWhatsappList. A null or empty list ends in the "0"

@@ -48,7 +48,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ceObject = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 String[] strArrTablesName = new String[] { "WhatsappMessageBulk" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // Only "save", in any casing, writes a record. Every other action value is treated
                 // as a dated listing.

@@ -48,7 +48,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ceObject = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 String[] strArrTablesName = new String[] { "StudentEnquiryMaster" };
-                SpParameters oSpParameters = new SpParameters(RdbmsType.MsSql);
+                SpParameters oSpParameters = new SpParameters(RdbmsType.SqlServer);
                 
                 // Action does not change which parameters are sent. The id, branch, class,
                 // admission type and both dates go out on every call.

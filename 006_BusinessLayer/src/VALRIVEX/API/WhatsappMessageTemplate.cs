@@ -41,7 +41,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor e = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet DsMessageTemplate = new DataSet();
                 string[] dtTablesMessageTemplate = { "WhatsappMessageTemplate" };
-                SpParameters p = new SpParameters(RdbmsType.MsSql);
+                SpParameters p = new SpParameters(RdbmsType.SqlServer);
                 p.Add("@Action", DbType.String, objWhatsappMessageTemplateBO.Action, ParameterDirection.Input);
                 // The action string is compared case-insensitively; any value other than "save",
                 // "update" or "statusupdate" falls through to the listing branch. Every branch
