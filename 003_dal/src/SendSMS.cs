@@ -10,7 +10,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Apis.Auth.OAuth2;
-using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 
 namespace dal

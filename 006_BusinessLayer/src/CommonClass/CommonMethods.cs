@@ -1,3 +1,4 @@
+using BAL;
 using dal;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,200 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using dal.TransactionManager;
+using MySqlConnector;
+using Newtonsoft.Json;
+
+namespace dal
+{
+    /// <summary>
+    /// Runs stored procedures over ADO.NET: SQL Server through System.Data.SqlClient, or MySQL/MariaDB through
+    /// MySqlConnector when the appSettings key "RdbmsType" says MySql. For MySQL the T-SQL names the callers send
+    /// are mapped: brackets and a dbo. prefix go, another schema prefix names a database, and a table-valued
+    /// parameter goes as JSON text.
+    /// </summary>
+    public class CommandExecutor : ICommandExecutor, IDataHelper
+    {
+        private readonly string connectionString;
+        private DbConnection transactionConnection;
+        private DbTransaction transaction;
+
+        public static RdbmsType RdbmsType { get { return DALStrings.RDBMSType; } }
+
+        public static RdbmsType ConnectionType { get { return DALStrings.RDBMSType; } }
+
+        public CommandExecutor(string connectionString, bool useStoredProcedure)
+        {
+            this.connectionString = connectionString;
+        }
+
+        /// <summary>Takes a named connection string from the config file, else the text itself.</summary>
+        public CommandExecutor(string connectionName)
+        {
+            ConnectionStringSettings named = ConfigurationManager.ConnectionStrings[connectionName];
+            connectionString = named != null ? named.ConnectionString : connectionName;
+        }
+
+        /// <summary>Fills ds with each result set in order, named by tableNames; returns the number of rows read.</summary>
+        public int ExecuteDataSet(CommandType commandType, string commandText, DataSet ds, string[] tableNames, SpParameters parameters = null)
+        {
+            return Run(commandType, commandText, parameters, command =>
+            {
+                int rows = 0, index = 0;
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    do
+                    {
+                        if (reader.FieldCount == 0)
+                            continue;
+                        string name = tableNames != null && index < tableNames.Length && tableNames[index] != null
+                            ? tableNames[index] : "Table" + (index == 0 ? "" : index.ToString());
+                        DataTable table = new DataTable(name);
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            string column = reader.GetName(i);
+                            for (int n = 1; table.Columns.Contains(column); n++)
+                                column = reader.GetName(i) + n;
+                            table.Columns.Add(column, reader.GetFieldType(i));
+                        }
+                        object[] values = new object[reader.FieldCount];
+                        while (reader.Read())
+                        {
+                            reader.GetValues(values);
+                            table.Rows.Add(values);
+                        }
+                        ds.Tables.Add(table);
+                        rows += table.Rows.Count;
+                        index++;
+                    } while (reader.NextResult());
+                }
+                return rows;
+            });
+        }
+
+        public int ExecuteDBQuery(CommandType commandType, string commandText, SpParameters parameters)
+        {
+            return Run(commandType, commandText, parameters, command => command.ExecuteNonQuery());
+        }
+
+        public DataTable ExecuteDataTable(CommandType commandType, string commandText, SpParameters parameters = null)
+        {
+            DataSet ds = new DataSet();
+            ExecuteDataSet(commandType, commandText, ds, null, parameters);
+            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+        }
+
+        public object ExecuteScalar(CommandType commandType, string commandText, SpParameters parameters)
+        {
+            return Run(commandType, commandText, parameters, command => command.ExecuteScalar());
+        }
+
+        public void BeginTransaction()
+        {
+            transactionConnection = CreateConnection();
+            transactionConnection.Open();
+            transaction = transactionConnection.BeginTransaction();
+        }
+
+        public int ExecuteDBQueryTransaction(CommandType commandType, string commandText, SpParameters parameters)
+        {
+            return ExecuteDBQuery(commandType, commandText, parameters);
+        }
+
+        /// <summary>Commits the open transaction; does nothing when none is open.</summary>
+        public void CommitTransaction()
+        {
+            if (transaction != null)
+                transaction.Commit();
+            EndTransaction();
+        }
+
+        /// <summary>Rolls the open transaction back; does nothing when none is open.</summary>
+        public void RollBackTransaction()
+        {
+            if (transaction != null)
+                transaction.Rollback();
+            EndTransaction();
+        }
+
+        private void EndTransaction()
+        {
+            transaction = null;
+            if (transactionConnection != null)
+                transactionConnection.Dispose();
+            transactionConnection = null;
+        }
+
+        private DbConnection CreateConnection()
+        {
+            if (RdbmsType == RdbmsType.MySql)
+                return new MySqlConnection(connectionString);
+            return new SqlConnection(connectionString);
+        }
+
+        private T Run<T>(CommandType commandType, string commandText, SpParameters parameters, Func<DbCommand, T> execute)
+        {
+            DbConnection connection = transactionConnection ?? CreateConnection();
+            try
+            {
+                if (connection.State != ConnectionState.Open)
+                    connection.Open();
+                using (DbCommand command = connection.CreateCommand())
+                {
+                    bool mySql = connection is MySqlConnection;
+                    command.CommandType = commandType;
+                    command.CommandText = mySql && commandType == CommandType.StoredProcedure ? MySqlName(commandText) : commandText.Trim();
+                    command.Transaction = transaction;
+                    if (parameters != null)
+                        foreach (SpParameters.Parameter p in parameters.Items)
+                            command.Parameters.Add(mySql ? MySqlParameterOf(p) : SqlParameterOf(p));
+                    T result = execute(command);
+                    if (parameters != null)
+                        foreach (DbParameter dbParameter in command.Parameters)
+                            if (dbParameter.Direction != ParameterDirection.Input)
+                                parameters.Find(dbParameter.ParameterName).Value = dbParameter.Value;
+                    return result;
+                }
+            }
+            finally
+            {
+                if (transactionConnection == null)
+                    connection.Dispose();
+            }
+        }
+
+        private static SqlParameter SqlParameterOf(SpParameters.Parameter p)
+        {
+            SqlParameter parameter = new SqlParameter(p.Name, p.Value) { Direction = p.Direction };
+            if (p.SqlDbType.HasValue)
+                parameter.SqlDbType = p.SqlDbType.Value;
+            else
+                parameter.DbType = p.DbType.Value;
+            if (p.Direction != ParameterDirection.Input && (p.DbType == DbType.String || p.DbType == DbType.AnsiString))
+                parameter.Size = 4000;
+            return parameter;
+        }
+
+        private static MySqlParameter MySqlParameterOf(SpParameters.Parameter p)
+        {
+            MySqlParameter parameter = new MySqlParameter("@" + SpParameters.Bare(p.Name), p.Value) { Direction = p.Direction };
+            if (p.Value is DataTable)
+                parameter.Value = JsonConvert.SerializeObject(p.Value);
+            else if (p.DbType.HasValue)
+                parameter.DbType = p.DbType.Value;
+            return parameter;
+        }
+
+        /// <summary>[Fee].[X] -> `Fee`.`X`; dbo.X and [dbo].[X] -> `X`.</summary>
+        private static string MySqlName(string name)
+        {
+            string[] parts = name.Replace("[", "").Replace("]", "").Trim().Split('.').Select(part => part.Trim()).ToArray();
+            if (parts.Length > 1 && string.Equals(parts[0], "dbo", StringComparison.OrdinalIgnoreCase))
+                parts = parts.Skip(1).ToArray();
+            return string.Join(".", parts.Select(part => "`" + part + "`"));
+        }
+    }
+}
