@@ -13,15 +13,13 @@ namespace dal
 
     public static class DALStrings
     {
-        /// <summary>The engine named by the appSettings key "RdbmsType"; SqlServer when none is set.</summary>
-        public static RdbmsType RDBMSType
+        /// <summary>The engine named by the appSettings key "RdbmsType", read once; SqlServer when none is set.</summary>
+        public static readonly RdbmsType RDBMSType = Read(ConfigurationManager.AppSettings["RdbmsType"]);
+
+        private static RdbmsType Read(string value)
         {
-            get
-            {
-                string value = ConfigurationManager.AppSettings["RdbmsType"];
-                RdbmsType type;
-                return !string.IsNullOrEmpty(value) && Enum.TryParse(value, true, out type) ? type : RdbmsType.SqlServer;
-            }
+            RdbmsType type;
+            return !string.IsNullOrEmpty(value) && Enum.TryParse(value, true, out type) ? type : RdbmsType.SqlServer;
         }
     }
 }

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using BusinessLayer.GALMEVIO.BO;
 using System.Net.Http;
 using System.Globalization;
-using Razorpay.Api;
 
 namespace BusinessLayer.GALMEVIO.API
 {

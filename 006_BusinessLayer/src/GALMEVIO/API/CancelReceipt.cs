@@ -50,7 +50,7 @@ namespace BusinessLayer.GALMEVIO.API
                 spParameters.Add("@ipAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
-                DataSet dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.CancelReceipt", spParameters);
+                int dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.CancelReceipt", spParameters);
 
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -85,7 +85,7 @@ namespace BusinessLayer.GALMEVIO.API
                 spParameters.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
-                DataSet dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.CancelChallan", spParameters);
+                int dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.CancelChallan", spParameters);
 
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -120,7 +120,7 @@ namespace BusinessLayer.GALMEVIO.API
                 spParameters.Add("@DeletedIPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
-                DataSet dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.DeletedStudentFeeByReceiptNo", spParameters);
+                int dsOutputDataSet = cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "Fee.DeletedStudentFeeByReceiptNo", spParameters);
 
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));

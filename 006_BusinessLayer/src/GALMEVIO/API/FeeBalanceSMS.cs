@@ -7,7 +7,6 @@ using System.Configuration;
 using System.Web.UI.WebControls;
 using System.Web;
 using BusinessLayer.GALMEVIO.BO;
-using BusinessLayer.Administrator.BO;
 using System.Globalization;
 using System.Data.SqlClient;
 using System.Collections;
@@ -15,7 +14,6 @@ using Newtonsoft.Json;
 using BusinessLayer.GALMEVIO.API;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Razorpay.Api;
 
 namespace BusinessLayer.GALMEVIO.API
 {

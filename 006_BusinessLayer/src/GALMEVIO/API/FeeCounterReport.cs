@@ -6,7 +6,6 @@ using System.Collections;
 using System.Data;
 using System.Configuration;
 using System.Diagnostics;
-using Razorpay.Api;
 using System.Net.Mail;
 using System.Security.Cryptography;
 using Newtonsoft.Json;

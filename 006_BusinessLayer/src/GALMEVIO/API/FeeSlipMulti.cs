@@ -1,4 +1,3 @@
-using BusinessLayer.Common;
 using BusinessLayer.GALMEVIO.BO;
 using dal;
 using System;

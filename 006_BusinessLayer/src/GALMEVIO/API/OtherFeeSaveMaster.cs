@@ -1,11 +1,9 @@
-using Razorpay.Api;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using Newtonsoft.Json.Linq;
 using BusinessLayer.GALMEVIO.BO;
 using BusinessLayer.CommonClass;
-using BusinessLayer.CommonClass.DtoClass;
  
 using Newtonsoft.Json;
 using System.Security.Cryptography;

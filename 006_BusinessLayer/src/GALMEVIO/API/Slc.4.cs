@@ -593,7 +593,7 @@ namespace BusinessLayer.GALMEVIO.API
                         // RecordCount is the number of rows in the first result table, which
                         // equals the number of records in the list.
                         objResponseSlcBO.RecordCount = resultDataSet.Tables[0].Rows.Count;
-                        objResponseSlcBO.responseObject = (object)ObjList;
+                        objResponseSlcBO.responseObject = ObjList;
                     }
                     else
                     {

@@ -13,7 +13,6 @@ using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using BusinessLayer.CommonClass;
 using System.Net.Http.Headers;
-using static BusinessLayer.GALMEVIO.BO.TransResponceCC;
 
 namespace BusinessLayer.GALMEVIO.API
 {

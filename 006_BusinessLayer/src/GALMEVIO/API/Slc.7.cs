@@ -11,7 +11,7 @@ using dal;
 
 namespace BusinessLayer.GALMEVIO.API
 {
-    public class Slc
+    public partial class Slc
     {
         public ResponseSlcBO SaveUpdateSecurityCheckDetails(SlcBO objSlcBO)
         {

@@ -2,7 +2,6 @@ using System.Web;
 using BusinessLayer.GALMEVIO.BO;
 using BusinessLayer.CommonClass;
 using dal;
-using Razorpay.Api;
 using System.Security.Cryptography;
 
 namespace BusinessLayer.GALMEVIO.API
@@ -10,7 +9,7 @@ namespace BusinessLayer.GALMEVIO.API
     /// <summary>
     /// Holds no members; the usings are its only content.
     /// </summary>
-    public class Slc
+    public partial class Slc
     {
      
     }

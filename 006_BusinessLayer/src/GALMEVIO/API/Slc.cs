@@ -9,7 +9,6 @@ namespace BusinessLayer.GALMEVIO.API
 {
     public partial class Slc
     {
-        public  List<SlcList> objSlcList { get; set; }
         private static Slc slc;
         public static Slc _getInstance
         {

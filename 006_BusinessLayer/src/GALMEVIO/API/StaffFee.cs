@@ -8,7 +8,6 @@ using System.Web;
 using BusinessLayer.GALMEVIO.BO;
 using BusinessLayer.CommonClass;
 using dal;
-using Razorpay.Api;
 using System.Security.Cryptography;
 using System.Net;
 namespace BusinessLayer.GALMEVIO.API

@@ -7,11 +7,7 @@ using dal;
 using System.Security.Cryptography;
 using System.Net;
 using BusinessLayer.CommonClass;
-using BusinessLayer.GALMEVIO.DAO;
 using System.Web.UI;
-using BusinessLayer.AllInOne.BO;
-using BusinessLayer.VALBEZASettings.BO;
-using BusinessLayer.AllInOne.DAO;
 using System.Globalization;
 using BusinessLayer.GALMEVIO.BO;
 

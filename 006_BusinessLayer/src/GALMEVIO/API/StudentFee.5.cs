@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
-using BusinessLayer.Utility;
 using dal;
 using System.Net.Http;
 using System.Net.Http.Headers;

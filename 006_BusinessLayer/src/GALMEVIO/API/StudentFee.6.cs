@@ -1,11 +1,6 @@
-using BO.Payroll;
-using BusinessLayer.Payroll;
 using BusinessLayer.GALMEVIO.BO;
 using dal;
-using LIB;
 using Newtonsoft.Json;
-using Razorpay.Api;
-using RestSharp;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using System.Web;
 using System.Linq;
 using System.Collections;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using System.Data.SqlClient;
 using System.Globalization;
 

@@ -1,4 +1,3 @@
-using BusinessLayer.PTCADMINMODULE.BO;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Web;
-using System.Web.Services;
 using dal;
 using BusinessLayer.GALMEVIO.BO;
 using System.Net.Http;

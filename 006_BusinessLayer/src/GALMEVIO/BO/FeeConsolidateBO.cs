@@ -1,13 +1,9 @@
 using System.Web;
-using System.Web.Mvc;
 using static System.Collections.Specialized.BitVector32;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Serialization;
 using System.Security.Cryptography;
-using dal.CO;
-using attendance;
-using timelinecs;
 
 namespace BusinessLayer.GALMEVIO.BO
 {

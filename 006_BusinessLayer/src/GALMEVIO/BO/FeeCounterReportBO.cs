@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using System.Web.Mvc;
 using static System.Collections.Specialized.BitVector32;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Serialization;
 using System.Security.Cryptography;
-using dal.CO;
-using attendance;
-using timelinecs;
 
 namespace BusinessLayer.GALMEVIO.BO
 {
@@ -245,5 +241,107 @@ namespace BusinessLayer.GALMEVIO.BO
         public string SalePrice { get; set; }
         public string Quantity { get; set; }
         public int RowNo { get; set; }
+    }
+    public class BirthdayList
+    {
+        public int BranchId { get; set; }
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public int RollNo { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public string FatherName { get; set; }
+        public string MotherName { get; set; }
+        public string DOB { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public string ImagePath { get; set; }
+        public string Frameimage { get; set; }
+        public int StaffId { get; set; }
+        public string StaffName { get; set; }
+        public string StaffCategory { get; set; }
+        public int DesignationId { get; set; }
+        public string DesignationName { get; set; }
+    }
+    public class FeeCounterReportList
+    {
+        public int BranchId { get; set; }
+        public string PaidDate { get; set; }
+        public int Cash { get; set; }
+        public int Cheque { get; set; }
+        public int Online { get; set; }
+        public int Total { get; set; }
+    }
+    public class TotalFeeCounterReportList
+    {
+        public int Total { get; set; }
+    }
+    public class FeeDetailReportList
+    {
+        public int BranchId { get; set; }
+        public int ReceiptNo { get; set; }
+        public string PaidDate { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string StudentName { get; set; }
+        public string Class { get; set; }
+        public string Section { get; set; }
+        public int Amount { get; set; }
+        public string PaymentMode { get; set; }
+    }
+    public class StudentAttendanceReportList
+    {
+        public int BranchId { get; set; }
+        public string Date { get; set; }
+        public int Total { get; set; }
+        public int Present { get; set; }
+        public int Absent { get; set; }
+        public int Leave { get; set; }
+        public int Holiday { get; set; }
+        public int NotMark { get; set; }
+    }
+    public class StaffAttendanceReportList
+    {
+        public int BranchId { get; set; }
+        public string Date { get; set; }
+        public int Total { get; set; }
+        public int Present { get; set; }
+        public int Absent { get; set; }
+        public int Leave { get; set; }
+        public int Holiday { get; set; }
+        public int NotMark { get; set; }
+    }
+    public class AttendanceMarkStatusDetailReportList
+    {
+        public string Date { get; set; }
+        public string Class { get; set; }
+        public string Section { get; set; }
+        public string Status { get; set; }
+    }
+    public class HomeworkSendStatusDetailReportList
+    {
+        public string Date { get; set; }
+        public int ClassId { get; set; }
+        public string Class { get; set; }
+        public int SectionId { get; set; }
+        public string Section { get; set; }
+        public int SubjectId { get; set; }
+        public int FileCategoryCode { get; set; }
+        public string CategoryName { get; set; }
+        public string Status { get; set; }
+    }
+    public class CircularSendStatusDetailReportList
+    {
+        public string Date { get; set; }
+        public int ClassId { get; set; }
+        public string Class { get; set; }
+        public int SectionId { get; set; }
+        public string Section { get; set; }
+        public int SubjectId { get; set; }
+        public int FileCategoryCode { get; set; }
+        public string CategoryName { get; set; }
+        public string Status { get; set; }
     }
 }

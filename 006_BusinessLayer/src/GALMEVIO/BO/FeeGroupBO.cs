@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using System.Web.Mvc;
 using static System.Collections.Specialized.BitVector32;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Serialization;
 using System.Security.Cryptography;
-using dal.CO;
-using attendance;
 
 namespace BusinessLayer.GALMEVIO.BO
 {
@@ -70,5 +67,17 @@ namespace BusinessLayer.GALMEVIO.BO
 
         public int RecordCount { get; set; }
 
+    }
+    public class FeeGroupList
+    {
+        public int FeeGroupId { get; set; }
+        public int BranchId { get; set; }
+        public string FeeGroup { get; set; }
+        public string IsActive { get; set; }
+        public int CreatedBy { get; set; }
+        public string CreatedByName { get; set; }
+        public string CreatedOn { get; set; }
+        public string CreatedDate { get; set; }
+        public string CreatedTime { get; set; }
     }
 }

@@ -755,6 +755,64 @@ namespace BusinessLayer.GALMEVIO.BO
         public string Months { get; set; }
 
     }
-
-
+    public class StudentTransportFeeSettingBO
+    {
+        public int BranchId { get; set; }
+        public int SchoolId { get; set; }
+        public int ClassId { get; set; }
+        public int SectionId { get; set; }
+        public string AdmissionNo { get; set; }
+        public int TerminalId { get; set; }
+        public int CreatedBy { get; set; }
+        public List<StudentTransportFeeSettingList> StudentTransportFeeSettingList { get; set; }
+        public List<TransportFeeSettingStudentList> TransportFeeSettingStudentList { get; set; }
+    }
+    public class TransportFeeSettingStudentList
+    {
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string RollNo { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string BranchId { get; set; }
+        public string RouteId { get; set; }
+        public string RouteName { get; set; }
+        public string TerminalId { get; set; }
+        public string NewId { get; set; }
+        public string Apr { get; set; }
+        public string May { get; set; }
+        public string Jun { get; set; }
+        public string Jul { get; set; }
+        public string Aug { get; set; }
+        public string Sep { get; set; }
+        public string Oct { get; set; }
+        public string Nov { get; set; }
+        public string Dec { get; set; }
+        public string Jan { get; set; }
+        public string Feb { get; set; }
+        public string Mar { get; set; }
+    }
+    public class TenderCompanyRegistrationList
+    {
+        public int Company_Reg_ID { get; set; }
+        public int BranchId { get; set; }
+        public string Company_Name { get; set; }
+        public string Company_Type { get; set; }
+        public string Owner_Name { get; set; }
+        public string Address { get; set; }
+        public string HeadOffice { get; set; }
+        public string MobilleNo { get; set; }
+        public string Email { get; set; }
+        public string GST { get; set; }
+        public string PAN { get; set; }
+        public string TAN { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public string Status { get; set; }
+    }
+    public class Error
+    {
+    }
 }

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Web;
-using System.Web.Mvc;
 using static System.Collections.Specialized.BitVector32;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Serialization;
 using System.Security.Cryptography;
-using dal.CO;
-using attendance;
 
 namespace BusinessLayer.GALMEVIO.BO
 {
@@ -44,5 +41,19 @@ namespace BusinessLayer.GALMEVIO.BO
 
         public int RecordCount { get; set; }
 
+    }
+    public class FeePendingList
+    {
+        public int? StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string MotherName { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string BranchCode { get; set; }
+        public string ConcessionName { get; set; }
+        public string AdmissionStatus { get; set; }
+        public string StartMonth { get; set; }
+        public string TillMonth { get; set; }
     }
 }

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using System.Web.Mvc;
 using static System.Collections.Specialized.BitVector32;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Newtonsoft.Json.Serialization;
 using System.Security.Cryptography;
-using dal.CO;
-using attendance;
 
 namespace BusinessLayer.GALMEVIO.BO
 {

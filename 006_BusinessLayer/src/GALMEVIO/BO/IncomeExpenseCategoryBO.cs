@@ -10,4 +10,13 @@ namespace BusinessLayer.GALMEVIO.BO
         public string Action { get; set; }
         public List<IncomeExpenseCategoryList> incomeExpenseCategoryList { get; set; }
     }
+    public class IncomeExpenseCategoryList
+    {
+        public int CategoryId { get; set; }
+        public int BranchId { get; set; }
+        public string CategoryName { get; set; }
+        public int CreatedBy { get; set; }
+        public string IsActive { get; set; }
+        public string CreatedOn { get; set; }
+    }
 }

@@ -22,4 +22,19 @@ namespace BusinessLayer.GALMEVIO.BO
         public string Remarks { get; set; }
         public List<OtherFeeList> OtherFeeList { get; set; }
     }
+    public class OtherFeeList
+    {
+        public int Id { get; set; }
+        public int BranchId { get; set; }
+        public string OtherFeeId { get; set; }
+        public string FeeName { get; set; }
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string Month { get; set; }
+        public string Amount { get; set; }
+        public string Remarks { get; set; }
+        public string FeeStatus { get; set; }
+        public int CreatedBy { get; set; }
+        public string CreatedOn { get; set; }
+    }
 }

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Web;
+using Xunit;
+
+namespace Data.Tests
+{
+    /// <summary>Gives the business layer what its host gives it: HttpContext.Current with Application["Setting"].</summary>
+    static class Database
+    {
+        public static readonly string ConnectionString = Environment.GetEnvironmentVariable("QUAMERIO_DB")
+            ?? "Server=127.0.0.1;Port=3307;Database=quamerio;User ID=quamerio;Password=quamerio";
+
+        public static void Use()
+        {
+            // The dal reads its appSettings before a web context exists, as it does in the host.
+            Assert.Equal(dal.RdbmsType.MySql, dal.DALStrings.RDBMSType);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            HttpContext.Current.Application["Setting"] = new Hashtable { { "ConnectionString", ConnectionString } };
+        }
+    }
+}
