@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using BusinessLayer.CommonClass;
-using BusinessLayer.Api.BO;
 
 namespace BusinessLayer.ChattingApp.API
 {

@@ -7,7 +7,6 @@ using System.Web;
 using BusinessLayer.ChattingApp.BO;
 using BusinessLayer.CommonClass;
 using System.Data.SqlClient;
-using BusinessLayer.Api.BO;
 
 namespace BusinessLayer.ChattingApp.API
 {

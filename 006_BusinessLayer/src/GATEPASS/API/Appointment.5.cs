@@ -13,19 +13,8 @@ namespace BusinessLayer.GATEPASS.API
    /// procedure and wraps the result in a ResponseAppointment. Exceptions are never rethrown; they
    /// come back as responseCode "0" with the exception message.
    /// </summary>
-   public class Appointment
+   public partial class Appointment
     {
-        /// <summary>
-        /// Rebuilt on every call that reaches the result-mapping step. Because it is an instance
-        /// field, one Appointment instance shared between concurrent requests would let them
-        /// overwrite each other's list.
-        /// </summary>
-        List<BusinessLayer.GATEPASS.BO.Appointment> objAppointmentList { get; set; }
-        /// <summary>
-        /// Filled only by SaveStaffAppointment. It is reset to a new list on each call before the
-        /// rows are mapped.
-        /// </summary>
-        List<BusinessLayer.GATEPASS.BO.StaffAppointment> objStaffAppointment { get; set; }
         /// <summary>
         /// Lists visitor appointments through GatePass.GetAppointment. All filter fields are passed
         /// through unchanged, so the procedure decides which ones apply for the given Action.

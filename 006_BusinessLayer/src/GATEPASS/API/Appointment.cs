@@ -19,7 +19,7 @@ namespace BusinessLayer.GATEPASS.API
     /// responseCode "0" and the exception text, so callers must check responseCode rather than
     /// catching.
     /// </summary>
-    public class Appointment
+    public partial class Appointment
     {
        
         #region Singleton Instance
@@ -125,7 +125,7 @@ namespace BusinessLayer.GATEPASS.API
 
 
         #region CreateUpdate 
-        public ResponseAppointment CreateUpdateAppointment(BO.Appointment objAppointment, Common objCommon)
+        public ResponseAppointment CreateUpdateAppointment(BO.Appointment objAppointment, BO.Common objCommon)
         {
             #region Fields
             ResponseAppointment objResponse = null;
@@ -219,7 +219,7 @@ namespace BusinessLayer.GATEPASS.API
         /// This saves an appointment and can push app notifications to parents. If notifications
         /// are sent, it then writes their results to the notification history.
         /// </summary>
-        public ResponseAppointment CreateUpdateAppointmentNewWithNotification(BO.Appointment objAppointment, Common objCommon)
+        public ResponseAppointment CreateUpdateAppointmentNewWithNotification(BO.Appointment objAppointment, BO.Common objCommon)
         {
             #region Fields
             ResponseAppointment objResponse = new ResponseAppointment();
@@ -392,7 +392,7 @@ namespace BusinessLayer.GATEPASS.API
         /// This saves a student out-pass with its date range. It can text the guardian a permission
         /// link and push an app notification, and it records that push in the history.
         /// </summary>
-        public ResponseAppointment CreateUpdateOutPassWithNotificationForIns(BO.Appointment objAppointment, Common objCommon)
+        public ResponseAppointment CreateUpdateOutPassWithNotificationForIns(BO.Appointment objAppointment, BO.Common objCommon)
         {
             #region Fields
             ResponseAppointment objResponse = new ResponseAppointment();

@@ -1,5 +1,4 @@
 using BusinessLayer.GATEPASS.BO;
-using BusinessLayer.LMS;
 using dal;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Web;
 using BusinessLayer.CommonClass;
 using System.Collections;
 using System.Linq.Expressions;
-using Razorpay.Api;
 using BusinessLayer;
 using System.Globalization;
 

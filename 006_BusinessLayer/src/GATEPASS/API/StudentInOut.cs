@@ -1,6 +1,5 @@
 using BusinessLayer.GATEPASS.BO;
 using dal;
-using DataAccessLayer.coreBO;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

@@ -9,8 +9,6 @@ using BusinessLayer.Reportcard.BO;
 using BusinessLayer.Reportcard.API;
 using System.Dynamic;
 using System.Web.Configuration;
-using BusinessLayer.RALVINEX.API.VendorIntegration;
-using static BusinessLayer.RALVINEX.BO.CommonBO;
 
 namespace BusinessLayer.GATEPASS.BO
 {

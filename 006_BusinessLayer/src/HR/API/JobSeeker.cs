@@ -1,10 +1,5 @@
-using BusinessLayer.BDA.BO.BDA;
 using BusinessLayer.CommonClass;
-using BusinessLayer.ERP.BO;
 using BusinessLayer.HR.BO;
-using BusinessLayer.LMS.BO;
-using BusinessLayer.LMS.DAL;
-using BusinessLayer.Messaging.BO;
 using dal;
 using Newtonsoft.Json.Linq;
 using System;

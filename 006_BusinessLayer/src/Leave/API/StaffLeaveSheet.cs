@@ -1,7 +1,4 @@
 using BusinessLayer.Leave.BO;
-using BusinessLayer.LMS.BO;
-using BusinessLayer.LMS.DAL;
-using BusinessLayer.Messaging.BO;
 using dal;
 using Newtonsoft.Json.Linq;
 using System;
@@ -11,7 +8,6 @@ using System.Configuration;
 using System.Data;
 using System.Web;
 using BusinessLayer.CommonClass;
-using static BusinessLayer.LMS.BO.PaymentModel.PaymentDetailsStudent;
 namespace BusinessLayer.Leave.API
 {
     /// <summary>

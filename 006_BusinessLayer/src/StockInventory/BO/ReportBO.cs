@@ -8,6 +8,8 @@ namespace BusinessLayer.StockInventory.BO
     public class ReportBO
     {
         public int BranchId { get; set; }
+        public string Action { get; set; }
+        public int ItemMasterId { get; set; }
 
 
         public List<StockList> StockList { get; set; }
@@ -31,6 +33,7 @@ namespace BusinessLayer.StockInventory.BO
     {
         public int ItemBrandMasterId { get; set; }
         public int ItemMasterId { get; set; }
+        public int CategoryId { get; set; }
         public string ItemName { get; set; }
         public string Brand { get; set; }
         public string Size { get; set; }
@@ -38,6 +41,10 @@ namespace BusinessLayer.StockInventory.BO
         public string Weight { get; set; }
         public string TotalItem { get; set; }
         public string TotalSaleItem { get; set; }
+        public string Price { get; set; }
+        public string StudentSaleQty { get; set; }
+        public string StaffSaleQty { get; set; }
+        public string AssignDate { get; set; }
         /// <summary>
         /// Expected to equal TotalItem minus TotalSaleItem, e.g. 50 minus 12 gives 38, as supplied
         /// by the data layer.

@@ -1,4 +1,3 @@
-using BusinessLayer.Subject.API;
 using BusinessLayer.Todo.BO;
 using System;
 using System.Collections.Generic;
