@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
@@ -151,6 +152,8 @@ namespace dal
                     if (parameters != null)
                         foreach (SpParameters.Parameter p in parameters.Items)
                             command.Parameters.Add(mySql ? MySqlParameterOf(p) : SqlParameterOf(p));
+                    if (mySql && commandType == CommandType.StoredProcedure)
+                        AddOmittedParameters((MySqlCommand)command);
                     T result = execute(command);
                     if (parameters != null)
                         foreach (DbParameter dbParameter in command.Parameters)
@@ -187,6 +190,30 @@ namespace dal
                 parameter.DbType = p.DbType.Value;
             return parameter;
         }
+
+        /// <summary>A T-SQL procedure's parameters have defaults that callers leave out; MySQL's have none, so they go as NULL.</summary>
+        private static void AddOmittedParameters(MySqlCommand command)
+        {
+            string[] parts = command.CommandText.Replace("`", "").Split('.');
+            string key = command.Connection.Database + "." + command.CommandText;
+            string[] names;
+            if (!ProcedureParameters.TryGetValue(key, out names))
+            {
+                using (MySqlCommand query = new MySqlCommand("SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = IFNULL(@schema, DATABASE()) AND SPECIFIC_NAME = @name AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION", command.Connection, command.Transaction))
+                {
+                    query.Parameters.AddWithValue("@schema", parts.Length > 1 ? parts[0] : null);
+                    query.Parameters.AddWithValue("@name", parts[parts.Length - 1]);
+                    using (MySqlDataReader reader = query.ExecuteReader())
+                        names = Enumerable.Range(0, int.MaxValue).TakeWhile(i => reader.Read()).Select(i => reader.GetString(0)).ToArray();
+                }
+                ProcedureParameters[key] = names;
+            }
+            foreach (string name in names)
+                if (!command.Parameters.Contains("@" + name))
+                    command.Parameters.AddWithValue("@" + name, DBNull.Value);
+        }
+
+        private static readonly ConcurrentDictionary<string, string[]> ProcedureParameters = new ConcurrentDictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>[Fee].[X] -> `Fee`.`X`; dbo.X and [dbo].[X] -> `X`.</summary>
         private static string MySqlName(string name)

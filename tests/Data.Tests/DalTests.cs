@@ -1,6 +1,9 @@
 using System.Linq;
 using BusinessLayer.API_Layer;
 using BusinessLayer.BO_Layer;
+using BusinessLayer.GALMEVIO.API;
+using BusinessLayer.GALMEVIO.BO;
+using System.Collections.Generic;
 using Xunit;
 
 namespace Data.Tests
@@ -19,6 +22,28 @@ namespace Data.Tests
             var lab = got.responseObject.Last(l => l.LabName == "Physics Lab");
             Assert.Equal("Main Campus", lab.OrganisationName);
             Assert.Equal("Success", got.responseMessage);
+        }
+    
+        [Fact]
+        public void AgendaRowsGoAsTableValuedParameterToSchemaProcedure()
+        {
+            int agendaId = new System.Random().Next(1000, 1000000);
+            var request = new SaveGetAssignAgendaDetailsBO { Action = "Save", BranchId = 3, AgendaId = agendaId, AssignBy = 5, InchargeId = 6,
+                AssignedAgendaToStaff = new List<AssignedAgendaToStaff> {
+                    new AssignedAgendaToStaff { Agenda = "Timetable", AssignBy = 5, AssignTo = "11", MobileNo = "900" },
+                    new AssignedAgendaToStaff { Agenda = "Sports day", AssignBy = 5, AssignTo = "12", MobileNo = "901" } } };
+            var saved = AssignAgenda._getInstance.SaveGetAssignAgendaMOM(request);
+            Assert.True(saved.responseCode == "1", saved.responseMessage);
+            Assert.Equal("Agenda assigned", saved.responseMessage);
+            Assert.Equal(new[] { "Timetable", "Sports day" }, saved.responseObject[0].StaffAssignList.Select(s => s.Agenda));
+        }
+
+        [Fact]
+        public void MissingProcedureAnswersTheCallersErrorResponse()
+        {
+            var response = CancelReceipt._getInstance.AssignCancelReceipt(new CancelReceiptBO { BranchId = 1, ReceiptNo = 1 });
+            Assert.Equal("0", response.responseCode);
+            Assert.Contains("does not exist", response.responseMessage);
         }
     }
 }
