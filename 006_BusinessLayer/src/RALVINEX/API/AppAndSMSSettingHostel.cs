@@ -1,5 +1,4 @@
 using BusinessLayer.RALVINEX.BO;
-using DataAccessLayer.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -12,7 +12,7 @@ namespace BusinessLayer.RALVINEX.API
     /// point returns a ResponseAttendance and never throws; on an exception, responseCode is "0"
     /// and responseMessage holds the exception text.
     /// </summary>
-    public class Attendance
+    public partial class Attendance
     {
         public ResponseAttendance SendAttendanceNotification(AttendanceBo objAttendanceBo)
         {

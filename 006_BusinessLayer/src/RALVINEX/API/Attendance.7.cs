@@ -14,7 +14,6 @@ namespace BusinessLayer.RALVINEX.API
 {
     public partial class Attendance
     {
-        public List<StudentAttendanceRecord> objStudentAttendanceRecord { get; set; }
         public ResponseAttendance  SaveStudentAttendanceWithSubjectIdandBatchId(AttendanceBo objAttendanceBo)
         {
             ResponseAttendance response = new ResponseAttendance();

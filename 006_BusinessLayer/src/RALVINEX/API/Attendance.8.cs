@@ -13,8 +13,6 @@ using System.Security.Cryptography;
 using System.Runtime.Remoting.Messaging;
 using Microsoft.SqlServer.Server;
 using System.Web;
-using Razorpay.Api;
-using BusinessLayer.RALVINEX.BO.VALBEZAPayment;
 
 namespace BusinessLayer.RALVINEX.API
 {
@@ -23,13 +21,8 @@ namespace BusinessLayer.RALVINEX.API
     /// ResponseAttendance carrying a code, message and record count. Every method catches its own
     /// exceptions, so callers get a response object instead of an exception.
     /// </summary>
-    public class Attendance
+    public partial class Attendance
     {
-        /// <summary>
-        /// Every report call replaces this list with a fresh one, so it only holds the rows from
-        /// the most recent call on this instance.
-        /// </summary>
-        public List<StudentAttendanceRecord> objStudentAttendanceRecord { get; set; }
         public ResponseAttendance getStudentAttendanceReportWithSubjectIdandBatchId(AttendanceBo objAttendanceBo)
         {
             ResponseAttendance objResponseAttendance = new ResponseAttendance();

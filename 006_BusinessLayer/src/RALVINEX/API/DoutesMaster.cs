@@ -426,7 +426,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     if (dtNotificationRecord.Rows.Count > 0)
                     {
-                        objCommonSMSFunction.SendStaffNotificationOnBridatecApp(dtNotificationRecord, "CheckComplaints", "app", objDoutesMasterBO.BranchId, "CheckComplaints");
+                        objCommonSMSFunction.SendStaffNotificationOnSanskarmApp(dtNotificationRecord, "CheckComplaints", "app", objDoutesMasterBO.BranchId, "CheckComplaints");
                     }
                 }
 

@@ -41,7 +41,7 @@ namespace BusinessLayer.RALVINEX.API
                 System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
                 // The connection string is read from the "Setting" hashtable in Application state
                 // on every call, so this only works inside an ASP.NET request.
-                CommandExecutor commandExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
+                CommandExecutor commandExecutor = new CommandExecutor((string)((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = new string[1] { "Section Master" };
                 dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);

@@ -47,7 +47,7 @@ namespace BusinessLayer.RALVINEX.API
                 string[] tableNames = { "Student Master" };
                 DataTable dt = new DataTable();
                 Hashtable hashtable = new Hashtable();
-                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
+                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 // Action is lowercased with no null check, so a request without Action throws here
                 // and is answered with "Database Exception".
@@ -179,7 +179,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
                 Hashtable hashtable = new Hashtable();
-                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
+                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataset = new DataSet();
                 string[] tableNames = { "Student Master" };
                 SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
@@ -282,7 +282,7 @@ namespace BusinessLayer.RALVINEX.API
             try
             {
                 Hashtable hashtable = new Hashtable();
-                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
+                CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataSet = new DataSet();
                 string[] tableNames = { "Student Master" };
                 SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);

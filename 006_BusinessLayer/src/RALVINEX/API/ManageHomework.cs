@@ -81,7 +81,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
 
                     Hashtable hashtable = new Hashtable();
-                    CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], throwException: true);
+                    CommandExecutor commandExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                     SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                     // The single-column sid table is passed as a structured parameter and looked
                     // up by the procedure.

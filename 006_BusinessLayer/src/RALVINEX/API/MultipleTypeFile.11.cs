@@ -4,11 +4,9 @@ using System.Web;
 using System.Data;
 using System.Configuration;
 using System.Globalization;
-using BusinessLayer.RALVINEX.DAO;
 using BusinessLayer.RALVINEX.BO;
 using System.Collections;
 using dal;
-using bal;
 using Newtonsoft.Json;
 
 namespace BusinessLayer.RALVINEX.API

@@ -11,7 +11,6 @@ namespace BusinessLayer.RALVINEX.API
 {
     public partial class MultipleTypeFile
     {
-        public List<FileStudentList> fileStudentList { get; set; }
         /// <summary>
         /// Saves one file upload for the chosen audience, sends each matched student's parent an
         /// SMS and app notification, stores the delivery results, and returns the students who

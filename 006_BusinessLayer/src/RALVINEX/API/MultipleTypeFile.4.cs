@@ -6,11 +6,9 @@ using System.Linq;
 using System.Web;
 using dal;
 using BusinessLayer.RALVINEX.BO;
-using dal.BusinessObject;
 using BusinessLayer.CommonClass;
 using System.Net.Http;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using BusinessLayer.RALVINEX.API;
 using Newtonsoft.Json.Linq;
 

@@ -15,13 +15,8 @@ using System.Web.UI.WebControls;
 
 namespace BusinessLayer.RALVINEX.API
 {
-    public class MultipleTypeFile
+    public partial class MultipleTypeFile
     {
-        /// <summary>
-        /// Filled by SaveMultipleTypeFile2 with the recipients returned after delivery results are
-        /// stored. It stays unchanged when no rows come back.
-        /// </summary>
-        public List<FileStudentList> fileStudentList { get; set;}
         /// <summary>
         /// Saves the uploaded files for the chosen scope, notifies each recipient, stores the
         /// delivery results, and returns the recipient list. Errors never propagate: they come back
@@ -89,7 +84,7 @@ namespace BusinessLayer.RALVINEX.API
                 Hashtable htable = new Hashtable();
                 // The connection string is read from the application-level "Setting" table.
                 // Outside an HTTP request HttpContext.Current is null, and this throws.
-                CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
+                CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), useStoredProcedure: true);
                 string[] source = new string[1] { "Student Master" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.AddSQL("@ClassIdList", SqlDbType.Structured, ClassIds, ParameterDirection.Input);
@@ -273,7 +268,7 @@ namespace BusinessLayer.RALVINEX.API
                         htable = new Hashtable();
                         // A fresh executor and parameter set are built so that nothing from the
                         // insert call is sent to the update procedure.
-                        cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
+                        cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), useStoredProcedure: true);
                         source = new string[1] { "Student Master" };
                         parameters = new SpParameters(RdbmsType.SqlServer);
                         parameters.AddSQL("@NotificationSentHistory", SqlDbType.Structured, updateStudentList, ParameterDirection.Input);
@@ -419,7 +414,7 @@ namespace BusinessLayer.RALVINEX.API
             {
                 DataSet ds = new DataSet();
                 Hashtable htable = new Hashtable();
-                CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), enCrypt: true);
+                CommandExecutor cmdExecutor = new CommandExecutor(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"].ToString(), useStoredProcedure: true);
                 string[] source = new string[1] { "Student Master" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, objMTF.ActionResult, ParameterDirection.Input);

@@ -15,18 +15,8 @@ namespace BusinessLayer.RALVINEX.API
     /// returns a ResponseMultiTypeFileBO carrying the procedure's Rcode and Rmessage, and on
     /// failure code "0" with the exception message.
     /// </summary>
-    public class MultipleTypeFile
+    public partial class MultipleTypeFile
     {
-        /// <summary>
-        /// This holds the rows from the most recent successful GetFileStudentHistory call on this
-        /// instance.
-        /// </summary>
-        public List<FileStudentList> fileStudentList { get; set; }
-        /// <summary>
-        /// This holds the rows from the most recent successful group query or status update on this
-        /// instance.
-        /// </summary>
-        public List<FileGroupList> fileGrupList { get; set; }
         /// <summary>
         /// Lists files grouped by category. ActionResult chooses the filter: "betweendate" for a
         /// branch over a date range, "branch", "class" or "section" for those levels with a

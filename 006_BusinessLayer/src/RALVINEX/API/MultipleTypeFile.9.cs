@@ -9,10 +9,8 @@ using System.Web;
 
 namespace BusinessLayer.RALVINEX.API
 {
-    public class MultipleTypeFile
+    public partial class MultipleTypeFile
     {
-        public List<FileGroupList> fileGrupList { get; set; }
-
         /// <summary>
         /// Lists shared media files grouped by category for an admin or teacher view. The
         /// parameters sent depend on ActionResult, and the rows are mapped into FileGroupList

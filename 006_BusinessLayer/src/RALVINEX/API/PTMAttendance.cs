@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using dal;
 using System.Web;
-using BusinessLayer.StudentSystem;
 
 namespace BusinessLayer.RALVINEX.API
 {

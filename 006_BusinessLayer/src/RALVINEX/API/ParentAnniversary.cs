@@ -1,5 +1,4 @@
 using BusinessLayer.RALVINEX.BO;
-using BusinessLayer.StudentSystem;
 using dal;
 using System;
 using System.Collections;

@@ -16,14 +16,8 @@ namespace BusinessLayer.RALVINEX.API
     /// responseCode "0". The list-returning methods overwrite objReportCardTestTypeList on each
     /// call, so one instance should not serve two calls at the same time.
     /// </summary>
-    public class ReportCardTestType
+    public partial class ReportCardTestType
     {
-        /// <summary>
-        /// Filled by the last list-returning call. The same list object is also handed back inside
-        /// the response, so changing it later also changes that response's contents.
-        /// </summary>
-        public List<ReportCardTestTypeList> objReportCardTestTypeList { get; set; }
-
         /// <summary>
         /// Lists exam assessment tools for an exam, branch and school. The response holds exactly
         /// one ReportCardTestTypeBO, which wraps the row list. If anything throws, including a null

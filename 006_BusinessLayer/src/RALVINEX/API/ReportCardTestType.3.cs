@@ -14,13 +14,8 @@ namespace BusinessLayer.RALVINEX.API
     /// response object instead of throwing. The co-scholastic and discipline methods share the same
     /// shape and differ only in the procedure they call.
     /// </summary>
-    public class ReportCardTestType
+    public partial class ReportCardTestType
     {
-        /// <summary>
-        /// Holds the rows from the most recent list call on this instance. Each list method
-        /// replaces it with a new list, and the response it returns refers to that same list.
-        /// </summary>
-        public List<ReportCardTestTypeList> objReportCardTestTypeList { get; set; }
         /// <summary>
         /// Lists co-scholastic tools for the given scope. ExamToolId and ExamToolName are sent
         /// together with exam, class, session, branch and school, and each row maps to one

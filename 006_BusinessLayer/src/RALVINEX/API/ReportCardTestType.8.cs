@@ -1,6 +1,5 @@
 using BusinessLayer.RALVINEX.BO;
 using dal;
-using Razorpay.Api;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,10 +13,8 @@ namespace BusinessLayer.RALVINEX.API
     /// Each Get method replaces objReportCardTestTypeList with a new list. One instance shared by
     /// concurrent requests would see the last caller's rows.
     /// </summary>
-    public class ReportCardTestType
+    public partial class ReportCardTestType
     {
-        public List<ReportCardTestTypeList> objReportCardTestTypeList { get; set; }
-
         /// <summary>
         /// Lists exams for the given filters through ReportCard.ShowExaminationUNI. Every failure,
         /// including a null request or a null Action, is caught and returned as responseCode "0"

@@ -14,7 +14,7 @@ namespace BusinessLayer.RALVINEX.API
     /// exception, including a null input list or a missing HttpContext, ends in the catch block
     /// with responseCode "0" and the exception message as responseMessage.
     /// </summary>
-    public class ReportCardTestType
+    public partial class ReportCardTestType
     {
         #region Property
 

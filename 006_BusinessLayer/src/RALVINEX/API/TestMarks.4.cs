@@ -1,6 +1,5 @@
 using BusinessLayer.CommonClass;
 using BusinessLayer.RALVINEX.BO;
-using BusinessLayer.RALVINEX.Helper;
 using dal;
 using System;
 using System.Collections;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Collections;
 using System.Diagnostics;
 using BusinessLayer.RALVINEX.BO;
-using BusinessLayer.all.Common;
 
 using dal;
 using Newtonsoft.Json;

@@ -9,7 +9,7 @@ using System.Web;
 
 namespace BusinessLayer.RALVINEX.API
 {
-   public class TestMarks
+   public partial class TestMarks
     {
         private static TestMarks testMarks;
 

@@ -7,6 +7,7 @@ using dal;
 using System.Data.SqlClient;
 using System.Net.Http;
 using BusinessLayer.RALVINEX.BO;
+using BusinessLayer.Transport.BO;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

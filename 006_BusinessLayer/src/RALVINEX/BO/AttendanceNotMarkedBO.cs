@@ -55,4 +55,19 @@ namespace BusinessLayer.RALVINEX.BO
         public int RecordCount { get; set; }
     } 
      
+    public class ClassInchargeBO
+    {
+        public int ClassInchargeId { get; set; }
+        public int BranchId { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StaffId { get; set; }
+        public string StaffCode { get; set; }
+        public string StaffName { get; set; }
+        public string FatherName { get; set; }
+        public string ImagePath { get; set; }
+        public int CreatedBy { get; set; }
+    }
 }

@@ -156,4 +156,35 @@ namespace BusinessLayer.RALVINEX.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class EventStudentList
+    {
+        public int Id { get; set; }
+        public string BranchId { get; set; }
+        public string EventCategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public string EventName { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string EventLocation { get; set; }
+        public string Date { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public string StartTime { get; set; }
+        public string EndTime { get; set; }
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string RollNo { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string HouseName { get; set; }
+        public string MobileNo1 { get; set; }
+        public string StudentResult { get; set; }
+        public string OverAllResult { get; set; }
+        public string MessageDetail { get; set; }
+        public string SentTo { get; set; }
+        public string SentSMS { get; set; }
+        public string SMSResponse { get; set; }
+    }
 }

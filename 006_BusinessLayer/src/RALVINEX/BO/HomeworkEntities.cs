@@ -1,5 +1,3 @@
-using DataAccessLayer.Common;
-using Razorpay.Api;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -189,4 +189,11 @@ namespace BusinessLayer.RALVINEX.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class AttachMentFile
+    {
+        public int FileId { get; set; }
+        public int MailId { get; set; }
+        public string FilePath { get; set; }
+        public string FileType { get; set; }
+    }
 }

@@ -725,4 +725,88 @@ namespace BusinessLayer.RALVINEX.BO
         public string CreateOn { get; set; }
     }
     
+    public class StudentFeeBalanceDetails
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string Class { get; set; }
+        public string Section { get; set; }
+        public string MobileNo1 { get; set; }
+        public string Message { get; set; }
+        public string SentMessageTemplate { get; set; }
+        public string Title { get; set; }
+    }
+    public class OnlineClassLinkList
+    {
+        public int Id { get; set; }
+        public int BranchId { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public string Class { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public string Section { get; set; }
+        public int SubjectId { get; set; }
+        public string SubjectName { get; set; }
+        public string Subject { get; set; }
+        public string Link { get; set; }
+        public string Details { get; set; }
+        public string OnlineDate { get; set; }
+        public string OnlineTime { get; set; }
+        public string EndTime { get; set; }
+        public string LinkStatus { get; set; }
+        public string SentBy { get; set; }
+        public string StaffName { get; set; }
+        public int StudentMasterId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string RollNo { get; set; }
+        public string MobileNo1 { get; set; }
+        public string IsRead { get; set; }
+    }
+    public class OnlineClassLinkStudentList
+    {
+        public int StudentMasterId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string RollNo { get; set; }
+        public string Class { get; set; }
+        public string Section { get; set; }
+        public string MobileNo1 { get; set; }
+        public string IsRead { get; set; }
+    }
+    public class StudentFilterList
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string RollNo { get; set; }
+        public string MobileNo1 { get; set; }
+        public string TotalClass { get; set; }
+        public string Persent { get; set; }
+        public string Absent { get; set; }
+    }
+    public class ExamSubjectToolList
+    {
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string Session { get; set; }
+        public int ClassId { get; set; }
+        public int ExamId { get; set; }
+        public int SubjectId { get; set; }
+        public int ExamToolId { get; set; }
+        public int ExamSemiToolId { get; set; }
+    }
+    public class UnassignTools
+    {
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string Session { get; set; }
+        public int ClassId { get; set; }
+        public int ExamId { get; set; }
+        public int SubjectId { get; set; }
+        public int AssignExamToolId { get; set; }
+    }
 }

@@ -65,4 +65,37 @@ namespace BusinessLayer.RALVINEX.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class AptitudeAchievements
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int Evaluation { get; set; }
+        public string Evaluation_Parm { get; set; }
+        public string Sports { get; set; }
+        public string Swimming { get; set; }
+        public string Dramatics { get; set; }
+        public string Debate_Recitation { get; set; }
+        public string Others { get; set; }
+    }
+    public class penPictureMedicalDeatils
+    {
+        public int Id { get; set; }
+        public string BloodGroup { get; set; }
+        public string TodayDisease { get; set; }
+        public string Medician { get; set; }
+    }
+    public class penPictureSubcategoryStatus
+    {
+        public int CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public int SubCategoryId { get; set; }
+        public string SubCategoryName { get; set; }
+        public int StatusId { get; set; }
+        public int Developing { get; set; }
+        public int Proficient { get; set; }
+    }
 }

@@ -32,4 +32,27 @@ namespace BusinessLayer.RALVINEX.BO
         public string BranchId { get; set; }
     }
     
+    public class StudentSettingList
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string MotherName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string RollNo { get; set; }
+        public string DOB { get; set; }
+        public string Gender { get; set; }
+        public string ImagePath { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public string classId { get; set; }
+        public string ClassName { get; set; }
+        public string SectionId { get; set; }
+        public string SectionName { get; set; }
+        public string BatchId { get; set; }
+        public string UsedApp { get; set; }
+        public string UsedSMS { get; set; }
+        public string RALVINEX { get; set; }
+        public string TransportSMS { get; set; }
+    }
 }

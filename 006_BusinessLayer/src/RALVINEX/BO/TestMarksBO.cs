@@ -160,4 +160,16 @@ namespace BusinessLayer.RALVINEX.BO
 		public int IsdisplayonApp { get; set; }
 		public int Id { get; set; }
 	}
+	public class SubResultAnalysis
+	{
+		public int StudentId { get; set; }
+		public int SubjectId { get; set; }
+		public string Exam { get; set; }
+		public decimal GrandTotal { get; set; }
+		public decimal Percentage { get; set; }
+		public int BranchId { get; set; }
+		public int CreatedBy { get; set; }
+		public int ClassId { get; set; }
+		public int SectionId { get; set; }
+	}
 }

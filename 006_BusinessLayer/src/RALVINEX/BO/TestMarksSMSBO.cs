@@ -365,4 +365,57 @@ namespace BusinessLayer.RALVINEX.BO
         public int TestTypeId { get; set; }
 
     }
+    public class MonthlyAttendanceList
+    {
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string RollNo { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string Date { get; set; }
+        public string DayName { get; set; }
+        public string Month { get; set; }
+        public string MonthName { get; set; }
+        public int inWhichMonth { get; set; }
+        public int isold { get; set; }
+        public string Morning { get; set; }
+        public string Afteroon { get; set; }
+        public string evening { get; set; }
+        public string PresentStatus { get; set; }
+        public string AbsentStatus { get; set; }
+        public string LeaveStatus { get; set; }
+        public string WorkingStatus { get; set; }
+        public string GreenEntries { get; set; }
+        public string RedEntries { get; set; }
+        public int TotalLateDay { get; set; }
+        public string Remarks { get; set; }
+    }
+    public class TestMarksTestTypeListBO
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string RollNo { get; set; }
+        public string Subject { get; set; }
+        public string TestType { get; set; }
+        public string Title { get; set; }
+        public string TestDate { get; set; }
+        public string MaxMarks { get; set; }
+        public string MarksObtain { get; set; }
+    }
+    public class CompareSessionMarksList
+    {
+        public int? StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string Subject { get; set; }
+        public string TestType { get; set; }
+        public string TestDate { get; set; }
+        public decimal? MaxMarks { get; set; }
+        public string DisplayMarks { get; set; }
+        public decimal? Percentage { get; set; }
+    }
 }

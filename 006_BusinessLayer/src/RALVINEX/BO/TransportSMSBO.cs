@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BusinessLayer.Transport.BO;
 
 namespace BusinessLayer.RALVINEX.BO
 {

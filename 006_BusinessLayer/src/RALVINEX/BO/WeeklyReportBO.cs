@@ -47,5 +47,46 @@ namespace BusinessLayer.RALVINEX.BO
         public string ReportUploadDate { get; set; }
         public string ReportUploadDateNew { get; set; }
     }
-
+    public class WeeklyReportBO
+    {
+        public string Action { get; set; }
+        public int BranchId { get; set; }
+        public int ClassId { get; set; }
+        public int SectionId { get; set; }
+        public int StudentId { get; set; }
+        public int CreatedBy { get; set; }
+        public string ReportUploadDate { get; set; }
+        public List<AnswerList> AnswerList { get; set; }
+        public List<QuestionList> QuestionList { get; set; }
+        public List<AnswerCountList> AnswerCountList { get; set; }
+        public List<MarkAndNotMarkAnswerStudentList> MarkAndNotMarkAnswerStudentList { get; set; }
+        public List<StudentQuestionAnswerList> StudentQuestionAnswerList { get; set; }
+        public List<ReportUploadDateList> ReportUploadDateList { get; set; }
+    }
+    public class QuestionList
+    {
+        public int QuestionId { get; set; }
+        public string Question { get; set; }
+        public int AnswerId { get; set; }
+        public string Answer { get; set; }
+    }
+    public class StudentQuestionAnswerList
+    {
+        public int QuestionId { get; set; }
+        public string Question { get; set; }
+        public int AnswerId { get; set; }
+        public string Answer { get; set; }
+        public string ReportUploadDate { get; set; }
+        public string UploadDate { get; set; }
+    }
+    public class MarkAndNotMarkAnswerStudentList
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string MobileNo1 { get; set; }
+        public string RollNo { get; set; }
+        public string AdmissionNumber { get; set; }
+        public string ImagePath { get; set; }
+    }
 }
