@@ -1,4 +1,3 @@
-using BusinessLayer.Common;
 using BusinessLayer.Mess.BO;
 using System;
 using System.Collections.Generic;

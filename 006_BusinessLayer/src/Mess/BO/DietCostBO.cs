@@ -52,4 +52,13 @@ namespace BusinessLayer.Mess.BO
         public decimal MealCost { get; set; }
 
     }
+    public class MessFoodConsumeList
+    {
+        public int ItemId { get; set; }
+        public string ItemName { get; set; }
+        public string UnitName { get; set; }
+        public decimal Quantity { get; set; }
+        public decimal Price { get; set; }
+        public decimal Total { get; set; }
+    }
 }

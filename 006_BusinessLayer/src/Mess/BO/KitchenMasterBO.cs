@@ -38,4 +38,34 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class KitchenStockList
+    {
+        public int BranchId { get; set; }
+        public int MessId { get; set; }
+        public int CategoryId { get; set; }
+        public int ItemId { get; set; }
+        public int UnitId { get; set; }
+        public double StockIn { get; set; }
+        public double StockOut { get; set; }
+    }
+    public class KitchenMasterGetBO
+    {
+        public string Action { get; set; }
+        public int BranchId { get; set; }
+        public int MessId { get; set; }
+        public int CategoryId { get; set; }
+        public int ItemId { get; set; }
+        public int UnitId { get; set; }
+        public string BranchName { get; set; }
+        public string MessName { get; set; }
+        public string CategoryIdList { get; set; }
+        public string CategoryName { get; set; }
+        public string ItemName { get; set; }
+        public string UnitName { get; set; }
+        public string IssueDate { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public double StockIn { get; set; }
+        public double StockOut { get; set; }
+    }
 }

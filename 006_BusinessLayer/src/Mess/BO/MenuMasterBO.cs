@@ -73,4 +73,30 @@ namespace BusinessLayer.Mess.BO
         public string BranchName { get; set; }
     }
     
+    public class MenuItemLists
+    {
+        public int MenuId { get; set; }
+        public int RecipeId { get; set; }
+        public string RecipeName { get; set; }
+        public int Sunday { get; set; }
+        public int Monday { get; set; }
+        public int Tuesday { get; set; }
+        public int Wednesday { get; set; }
+        public int Thursday { get; set; }
+        public int Friday { get; set; }
+        public int Saturday { get; set; }
+    }
+    public class MenuLists
+    {
+        public int MenuId { get; set; }
+        public int RecipeId { get; set; }
+        public string RecipeName { get; set; }
+        public int Sunday { get; set; }
+        public int Monday { get; set; }
+        public int Tuesday { get; set; }
+        public int Wednesday { get; set; }
+        public int Thursday { get; set; }
+        public int Friday { get; set; }
+        public int Saturday { get; set; }
+    }
 }

@@ -83,4 +83,13 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class MessStudentsBO
+    {
+        public int CreatedBy { get; set; }
+        public string Action { get; set; }
+        public int BranchId { get; set; }
+        public int MessId { get; set; }
+        public string IsActive { get; set; }
+        public List<StudentsList> StudentsList { get; set; }
+    }
 }

@@ -69,4 +69,21 @@ namespace BusinessLayer.Mess.BO
         public double LastBalance { get; set; }
         public double CurrentBalance { get; set; }
     }
+    public class PurchaseReportList
+    {
+        public int Id { get; set; }
+        public int PurchaseItemBillId { get; set; }
+        public int VendorId { get; set; }
+        public int ItemId { get; set; }
+        public int UnitId { get; set; }
+        public string VendorName { get; set; }
+        public string BillNo { get; set; }
+        public string BillImage { get; set; }
+        public string BillDate { get; set; }
+        public string ItemName { get; set; }
+        public string UnitName { get; set; }
+        public double PurchasePrice { get; set; }
+        public double Quantity { get; set; }
+        public double TotalAmount { get; set; }
+    }
 }

@@ -38,4 +38,14 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class RoleMasterBO
+    {
+        public string Action { get; set; }
+        public int RoleId { get; set; }
+        public int BranchId { get; set; }
+        public int CreatedBy { get; set; }
+        public string RoleName { get; set; }
+        public string IsActive { get; set; }
+        public string UploadDate { get; set; }
+    }
 }

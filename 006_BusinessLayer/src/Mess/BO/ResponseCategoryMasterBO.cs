@@ -14,4 +14,14 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class CategoryMasterBO
+    {
+        public string Action { get; set; }
+        public int CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public int BranchId { get; set; }
+        public int CreatedBy { get; set; }
+        public string IsActive { get; set; }
+        public string UploadDate { get; set; }
+    }
 }

@@ -14,4 +14,21 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class ItemMasterBO
+    {
+        public string Action { get; set; }
+        public int ItemId { get; set; }
+        public int CategoryId { get; set; }
+        public int UnitId { get; set; }
+        public int BranchId { get; set; }
+        public int CreatedBy { get; set; }
+        public string CategoryIdList { get; set; }
+        public string CategoryName { get; set; }
+        public string ItemName { get; set; }
+        public string MinValue { get; set; }
+        public string UnitName { get; set; }
+        public string BranchName { get; set; }
+        public string IsActive { get; set; }
+        public string UploadDate { get; set; }
+    }
 }

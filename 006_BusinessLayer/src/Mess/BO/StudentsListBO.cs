@@ -124,4 +124,15 @@ namespace BusinessLayer.Mess.BO
         public string CityName { get; set; }
         public string RegistrationNo { get; set; }
     }
+    public class OrderItemList
+    {
+        public int OrderNo { get; set; }
+        public int ItemId { get; set; }
+        public int UnitId { get; set; }
+        public string ItemName { get; set; }
+        public string UnitName { get; set; }
+        public double Price { get; set; }
+        public double Quantity { get; set; }
+        public double TotalAmount { get; set; }
+    }
 }

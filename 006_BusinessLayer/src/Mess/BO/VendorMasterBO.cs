@@ -21,4 +21,14 @@ namespace BusinessLayer.Mess.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class VendorList : VendorsList
+    {
+        public int Id { get; set; }
+        public string StateName { get; set; }
+        public string CityName { get; set; }
+    }
+    public class MessDocumentList : DocumentList
+    {
+        public int VendorId { get; set; }
+    }
 }

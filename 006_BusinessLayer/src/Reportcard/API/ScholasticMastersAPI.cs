@@ -7,12 +7,7 @@ using System.Linq;
 using System.Web;
 using BusinessLayer.CommonClass;
 using BusinessLayer.Reportcard.BO;
-using BusinessLayer.SIS.BO.ExamAndDevelopment;
-using BusinessLayer.SIS.BO.Fees;
-using BusinessLayer.SIS.BO.Registration;
-using BusinessLayer.SIS.BO.Transport;
 using dal;
-using Razorpay.Api;
 using Newtonsoft.Json;
 
 namespace BusinessLayer.Reportcard.API

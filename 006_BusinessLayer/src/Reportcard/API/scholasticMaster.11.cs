@@ -17,12 +17,10 @@ namespace BusinessLayer.Reportcard.API
     /// compile sheet. Each call replaces the public list properties below with new lists. The
     /// response object returned by that call refers to those same lists.
     /// </summary>
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
 
         #region Captureing Marks
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<ScholasticAssignedToolsList> objScholasticAssignedToolsList { get; set; }
         public List<StudentsMarksList> objStudentsMarksList { get; set; }
         public List<RemarksList> objRemarksList { get; set; }
         public List<SchoolMasterList> objSchoolMasterList { get; set; }
@@ -236,8 +234,6 @@ namespace BusinessLayer.Reportcard.API
         #endregion
 
         #region Compile Sheet
-        public List<AllCompileList> objAllCompilelist { get; set; }
-        public List<AllCompileToollist> objAllCompileToollist { get; set; }
         /// <summary>
         /// Gathers everything needed to print report cards for the selected students: marks rows,
         /// other marks details, school details and remarks. Results land in four result sets,

@@ -18,7 +18,7 @@ namespace BusinessLayer.Reportcard.API
     /// wraps the result in a ResponsescholasticMasterBO. On success responseCode is "1". On empty
     /// results or any exception it is "0", and responseMessage carries the reason.
     /// </summary>
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
         /// <summary>
         /// These four lists are instance state. AllCompileRecord and GetAttributesMarksEntry

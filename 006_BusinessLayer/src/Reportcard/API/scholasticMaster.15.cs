@@ -11,10 +11,8 @@ using System.Web;
 namespace BusinessLayer.Reportcard.API
 {
   
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<ScholasticAssignedToolsList> objScholasticAssignedToolsList { get; set; }
         public ResponsescholasticMasterBO GetOtherDetailsForMarksEntryToolWise(scholasticMasterBO objscholasticMasterBO)
         {
             ResponsescholasticMasterBO responsescholasticMasterBO = null;

@@ -9,7 +9,7 @@ using System.Web;
 
 namespace BusinessLayer.Reportcard.API
 {
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
         public ResponseClass<scholasticMasterBO> PromoteExamination(scholasticMasterBO objscholasticMasterBO)
         {
@@ -183,18 +183,18 @@ namespace BusinessLayer.Reportcard.API
                     // DBNull for each missing value. The procedure reads its filter values from
                     // this row.
                     DataRow dr = dt.NewRow();
-                    dr["BranchId"] = objscholasticMasterBO.BranchId ?? (object)DBNull.Value;
+                    dr["BranchId"] = objscholasticMasterBO.BranchId;
                     dr["ExamName"] = objscholasticMasterBO.ExamName ?? (object)DBNull.Value;
                     dr["ExamCode"] = objscholasticMasterBO.ExamCode ?? (object)DBNull.Value;
                     dr["ExamMonth"] = objscholasticMasterBO.ExamMonth ?? (object)DBNull.Value;
                     dr["ExamCategory"] = objscholasticMasterBO.ExamCategory ?? (object)DBNull.Value;
                     dr["ClassName"] = objscholasticMasterBO.ClassName ?? (object)DBNull.Value;
-                    dr["ClassId"] = objscholasticMasterBO.ClassId ?? (object)DBNull.Value;
+                    dr["ClassId"] = objscholasticMasterBO.ClassId;
                     dr["SubjectName"] = objscholasticMasterBO.SubjectName ?? (object)DBNull.Value;
                     dr["ExamToolName"] = objscholasticMasterBO.ExamToolName ?? (object)DBNull.Value;
                     dr["AssignedMaxMarks"] = objscholasticMasterBO.AssignedMaxMarks ?? (object)DBNull.Value;
                     dr["ConvertNoInto"] = objscholasticMasterBO.ConvertNoInto ?? (object)DBNull.Value;
-                    dr["CreatedBy"] = objscholasticMasterBO.CreatedBy ?? (object)DBNull.Value;
+                    dr["CreatedBy"] = objscholasticMasterBO.CreatedBy;
                     dt.Rows.Add(dr);
                 }
 

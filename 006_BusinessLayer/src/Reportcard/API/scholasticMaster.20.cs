@@ -66,8 +66,6 @@ namespace BusinessLayer.Reportcard.API
         #endregion
 
         #region ReportCard
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<ScholasticAssignedToolsList> objScholasticAssignedToolsList { get; set; }
 
         /// <summary>
         /// Loads the students of one class, section, subject and test type (CommonMasterValueCode)
@@ -338,11 +336,8 @@ namespace BusinessLayer.Reportcard.API
         #endregion
 
         #region Report Card For Final
-        public List<StudentsMarksList> objStudentsMarksList { get; set; }
         public List<DisciplineMarksList> objDisciplineMarksList { get; set; }
         public List<GradeSubjectMarksList> objGradeSubjectMarksList { get; set; }
-        public List<RemarksList> objRemarksList { get; set; }
-        public List<SchoolMasterList> objSchoolMasterList { get; set; }
 
         /// <summary>
         /// Builds one student's final report card from four result sets, in this order: school

@@ -13,20 +13,8 @@ namespace BusinessLayer.Reportcard.API
     /// Instance properties hold the lists built by the last call. Each call replaces them, so one
     /// instance shared across concurrent requests would mix their results.
     /// </summary>
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<StudentsMarksList> objStudentsMarksList { get; set; }
-        public List<DisciplineMarksList> objDisciplineMarksList { get; set; }
-        public List<GradeSubjectMarksList> objGradeSubjectMarksList { get; set; }
-        public List<RemarksList> objRemarksList { get; set; }
-        public List<SchoolMasterList> objSchoolMasterList { get; set; }
-        public List<ScholasticHeaderList> objScholasticHeaderList { get; set; }
-        public List<CoscholasticList1> objCoScholasticList { get; set; }
-        public List<ResultList> objResultList { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 { get; set; }
         /// <summary>
         /// Runs the report card procedure for one student and maps its twelve result sets into a
         /// single response. Every input field of the BO is passed straight through as a procedure

@@ -8,20 +8,8 @@ using dal;
 
 namespace BusinessLayer.Reportcard.API
 {
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<StudentsMarksList> objStudentsMarksList { get; set; }
-        public List<DisciplineMarksList> objDisciplineMarksList { get; set; }
-        public List<GradeSubjectMarksList> objGradeSubjectMarksList { get; set; }
-        public List<RemarksList> objRemarksList { get; set; }
-        public List<SchoolMasterList> objSchoolMasterList { get; set; }
-        public List<ScholasticHeaderList> objScholasticHeaderList { get; set; }
-        public List<CoscholasticList1> objCoScholasticList { get; set; }
-        public List<ResultList> objResultList { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 { get; set; }
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 { get; set; }
 
         /// <summary>
         /// The method runs ReportCard.GetConsolidateRecord with the filter values from

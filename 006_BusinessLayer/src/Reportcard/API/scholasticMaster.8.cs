@@ -1,8 +1,4 @@
 using BusinessLayer.Reportcard.BO;
-using BusinessLayer.BO.Request;
-using BusinessLayer.BO.Response;
-using BusinessLayer.Exceptions;
-using BusinessLayer.Timetable.API;
 using dal;
 using System;
 using System.Collections.Generic;
@@ -10,7 +6,6 @@ using System.Configuration;
 using System.Data;
 using System.Web;
 using System.Collections;
-using Razorpay.Api;
 using System.Net.Http;
 using Newtonsoft.Json;
 

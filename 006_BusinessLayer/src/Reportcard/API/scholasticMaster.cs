@@ -14,10 +14,8 @@ namespace BusinessLayer.Reportcard.API
     /// Each call to the two marks-entry methods replaces both list properties below, so an instance
     /// holds only the result of its latest call.
     /// </summary>
-    public class scholasticMaster
+    public partial class scholasticMaster
     {
-        public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
-        public List<ScholasticAssignedToolsList> objScholasticAssignedToolsList { get; set; }
 
         /// <summary>
         /// Loads students with their marks and the tools assigned for one exam tool. Table 0 feeds

@@ -68,6 +68,16 @@ namespace BusinessLayer.Reportcard.BO
         public int IsDisplayOnApp { get; set; }
 
         public string ExamName { get; set; }
+        public string ExamCode { get; set; }
+        public string ExamMonth { get; set; }
+        public string ExamCategory { get; set; }
+        public string ClassName { get; set; }
+        public string SubjectName { get; set; }
+        public string ExamToolName { get; set; }
+        public string AssignedMaxMarks { get; set; }
+        public string ConvertNoInto { get; set; }
+        public int ExamSemiToolId { get; set; }
+        public List<scholasticMasterBO> Request { get; set; }
 
         /// <summary>
         /// Separate from ScholasticStudentsMarksList below, so a caller can return two student mark

@@ -4,7 +4,6 @@ namespace BusinessLayer.SuperAdmin.API
     using BusinessLayer.CommonClass;
     using BusinessLayer.SuperAdmin.BO;
     using dal;
-    using Razorpay.Api;
     using System;
     using System.Collections;
     using System.Data;

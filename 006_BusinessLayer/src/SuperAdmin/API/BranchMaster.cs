@@ -5,20 +5,16 @@ using System.Data;
 using System.Diagnostics;
 using dal;
 using BusinessLayer.SuperAdmin.BO;
-using BusinessLayer.SuperAdmin.Repository;
 using System.Configuration;
 using System.Web;
 using System.Globalization;
 using BusinessLayer.CommonClass;
 using System.Security.Cryptography;
-using BusinessLayer.Teacher.BO;
-using BusinessLayer.Teacher.Repository;
-using BusinessLayer.Admin.BO;
 namespace BusinessLayer.SuperAdmin.API
 {
     public class BranchMaster
     {
-        private static BusinessLayer.SuperAdmin.BO.BranchMaster branchmaster;
+        private static BranchMaster branchmaster;
         private object GetSqlDateOrDbNull(string dateStr, string inputFormat = "dd-MM-yyyy")
         {
             if (string.IsNullOrWhiteSpace(dateStr))

@@ -6,8 +6,6 @@ using System.Data;
 using dal;
 using System.Web;
 using System.Diagnostics;
-using static BusinessLayer.SuperAdmin.BO.ResponseBO;
-using BusinessLayer.DBMessages;
 
 namespace BusinessLayer.SuperAdmin.API
 {

@@ -6,7 +6,6 @@ using System.Data;
 using dal;
 using System.Web;
 using System.Diagnostics;
-using static BusinessLayer.SuperAdmin.BO.ResponseBO;
 
 namespace BusinessLayer.SuperAdmin.API
 {

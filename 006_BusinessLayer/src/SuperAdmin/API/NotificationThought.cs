@@ -5,8 +5,6 @@ using System.Collections;
 using System.Data;
 using dal;
 using System.Web;
-using static BusinessLayer.SuperAdmin.BO.ResponseBO;
-using BusinessLayer.DBMessages;
 using System.Configuration;
 
 namespace BusinessLayer.SuperAdmin.API

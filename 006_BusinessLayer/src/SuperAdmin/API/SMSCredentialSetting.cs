@@ -36,7 +36,7 @@ namespace BusinessLayer.SuperAdmin.API
             try
             {
                 System.Collections.Hashtable hst = new System.Collections.Hashtable();
-                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
+                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet StudentData = new DataSet();
                 string[] TableName = { "Student Master" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);

@@ -46,7 +46,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // The connection string comes from the "Setting" hashtable stored in application
                 // state, so this only works inside an ASP.NET request where HttpContext.Current is
                 // set.
-                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
+                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Slider Image" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);

@@ -38,7 +38,7 @@ namespace BusinessLayer.SuperAdmin.API
             try
             {
                 System.Collections.Hashtable hst = new System.Collections.Hashtable();
-                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
+                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Clicks" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
@@ -84,7 +84,7 @@ namespace BusinessLayer.SuperAdmin.API
             try
             {
                 System.Collections.Hashtable hst = new System.Collections.Hashtable();
-                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], autoCloseConnection: true);
+                CommandExecutor cmdExecuter = new CommandExecutor((string)((System.Collections.Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], useStoredProcedure: true);
                 DataSet dataSet = new DataSet();
                 string[] TableName = { "Click" };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);

@@ -1,6 +1,5 @@
 using dal;
 using BusinessLayer.SuperAdmin.BO;
-using BusinessLayer.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

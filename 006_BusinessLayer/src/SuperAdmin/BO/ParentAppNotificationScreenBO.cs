@@ -29,4 +29,17 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class WishScreenList
+    {
+        public string WishType { get; set; }
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string StudentImage { get; set; }
+        public string FatherName { get; set; }
+        public string FatherImage { get; set; }
+        public string MotherName { get; set; }
+        public string MotherImage { get; set; }
+        public string FrameImage { get; set; }
+        public string MergedImage { get; set; }
+    }
 }

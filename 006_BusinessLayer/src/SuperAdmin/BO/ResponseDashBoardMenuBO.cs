@@ -12,4 +12,13 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class DashBoardMenuBO
+    {
+        public string Action { get; set; }
+        public int MenuId { get; set; }
+        public int OrderNo { get; set; }
+        public int IsActive { get; set; }
+        public string MenuName { get; set; }
+        public string MenuUrl { get; set; }
+    }
 }

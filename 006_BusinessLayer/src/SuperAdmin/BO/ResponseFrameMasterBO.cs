@@ -13,4 +13,8 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class FrameMasterBO : CustomFrameMasterBO
+    {
+        public string FrameIds { get; set; }
+    }
 }

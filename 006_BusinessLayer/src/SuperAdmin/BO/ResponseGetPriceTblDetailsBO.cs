@@ -64,4 +64,15 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class PrizeBO
+    {
+        public int AssignId { get; set; }
+        public int AppAccessId { get; set; }
+        public int BranchId { get; set; }
+        public int StudentId { get; set; }
+        public string Photo { get; set; }
+        public string WinnerImage { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+    }
 }

@@ -12,4 +12,7 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class InstructionsMenuBO : InstructionsMasterBO
+    {
+    }
 }

@@ -12,4 +12,16 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class ParentAppBirthdayNotificationScreenBO
+    {
+        public string Action { get; set; }
+        public int BranchId { get; set; }
+        public string ParentId { get; set; }
+        public string NotificationDate { get; set; }
+        public string StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string StudentImage { get; set; }
+        public string BirthdayFrame { get; set; }
+        public string MergedImage { get; set; }
+    }
 }

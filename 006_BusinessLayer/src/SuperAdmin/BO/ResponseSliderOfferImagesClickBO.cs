@@ -12,4 +12,14 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class SliderOfferImagesClickBO
+    {
+        public string Action { get; set; }
+        public int Id { get; set; }
+        public int SliderId { get; set; }
+        public int OfferImageId { get; set; }
+        public string TotalClicks { get; set; }
+        public string CreatedBy { get; set; }
+        public string CreatedOn { get; set; }
+    }
 }

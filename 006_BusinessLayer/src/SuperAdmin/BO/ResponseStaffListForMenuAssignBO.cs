@@ -12,4 +12,19 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class StaffListForMenuAssignBO
+    {
+        public string Action { get; set; }
+        public int StaffId { get; set; }
+        public int BranchId { get; set; }
+        public int CreatedBy { get; set; }
+        public string StaffCode { get; set; }
+        public string StaffName { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string ImagePath { get; set; }
+        public string JoiningDate { get; set; }
+    }
 }

@@ -12,4 +12,19 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class WishesCategoryMasterBO
+    {
+        public string Action { get; set; }
+        public int CategoryId { get; set; }
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public int GroupId { get; set; }
+        public int IsActive { get; set; }
+        public int CreatedBy { get; set; }
+        public string CategoryName { get; set; }
+        public string GroupName { get; set; }
+        public string FrameImage { get; set; }
+        public string TotalMember { get; set; }
+        public string CreatedOn { get; set; }
+    }
 }

@@ -20,4 +20,15 @@ namespace BusinessLayer.SuperAdmin.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+    public class SectionMasterList
+    {
+        public int SectionMasterId { get; set; }
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string SectionName { get; set; }
+        public string SectionCode { get; set; }
+        public string SchoolName { get; set; }
+        public string BranchName { get; set; }
+        public string IsActive { get; set; }
+    }
 }

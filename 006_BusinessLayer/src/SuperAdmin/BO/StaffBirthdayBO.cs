@@ -15,4 +15,14 @@ namespace BusinessLayer.SuperAdmin.BO
         public List<StaffBirthdayList> StaffBirthdayList { get; set; }
         public List<StaffAnniversary> StaffAnniversary { get; set; }
     }
+    public class StaffBirthdayList
+    {
+        public int StaffId { get; set; }
+        public string StaffName { get; set; }
+        public string Designation { get; set; }
+        public string Gender { get; set; }
+        public string DOB { get; set; }
+        public string ImagePath { get; set; }
+        public string FrameImage { get; set; }
+    }
 }

@@ -35,4 +35,7 @@ namespace BusinessLayer.SuperAdmin.BO
         public List<FilePathList> filePathList { get; set; }
         public List<ImageList> ImageList { get; set; }
     }
+    public class ImageList
+    {
+    }
 }

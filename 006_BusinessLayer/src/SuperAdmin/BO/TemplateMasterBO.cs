@@ -11,4 +11,14 @@ namespace BusinessLayer.SuperAdmin.BO
         public string Action { get; set; }
         public List<TemplateMasterList> templateMasterList { get; set; }
     }
+    public class TemplateMasterList
+    {
+        public int TemplateMasterId { get; set; }
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string TemplateName { get; set; }
+        public string SchoolName { get; set; }
+        public string BranchName { get; set; }
+        public string IsActive { get; set; }
+    }
 }

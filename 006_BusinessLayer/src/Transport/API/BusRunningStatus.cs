@@ -1,5 +1,4 @@
 using BusinessLayer.Transport.BO;
-using BusinessLayer.Transport.DBQueries;
 using dal;
 using Newtonsoft.Json;
 using System;

@@ -9,7 +9,6 @@ using System.Xml.XPath;
 using BusinessLayer.Transport.BO;
 using dal;
 using BusinessLayer.CommonClass;
-using BusinessLayer.CommonClass.CO;
 
 namespace BusinessLayer.Transport.API
 {
@@ -19,27 +18,8 @@ namespace BusinessLayer.Transport.API
     /// application state, and wraps rows or errors in a ResponseTransportDocumentBO instead of
     /// throwing.
     /// </summary>
-    public class TransportDocument
+    public partial class TransportDocument
     {
-        #region  CreateInstance
-        private static TransportDocument objectTransportDocument;
-        /// <summary>
-        /// Lazily created shared instance with no locking; two requests arriving together can each
-        /// build their own object, and because the list properties below live on the instance,
-        /// concurrent calls that share it can overwrite each other's lists.
-        /// </summary>
-        public static TransportDocument _getInstance
-        {
-            get
-            {
-                if (objectTransportDocument == null)
-                {
-                    objectTransportDocument = new TransportDocument();
-                }
-                return TransportDocument.objectTransportDocument;
-            }
-        }
-        #endregion
 
 
         #region GetTransportNameIdList

@@ -9,6 +9,9 @@ namespace BusinessLayer.Transport.BO
     public class TransportDocumentBO
     {
         public int BranchId { get; set; }
+        public int NewBranchId { get; set; }
+        public int CompanyMasterId { get; set; }
+        public string dtasstring { get; set; }
         public int ClassId { get; set; }
         public int MonthValue { get; set; }
         /// <summary>
