@@ -13,7 +13,7 @@ using System.Web;
 
 namespace BusinessLayer.Advertisements.API
 {
-    public class AdMaster
+    public partial class AdMaster
     {
         /// <summary>
         /// Asks the stored procedure to unassign the forms listed in UserIds from the given staff

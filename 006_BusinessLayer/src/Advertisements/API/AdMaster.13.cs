@@ -6,7 +6,6 @@ using System.Web;
 using System.Net;
 using dal;
 using BusinessLayer.Advertisements.BO;
-using Razorpay.Api;
 using System.Net.Http;
 using BusinessLayer.CommonClass;
 
@@ -16,11 +15,6 @@ namespace BusinessLayer.Advertisements.API
 {
     public partial class AdMaster
     {
-        List<AdMasterBO> adMasterBOs = new List<AdMasterBO>();
-        List<ClickCountOfAdDTO> clickCountofAdsBO = new List<ClickCountOfAdDTO>();
-        List<ClickCountDetail> clickCountDetailBO = new List<ClickCountDetail>();
-        List<MessAttendanceRecordDTO> messAttendanceRecordDTO = new List<MessAttendanceRecordDTO>();
-        List<WinnerPopUp> winnerPopUp = new List<WinnerPopUp>();
 
         #region Display Template List
         /// <summary>

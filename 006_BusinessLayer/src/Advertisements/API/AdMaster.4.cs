@@ -11,7 +11,7 @@ using System.Web;
 
 namespace BusinessLayer.Advertisements.API
 {
-    public class AdMaster
+    public partial class AdMaster
 
     {
         public ResponseClass<ReferPrizeWinnerUser> SaveReferWinnerList(ReferPrizeWinnerUser objReferPrizeWinnerUser)

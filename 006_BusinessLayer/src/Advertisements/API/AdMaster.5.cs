@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Globalization;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -11,7 +11,6 @@ namespace BusinessLayer.Advertisements.API
         using BusinessLayer.CommonClass;
         using dal;
         using Newtonsoft.Json;
-        using Razorpay.Api;
 
         public partial class AdMaster
         {

@@ -21,7 +21,7 @@ namespace BusinessLayer.Advertisements.API
     /// procedures; every public method catches its own exceptions and reports them as response code
     /// "0" with the exception message.
     /// </summary>
-    public class AdMaster
+    public partial class AdMaster
     {
         /// <summary>
         /// Shared by every caller of _getInstance, so the list fields below are reassigned by each

@@ -205,4 +205,103 @@ namespace BusinessLayer.Bizz.BO
         public int StudentId { get; set; }
         public int ItemId { get; set; }
     }
+    public class PrizeDistributor
+    {
+        public string Address { get; set; }
+        public int AppAccessId { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public string ContactNo { get; set; }
+        public string ContactPerson { get; set; }
+        public int Id { get; set; }
+        public int IsActive { get; set; }
+        public string Location { get; set; }
+        public string Name { get; set; }
+    }
+    public class QuizMenuList
+    {
+        public int AssignId { get; set; }
+        public string MenuIcon { get; set; }
+        public int MenuId { get; set; }
+        public string MenuName { get; set; }
+        public string MenuUrl { get; set; }
+        public string School { get; set; }
+    }
+    public class OfferList
+    {
+        public string Address { get; set; }
+        public int CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public string City { get; set; }
+        public int CityId { get; set; }
+        public string Description { get; set; }
+        public string Email { get; set; }
+        public string EndDate { get; set; }
+        public string LocationLink { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public int OfferId { get; set; }
+        public string OfferImage { get; set; }
+        public string OfferLink { get; set; }
+        public int Rank { get; set; }
+        public int ShopId { get; set; }
+        public string ShopImage { get; set; }
+        public string ShopName { get; set; }
+        public string StartDate { get; set; }
+        public int StateId { get; set; }
+        public string StateName { get; set; }
+        public string Title { get; set; }
+        public string Website { get; set; }
+    }
+    public class AdvWise
+    {
+        public int AdvId { get; set; }
+        public string AdvImage { get; set; }
+        public int BranchId { get; set; }
+        public int ClickCount { get; set; }
+        public string Email { get; set; }
+        public string Link { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public int ShopId { get; set; }
+        public string ShopName { get; set; }
+        public string Website { get; set; }
+    }
+    public class CategoryList
+    {
+        public int CategoryId { get; set; }
+        public string CategoryImage { get; set; }
+        public string CategoryName { get; set; }
+        public int CategoryRank { get; set; }
+        public int OfferCount { get; set; }
+    }
+    public class ShopList
+    {
+        public string Address { get; set; }
+        public string City { get; set; }
+        public int CityId { get; set; }
+        public string Email { get; set; }
+        public string LocationLink { get; set; }
+        public string MobileNo1 { get; set; }
+        public string MobileNo2 { get; set; }
+        public int OfferCount { get; set; }
+        public int ShopId { get; set; }
+        public string ShopImage { get; set; }
+        public string ShopName { get; set; }
+        public int StateId { get; set; }
+        public string StateName { get; set; }
+        public string Website { get; set; }
+    }
+    public class OfferWise
+    {
+        public int ClickCount { get; set; }
+        public string OfferDescription { get; set; }
+        public int OfferId { get; set; }
+        public string OfferImage { get; set; }
+        public string OfferLink { get; set; }
+        public string OfferTitle { get; set; }
+        public int ShopId { get; set; }
+        public string ShopImage { get; set; }
+        public string ShopName { get; set; }
+    }
 }

@@ -1,6 +1,5 @@
 using BusinessLayer.EnquiryBot.BO;
 using dal;
-using paymentGatwayAPI_final.Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using BusinessLayer.CommonClass;
 using BusinessLayer.EnquiryBot.BO;
 using dal;
-using paymentGatwayAPI_final.Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;

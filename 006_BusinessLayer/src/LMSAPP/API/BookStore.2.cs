@@ -13,7 +13,7 @@ namespace BusinessLayer.LMSAPP.API
     /// its single result set into a BookMaster. Callers get either a list or an error response,
     /// never an exception.
     /// </summary>
-    public class BookStore
+    public partial class BookStore
     {
         /// <summary>
         /// Each call replaces this list, and it is shared by every method of the instance. Two

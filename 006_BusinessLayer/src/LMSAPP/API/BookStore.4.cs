@@ -1,8 +1,4 @@
-using BusinessLayer.Admin.BO;
-using BusinessLayer.BulkNotification;
-using BusinessLayer.CbseConference.BO;
 using BusinessLayer.LMSAPP.BO;
-using Common;
 using dal;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 using BusinessLayer.LMSAPP.BO;
 using dal;
-using Razorpay.Api;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,9 +10,8 @@ using System.Web;
 
 namespace BusinessLayer.LMSAPP.API
 {
-    public class BookStore
+    public partial class BookStore
     {
-        List<BookMaster> objBookList { get; set; }
         #region[InsertUpdateDeleteMagazineRecord2]
 
         public ResponseBookMaster InsertUpdateDeleteMagazineRecord2(BookMaster bookMaster)

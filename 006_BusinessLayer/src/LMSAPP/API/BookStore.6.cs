@@ -1,5 +1,4 @@
 using BusinessLayer.LMSAPP.BO;
-using Razorpay.Api;
 using System;
 using System.Collections;
 using System.Collections.Generic;

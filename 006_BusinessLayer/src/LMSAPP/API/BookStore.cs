@@ -1,6 +1,5 @@
 using BusinessLayer.LMSAPP.BO;
 using dal;
-using dal.LMSAPP;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,7 +68,6 @@ namespace BusinessLayer.LMSAPP.API
         {
             return value != null && value != DBNull.Value ? Convert.ToDecimal(value) : 0.0m;
         }
-        private List<LMSAPP_BO.BookMaster> objBookList { get; set; }
         private static BookStore bookstore;
 
         public ResponseBookMaster GetBook(LMSAPP_BO.BookMaster bookMaster)

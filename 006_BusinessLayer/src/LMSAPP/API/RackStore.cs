@@ -26,12 +26,12 @@ namespace BusinessLayer.LMSAPP.API
             }
         }
 
-        private List<RackMaster> objRackList { get; set; }
+        private List<BookRackMaster> objRackList { get; set; }
 
         /// <summary>
         /// Method for fetching rack based on floor
         /// </summary>
-        public ResponseRackMaster GetRackList(RackMaster rackMaster)
+        public ResponseBookRackMaster GetRackList(BookRackMaster rackMaster)
         {
             try
             {
@@ -50,12 +50,12 @@ namespace BusinessLayer.LMSAPP.API
 
                 var rCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objRackList = new List<RackMaster>();
+                objRackList = new List<BookRackMaster>();
                 if (rackData != null && rackData.Tables.Count == 1)
                 {
                     foreach (DataRow dr in rackData.Tables[0].Rows)
                     {
-                        RackMaster obj = new RackMaster();
+                        BookRackMaster obj = new BookRackMaster();
                         obj.FloorID = Convert.ToInt32(dr["FloorID"]);
                         obj.RackID = Convert.ToInt32(dr["RackID"]);
                         obj.RackNo = Convert.ToString(dr["RackNo"]);
@@ -67,17 +67,17 @@ namespace BusinessLayer.LMSAPP.API
                         objRackList.Add(obj);
                     }
                 }
-                return new ResponseRackMaster { responseCode = rCode, responseMessage = rMessage, responseObject = objRackList };
+                return new ResponseBookRackMaster { responseCode = rCode, responseMessage = rMessage, responseObject = objRackList };
             }
             catch (Exception ex)
             {
-                return new ResponseRackMaster { responseCode = "0", responseMessage = ex.Message, responseObject = null };
+                return new ResponseBookRackMaster { responseCode = "0", responseMessage = ex.Message, responseObject = null };
             }
         }
 
-        public ResponseRackMaster SaveUpdateRack(RackMaster rackMaster)
+        public ResponseBookRackMaster SaveUpdateRack(BookRackMaster rackMaster)
         {
-            ResponseRackMaster response = null;
+            ResponseBookRackMaster response = null;
             try
             {
                 Hashtable config;
@@ -85,7 +85,7 @@ namespace BusinessLayer.LMSAPP.API
                 config = (Hashtable)System.Web.HttpContext.Current.Application["Setting"];
                 cmd = new CommandExecutor(config["ConnectionString"] + "", true);
                 DataSet rackdata = new DataSet();
-                string[] DataSetTablename = new string[] { "RackMaster" };
+                string[] DataSetTablename = new string[] { "BookRackMaster" };
                 SpParameters spParam = new SpParameters(RdbmsType.SqlServer);
                 spParam.Add("@calltype", DbType.String, rackMaster.Action.ToLower(), ParameterDirection.Input);
                 spParam.Add("@rackid", DbType.Int32, rackMaster.RackID, ParameterDirection.Input);
@@ -101,16 +101,16 @@ namespace BusinessLayer.LMSAPP.API
                 var rMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
                 var rackid = Convert.ToString(spParam.GetOutputParamValue("@RackID"));
 
-                objRackList = new List<RackMaster>();
-                objRackList.Add(new RackMaster { RackID = Convert.ToInt32(rackid) });
-                response = new ResponseRackMaster();
+                objRackList = new List<BookRackMaster>();
+                objRackList.Add(new BookRackMaster { RackID = Convert.ToInt32(rackid) });
+                response = new ResponseBookRackMaster();
                 response.responseCode = rCode;
                 response.responseMessage = rMessage;
                 response.responseObject = objRackList;
             }
             catch (Exception ex)
             {
-                response = new ResponseRackMaster();
+                response = new ResponseBookRackMaster();
                 response.responseCode = "0";
                 response.responseMessage = ex.Message;
                 response.responseObject = null;
@@ -119,9 +119,9 @@ namespace BusinessLayer.LMSAPP.API
             return response;
         }
 
-        public ResponseRackMaster InsertUpdateDeleteRack(RackMaster rackMaster)
+        public ResponseBookRackMaster InsertUpdateDeleteRack(BookRackMaster rackMaster)
         {
-            ResponseRackMaster response = new ResponseRackMaster();
+            ResponseBookRackMaster response = new ResponseBookRackMaster();
             try
             {
                 Hashtable config;
@@ -148,9 +148,9 @@ namespace BusinessLayer.LMSAPP.API
                     var rMessage = Convert.ToString(spParam.GetOutputParamValue("@rmessage"));
                     var rackid = Convert.ToString(spParam.GetOutputParamValue("@rackid"));
 
-                    objRackList = new List<RackMaster>();
-                    objRackList.Add(new RackMaster { RackID = Convert.ToInt32(rackid) });
-                    response = new ResponseRackMaster();
+                    objRackList = new List<BookRackMaster>();
+                    objRackList.Add(new BookRackMaster { RackID = Convert.ToInt32(rackid) });
+                    response = new ResponseBookRackMaster();
                     response.responseCode = rCode;
                     response.responseMessage = rMessage;
                     response.responseObject = objRackList;

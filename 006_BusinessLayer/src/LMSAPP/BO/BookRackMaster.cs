@@ -33,6 +33,8 @@ namespace BusinessLayer.LMSAPP.BO
         public string BookIDs { get; set; }
         public int PlacedBooks { get; set; }
         public int NoofBooks { get; set; }
+        public int NumberOfRows { get; set; }
+        public int NumberOfBooks { get; set; }
         /// <summary>
         /// Starts empty until ActiveStatus is assigned.
         /// </summary>

@@ -99,4 +99,54 @@ namespace BusinessLayer.Parent.BO
         public string Attendance { get; set; }
         public string UploadDate { get; set; }
     }
+    public class Ranklist
+    {
+        public int AttendancePercentage { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public int StudentRankClassWise { get; set; }
+        public int StudentRankSchoolWise { get; set; }
+        public int StudentRankSectionWise { get; set; }
+    }
+    public class AttendanceData
+    {
+        public int AttendancePercentage { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int Pending { get; set; }
+        public string PendingP { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public int TotalAbsent { get; set; }
+        public string TotalAbsentP { get; set; }
+        public int TotalLeave { get; set; }
+        public string TotalLeaveP { get; set; }
+        public int TotalPresent { get; set; }
+        public string TotalPresentP { get; set; }
+        public int TotalWorkingDays { get; set; }
+    }
+    public class AttendanceReportlist
+    {
+        public int BranchId { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int GameLeave { get; set; }
+        public int NotMark { get; set; }
+        public int Pending { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StaffId { get; set; }
+        public string StaffName { get; set; }
+        public int TotalAbsent { get; set; }
+        public int TotalLeave { get; set; }
+        public int TotalPresent { get; set; }
+        public string TotalStudent { get; set; }
+        public string UploadDate { get; set; }
+    }
 }

@@ -709,13 +709,13 @@ namespace BusinessLayer.TimeTable.API
                     oSpParameters.Add("@BranchId", DbType.Int32, objManageAllocation.BranchId, ParameterDirection.Input);
                     oSpParameters.Add("@OriginalStaffId", DbType.Int32, objManageAllocation.OriginalStaffId, ParameterDirection.Input);
                     oSpParameters.Add("@ReplacementStaffId", DbType.Int32, objManageAllocation.ReplacementStaffId, ParameterDirection.Input);
-                    if (!string.IsNullOrEmpty(objManageAllocation.FromDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Fromdate))
                     {
                         // The input must be exactly dd-MM-yyyy: two-digit day, two-digit month,
                         // dashes between. It is re-sent as a yyyy-MM-dd string, so "05-03-YYYY"
                         // becomes "YYYY-03-05". Any other shape throws FormatException and the
                         // catch returns code 0.
-                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.Fromdate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {
@@ -725,9 +725,9 @@ namespace BusinessLayer.TimeTable.API
                     }
                     // @ToDate follows the same parse-and-reformat rule as @FromDate and is parsed
                     // independently of it.
-                    if (!string.IsNullOrEmpty(objManageAllocation.ToDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Todate))
                     {
-                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.ToDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.Todate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {
@@ -752,17 +752,17 @@ namespace BusinessLayer.TimeTable.API
                     oSpParameters.Add("@ReplacementStaffId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     // Same dd-MM-yyyy to yyyy-MM-dd rule as in the save branch; a malformed date
                     // fails the whole call with code 0.
-                    if (!string.IsNullOrEmpty(objManageAllocation.FromDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Fromdate))
                     {
-                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.Fromdate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {
                         oSpParameters.Add("@FromDate", DbType.Date, DBNull.Value, ParameterDirection.Input);
                     }
-                    if (!string.IsNullOrEmpty(objManageAllocation.ToDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Todate))
                     {
-                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.ToDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.Todate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {
@@ -782,17 +782,17 @@ namespace BusinessLayer.TimeTable.API
                     oSpParameters.Add("@BranchId", DbType.Int32, objManageAllocation.BranchId, ParameterDirection.Input);
                     oSpParameters.Add("@OriginalStaffId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     oSpParameters.Add("@ReplacementStaffId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
-                    if (!string.IsNullOrEmpty(objManageAllocation.FromDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Fromdate))
                     {
-                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@FromDate", DbType.String, DateTime.ParseExact(objManageAllocation.Fromdate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {
                         oSpParameters.Add("@FromDate", DbType.Date, DBNull.Value, ParameterDirection.Input);
                     }
-                    if (!string.IsNullOrEmpty(objManageAllocation.ToDate))
+                    if (!string.IsNullOrEmpty(objManageAllocation.Todate))
                     {
-                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.ToDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                        oSpParameters.Add("@ToDate", DbType.String, DateTime.ParseExact(objManageAllocation.Todate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     }
                     else
                     {

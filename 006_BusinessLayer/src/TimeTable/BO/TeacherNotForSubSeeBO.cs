@@ -71,6 +71,20 @@ namespace BusinessLayer.TimeTable.BO
         public int lectureNo { get; set; }
         public string lectureTime { get; set; }
         public int BranchId { get; set; }
+        public int Id { get; set; }
+        public string BranchName { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public string lectureName { get; set; }
+        public string lectureType { get; set; }
+        public int LecturesPerDay { get; set; }
+        public int FreeLectureNo { get; set; }
+        public string CreatedByName { get; set; }
+        public string CreatedOn { get; set; }
+        public string UpdatedByName { get; set; }
+        public string UpdatedOn { get; set; }
     }
 
     /// <summary>
@@ -113,6 +127,17 @@ namespace BusinessLayer.TimeTable.BO
         public int StaffCategoryId { get; set; }
         public string ClassWiseTimetable { get; set; }
         public string TeacherwiseTimeTable { get; set; }
+        public int Id { get; set; }
+        public int IsActive { get; set; }
+        public int IsMotherTeacher { get; set; }
+        public string EffectiveDate { get; set; }
+        public string Reason { get; set; }
+        public int OriginalStaffId { get; set; }
+        public int ReplacementStaffId { get; set; }
+        public int SubstituteStaffId { get; set; }
+        public int AbStaffId { get; set; }
+        public int AssignStaffSubseeId { get; set; }
+        public int ClearExisting { get; set; }
 
     }
 
