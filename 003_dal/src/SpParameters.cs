@@ -25,9 +25,9 @@ namespace dal
             Rdbms = rdbmsType;
         }
 
-        public void Add(string name, DbType dbType, object value, ParameterDirection direction = ParameterDirection.Input)
+        public void Add(string paramName, DbType dbType, object paramValue, ParameterDirection direction = ParameterDirection.Input)
         {
-            Items.Add(new Parameter { Name = name, DbType = dbType, Value = value ?? DBNull.Value, Direction = direction });
+            Items.Add(new Parameter { Name = paramName, DbType = dbType, Value = paramValue ?? DBNull.Value, Direction = direction });
         }
 
         /// <summary>A parameter typed for SQL Server, such as a table-valued parameter (SqlDbType.Structured with a DataTable).</summary>

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using System.Diagnostics;
-using BusinessLayer.Utility;
 using System.Globalization;
 using System.Configuration;
 

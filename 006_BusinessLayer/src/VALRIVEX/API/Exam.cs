@@ -6,7 +6,6 @@ using System.Web;
 using dal;
 using System.Data;
 using System.Configuration;
-using BusinessLayer.Common;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using System.Timers;

@@ -8,8 +8,6 @@ using System.Configuration;
 using Newtonsoft.Json;
 using System.Data;
 using BusinessLayer.CommonClass;
-using BusinessLayer.VALRIVEX.BL;
-using DataAccessLayer.VALRIVEX.API;
 using System.Net.Mail;
 
 namespace BusinessLayer.VALRIVEX.API

@@ -12,7 +12,7 @@ using Newtonsoft.Json.Linq;
 
 namespace BusinessLayer.VALRIVEX.API
 {
-    public partial class Staff : BusinessLayer.CommonClass.Common
+    public partial class Staff : Common
     {
         private static BusinessLayer.VALRIVEX.API.Staff staff;
         public static BusinessLayer.VALRIVEX.API.Staff _getInstance

@@ -13,12 +13,8 @@ namespace BusinessLayer.VALRIVEX.API
     /// Attendance queries and the daily staff attendance save for one branch. Every method returns
     /// a BO.ResponseStaff, and any exception becomes responseCode "0" with the exception message.
     /// </summary>
-    public class Staff : Common
+    public partial class Staff : Common
     {
-        /// <summary>
-        /// Holds the rows of the most recent call on this instance.
-        /// </summary>
-        private List<StaffAttendanceRecord> objStaffAttendanceRecord {  get; set; }
         public BO.ResponseStaff GetAttendanceListbyStaffIdandBetweendate(BO.Staff objStaff)
         {
             try

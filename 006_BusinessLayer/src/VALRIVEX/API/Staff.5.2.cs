@@ -24,7 +24,6 @@ namespace BusinessLayer.VALRIVEX.API
 {
     public partial class Staff :Common
     {
-        List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord { get; set; }
 
         public BusinessLayer.VALRIVEX.BO.ResponseStaff SaveUpdateStaffAttendance_NewForAllSchool(BusinessLayer.VALRIVEX.BO.Staff objStaff)
         {

@@ -1,5 +1,4 @@
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.VALRIVEX.DO;
 using dal;
 using System;
 using System.Collections;

@@ -3,7 +3,6 @@ namespace BusinessLayer.VALRIVEX.API
     using BusinessLayer.VALRIVEX.BO;
     using dal;
     using Newtonsoft.Json;
-    using Razorpay.Api;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -177,8 +176,8 @@ namespace BusinessLayer.VALRIVEX.API
                           obj.MedicalLeave,
                           obj.DutyLeave,
                           obj.ShortLeave,
-                          obj.LateCommer,
-                          obj.InTime,
+                          obj.LateComer,
+                          obj.Intime,
                           obj.OutTime
 
                          );
@@ -253,7 +252,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         Title = "ShortLeave";
                     }
-                    else if (obj.LateCommer == 1)
+                    else if (obj.LateComer == 1)
                     {
                         Title = "LateCommer";
                     }
@@ -361,9 +360,9 @@ namespace BusinessLayer.VALRIVEX.API
                                 EarnLeave = Convert.ToInt32(DRow["EarnLeave"]),
                                 MedicalLeave = Convert.ToInt32(DRow["EarnLeave"]),
                                 ShortLeave = Convert.ToInt32(DRow["ShortLeave"]),
-                                LateCommer = Convert.ToInt32(DRow["LateCommer"]),
+                                LateComer = Convert.ToInt32(DRow["LateCommer"]),
                                 DutyLeave = Convert.ToInt32(DRow["DutyLeave"]),
-                                InTime = Convert.ToString(DRow["InTime"]),
+                                Intime = Convert.ToString(DRow["InTime"]),
                                 OutTime = Convert.ToString(DRow["OutTime"])
 
                             });

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Web;
-using static BusinessLayer.VALRIVEX.BO.StaffLeave;
 using System.Configuration;
 
 namespace BusinessLayer.VALRIVEX.API

@@ -5,7 +5,6 @@ using System.Web;
 using System.Data;
 using Newtonsoft.Json;
 using BusinessLayer.VALRIVEX.BO;
-using Razorpay.Api;
 using System.Configuration;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -6,7 +6,6 @@ using System.Web;
 using BusinessLayer.CommonClass;
 using BusinessLayer.VALRIVEX.BO;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using dal;
 
 namespace BusinessLayer.VALRIVEX.API

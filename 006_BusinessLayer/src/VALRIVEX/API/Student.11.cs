@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using BusinessLayer.VALRIVEX.BO;
-using static BusinessLayer.CommonClass.Common;
 using dal;
-using BO.VALRIVEX;
 using System.Diagnostics;
 
 namespace BusinessLayer.VALRIVEX.API

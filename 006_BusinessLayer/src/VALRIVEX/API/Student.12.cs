@@ -9,9 +9,8 @@ using System.Web;
 
 namespace BusinessLayer.VALRIVEX.API
 {
-    public class Student : Common
+    public partial class Student : Common
     {
-        List<BusinessLayer.VALRIVEX.BO.Student> objStudentList { get; set; }
 
         public ResponseStudent GetStudentGameList(BusinessLayer.VALRIVEX.BO.Student objStudent)
         {

@@ -12,15 +12,11 @@ using System.Net.Http.Headers;
 using static System.Net.WebRequestMethods;
 using Newtonsoft.Json;
 using System.Configuration;
-using Razorpay.Api;
-using Address = BusinessLayer.VALRIVEX.BO.Address;
 
 namespace BusinessLayer.VALRIVEX.API
 {
-    public class Student : Common
+    public partial class Student : Common
     {
-        private List<BO.Student> objStudentList { get; set; }
-        public List<BO.AdmissionList> objAdmissionList { get; set; }
 
 
         public ResponseStudent GetStudentListWithFilter3DateFilterbyAdmissionNo(BO.Student objStudent)

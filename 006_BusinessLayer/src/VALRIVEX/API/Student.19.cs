@@ -21,13 +21,8 @@ namespace BusinessLayer.VALRIVEX.API
     /// method turns a failure into a response with code "0" and the exception message instead of
     /// throwing.
     /// </summary>
-    public class Student : Common
+    public partial class Student : Common
     {
-        /// <summary>
-        /// Shared by several methods and replaced on each call, so one instance should not serve
-        /// overlapping calls.
-        /// </summary>
-        private List<BO.Student> objStudentList { get; set; }
         /// <summary>
         /// Lists student requests for a branch, optionally narrowed by date range, class and
         /// section.

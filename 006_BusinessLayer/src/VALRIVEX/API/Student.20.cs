@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using BL_BO;
 using BusinessLayer.CommonClass;
 using BusinessLayer.VALRIVEX.BO;
-using Razorpay.Api;
 using Newtonsoft.Json;
-using Razorpay.Api.Errors;
 using System.Collections;
 using System.Security.Cryptography;
 using dal;

@@ -7,7 +7,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Globalization;
 using System.Web;
-using Razorpay.Api;
 
 namespace BusinessLayer.VALRIVEX.API
 {

@@ -8,7 +8,6 @@ using System.Configuration;
 using dal;
 using System.Diagnostics;
 using System.Data.SqlTypes;
-using Razorpay.Api;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using System.Diagnostics.Eventing.Reader;

@@ -1,9 +1,7 @@
 using BusinessLayer.CommonClass;
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.VALRIVEX.DAO;
 using dal;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using System;
 using System.Collections;
 using System.Collections.Generic;

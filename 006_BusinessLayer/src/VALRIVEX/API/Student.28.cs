@@ -13,9 +13,8 @@ using BusinessLayer.CommonClass;
 
 namespace BusinessLayer.VALRIVEX.API
 {
-    public class Student : Common
+    public partial class Student : Common
     {
-        List<BusinessLayer.VALRIVEX.BO.Student> objStudentList { set; get; }
         public ResponseStudent GetStudentListWithFilter3_CharacterCertificateSOLROTIA(BusinessLayer.VALRIVEX.BO.Student objStudent)
         {
 

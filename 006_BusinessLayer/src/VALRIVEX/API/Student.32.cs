@@ -1,6 +1,4 @@
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.VALRIVEX.IBL;
-using BusinessLayer.PrintClass;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

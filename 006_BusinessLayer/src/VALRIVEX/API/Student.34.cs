@@ -1,4 +1,3 @@
-using BusinessLayer.VALRIVEX.DAL.Security;
 using BusinessLayer.VALRIVEX.BO;
 using dal;
 using Microsoft.SqlServer.Server;
@@ -13,7 +12,6 @@ using System.Web;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using Newtonsoft.Json.Linq;
 using System.Net.Mail;
 using Newtonsoft.Json.Converters;

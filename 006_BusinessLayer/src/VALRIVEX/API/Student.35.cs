@@ -10,7 +10,6 @@ using System.Data;
 using System.Web.Configuration;
 using BusinessLayer.CommonClass;
 using Newtonsoft.Json;
-using Razorpay.Api;
 
 namespace BusinessLayer.VALRIVEX.API
 {

@@ -56,7 +56,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string code = Convert.ToString(_Params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(_Params.GetOutputParamValue("@Rmessage"));
 
-                objStudentMedicalDetails = new List<StudentMedicalDetails>();
+                objStudentMedicalDetails = new List<BO.StudentMedicalDetails>();
 
                 if (ds != null)
                 {
@@ -64,7 +64,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objStudentMedicalDetails.Add(new StudentMedicalDetails
+                            objStudentMedicalDetails.Add(new BO.StudentMedicalDetails
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),

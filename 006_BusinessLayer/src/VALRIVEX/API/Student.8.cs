@@ -1,5 +1,4 @@
 using BusinessLayer.CommonClass;
-using BusinessLayer.VALRIVEX.API.Entities;
 using dal;
 using System;
 using System.Collections;

@@ -7,18 +7,14 @@ using System.Net.Http;
 using System.Web;
 using System.Configuration;
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.VALRIVEX.DAL;
-using EIAPPBO.API;
 using dal;
-using operation;
-using Razorpay.Api;
 using System.Diagnostics;
 using System.Reflection.Emit;
 using Newtonsoft.Json;
 
 namespace BusinessLayer.VALRIVEX.API
 {
-    public class Student : Common
+    public partial class Student : Common
     {
         /// <summary>
         /// The instance is created lazily on the first read of _getInstance and reused after that.

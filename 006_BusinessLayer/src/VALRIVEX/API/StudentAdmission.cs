@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Web;
 using BusinessLayer.VALRIVEX.BO;
 using Newtonsoft.Json;
-using Razorpay.Api;
 using static System.Net.Mime.MediaTypeNames;
 using System.Net;
 using System.Net.Http;

@@ -112,7 +112,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         #region Local Member
         private List<BO.StudentEnquiry> objStudentEnquiryList { get; set; }
-        private List<StudentRegistration> objStudentRegistrationList { get; set; }
+        private List<BO.StudentRegistration> objStudentRegistrationList { get; set; }
         #endregion Local Members
 
         #region Methods
@@ -880,7 +880,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Turns an enquiry into a registration with a payment, through SP_ConvertTORegistration.
         /// Only Rcode and Rmessage from the procedure are used.
         /// </summary>
-        public ResponseStudentRegistration ConvertToRegistration(StudentRegistration objStudentRegistration, BO.Common objCommon)
+        public ResponseStudentRegistration ConvertToRegistration(BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             // The settings and executor are read outside the try. A missing HttpContext or setting
             // throws to the caller here instead of returning code "0".
@@ -1183,7 +1183,7 @@ namespace BusinessLayer.VALRIVEX.API
             return responseSEObject;
         }
 
-        public ResponseStudentRegistration ConvertToRegistrationSOLROTIA(StudentRegistration objStudentRegistration, BO.Common objCommon)
+        public ResponseStudentRegistration ConvertToRegistrationSOLROTIA(BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             // As in ConvertToRegistration, settings failures here are not caught inside the
             // method.

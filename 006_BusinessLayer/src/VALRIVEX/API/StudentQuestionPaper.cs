@@ -60,9 +60,9 @@ namespace BusinessLayer.VALRIVEX.API
 
                 List<BO.QuestionPaper> objQuestionPaperList = new List<BO.QuestionPaper>();
 
-                List<Chapter> objChapterList = new List<Chapter>();
+                List<BO.Chapter> objChapterList = new List<BO.Chapter>();
                 List<BO.StudentQuestionPaper> objQuestionDocList = new List<BO.StudentQuestionPaper>();
-                objChapterList = new List<Chapter>();
+                objChapterList = new List<BO.Chapter>();
                 // The stored procedure must return three result sets in this order: chapters,
                 // papers, documents. With fewer than three, indexing Tables[1] or Tables[2] throws
                 // and the catch returns code "0" with no data.
@@ -70,7 +70,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        objChapterList.Add(new Chapter
+                        objChapterList.Add(new BO.Chapter
                         {
                             ChapterId = Convert.ToInt32(dr["ChapterMasterId"]),
                             ChapterName = Convert.ToString(dr["ChapterName"]),
@@ -162,16 +162,16 @@ namespace BusinessLayer.VALRIVEX.API
 
                 List<BO.QuestionPaper> objQuestionPaperList = new List<BO.QuestionPaper>();
 
-                List<Topic> objTopicList = new List<Topic>();
+                List<BO.Topic> objTopicList = new List<BO.Topic>();
                 List<BO.StudentQuestionPaper> objQuestionDocList = new List<BO.StudentQuestionPaper>();
-                objTopicList = new List<Topic>();
+                objTopicList = new List<BO.Topic>();
                 // Needs three result sets in the order topics, papers, documents; the table names
                 // given to the executor only label them.
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[1] != null && ds.Tables[2] != null)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        objTopicList.Add(new Topic
+                        objTopicList.Add(new BO.Topic
                         {
                             TopicId = Convert.ToInt32(dr["TopicMasterId"]),
                             TopicName = Convert.ToString(dr["TopicName"]),

@@ -122,7 +122,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// registration date range. objCommon.Action and PageSize are passed to
         /// SP_GETDelStudentRegisterList unchanged.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegList(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegList(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             try
             {
@@ -284,7 +284,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// filters for session, admission status and active-registration flag. It also returns
         /// RecordCount. The mapping leaves out StaffName, StageId and StageName.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListForsessionwise(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListForsessionwise(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             try
             {
@@ -595,7 +595,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Inserts or updates one registration through SP_AddUpdateStudentRegistration. It returns
         /// the record id the procedure writes back.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistration(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistration(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -737,7 +737,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Same save as SaveUpdateStudentRegistration, plus the sibling, relative, transport and
         /// status fields that SP_AddUpdateStudentRegistrationForBriretecSchool takes.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationForBriretecScool(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationForBriretecScool(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -892,7 +892,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Same parameter set as SaveUpdateStudentRegistration, sent to the session-wise procedure
         /// SP_AddUpdateStudentRegistrationSessionWise.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationSessionWise(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationSessionWise(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -1019,7 +1019,7 @@ namespace BusinessLayer.VALRIVEX.API
             }
             return objResponse;
         }
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration ConvertToAdmission(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration ConvertToAdmission(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             Hashtable hashTable = new Hashtable();
             // Unlike most methods, the executor is created outside the try. A missing "Setting"
@@ -1389,7 +1389,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Save variant for SP_AddUpdateStudentRegistrationFORDPS. Besides the common fields it
         /// sends Country, City and State as text plus FeeGroup.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationFORDPS(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationFORDPS(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -1526,7 +1526,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Listing paired with SaveUpdateStudentRegistrationFORDPS. It also maps Email, FeeGroup
         /// and FeeGroupName, and those columns must be present in the result.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListFORDPS(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListFORDPS(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             try
             {
@@ -1675,7 +1675,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Asks [examptc].[GenerateAdmissionNoSOLROTIA] to assign an admission number to one
         /// registration. Only the code and message come back.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GenerateAdmissionNoSolrotia(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GenerateAdmissionNoSolrotia(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             Hashtable hashTable = new Hashtable();
             // Created outside the try, so configuration failures here reach the caller as
@@ -1717,7 +1717,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Reads the last issued admission numbers for a branch as the two strings AdmBoarder and
         /// AdmScholars.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetLastAdmnoSolrotia(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetLastAdmnoSolrotia(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             try
             {
@@ -1773,7 +1773,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Runs SecurityRefundletter and returns its first result set serialized as JSON in
         /// dtasstring.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SecurityRefundletter(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SecurityRefundletter(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = new ResponseStudentRegistration();
             try
@@ -1855,7 +1855,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Same as SaveUpdateStudentRegistrationSessionWise and sent to the same procedure, but it
         /// also passes CountryId and StateId.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationIns(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationIns(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -1985,7 +1985,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
 
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationSessionWiseMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationSessionWiseMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try
@@ -2192,7 +2192,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// Session-wise listing for registrations saved with split payments. Its filters are the
         /// same as GetDeleteStudentRegListForsessionwise.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListForsessionwiseWithMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration GetDeleteStudentRegListForsessionwiseWithMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             try
             {
@@ -2332,7 +2332,7 @@ namespace BusinessLayer.VALRIVEX.API
         /// SP_AddUpdateStudentRegistrationWiseMultyMode. The payment table follows the same rules
         /// as in SaveUpdateStudentRegistrationSessionWiseMultyMode.
         /// </summary>
-        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationWithMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, Common objCommon)
+        public BusinessLayer.VALRIVEX.BO.ResponseStudentRegistration SaveUpdateStudentRegistrationWithMultyMode(BusinessLayer.VALRIVEX.BO.StudentRegistration objStudentRegistration, BO.Common objCommon)
         {
             ResponseStudentRegistration objResponse = null;
             try

@@ -15,7 +15,6 @@ using System.Web;
 using System.Data.SqlClient;
 
 
-using Razorpay.Api;
 using System.Net.Http.Headers;
 using db = dal.CommandExecutor;
 using dal;

@@ -200,8 +200,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<Subject> objSubjectList = new List<Subject>();
-                List<ClassMaster> objClassList = new List<ClassMaster>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
+                List<BO.ClassMaster> objClassList = new List<BO.ClassMaster>();
                 // Tables[1] is indexed directly; if the procedure returns only one result set,
                 // DataTableCollection throws IndexOutOfRangeException rather than returning null,
                 // and the catch reports responseCode "0".
@@ -215,14 +215,14 @@ namespace BusinessLayer.VALRIVEX.API
                         // A fresh list per class keeps one class's subjects out of the next;
                         // reusing a single list would give every class the same growing
                         // SubjectList.
-                        objSubjectList = new List<Subject>();
+                        objSubjectList = new List<BO.Subject>();
                         foreach (DataRow rowSubject in DS.Tables[1].Rows)
                         {
                             // Subjects are matched to their class by ClassMasterId in memory
                             // rather than by the query.
                             if ((Convert.ToInt32(rowClass["ClassMasterId"]) == Convert.ToInt32(rowSubject["ClassMasterId"])))
                             {
-                                objSubjectList.Add(new Subject()
+                                objSubjectList.Add(new BO.Subject()
                                 {
                                     SubjectName = Convert.ToString(rowSubject["SubjectName"]),
                                     SubjectId = Convert.ToInt32(rowSubject["SubjectMasterID"]),
@@ -231,7 +231,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 });
                             }
                         }
-                        objClassList.Add(new ClassMaster()
+                        objClassList.Add(new BO.ClassMaster()
                         {
                             ClassName = Convert.ToString(rowClass["ClassMasterName"]),
                             ClassId = Convert.ToInt32(rowClass["ClassMasterId"]),
@@ -297,8 +297,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<Chapter> objChapterList = new List<Chapter>();
-                List<Topic> objTopicList = new List<Topic>();
+                List<BO.Chapter> objChapterList = new List<BO.Chapter>();
+                List<BO.Topic> objTopicList = new List<BO.Topic>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
 
@@ -309,12 +309,12 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         // A new topic list per chapter keeps each chapter's TopicList to its own
                         // topics only.
-                        objTopicList = new List<Topic>();
+                        objTopicList = new List<BO.Topic>();
                         foreach (DataRow rowTopic in DS.Tables[1].Rows)
                         {
                             if (Convert.ToInt32(rowTopic["ChapterMasterId"]) == Convert.ToInt32(rowChapter["ChapterMasterId"]))
                             {
-                                objTopicList.Add(new Topic()
+                                objTopicList.Add(new BO.Topic()
                                 {
                                     TopicName = Convert.ToString(rowTopic["TopicName"]),
                                     TopicId = Convert.ToInt32(rowTopic["TopicMasterId"]),
@@ -326,7 +326,7 @@ namespace BusinessLayer.VALRIVEX.API
                         }
 
 
-                        objChapterList.Add(new Chapter()
+                        objChapterList.Add(new BO.Chapter()
                         {
                             ChapterName = Convert.ToString(rowChapter["ChapterName"]),
                             ChapterId = Convert.ToInt32(rowChapter["ChapterMasterId"]),
@@ -634,13 +634,13 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<ClassMaster> objClassList = new List<ClassMaster>();
+                List<BO.ClassMaster> objClassList = new List<BO.ClassMaster>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
                     foreach (DataRow rowClass in DS.Tables[0].Rows)
                     {
 
-                        objClassList.Add(new ClassMaster()
+                        objClassList.Add(new BO.ClassMaster()
                         {
                             ClassName = Convert.ToString(rowClass["ClassMasterName"]),
                             ClassId = Convert.ToInt32(rowClass["ClassMasterId"]),
@@ -702,13 +702,13 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<Subject> objSubjectList = new List<Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null && DS.Tables[0] != null)
                 {
                     foreach (DataRow rowSubject in DS.Tables[0].Rows)
                     {
 
-                        objSubjectList.Add(new Subject()
+                        objSubjectList.Add(new BO.Subject()
                         {
                             SubjectName = Convert.ToString(rowSubject["SubjectName"]),
                             SubjectId = Convert.ToInt32(rowSubject["SubjectMasterID"]),
@@ -772,7 +772,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<Chapter> objChapterList = new List<Chapter>();
+                List<BO.Chapter> objChapterList = new List<BO.Chapter>();
                 if (DS != null && DS.Tables.Count > 0)
                 {
                     // Only Tables[0] is read; it holds the chapter rows themselves, including
@@ -789,7 +789,7 @@ namespace BusinessLayer.VALRIVEX.API
                             {
                                 if (Convert.ToInt32(rowTopic["ChapterMasterId"]) == Convert.ToInt32(rowChapter["ChapterMasterId"]))
                                 {
-                                    objChapterList.Add(new Chapter()
+                                    objChapterList.Add(new BO.Chapter()
                                     {
                                         ChapterName = Convert.ToString(rowTopic["ChapterName"]),
                                         ChapterId = Convert.ToInt32(rowTopic["ChapterMasterId"]),
@@ -855,13 +855,13 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
-                List<Topic> objTopicList = new List<Topic>();
+                List<BO.Topic> objTopicList = new List<BO.Topic>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
                     foreach (DataRow rowTopic in DS.Tables[0].Rows)
                     {
                        
-                        objTopicList.Add(new Topic()
+                        objTopicList.Add(new BO.Topic()
                         {
                             TopicName = Convert.ToString(rowTopic["TopicName"]),
                             TopicId = Convert.ToInt32(rowTopic["TopicMasterId"]),

@@ -1,7 +1,5 @@
 using BusinessLayer.CommonClass;
-using BusinessLayer.CommonClass.Response;
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.VALRIVEX.DB;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-        public ResponseTerminal GetTerminalList(BusinessLayer.VALRIVEX.BO.Terminal objTerminal, Common objCommon)
+        public ResponseTerminal GetTerminalList(BusinessLayer.VALRIVEX.BO.Terminal objTerminal, BO.Common objCommon)
         {
             ResponseTerminal Response = new ResponseTerminal();
             string Rcode = "";

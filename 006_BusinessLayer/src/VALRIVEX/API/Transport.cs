@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-        public ResponseTransport GetTransportList(BusinessLayer.VALRIVEX.BO.Transport objTransport, Common objCommon)
+        public ResponseTransport GetTransportList(BusinessLayer.VALRIVEX.BO.Transport objTransport, BO.Common objCommon)
         {
             ResponseTransport Response = new ResponseTransport();
             string Rcode = "";

@@ -1,4 +1,3 @@
-using BusinessLayer.DBContext;
 using System;
 using System.Collections.Generic;
 
@@ -22,5 +21,21 @@ namespace BusinessLayer.VALRIVEX.BO
         public string responseCode { get; set; }
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
+    }
+
+    public class AssignClassTwo
+    {
+        public int ClassTeacherAssignId { get; set; }
+        public int ClassSubjectAssignmentId { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StaffId { get; set; }
+        public string StaffName { get; set; }
+        public string StaffType { get; set; }
+        public string SubjectName { get; set; }
     }
 }

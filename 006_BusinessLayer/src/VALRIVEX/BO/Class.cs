@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
 
 namespace BusinessLayer.VALRIVEX.BO
 {

@@ -233,6 +233,15 @@ namespace BusinessLayer.VALRIVEX.BO
         public int SubjectId { get; set; }
         public int FileId { get; set; }
     }
+    public class TodayAttendanceStatus
+    {
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string Section { get; set; }
+        public string Status { get; set; }
+    }
+
     public class TodayStudentBirthdayList
     {
         public string StudentName { get; set; }

@@ -23,4 +23,35 @@ namespace BusinessLayer.VALRIVEX.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+
+    public class FeedBackBO
+    {
+        public string Action { get; set; }
+        public int FeedBackId { get; set; }
+        public int BranchId { get; set; }
+        public string FeedBack { get; set; }
+        public int IsActive { get; set; }
+        public string IpAddress { get; set; }
+        public string CreatedBy { get; set; }
+        public string CreatedOn { get; set; }
+        public string UpdatedBy { get; set; }
+        public string UpdatedOn { get; set; }
+    }
+
+    public class TeacherFeedBackWindow
+    {
+        public string Action { get; set; }
+        public int WindowId { get; set; }
+        public int BranchId { get; set; }
+        public string FeedbackWindowName { get; set; }
+        public string WindowStart { get; set; }
+        public string WindowEnd { get; set; }
+        public string WindowStatus { get; set; }
+        public int IsActive { get; set; }
+        public string IpAddress { get; set; }
+        public string CreatedBy { get; set; }
+        public string CreatedOn { get; set; }
+        public string UpdatedBy { get; set; }
+        public string UpdatedOn { get; set; }
+    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BusinessLayer.DBContext;
 
 namespace BusinessLayer.VALRIVEX.BO
 {

@@ -1,4 +1,3 @@
-using BusinessLayer.DBContext;
 using System;
 using System.Collections.Generic;
 

@@ -1,9 +1,6 @@
 using BusinessLayer;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
-using static BusinessLayer.SPTBalHead;
-using BusinessLayer.HMS.BO;
 
 namespace BusinessLayer.VALRIVEX.BO
 {

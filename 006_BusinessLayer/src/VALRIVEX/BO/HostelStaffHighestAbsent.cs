@@ -1,10 +1,7 @@
 using BusinessLayer;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
-using static BusinessLayer.SPTBalHead;
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.HMS.BO;
 
 
 

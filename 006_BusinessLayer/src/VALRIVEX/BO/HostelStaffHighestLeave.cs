@@ -1,9 +1,6 @@
 using BusinessLayer;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
-using static BusinessLayer.SPTBalHead;
 using BusinessLayer.VALRIVEX.BO;
-using BusinessLayer.HMS.BO;
 
 
 

@@ -1,6 +1,5 @@
 using BusinessLayer;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
 using System.Web;
 
 namespace BusinessLayer.VALRIVEX.BO

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BusinessLayer.DBContext;
 
 namespace BusinessLayer.VALRIVEX.BO
 {

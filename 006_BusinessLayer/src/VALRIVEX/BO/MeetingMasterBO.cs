@@ -30,6 +30,18 @@ namespace BusinessLayer.VALRIVEX.BO
         public int RecordCount { get; set; }
     }
 
+    public class MeetingMasterList
+    {
+        public int MeetingMasterId { get; set; }
+        public string MeetingDate { get; set; }
+        public string MeetingStartTime { get; set; }
+        public string MeetingEndTime { get; set; }
+        public string MeetingPurpose { get; set; }
+        public string MeetingCalledBy { get; set; }
+        public int MeetingIncharge { get; set; }
+        public string MeetingMembers { get; set; }
+    }
+
     public class MeetingStaffList
     {
         public int Id { get; set; }

@@ -20,6 +20,29 @@ namespace BusinessLayer.VALRIVEX.BO
         public string Message { get; set; }
     }
 
+    public class QuestionBank
+    {
+        public string Action { get; set; }
+        public int QuestionBankId { get; set; }
+        public string QuestionBankIdList { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SubjectId { get; set; }
+        public string SubjectName { get; set; }
+        public int ModuleId { get; set; }
+        public string Question { get; set; }
+        public string QuestionImage { get; set; }
+        public string AnswerOption1 { get; set; }
+        public string AnswerOption2 { get; set; }
+        public string AnswerOption3 { get; set; }
+        public string AnswerOption4 { get; set; }
+        public string CorrectOption { get; set; }
+        public int InsertedUserID { get; set; }
+        public List<ExcelQuestionareImport> lstExcel { get; set; }
+    }
+
     public class ResponseQuestionBank
     {
         /// <summary>

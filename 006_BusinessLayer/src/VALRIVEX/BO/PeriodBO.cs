@@ -40,4 +40,28 @@ namespace BusinessLayer.VALRIVEX.BO
         public string PeriodName { get; set; }
     }
     #endregion
+
+    public class PeriodMaster
+    {
+        public int PeriodId { get; set; }
+        public string PeriodName { get; set; }
+        public string StartTime { get; set; }
+        public string EndTime { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public int SchoolId { get; set; }
+        public string SchoolName { get; set; }
+        public int IsActive { get; set; }
+    }
+
+    public class RequestPeriodMaster
+    {
+        public string Action { get; set; }
+        public int PeriodId { get; set; }
+        public string PeriodName { get; set; }
+        public string StartTime { get; set; }
+        public string EndTime { get; set; }
+        public int BranchId { get; set; }
+        public int InsertedUserID { get; set; }
+    }
 }

@@ -1,6 +1,3 @@
-using BusinessLayer.ADMIN.BO;
-using BusinessLayer.BO;
-using BusinessLayer.VALRIVEX.BO.valrivexDO;
 using System;
 using System.Collections.Generic;
 
@@ -176,6 +173,18 @@ namespace BusinessLayer.VALRIVEX.BO
 
     }
 
+
+    public class ExcelQuestionareImport
+    {
+        public string Question { get; set; }
+        public string ClassName { get; set; }
+        public string SubjectName { get; set; }
+        public string AnswerOption1 { get; set; }
+        public string AnswerOption2 { get; set; }
+        public string AnswerOption3 { get; set; }
+        public string AnswerOption4 { get; set; }
+        public string CorrectOption { get; set; }
+    }
 
     public class ExcelQuestionareSubjectiveImport
     {

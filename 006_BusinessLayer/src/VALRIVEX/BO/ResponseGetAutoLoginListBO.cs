@@ -12,4 +12,13 @@ namespace BusinessLayer.VALRIVEX.BO
         public string responseMessage { get; set; }
         public int RecordCount { get; set; }
     }
+
+    public class AutoLoginBO
+    {
+        public string AccessId { get; set; }
+        public string DeviceId { get; set; }
+        public string CompanyCode { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+    }
 }

@@ -1,6 +1,5 @@
 using System.Web;
 using System.Data.SqlClient;
-using DataAccessLayer.Common;
 using BusinessLayer.SuperAdmin.BO;
 
 namespace BusinessLayer.VALRIVEX.BO

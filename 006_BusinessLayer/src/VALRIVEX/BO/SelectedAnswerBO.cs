@@ -1,5 +1,3 @@
-using BusinessLayer.ADMIN.BO;
-using BusinessLayer.BO;
 using System;
 using System.Collections.Generic;
 

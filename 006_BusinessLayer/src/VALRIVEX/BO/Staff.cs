@@ -629,6 +629,15 @@ namespace BusinessLayer.VALRIVEX.BO
         /// </summary>
         public string confirmationdate { get; set; }
         public string QRCode { get; set; }
+        public string InOut { get; set; }
+        public Int32 FromBranchId { get; set; }
+        public Int32 ToBranchId { get; set; }
+        public string MigratedBy { get; set; }
+        public string Remarks { get; set; }
+        public Int32 OldBranchId { get; set; }
+        public Int32 NewBranchId { get; set; }
+        public Int32 StaffBranchAssigmentOldId { get; set; }
+        public Int32 StaffBranchAssigmenNewId { get; set; }
     }
 
 
@@ -825,5 +834,6 @@ namespace BusinessLayer.VALRIVEX.BO
 
         public string Latitude { get; set; }
         public string Longitude { get; set; }
+        public string AttendanceTime { get; set; }
     }
 }

@@ -901,4 +901,21 @@ namespace BusinessLayer.VALRIVEX.BO
         public string Remarks { get; set; }
     }
 
+    public class ClassSectionList
+    {
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+    }
+
+    public class finalList
+    {
+        public int StaffID { get; set; }
+        public string StaffName { get; set; }
+        public string Designation { get; set; }
+        public string HeadName { get; set; }
+        public string Type { get; set; }
+        public decimal Amount { get; set; }
+    }
 }

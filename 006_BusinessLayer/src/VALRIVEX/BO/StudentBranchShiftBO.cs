@@ -39,4 +39,14 @@ namespace BusinessLayer.VALRIVEX.BO
      }
 
     #endregion
+
+    public class StudentRegistrationCountBO
+    {
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public string RegistrationDate { get; set; }
+        public string Total { get; set; }
+    }
 }

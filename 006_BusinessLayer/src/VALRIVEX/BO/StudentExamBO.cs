@@ -20,6 +20,16 @@ namespace BusinessLayer.VALRIVEX.BO
         public List<ExcelCheckModule> lstExcel { get; set; }
     }
 
+    public class StudentExamModulewise
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string EnrollmentNo { get; set; }
+        public string RollNo { get; set; }
+        public string ClassName { get; set; }
+        public string Section { get; set; }
+    }
+
     public class ResponseStudentExamModulewise
     {
         public List<StudentExamModulewise> responseObject { get; set; }
@@ -85,6 +95,17 @@ namespace BusinessLayer.VALRIVEX.BO
         public int ExamID { get; set; } 
     }
 
+    public class ExamMarksResult
+    {
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string EnrollmentNo { get; set; }
+        public string Class { get; set; }
+        public string Section { get; set; }
+        public int ScoreMarks { get; set; }
+        public int TotalMark { get; set; }
+    }
+
     public class ResponseExamMarksResult
     {
         public List<ExamMarksResult> responseObject { get; set; }
@@ -106,6 +127,23 @@ namespace BusinessLayer.VALRIVEX.BO
         public int ModuleId { get; set; }
         public int ExamID { get; set; } 
     }
+
+    public class ExamResultDetail
+    {
+        public string SerialNo { get; set; }
+        public string Question { get; set; }
+        public string QuestionImage { get; set; }
+        public string WebURL { get; set; }
+        public string Answeroption1 { get; set; }
+        public string Answeroption2 { get; set; }
+        public string Answeroption3 { get; set; }
+        public string Answeroption4 { get; set; }
+        public string CorrectOption { get; set; }
+        public string CorrectAnswer { get; set; }
+        public string MySelectedOption { get; set; }
+        public string MySelectedAnswer { get; set; }
+    }
+
     public class ResponseExamResultDetail
     {
         public List<ExamResultDetail> responseObject { get; set; }

@@ -129,6 +129,27 @@ namespace BusinessLayer.VALRIVEX.BO
         public string ResultDate { get; set; }
         public List<WinnerListNested> WinnerListNested { get; set; }
     }
+    public class WinnerListNested
+    {
+        public int ExamId { get; set; }
+        public string ExamName { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public string BranchLogo { get; set; }
+        public int ClassId { get; set; }
+        public string ClassName { get; set; }
+        public int SectionId { get; set; }
+        public string SectionName { get; set; }
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string MotherName { get; set; }
+        public string StudentImage { get; set; }
+        public string PrizeTakenPhoto { get; set; }
+        public int ScorePercentage { get; set; }
+        public string Position { get; set; }
+    }
+
     public class ExamList
     {
         public List<ExamListNested> ExamListNested { get; set; }
@@ -217,6 +238,30 @@ namespace BusinessLayer.VALRIVEX.BO
         public int TotalBranch { get; set; }
         public int? TotalSchool { get; set; }
     }
+    public class QuizReportList
+    {
+        public int AutoId { get; set; }
+        public int SchoolId { get; set; }
+        public int BranchId { get; set; }
+        public string BranchName { get; set; }
+        public string DisplayBranchName { get; set; }
+        public int ExamId { get; set; }
+        public string ExamName { get; set; }
+        public int ModuleId { get; set; }
+        public string ExamStartDate { get; set; }
+        public string ExamEndDate { get; set; }
+        public string ResultDate { get; set; }
+        public string Session { get; set; }
+        public int StudentId { get; set; }
+        public string StudentName { get; set; }
+        public string FatherName { get; set; }
+        public string MotherName { get; set; }
+        public string ClassName { get; set; }
+        public string SectionName { get; set; }
+        public string Position { get; set; }
+        public int IsQualified { get; set; }
+    }
+
     public class QuizReportBranchWise
     {
         public string Date { get; set; }

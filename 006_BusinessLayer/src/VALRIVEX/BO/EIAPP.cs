@@ -1,0 +1,7 @@
+namespace BusinessLayer.VALRIVEX.BO
+{
+    public class EIAPP
+    {
+        public enum Tables { StudentMaster }
+    }
+}
