@@ -294,7 +294,7 @@ namespace CommonClass
                 }
                 else
                 {
-                    Values[I] = Convert.ToString(dal.EncodeDecode.Decode(Values[I]));
+                    Values[I] = Convert.ToString(BAL.EncodeDecode.Decode(Values[I]));
 
                 }
 
@@ -319,7 +319,7 @@ namespace CommonClass
                 }
                 else
                 {
-                    NewDecodeVal = Convert.ToInt32(dal.EncodeDecode.Decode(Values));
+                    NewDecodeVal = Convert.ToInt32(BAL.EncodeDecode.Decode(Values));
                 }
                 return NewDecodeVal;
             }

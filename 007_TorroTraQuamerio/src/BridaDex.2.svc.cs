@@ -285,7 +285,7 @@ namespace TorroTra.Quamerio
         }
         public ResponseMenu BindMenuUserWiseOfSanskaram(Menu objDashboard)
         {
-            return BusinessLayer.VALRIVEX.API.Dashboard._getInstance.BindMenuUserWiseOfSanskaram(objDashboard);
+            return BusinessLayer.VALRIVEX.API.Dashboard._getInstance.BindMenuUserWiseOfCalmelia(objDashboard);
         }
         public ResponseMenu BindOnlyAssignedMenu(Menu objDashboard)
         {

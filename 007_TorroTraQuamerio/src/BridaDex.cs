@@ -14,8 +14,11 @@ using BusinessLayer.SuperAdmin.API;
 using BusinessLayer.SuperAdmin.BO;
 namespace TorroTra.Quamerio
 {
+    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public partial class BridaDex : IBridaDex
     {
+        static List<BusinessLayer.VALRIVEX.BO.Questionare> questionList;
+        static List<BusinessLayer.VALRIVEX.BO.QuestionareSubjective> questionListSub;
         /// <summary>
         /// Builds a progress view of a student's subjective questions for one module. It returns
         /// the requested question together with the question numbers grouped by status. Unlike

@@ -2,8 +2,6 @@ using BusinessLayer.StockInventory.BO;
 using BusinessLayer.StockInventory.API;
 using BusinessLayer.Reportcard.BO;
 using BusinessLayer.Reportcard.API;
-using BusinessLayer.EBUSAPP.API;
-using BusinessLayer.EBUSAPP.BO;
 using BusinessLayer.VALRIVEX.BO;
 using BusinessLayer.VALRIVEX.API;
 using BusinessLayer.RALVINEX.BO;
@@ -21,6 +19,9 @@ using System.ServiceModel.Activation;
 using Newtonsoft.Json;
 using Student = BusinessLayer.VALRIVEX.BO.Student;
 using StudentRegistration = BusinessLayer.VALRIVEX.BO.StudentRegistration;
+using ResponseStudent = BusinessLayer.VALRIVEX.BO.ResponseStudent;
+using StaffDetailsBO = BusinessLayer.EnquiryBot.BO.StaffDetailsBO;
+using ResponseStaffDetailsBO = BusinessLayer.EnquiryBot.BO.ResponseStaffDetailsBO;
 
 namespace TorroTra.Quamerio
 {
@@ -527,7 +528,7 @@ namespace TorroTra.Quamerio
         #region Event details for student
         public ResponseEventMasterBO GetEventDetailStudent(EventMasterBO objGetEventDetailRegistration)
         {
-            return EventMaster._getInstance.GetEventDetailStudent(objGetEventDetailRegistration);
+            return EventMaster._getInstance.ViewEventsforStudentId(objGetEventDetailRegistration);
         }
 
         #endregion
@@ -555,6 +556,11 @@ namespace TorroTra.Quamerio
             return BusinessLayer.VALRIVEX.API.Student._getInstance.StudentLoginDetails(objStudent);
         }
         #endregion
+
+        public ResponseNotificationMessageBO SendStaffNotification(NotificationMessageBO objNotificationMessageBO)
+        {
+            return NotificationMessage._getInstance.SendStaffNotification(objNotificationMessageBO);
+        }
 
 
     }

@@ -153,7 +153,7 @@ namespace CommonClass.API
                         BO.History history1 = new BO.History();
                         // The raw code is encoded before it leaves the server, matching the
                         // DecodeString applied to incoming IDs.
-                        history1.HistoryID = EncodeDecode.Encode(Convert.ToString(headRow["HistoryCode"]));
+                        history1.HistoryID = BAL.EncodeDecode.Encode(Convert.ToString(headRow["HistoryCode"]));
                         history1.HistoryName = Convert.ToString(headRow["HistoryName"]);                       
                         history1.HistoryValues = HistoryList;
                         historyList.Add(history1);

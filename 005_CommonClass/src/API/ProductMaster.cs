@@ -63,7 +63,7 @@ namespace CommonClass.API
                     {
                         productList.Add(new BO.ProductMaster
                         {
-                            ProductID = EncodeDecode.Encode(Convert.ToString(headRow["ProductID"])),
+                            ProductID = BAL.EncodeDecode.Encode(Convert.ToString(headRow["ProductID"])),
                             ProductName = Convert.ToString(headRow["ProductName"]),
                         });
                     }

@@ -61,7 +61,7 @@ namespace MIS.BL
                 dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.PostgreSQL);
                 // The member list arrives encoded and is decoded here. It is then sent as a single
                 // string parameter, not as separate ids.
-                spParameters.Add("SPMemberListId", DbType.String, CommonClass.CommonMethods.GetDecodedString(objDashboard.MemberIDList), ParameterDirection.Input);
+                spParameters.Add("SPMemberListId", DbType.String, CommonClass.CommonMethods.DecodeArray(objDashboard.MemberIDList.Split(',')), ParameterDirection.Input);
                 spParameters.Add("SPCompanyID", DbType.Int32, objDashboard.CompanyID, ParameterDirection.Input);
                 spParameters.Add("SPPageIndex", DbType.Int32, objDashboard.PageIndex, ParameterDirection.Input);
                 spParameters.Add("SPPageSize", DbType.Int32, objDashboard.PageSize, ParameterDirection.Input);
@@ -99,7 +99,7 @@ namespace MIS.BL
 
                                     objActivityDetail.Add(new BO.ActivityDetail()
                                     {
-                                        ActivityID = CommonClass.EncodeDecode.Encode(Convert.ToString(rw["Activitydetailid"])),
+                                        ActivityID = BAL.EncodeDecode.Encode(Convert.ToString(rw["Activitydetailid"])),
                                         CreatedByName = Convert.ToString(rw["CreatedByName"]),
                                         ActivityDescription = Convert.ToString(rw["ActivityDetails"]),
                                         ActivityOpration = Convert.ToString(rw["ActivityOpration"]),
@@ -192,7 +192,7 @@ namespace MIS.BL
                 string strConnect = (string)htSetting[Convert.ToString(objDashboard.Key)];
                 dal.CommandExecutor commandExecutor = new dal.CommandExecutor(strConnect, true);
                 dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.PostgreSQL);
-                spParameters.Add("SPMemberListId", DbType.String, CommonClass.CommonMethods.GetDecodedString(objDashboard.MemberIDList), ParameterDirection.Input);
+                spParameters.Add("SPMemberListId", DbType.String, CommonClass.CommonMethods.DecodeArray(objDashboard.MemberIDList.Split(',')), ParameterDirection.Input);
                 spParameters.Add("SPPageIndex", DbType.Int32, objDashboard.PageIndex, ParameterDirection.Input);
                 spParameters.Add("SPPageSize", DbType.Int32, objDashboard.PageSize, ParameterDirection.Input);
                 spParameters.Add("rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -221,7 +221,7 @@ namespace MIS.BL
 
                                 objActivityDetail.Add(new BO.ActivityDetail()
                                 {
-                                    ActivityID = CommonClass.EncodeDecode.Encode(Convert.ToString(rw["Activitydetailid"])),
+                                    ActivityID = BAL.EncodeDecode.Encode(Convert.ToString(rw["Activitydetailid"])),
                                     CreatedByName = Convert.ToString(rw["CreatedByName"]),
                                     ActivityDescription = Convert.ToString(rw["ActivityDetails"]),
                                     ActivityOpration = Convert.ToString(rw["ActivityOpration"]),

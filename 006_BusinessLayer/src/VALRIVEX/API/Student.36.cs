@@ -514,6 +514,28 @@ namespace BusinessLayer.VALRIVEX.API
             }
         }
 
+        /// <summary>
+        /// Records that the student's YellowCard was downloaded
+        /// </summary>
+        public ResponseStudent UpdateYellowCardDownloadStatus(BO.Student objStudent)
+        {
+            try
+            {
+                dal.CommandExecutor cmdExecutor = new dal.CommandExecutor((string)((System.Collections.Hashtable)(HttpContext.Current.Application["Setting"]))["ConnectionString"], true);
+                dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
+                spParameters.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
+                spParameters.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
+                spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
+                cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "examptc.UpdateYellowCardDownloadStatus", spParameters);
+                return new ResponseStudent { responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode")), responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage")), responseObject = null };
+            }
+            catch (Exception ex)
+            {
+                return new ResponseStudent { responseCode = "0", responseMessage = ex.Message, responseObject = null };
+            }
+        }
+
         public ResponseStudent StudentLoginDetails(BO.Student objStudent)
         {
             ResponseStudent objResponse = new ResponseStudent();

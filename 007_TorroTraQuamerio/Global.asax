@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="TorroTra.Quamerio.Global" Language="C#" %>
