@@ -9,7 +9,6 @@ using BAL;
 using System.Dynamic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using DAO;
 using System.IO.Compression;
 
 namespace Quamerio.Controllers
@@ -32,7 +31,7 @@ namespace Quamerio.Controllers
         {
             if (Key == "ServerTime")
             {
-                string uriString = Convert.ToString("http://timeserver.example");
+                string uriString = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["TimeServer"]);
                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uriString);
                 HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                 DateTime serverTime = DateTime.Parse(myHttpWebResponse.Headers["Date"]);
@@ -97,26 +96,26 @@ namespace Quamerio.Controllers
         public void AllClearCache()
         {
             List<string> allKeys = new List<string>();
-            System.Collections.IDictionaryEnumerator enumerator = HttpContext.Current.Cache.GetEnumerator();
+            System.Collections.IDictionaryEnumerator enumerator = System.Web.HttpContext.Current.Cache.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 allKeys.Add(enumerator.Key.ToString());
             }
             foreach (string key in allKeys)
             {
-                HttpContext.Current.Cache.Remove(key);
+                System.Web.HttpContext.Current.Cache.Remove(key);
             }
             HomeController.ClearCache();
         }
 
         public static void ClearCache()
         {
-            HttpContext.Current.Response.Cache.SetCacheability(HttpCacheability.NoCache);
-            HttpContext.Current.Response.Cache.SetExpires(DateTime.Now);
-            HttpContext.Current.Response.Cache.SetNoServerCaching();
-            HttpContext.Current.Response.Cache.SetNoStore();
-            HttpContext.Current.Response.Cookies.Clear();
-            HttpContext.Current.Request.Cookies.Clear();
+            System.Web.HttpContext.Current.Response.Cache.SetCacheability(HttpCacheability.NoCache);
+            System.Web.HttpContext.Current.Response.Cache.SetExpires(DateTime.Now);
+            System.Web.HttpContext.Current.Response.Cache.SetNoServerCaching();
+            System.Web.HttpContext.Current.Response.Cache.SetNoStore();
+            System.Web.HttpContext.Current.Response.Cookies.Clear();
+            System.Web.HttpContext.Current.Request.Cookies.Clear();
         }
     }
 

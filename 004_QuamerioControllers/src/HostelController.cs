@@ -5,7 +5,6 @@ using BAL;
 using System.Dynamic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using DAO;
 using System.IO.Compression;
 
 namespace Quamerio.Controllers

@@ -7,7 +7,6 @@ using BAL;
 using System.Dynamic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using DAO;
 using System.IO.Compression;
 using CCA.Util;
 

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Web.Tests
+{
+    // Runs over HTTP against the started web UI: mono stubs/WebHost/bin/WebHost.exe 004_QuamerioControllers $WEB_PORT /
+    public class WebUiTests
+    {
+        static readonly Uri Site = new Uri("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("WEB_PORT") ?? "8081") + "/");
+        readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() }) { BaseAddress = Site, Timeout = TimeSpan.FromMinutes(2) };
+
+        string Read(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        HttpResponseMessage Fetch(string path)
+        {
+            return client.GetAsync(path).Result;
+        }
+
+        string Get(string path)
+        {
+            return Read(Fetch(path));
+        }
+
+        string Post(string path, HttpContent content)
+        {
+            return Read(client.PostAsync(path, content).Result);
+        }
+
+        string Post(string path, params string[] fields)
+        {
+            List<KeyValuePair<string, string>> form = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            return Post(path, new FormUrlEncodedContent(form));
+        }
+
+        void SignIn()
+        {
+            Assert.Equal("1", Post("Home/CreateUserSession", "AppAccessId", "7", "AppAccessDisplayName", "Tester", "Key", "K1"));
+        }
+
+        [Fact]
+        public void LoginRendersAndClearsTheSession()
+        {
+            SignIn();
+            Assert.Contains("<title>Login</title>", Get("Quamerio/Login"));
+            Assert.Equal("false", Post("Home/checkUserSession"));
+        }
+
+        [Fact]
+        public void GatedScreenOpensOnlyWithTheSession()
+        {
+            HttpResponseMessage refused = Fetch("Fee/StudentFees");
+            Assert.Equal(HttpStatusCode.Redirect, refused.StatusCode);
+            Assert.Contains("<title>Login</title>", Get(new Uri(Site, refused.Headers.Location).ToString()));
+            SignIn();
+            Assert.Contains("<title>StudentFees</title>", Get("Fee/StudentFees"));
+        }
+
+        [Fact]
+        public void UploadSavesTheFileAndAnswersItsName()
+        {
+            SignIn();
+            MultipartFormDataContent form = new MultipartFormDataContent { { new ByteArrayContent(Encoding.UTF8.GetBytes("fee receipt")), "file", "receipt.txt" } };
+            string answer = (string)JToken.Parse(Post("Quamerio/UploadProjectFile", form));
+            Assert.StartsWith("receipt.txt|../Content/AppDoc/", answer);
+            Assert.Equal("fee receipt", Get(answer.Substring(answer.IndexOf("Content/"))));
+        }
+
+        [Fact]
+        public void OnlineFeePaymentComesBackUnpaid()
+        {
+            JObject request = JObject.Parse(Post("OnlinePayFee/StudentOnlinePayFee", "StudentId", "5", "order_id", "ORD-42", "amount", "1500.00", "currency", "INR"));
+            Assert.Equal("1", (string)request["responseCode"]);
+            string status = Post("Fee/TransectionStatus", "encResp", (string)request["strEncRequest"]);
+            Assert.Contains("<dt>ChallanNo</dt><dd>ORD-42</dd>", status);
+            Assert.Contains("<dt>Order_Status</dt><dd>Unpaid</dd>", status);
+        }
+    }
+}
