@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
@@ -203,8 +204,11 @@ namespace dal
                 {
                     query.Parameters.AddWithValue("@schema", parts.Length > 1 ? parts[0] : null);
                     query.Parameters.AddWithValue("@name", parts[parts.Length - 1]);
+                    List<string> found = new List<string>();
                     using (MySqlDataReader reader = query.ExecuteReader())
-                        names = Enumerable.Range(0, int.MaxValue).TakeWhile(i => reader.Read()).Select(i => reader.GetString(0)).ToArray();
+                        while (reader.Read())
+                            found.Add(reader.GetString(0));
+                    names = found.ToArray();
                 }
                 ProcedureParameters[key] = names;
             }

@@ -18,11 +18,9 @@ namespace dal
 
         internal readonly List<Parameter> Items = new List<Parameter>();
 
-        public RdbmsType Rdbms { get; }
-
+        /// <summary>The engine a call runs on comes from the RdbmsType setting (CommandExecutor), not from this argument.</summary>
         public SpParameters(RdbmsType rdbmsType)
         {
-            Rdbms = rdbmsType;
         }
 
         public void Add(string paramName, DbType dbType, object paramValue, ParameterDirection direction = ParameterDirection.Input)
