@@ -1,25 +1,13 @@
-using System;
-using System.Collections;
-using System.IO;
 using System.Linq;
-using System.Web;
 using CommonClass.BO;
+using Quamerio.Tests;
 using Xunit;
 
 namespace CommonClass.Tests
 {
     public class CommonClassTests
     {
-        static readonly string ConnectionString = Environment.GetEnvironmentVariable("QUAMERIO_DB")
-            ?? "Server=127.0.0.1;Port=3307;Database=quamerio;User ID=quamerio;Password=quamerio";
-
-        public CommonClassTests()
-        {
-            // Outside a hosted site Mono's web configuration can't read this assembly's config once an HttpContext exists: read RdbmsType first.
-            Assert.Equal(dal.RdbmsType.MySql, dal.CommandExecutor.RdbmsType);
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
-            HttpContext.Current.Application["Setting"] = new Hashtable { { "ConnectionString", ConnectionString }, { "SCH01", ConnectionString } };
-        }
+        public CommonClassTests() { Database.Use(); }
 
         [Fact]
         public void LinkupInfoListsTheStudentsOfAnEnrollment()

@@ -3,6 +3,7 @@ using BusinessLayer.API_Layer;
 using BusinessLayer.BO_Layer;
 using BusinessLayer.GALMEVIO.API;
 using BusinessLayer.GALMEVIO.BO;
+using Quamerio.Tests;
 using System.Collections.Generic;
 using Xunit;
 

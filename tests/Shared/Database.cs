@@ -4,9 +4,9 @@ using System.IO;
 using System.Web;
 using Xunit;
 
-namespace Data.Tests
+namespace Quamerio.Tests
 {
-    /// <summary>Gives the business layer what its host gives it: HttpContext.Current with Application["Setting"].</summary>
+    /// <summary>Gives the business layer what its host gives it: HttpContext.Current with Application["Setting"] (the connection string and company key SCH01).</summary>
     static class Database
     {
         public static readonly string ConnectionString = Environment.GetEnvironmentVariable("QUAMERIO_DB")
@@ -17,7 +17,7 @@ namespace Data.Tests
             // The dal reads its appSettings before a web context exists, as it does in the host.
             Assert.Equal(dal.RdbmsType.MySql, dal.DALStrings.RDBMSType);
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
-            HttpContext.Current.Application["Setting"] = new Hashtable { { "ConnectionString", ConnectionString } };
+            HttpContext.Current.Application["Setting"] = new Hashtable { { "ConnectionString", ConnectionString }, { "SCH01", ConnectionString } };
         }
     }
 }
