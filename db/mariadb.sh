@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts a MariaDB server on loopback (it stands in for SQL Server here) with its own data folder,
-# creates the database "quamerio" and loads every db/*.sql file into it.
+# creates the database "quamerio" and loads every db/*.sql file into it, the masters (School.sql) first.
 # Usage: bash db/mariadb.sh [data-folder]   (port: $QUAMERIO_DB_PORT, default 3307)
 set -e
 DIR="${1:-/tmp/quamerio-mariadb}"
@@ -20,8 +20,10 @@ if ! mariadb-admin --socket="$SOCK" -uroot ping >/dev/null 2>&1; then
   done
 fi
 mariadb --socket="$SOCK" -uroot -e "ALTER USER 'root'@'localhost' IDENTIFIED BY ''; CREATE USER IF NOT EXISTS 'quamerio'@'127.0.0.1' IDENTIFIED BY 'quamerio'; GRANT ALL ON *.* TO 'quamerio'@'127.0.0.1'; CREATE DATABASE IF NOT EXISTS quamerio;"
-for f in "$HERE"/*.sql; do
+for f in "$HERE"/School.sql "$HERE"/*.sql; do
   [ -e "$f" ] || continue
+  [ "$f" = "$HERE/School.sql" ] && [ -n "${school:-}" ] && continue
+  [ "$f" = "$HERE/School.sql" ] && school=1
   mariadb --socket="$SOCK" -uroot quamerio < "$f"
 done
 echo "MariaDB on 127.0.0.1:$PORT; connection string: Server=127.0.0.1;Port=$PORT;Database=quamerio;User ID=quamerio;Password=quamerio"
