@@ -132,8 +132,10 @@ namespace dal
 
         private DbConnection CreateConnection()
         {
+            // The dal runs its own transactions (BeginTransaction); a connection joins no ambient System.Transactions one,
+            // which under Mono's WCF turns up unasked and would keep an XA transaction, and its locks, open.
             if (RdbmsType == RdbmsType.MySql)
-                return new MySqlConnection(connectionString);
+                return new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { AutoEnlist = false }.ConnectionString);
             return new SqlConnection(connectionString);
         }
 
@@ -219,12 +221,16 @@ namespace dal
 
         private static readonly ConcurrentDictionary<string, string[]> ProcedureParameters = new ConcurrentDictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>[Fee].[X] -> `Fee`.`X`; dbo.X and [dbo].[X] -> `X`.</summary>
+        /// <summary>[Fee].[X] -> `fee`.`X`; dbo.X and [dbo].[X] -> `X`.</summary>
         private static string MySqlName(string name)
         {
             string[] parts = name.Replace("[", "").Replace("]", "").Trim().Split('.').Select(part => part.Trim()).ToArray();
             if (parts.Length > 1 && string.Equals(parts[0], "dbo", StringComparison.OrdinalIgnoreCase))
                 parts = parts.Skip(1).ToArray();
+            // MariaDB keeps database names in lower case (lower_case_table_names=1), and MySqlConnector finds a
+            // procedure's parameters by a case-sensitive match on it; otherwise it binds them by position.
+            if (parts.Length > 1)
+                parts[0] = parts[0].ToLowerInvariant();
             return string.Join(".", parts.Select(part => "`" + part + "`"));
         }
     }
