@@ -4,10 +4,6 @@ CREATE TABLE IF NOT EXISTS MisOpportunity (
 CREATE TABLE IF NOT EXISTS MisActivityDetail (
   ActivityDetailId INT AUTO_INCREMENT PRIMARY KEY, CompanyID INT, MemberID INT, CreatedByName VARCHAR(100),
   ActivityDetails VARCHAR(500), ActivityOpration VARCHAR(50), UpdatedOn DATETIME);
-INSERT IGNORE INTO MisOpportunity VALUES (1, 1, 11, 'Open', 1500, NOW()), (2, 1, 11, 'Won', 2500, NOW()),
-  (3, 1, 12, 'Lost', 700, NOW() - INTERVAL 40 DAY), (4, 1, 13, 'Open', 999, NOW());
-INSERT IGNORE INTO MisActivityDetail VALUES (1, 1, 11, 'Asha Rao', 'Called the parent about admission', 'Call', NOW() - INTERVAL 3 HOUR),
-  (2, 1, 12, 'Vikram Shah', 'Sent the fee structure', 'Email', NOW() - INTERVAL 5 HOUR);
 
 DROP PROCEDURE IF EXISTS pi_getdashboarddetail;
 DROP PROCEDURE IF EXISTS pi_get_dashboard_activity_detail;

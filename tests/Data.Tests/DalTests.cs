@@ -16,9 +16,11 @@ namespace Data.Tests
         [Fact]
         public void CompanyLabIsSavedAndReadBack()
         {
-            var saved = AllApi._getInstance.AddUpdateGetCompanyLabs(new CompanyLab { Action = "ADD", LabName = "Physics Lab", LabType = "Science", OrganisationId = 1, IsActive = 1, CreatedBy = "7" });
+            int org = new System.Random().Next(100000, int.MaxValue);
+            Database.Sql("INSERT INTO OrgMaster (OrgMasterId, OrgName) VALUES (@p0, 'Main Campus')", org);
+            var saved = AllApi._getInstance.AddUpdateGetCompanyLabs(new CompanyLab { Action = "ADD", LabName = "Physics Lab", LabType = "Science", OrganisationId = org, IsActive = 1, CreatedBy = "7" });
             Assert.True(saved.responseCode == "1", saved.responseMessage);
-            var got = AllApi._getInstance.AddUpdateGetCompanyLabs(new CompanyLab { OrganisationId = 1 });
+            var got = AllApi._getInstance.AddUpdateGetCompanyLabs(new CompanyLab { OrganisationId = org });
             Assert.True(got.responseCode == "1", got.responseMessage);
             var lab = got.responseObject.Last(l => l.LabName == "Physics Lab");
             Assert.Equal("Main Campus", lab.OrganisationName);

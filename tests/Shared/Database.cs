@@ -19,5 +19,18 @@ namespace Quamerio.Tests
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
             HttpContext.Current.Application["Setting"] = new Hashtable { { "ConnectionString", ConnectionString }, { "SCH01", ConnectionString } };
         }
+
+        /// <summary>Runs SQL on the test database (rows no operation writes); @p0, @p1... take the values; answers the first column of the first row.</summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var connection = new MySqlConnector.MySqlConnection(ConnectionString))
+            using (var command = new MySqlConnector.MySqlCommand(sql, connection))
+            {
+                connection.Open();
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                return command.ExecuteScalar();
+            }
+        }
     }
 }
