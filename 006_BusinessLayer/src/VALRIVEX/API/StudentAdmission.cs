@@ -128,7 +128,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 FatherMaxQualification = Convert.ToString(row["FatherMaxQualName"]),
                                 FatherMaxQualificationId = Convert.ToInt32(row["FatherMaxQualCode"]),
                                 FatherJob = Convert.ToString(row["FatherJobName"]),
-                                FatherJobId = Convert.ToInt32(row["MotherJobId"]),
+                                FatherJobId = Convert.ToInt32(row["FatherJobId"]),
                                 MotherName = Convert.ToString(row["MotherName"]),
                                 MotherJob = Convert.ToString(row["MotherJobName"]),
                                 MotherJobId = Convert.ToInt32(row["MotherJobId"]),

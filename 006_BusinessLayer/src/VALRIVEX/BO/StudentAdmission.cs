@@ -109,6 +109,5 @@ namespace BusinessLayer.VALRIVEX.BO
         public string RegistrationDate { get; set; }
         public int IsRegistrationActive { get; set; }
         public string EnrollmentNo { get; set; }
-        public string DOB { get; set; }
     }
 }
