@@ -9,7 +9,10 @@ namespace Api.Tests
         [Fact]
         public void OneParameterOperationAnswersTheBusinessLayersJson()
         {
-            JToken result = Api.Post("GetDelChapterList", "{\"objChapter\":{\"ClassSubjectId\":7}}");
+            int classSubjectId = QuestionBankTests.NewClassSubject(System.Guid.NewGuid().ToString("N"));
+            QuestionBankTests.SaveChapter(classSubjectId, "Polynomials", 2);
+            QuestionBankTests.SaveChapter(classSubjectId, "Real Numbers", 1);
+            JToken result = Api.Post("GetDelChapterList", "{\"objChapter\":{\"ClassSubjectId\":" + classSubjectId + "}}");
             Assert.Equal("1", (string)result["responseCode"]);
             Assert.Equal(new[] { "Real Numbers", "Polynomials" }, result["responseObject"].Select(c => (string)c["ChapterName"]));
         }
@@ -17,17 +20,19 @@ namespace Api.Tests
         [Fact]
         public void TwoParameterOperationReadsBothParameters()
         {
-            JToken result = Api.Post("CreateAppAccess", "{\"objAppAccess\":{\"AppAccessTypeID\":3,\"SchoolId\":1,\"BRID\":\"BR-42\"},\"ObjCommon\":{\"InsertedUserID\":5}}");
+            int brId = new System.Random().Next(100000, int.MaxValue);
+            JToken result = Api.Post("CreateAppAccess", "{\"objAppAccess\":{\"AppAccessTypeID\":3,\"SchoolId\":1,\"BRID\":\"" + brId + "\"},\"ObjCommon\":{\"InsertedUserID\":5}}");
             Assert.Equal("1", (string)result["responseCode"]);
-            Assert.Equal("App access created for BR BR-42 by user 5", (string)result["responseMessage"]);
+            Assert.Equal("App access created for BR " + brId + " by user 5", (string)result["responseMessage"]);
+            Assert.Equal(5, System.Convert.ToInt32(Api.Sql("SELECT InsertedUserID FROM AppAccess WHERE BRID = @p0 AND AppAccessType = 3", brId)));
         }
 
         [Fact]
-        public void OperationWhoseProcedureIsMissingAnswersTheErrorResponse()
+        public void OperationWhoseProcedureFailsAnswersTheErrorResponse()
         {
-            JToken result = Api.Post("GetDelPackageList", "{\"objPackage\":{\"PackageId\":1},\"objCommon\":{\"InsertedUserID\":5}}");
+            JToken result = Api.Post("SaveUpdateChapter", "{\"objChapter\":{\"ChapterName\":\"" + new string('x', 300) + "\"}}");
             Assert.Equal("0", (string)result["responseCode"]);
-            Assert.Contains("does not exist", (string)result["responseMessage"]);
+            Assert.Contains("Data too long for column 'ChapterName'", (string)result["responseMessage"]);
         }
     }
 }
