@@ -891,8 +891,8 @@ namespace BusinessLayer.GALMEVIO.API
                      objList2.BranchId,
                      objList2.ClassId,
                      objList2.SectionId,
-                     objList2.ExamId,
                      objList2.SubjectId,
+                     objList2.ExamId,
                      objList2.StudentId,
                      objList2.MarksObtain,
                      objList2.Term

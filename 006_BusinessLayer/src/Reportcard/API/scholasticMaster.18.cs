@@ -351,7 +351,7 @@ namespace BusinessLayer.Reportcard.API
                     // the same index in the Columns.Add list above. Reordering either the columns
                     // or these arguments moves values into different columns without any error,
                     // because every column here is untyped and accepts any value.
-                    dataTable.Rows.Add(rowNumber, item.StudentId, item.ClassId, item.SubjectId, item.ExamId, item.ExamToolId, item.AssignExamToolId, item.Session, item.BranchId, item.CreatedBy, item.MarksObtain, item.AcademicClassId, item.AcademicSectionId, item.AcadmicSemesterNo, item.AcademicSubjectID, item.ExamType, item.SectionId, item.AttempNo);
+                    dataTable.Rows.Add(rowNumber, item.StudentId, item.ClassId, item.SubjectId, item.ExamId, item.ExamToolId, item.AssignExamToolId, item.Session, item.BranchId, item.CreatedBy, item.MarksObtain, item.AcademicClassId, item.AcademicSectionId, item.AcademicSubjectID, item.AcadmicSemesterNo, item.ExamType, item.SectionId, item.AttempNo);
                     rowNumber++;
                 }
 
