@@ -27,3 +27,23 @@ BEGIN
     FROM examptc.AssignedAgenda a WHERE a.BranchId = BranchId AND a.AgendaId = AgendaId;
 END$$
 DELIMITER ;
+
+-- 006 GALMEVIO GetBranchDetails.GetLesoonPlannerDetailListNew: the lesson days of the plans (Attendance.sql's
+-- LessonPlannerMaster/Detail) of the teacher, subject, section, class, branch and week (0: any).
+DROP PROCEDURE IF EXISTS examptc.GetStudentLessonDeatilNew;
+DELIMITER $$
+CREATE PROCEDURE examptc.GetStudentLessonDeatilNew(IN TeacherId INT, IN SubjectId INT, IN SectionId INT, IN ClassId INT, IN BranchId INT,
+  IN WeekId INT, OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
+BEGIN
+  SET Rcode = 1, Rmessage = 'Success';
+  SELECT p.LessonMasterId, d.Id, IFNULL(d.ChapterId, 0) AS ChapterId, IFNULL(p.WeekId, 0) AS WeekId,
+      DATE_FORMAT(d.LessonDate, '%d-%m-%Y') AS Date, IFNULL(p.TeacherId, 0) AS TeacherId, d.Description, d.Remarks, ch.ChapterName
+    FROM quamerio.LessonPlannerMaster p JOIN quamerio.LessonPlannerDetail d ON d.LessonMasterId = p.LessonMasterId
+    LEFT JOIN quamerio.ChapterMaster ch ON ch.ChapterMasterId = d.ChapterId
+    WHERE p.BranchId = BranchId AND d.IsActive = 1
+    AND (IFNULL(TeacherId, 0) = 0 OR p.TeacherId = TeacherId) AND (IFNULL(SubjectId, 0) = 0 OR p.SubjectId = SubjectId)
+    AND (IFNULL(SectionId, 0) = 0 OR p.SectionId = SectionId) AND (IFNULL(ClassId, 0) = 0 OR p.ClassId = ClassId)
+    AND (IFNULL(WeekId, 0) = 0 OR p.WeekId = WeekId)
+    ORDER BY d.LessonDate, d.Id;
+END$$
+DELIMITER ;
