@@ -449,7 +449,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 CreatedBy = Convert.ToString(dr["CreatedBy"]),
                                 CreatedOn = Convert.ToString(dr["CreatedOn"]),
                                 UpdatedBy = Convert.ToString(dr["UpdatedBy"]),
-                                UpdatedOn = Convert.ToString(dr["IsActive"]),
+                                UpdatedOn = Convert.ToString(dr["UpdatedOn"]),
                                 IpAddress = Convert.ToString(dr["IpAddress"]),
 
 
