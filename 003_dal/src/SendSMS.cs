@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -26,18 +27,18 @@ namespace dal
             // URL-escaped before it is placed in the query string.
             if (SSP.ToLower() == "primary")
             {
-                MessageStringURL = "http://203.0.113.10/vendorsms/pushsms.aspx?user=" + Uri.EscapeDataString(Uname) + "&password=" + Uri.EscapeDataString(Pwd) + "&msisdn=" + Uri.EscapeDataString(mobileNo) + "&sid=" + Uri.EscapeDataString(senderName) + "&msg=" + Uri.EscapeDataString(Message) + "&fl=0&gwid=2";
+                MessageStringURL = ConfigurationManager.AppSettings["SmsPrimaryGateway"] + "/vendorsms/pushsms.aspx?user=" + Uri.EscapeDataString(Uname) + "&password=" + Uri.EscapeDataString(Pwd) + "&msisdn=" + Uri.EscapeDataString(mobileNo) + "&sid=" + Uri.EscapeDataString(senderName) + "&msg=" + Uri.EscapeDataString(Message) + "&fl=0&gwid=2";
             }
             else if (SSP.ToLower() == "secondary")
             {
-                MessageStringURL = "http://galesmsgateway.com/sendurl.aspx?user=" + Uri.EscapeDataString(Uname) + "&pwd=" + Uri.EscapeDataString(Pwd) + "&senderid=" + Uri.EscapeDataString(senderName) + "&mobileno=" + Uri.EscapeDataString(mobileNo) + "&msgtext=" + Uri.EscapeDataString(Message) + "&smstype=13&priority=High";
+                MessageStringURL = ConfigurationManager.AppSettings["SmsSecondaryGateway"] + "/sendurl.aspx?user=" + Uri.EscapeDataString(Uname) + "&pwd=" + Uri.EscapeDataString(Pwd) + "&senderid=" + Uri.EscapeDataString(senderName) + "&mobileno=" + Uri.EscapeDataString(mobileNo) + "&msgtext=" + Uri.EscapeDataString(Message) + "&smstype=13&priority=High";
             }
             else if (SSP.ToLower() == "tertiary")
             {
                 // This gateway receives the number with "91" put in front of it, so mobileNo is
                 // expected without that prefix. For example, "9876543210" is sent as
                 // GSM=919876543210.
-                MessageStringURL = "http://203.0.113.20/api/v3/sendsms/plain?user=" + Uri.EscapeDataString(Uname) + "&password=" + Uri.EscapeDataString(Pwd) + "&sender=" + Uri.EscapeDataString(senderName) + "&SMSText=" + Uri.EscapeDataString(Message) + "&GSM=91" + Uri.EscapeDataString(mobileNo) + "&type=longSMS";
+                MessageStringURL = ConfigurationManager.AppSettings["SmsTertiaryGateway"] + "/api/v3/sendsms/plain?user=" + Uri.EscapeDataString(Uname) + "&password=" + Uri.EscapeDataString(Pwd) + "&sender=" + Uri.EscapeDataString(senderName) + "&SMSText=" + Uri.EscapeDataString(Message) + "&GSM=91" + Uri.EscapeDataString(mobileNo) + "&type=longSMS";
             }
 
             // WebPageRead returns an empty string for an empty URL and rethrows any transport or
@@ -93,12 +94,12 @@ namespace dal
                 // text and every other parameter are the same in both branches.
                 if( BranchId == 1617 || BranchId == 1618 || BranchId == 1741)
                 {
-                    MessageStringURL = "http://sms.notifyhub.example/api/v2/SendSMS?ApiKey=" + Uri.EscapeDataString(apiKey) + "&ClientId=" + Uri.EscapeDataString(clientId) + "&SenderId=" + Uri.EscapeDataString(senderId) + "&DataCoding=8&Message=" + Uri.EscapeDataString(Message) + "&MobileNumbers=" + Uri.EscapeDataString(mobileNo);
+                    MessageStringURL = ConfigurationManager.AppSettings["SmsApiKeyGateway"] + "/api/v2/SendSMS?ApiKey=" + Uri.EscapeDataString(apiKey) + "&ClientId=" + Uri.EscapeDataString(clientId) + "&SenderId=" + Uri.EscapeDataString(senderId) + "&DataCoding=8&Message=" + Uri.EscapeDataString(Message) + "&MobileNumbers=" + Uri.EscapeDataString(mobileNo);
 
                 }
                 else
                 {
-                    MessageStringURL = "http://sms.notifyhub.example/api/v2/SendSMS?ApiKey=" + Uri.EscapeDataString(apiKey) + "&ClientId=" + Uri.EscapeDataString(clientId) + "&SenderId=" + Uri.EscapeDataString(senderId) + "&Message=" + Uri.EscapeDataString(Message) + "&MobileNumbers=" + Uri.EscapeDataString(mobileNo);
+                    MessageStringURL = ConfigurationManager.AppSettings["SmsApiKeyGateway"] + "/api/v2/SendSMS?ApiKey=" + Uri.EscapeDataString(apiKey) + "&ClientId=" + Uri.EscapeDataString(clientId) + "&SenderId=" + Uri.EscapeDataString(senderId) + "&Message=" + Uri.EscapeDataString(Message) + "&MobileNumbers=" + Uri.EscapeDataString(mobileNo);
                 }
             }
 
@@ -855,7 +856,7 @@ namespace dal
             var obj = JsonConvert.DeserializeObject<Dictionary<string, object>>(FCMAuthToken);
             string pid = obj["project_id"].ToString();
             WebRequest tRequest;
-            tRequest = WebRequest.Create("https://fcm.googleapis.com/v1/projects/" + pid + "/messages:send");
+            tRequest = WebRequest.Create(ConfigurationManager.AppSettings["FcmAddress"] + "/v1/projects/" + pid + "/messages:send");
             tRequest.Method = "post";
             tRequest.Headers.Add(string.Format("Authorization: Bearer {0}", hd));
             tRequest.ContentType = "application/json";
@@ -919,7 +920,7 @@ namespace dal
             var obj = JsonConvert.DeserializeObject<Dictionary<string, object>>(FCMAuthToken);
             string pid = obj["project_id"].ToString();
             WebRequest tRequest;
-            tRequest = WebRequest.Create("https://fcm.googleapis.com/v1/projects/" + pid + "/messages:send");
+            tRequest = WebRequest.Create(ConfigurationManager.AppSettings["FcmAddress"] + "/v1/projects/" + pid + "/messages:send");
             tRequest.Method = "post";
             tRequest.Headers.Add(string.Format("Authorization: Bearer {0}", hd));
             tRequest.ContentType = "application/json";
@@ -991,7 +992,7 @@ namespace dal
 
                     var content = new StringContent(JsonConvert.SerializeObject(messagePayload), Encoding.UTF8, "application/json");
 
-                    var response = await client.PostAsync("https://fcm.googleapis.com/v1/projects/" + pid + "/messages:send", content);
+                    var response = await client.PostAsync(ConfigurationManager.AppSettings["FcmAddress"] + "/v1/projects/" + pid + "/messages:send", content);
 
                     // Only non-2xx responses are read. A successful reply body is discarded.
                     if (!response.IsSuccessStatusCode)
@@ -1047,7 +1048,7 @@ namespace dal
 
                     var content = new StringContent(JsonConvert.SerializeObject(messagePayload), Encoding.UTF8, "application/json");
 
-                    var response = await client.PostAsync("https://fcm.googleapis.com/v1/projects/" + pid + "/messages:send", content);
+                    var response = await client.PostAsync(ConfigurationManager.AppSettings["FcmAddress"] + "/v1/projects/" + pid + "/messages:send", content);
 
                     if (response.IsSuccessStatusCode)
                     {
