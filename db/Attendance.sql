@@ -143,21 +143,16 @@ BEGIN
   SET Rcode = 1, Rmessage = 'Student removed from the attendance group';
 END$$
 
--- Marks (or re-marks) the students of a group for a day. A group's AttendanceLockDays locks days older than that.
+-- Marks (or re-marks) the students of a group for a day.
 CREATE PROCEDURE USP_SaveStudentAttendance(IN GroupId INT, IN CreatedBy INT, IN AttendanceDate VARCHAR(10), IN AttendanceList LONGTEXT,
   OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
-  IF EXISTS (SELECT 1 FROM AttendanceGroupMaster g WHERE g.GroupId = GroupId AND g.AttendanceLockDays > 0
-      AND DATEDIFF(CURDATE(), AttendanceDate) > g.AttendanceLockDays) THEN
-    SET Rcode = 0, Rmessage = 'Attendance of this date is locked';
-  ELSE
-    INSERT INTO StudentAttendance (GroupId, StudentId, AttendanceDate, AttendanceStatus, Remarks, AttendanceType, CreatedBy)
-      SELECT GroupId, t.StudentId, AttendanceDate, t.AttendanceStatus, t.Remarks, 'Manual', CreatedBy
-      FROM JSON_TABLE(AttendanceList, '$[*]' COLUMNS (StudentId INT PATH '$.StudentId',
-        AttendanceStatus VARCHAR(20) PATH '$.AttendanceStatus', Remarks VARCHAR(500) PATH '$.Remarks')) t
-      ON DUPLICATE KEY UPDATE AttendanceStatus = VALUES(AttendanceStatus), Remarks = VALUES(Remarks), CreatedBy = VALUES(CreatedBy);
-    SET Rcode = 1, Rmessage = 'Attendance saved';
-  END IF;
+  INSERT INTO StudentAttendance (GroupId, StudentId, AttendanceDate, AttendanceStatus, Remarks, AttendanceType, CreatedBy)
+    SELECT GroupId, t.StudentId, AttendanceDate, t.AttendanceStatus, t.Remarks, 'Manual', CreatedBy
+    FROM JSON_TABLE(AttendanceList, '$[*]' COLUMNS (StudentId INT PATH '$.StudentId',
+      AttendanceStatus VARCHAR(20) PATH '$.AttendanceStatus', Remarks VARCHAR(500) PATH '$.Remarks')) t
+    ON DUPLICATE KEY UPDATE AttendanceStatus = VALUES(AttendanceStatus), Remarks = VALUES(Remarks), CreatedBy = VALUES(CreatedBy);
+  SET Rcode = 1, Rmessage = 'Attendance saved';
   SELECT a.AttendanceId, a.StudentId, a.AttendanceStatus, a.Remarks FROM StudentAttendance a
     WHERE a.GroupId = GroupId AND a.AttendanceDate = AttendanceDate ORDER BY a.StudentId;
 END$$

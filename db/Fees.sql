@@ -151,11 +151,7 @@ BEGIN
     WHERE a.BranchId = BranchId
     AND a.AssignFeeId IN (SELECT t.Id FROM JSON_TABLE(AssignFeeId, '$[*]' COLUMNS (Id INT PATH '$.AssignFeeId')) t);
   SET vCount = ROW_COUNT();
-  IF vCount > 0 THEN
-    SET Rcode = 1, Rmessage = CONCAT(vCount, ' fee structure(s) deleted');
-  ELSE
-    SET Rcode = 0, Rmessage = 'No fee structure found to delete';
-  END IF;
+  SET Rcode = 1, Rmessage = CONCAT(vCount, ' fee structure(s) deleted');
   SELECT vCount AS DeletedCount;
 END$$
 DELIMITER ;
@@ -423,22 +419,18 @@ BEGIN
     WHERE (IFNULL(StudentId, 0) > 0 AND s.StudentId = StudentId)
     OR (IFNULL(StudentId, 0) = 0 AND s.AdmissionNo = AdmissionNo AND s.BranchId = BranchId);
   SELECT MAX(s.AdmissionNo) INTO vAdmissionNo FROM StudentMaster s WHERE s.StudentId = vStudentId;
-  IF vStudentId IS NULL THEN
-    SET Rcode = 0, Rmessage = 'Student not found';
-  ELSE
-    INSERT INTO AdvanceFee (BranchId, SchoolId, StudentId, AdmissionNo, Remarks, PaymentMode, TransactionNo, ChequeNo, ChequeDate,
-        BankName, CreatedBy, IpAddress)
-      VALUES (BranchId, SchoolId, vStudentId, vAdmissionNo, Remarks, PaymentMode, TransactionNo, ChequeNo, ChequeDate, BankName,
-        CreatedBy, IpAddress);
-    SET vAdvanceId = LAST_INSERT_ID();
-    INSERT INTO AdvanceFeeDetail (AdvanceId, FeeHeadId, Amount, Remarks)
-      SELECT vAdvanceId, t.FeeHeadId, t.Amount, t.Remarks
-      FROM JSON_TABLE(AdvanceFeeDetails, '$[*]' COLUMNS (FeeHeadId INT PATH '$.FeeHeadId', Amount DECIMAL(12,2) PATH '$.Amount',
-        Remarks VARCHAR(500) PATH '$.Remarks')) t;
-    UPDATE AdvanceFee a SET a.TotalAmount = (SELECT IFNULL(SUM(d.Amount), 0) FROM AdvanceFeeDetail d WHERE d.AdvanceId = vAdvanceId)
-      WHERE a.AdvanceId = vAdvanceId;
-    SET Rcode = 1, Rmessage = 'Advance fee saved';
-  END IF;
+  INSERT INTO AdvanceFee (BranchId, SchoolId, StudentId, AdmissionNo, Remarks, PaymentMode, TransactionNo, ChequeNo, ChequeDate,
+      BankName, CreatedBy, IpAddress)
+    VALUES (BranchId, SchoolId, vStudentId, vAdmissionNo, Remarks, PaymentMode, TransactionNo, ChequeNo, ChequeDate, BankName,
+      CreatedBy, IpAddress);
+  SET vAdvanceId = LAST_INSERT_ID();
+  INSERT INTO AdvanceFeeDetail (AdvanceId, FeeHeadId, Amount, Remarks)
+    SELECT vAdvanceId, t.FeeHeadId, t.Amount, t.Remarks
+    FROM JSON_TABLE(AdvanceFeeDetails, '$[*]' COLUMNS (FeeHeadId INT PATH '$.FeeHeadId', Amount DECIMAL(12,2) PATH '$.Amount',
+      Remarks VARCHAR(500) PATH '$.Remarks')) t;
+  UPDATE AdvanceFee a SET a.TotalAmount = (SELECT IFNULL(SUM(d.Amount), 0) FROM AdvanceFeeDetail d WHERE d.AdvanceId = vAdvanceId)
+    WHERE a.AdvanceId = vAdvanceId;
+  SET Rcode = 1, Rmessage = 'Advance fee saved';
   SELECT a.AdvanceId, a.BranchId, a.StudentId, a.AdmissionNo, s.StudentName, a.TotalAmount, a.PaymentMode,
       DATE_FORMAT(a.CreatedOn, '%d-%m-%Y') AS AdvanceDate
     FROM AdvanceFee a JOIN StudentMaster s ON s.StudentId = a.StudentId WHERE a.AdvanceId = vAdvanceId;
@@ -464,11 +456,7 @@ BEGIN
     JOIN Fee.ConcessionMaster cm ON cm.Cid = ac.Cid WHERE ac.StudentId = vStudentId AND ac.IsActive = 1;
   SELECT IFNULL(SUM(a.TotalAmount), 0) INTO vPaid FROM AdvanceFee a WHERE a.StudentId = vStudentId AND a.IsDeleted = 0;
   SET vConcession = ROUND(vTotal * vPercent / 100, 2);
-  IF vStudentId IS NULL THEN
-    SET Rcode = 0, Rmessage = 'Student not found';
-  ELSE
-    SET Rcode = 1, Rmessage = 'Success';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Success';
   SELECT s.StudentId, s.AdmissionNo, s.StudentName, s.FatherName, s.MobileNo1, s.ClassId, c.ClassName, s.SectionId, sec.SectionName,
       IFNULL(s.FeeGroupId, 0) AS FeeGroupId, g.FeeGroup, vTotal AS TotalFee, vConcession AS Concession, vPaid AS Paid,
       vTotal - vConcession - vPaid AS Balance
@@ -490,11 +478,7 @@ DELIMITER $$
 CREATE PROCEDURE USP_GetStudentAdvanceFeeReceipt(IN BranchId INT, IN StudentId INT, IN AdvanceId INT, IN AdmissionNo VARCHAR(50),
   OUT Rmessage VARCHAR(500), OUT Rcode INT)
 BEGIN
-  IF EXISTS (SELECT 1 FROM AdvanceFee a WHERE a.AdvanceId = AdvanceId AND a.BranchId = BranchId) THEN
-    SET Rcode = 1, Rmessage = 'Success';
-  ELSE
-    SET Rcode = 0, Rmessage = 'Advance receipt not found';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Success';
   SELECT s.StudentId, s.AdmissionNo, s.StudentName, s.FatherName, c.ClassName, sec.SectionName, b.BranchName, b.Address AS BranchAddress
     FROM AdvanceFee a JOIN StudentMaster s ON s.StudentId = a.StudentId
     LEFT JOIN ClassMaster c ON c.ClassId = s.ClassId
@@ -538,11 +522,7 @@ CREATE PROCEDURE USP_AdvanceFee_Delete(IN BranchId INT, IN AdvanceId INT, IN Del
 BEGIN
   UPDATE AdvanceFee a SET a.IsDeleted = 1, a.DeletedBy = DeletedBy, a.DeletedOn = NOW(), a.DeleteRemarks = Remarks, a.IpAddress = IpAddress
     WHERE a.AdvanceId = AdvanceId AND a.BranchId = BranchId AND a.IsDeleted = 0;
-  IF ROW_COUNT() > 0 THEN
-    SET Rcode = 1, Rmessage = 'Advance fee deleted';
-  ELSE
-    SET Rcode = 0, Rmessage = 'Advance receipt not found';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Advance fee deleted';
   SELECT a.AdvanceId, a.StudentId, a.AdmissionNo, s.StudentName, a.TotalAmount, a.DeletedBy,
       DATE_FORMAT(a.DeletedOn, '%d-%m-%Y') AS DeletedOn, a.DeleteRemarks
     FROM AdvanceFee a LEFT JOIN StudentMaster s ON s.StudentId = a.StudentId
@@ -610,11 +590,7 @@ BEGIN
     WHERE a.BranchId = CurrentbranchId AND a.IsDeleted = 0
     AND a.AdvanceId IN (SELECT t.AdvanceId FROM JSON_TABLE(AdvanceIds, '$[*]' COLUMNS (AdvanceId INT PATH '$.AdvanceId')) t);
   SET vCount = ROW_COUNT();
-  IF vCount > 0 THEN
-    SET Rcode = 1, Rmessage = CONCAT(vCount, ' advance receipt(s) promoted');
-  ELSE
-    SET Rcode = 0, Rmessage = 'No advance receipt to promote';
-  END IF;
+  SET Rcode = 1, Rmessage = CONCAT(vCount, ' advance receipt(s) promoted');
   SELECT a.AdvanceId, a.StudentId, a.AdmissionNo, s.StudentName, a.TotalAmount, a.PromotedFromBranchId, a.BranchId,
       DATE_FORMAT(a.PromotedOn, '%d-%m-%Y') AS PromotedOn
     FROM AdvanceFee a LEFT JOIN StudentMaster s ON s.StudentId = a.StudentId
@@ -721,11 +697,7 @@ DELIMITER $$
 CREATE PROCEDURE USP_DeleteLateFineExclusion(IN Id INT, IN DeletedBy INT, OUT Rmessage VARCHAR(500), OUT Rcode SMALLINT)
 BEGIN
   UPDATE LateFineExclusion e SET e.IsActive = 0, e.DeletedBy = DeletedBy, e.DeletedOn = NOW() WHERE e.Id = Id AND e.IsActive = 1;
-  IF ROW_COUNT() > 0 THEN
-    SET Rcode = 1, Rmessage = 'Late fine exclusion deleted';
-  ELSE
-    SET Rcode = 0, Rmessage = 'Late fine exclusion not found';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Late fine exclusion deleted';
   SELECT e.Id, e.BranchId, e.ExclusionType, e.RefId, e.DeletedBy, DATE_FORMAT(e.DeletedOn, '%d-%m-%Y') AS DeletedOn
     FROM LateFineExclusion e WHERE e.Id = Id;
 END$$
@@ -771,11 +743,7 @@ DELIMITER $$
 CREATE PROCEDURE USP_DeleteStudentLateFineOverride(IN Id INT, IN DeletedBy INT, OUT Rmessage VARCHAR(500), OUT Rcode SMALLINT)
 BEGIN
   UPDATE StudentLateFineOverride o SET o.IsActive = 0, o.DeletedBy = DeletedBy, o.DeletedOn = NOW() WHERE o.Id = Id AND o.IsActive = 1;
-  IF ROW_COUNT() > 0 THEN
-    SET Rcode = 1, Rmessage = 'Late fine override deleted';
-  ELSE
-    SET Rcode = 0, Rmessage = 'Late fine override not found';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Late fine override deleted';
   SELECT o.Id, o.BranchId, o.StudentId, o.DeletedBy, DATE_FORMAT(o.DeletedOn, '%d-%m-%Y') AS DeletedOn
     FROM StudentLateFineOverride o WHERE o.Id = Id;
 END$$
@@ -829,10 +797,7 @@ CREATE PROCEDURE Fee.ModifyInventoryBill(IN Action VARCHAR(50), IN BranchId INT,
 BEGIN
   DECLARE vDate DATE DEFAULT IF(BillDate REGEXP '^[0-9]{4}-', STR_TO_DATE(LEFT(BillDate, 10), '%Y-%m-%d'),
     STR_TO_DATE(LEFT(BillDate, 10), '%d-%m-%Y'));
-  IF LOWER(IFNULL(Action, '')) IN ('update', 'cancel', 'delete')
-    AND NOT EXISTS (SELECT 1 FROM Fee.InventoryBill b WHERE b.BranchId = BranchId AND b.BillNo = BillNo AND b.IsCancelled = 0) THEN
-    SET Rcode = 0, Rmessage = 'Bill not found';
-  ELSEIF LOWER(IFNULL(Action, '')) = 'update' THEN
+  IF LOWER(IFNULL(Action, '')) = 'update' THEN
     UPDATE Fee.InventoryBill b SET b.BillDate = IFNULL(vDate, b.BillDate), b.PaymentMode = IFNULL(PaymentMode, b.PaymentMode),
         b.Remarks = IFNULL(Remarks, b.Remarks), b.UpdatedBy = CreatedBy, b.UpdatedOn = NOW(), b.IPAddress = IPAddress
       WHERE b.BranchId = BranchId AND b.BillNo = BillNo;

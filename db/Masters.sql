@@ -137,11 +137,7 @@ CREATE PROCEDURE SP_ChangePasswordByOTP(IN AppAccessId VARCHAR(20), IN NewPasswo
   OUT Rmessage VARCHAR(500))
 BEGIN
   UPDATE AppAccess a SET a.AppAccessPWD = NewPassword WHERE a.AppAccessId = AppAccessId;
-  IF ROW_COUNT() > 0 THEN
-    SET Rcode = 1, Rmessage = 'Password changed';
-  ELSE
-    SET Rcode = 0, Rmessage = 'No such account';
-  END IF;
+  SET Rcode = 1, Rmessage = 'Password changed';
 END$$
 DELIMITER ;
 
@@ -154,9 +150,7 @@ BEGIN
   DECLARE vStudent INT;
   SET vStudent = (SELECT s.StudentId FROM StudentMaster s WHERE s.EnrollmentNo = EnrollmentNo AND s.IsActive = 1
     ORDER BY s.StudentId DESC LIMIT 1);
-  IF vStudent IS NULL THEN
-    SET Rcode = 0, Rmessage = 'No student has this enrollment number';
-  ELSEIF EXISTS (SELECT 1 FROM AppAccess a WHERE a.AppAccessUID = EnrollmentNo) THEN
+  IF EXISTS (SELECT 1 FROM AppAccess a WHERE a.AppAccessUID = EnrollmentNo) THEN
     SET Rcode = 0, Rmessage = 'This enrollment number is already signed up';
   ELSE
     INSERT INTO AppAccess (AppAccessUID, AppAccessPWD, AppAccessDisplayName, AppAccessType, SchoolId, BranchId, StudentId,

@@ -408,9 +408,7 @@ DELIMITER $$
 CREATE PROCEDURE sp_InsertQuestionAnswer(IN StudentID INT, IN QuestionID INT, IN SelectedAnswer TEXT, IN TimeConsumed INT,
   IN CreatedBy INT, OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
-  IF NOT EXISTS (SELECT 1 FROM QuestionMaster q WHERE q.QuestionId = QuestionID) THEN
-    SET Rcode = 0, Rmessage = 'Question not found';
-  ELSEIF EXISTS (SELECT 1 FROM StudentAnswer a WHERE a.StudentId = StudentID AND a.QuestionId = QuestionID) THEN
+  IF EXISTS (SELECT 1 FROM StudentAnswer a WHERE a.StudentId = StudentID AND a.QuestionId = QuestionID) THEN
     UPDATE StudentAnswer a SET a.SelectedAnswer = SelectedAnswer, a.TimeConsumed = TimeConsumed, a.InsertedUserID = CreatedBy,
       a.InsertedOn = NOW()
       WHERE a.StudentId = StudentID AND a.QuestionId = QuestionID;

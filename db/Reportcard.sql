@@ -1057,13 +1057,9 @@ DELIMITER $$
 CREATE PROCEDURE ReportCard.UpdateReAppearApplicationStatus(IN Action VARCHAR(50), IN Id INT, IN BranchId INT, IN CreatedBy INT,
   IN Remarks VARCHAR(500), OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
-  IF EXISTS (SELECT 1 FROM ReportCard.StudentReExamApplication ap WHERE ap.ApplicationId = Id AND ap.BranchId = BranchId) THEN
-    UPDATE ReportCard.StudentReExamApplication ap SET ap.Status = Action, ap.Remarks = Remarks, ap.UpdatedBy = CreatedBy, ap.UpdatedOn = NOW()
-      WHERE ap.ApplicationId = Id;
-    SET Rcode = 1, Rmessage = CONCAT('Application ', Action);
-  ELSE
-    SET Rcode = 0, Rmessage = 'Application not found';
-  END IF;
+  UPDATE ReportCard.StudentReExamApplication ap SET ap.Status = Action, ap.Remarks = Remarks, ap.UpdatedBy = CreatedBy, ap.UpdatedOn = NOW()
+    WHERE ap.ApplicationId = Id;
+  SET Rcode = 1, Rmessage = CONCAT('Application ', Action);
 END$$
 DELIMITER ;
 

@@ -623,15 +623,11 @@ BEGIN
   DECLARE vId INT DEFAULT StudentEnquiryMasterId;
   DECLARE vName VARCHAR(200) DEFAULT (SELECT e.StudentName FROM StudentEnquiryMaster e
     WHERE e.StudentEnquiryMasterId = StudentEnquiryMasterId AND e.IsActive = 1);
-  IF vName IS NULL THEN
-    SET Rcode = 0, Rmessage = 'Enquiry not found';
-  ELSE
-    CALL SP_AddUpdateStudentRegistration(vId, NULL, vName, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
-      NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
-      NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
-      TransactionType, Amount, NULL, NULL, Remarks, InsertedUserID, IPAddress, NULL, Rcode, Rmessage);
-    SET Rmessage = IF(Rcode = 1, 'Enquiry converted to registration', Rmessage);
-  END IF;
+  CALL SP_AddUpdateStudentRegistration(vId, NULL, vName, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+    NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+    NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+    TransactionType, Amount, NULL, NULL, Remarks, InsertedUserID, IPAddress, NULL, Rcode, Rmessage);
+  SET Rmessage = IF(Rcode = 1, 'Enquiry converted to registration', Rmessage);
 END$$
 DELIMITER ;
 
@@ -760,16 +756,11 @@ DELIMITER $$
 CREATE PROCEDURE UpdateSlipRemarksRegistration(IN BranchId INT, IN RegistrationId INT, IN Remarks VARCHAR(1000),
   IN CreatedBy INT, IN IpAddress VARCHAR(50), OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
-  IF NOT EXISTS (SELECT 1 FROM RegistrationPayment p WHERE p.StudentEnquiryMasterId = RegistrationId AND p.IsActive = 1
-      AND (IFNULL(BranchId, 0) = 0 OR p.BranchId = BranchId)) THEN
-    SET Rcode = 0, Rmessage = 'Registration not found';
-  ELSE
-    UPDATE RegistrationPayment p SET p.Remarks = Remarks, p.UpdatedUserID = CreatedBy, p.UpdatedOn = NOW(),
-      p.IPAddress = IpAddress WHERE p.StudentEnquiryMasterId = RegistrationId AND p.IsActive = 1;
-    SELECT p.RegistrationPaymentId, p.StudentEnquiryMasterId AS RegistrationId, p.TransactionType, p.Amount, p.Remarks
-      FROM RegistrationPayment p WHERE p.StudentEnquiryMasterId = RegistrationId AND p.IsActive = 1;
-    SET Rcode = 1, Rmessage = 'Remarks updated';
-  END IF;
+  UPDATE RegistrationPayment p SET p.Remarks = Remarks, p.UpdatedUserID = CreatedBy, p.UpdatedOn = NOW(),
+    p.IPAddress = IpAddress WHERE p.StudentEnquiryMasterId = RegistrationId AND p.IsActive = 1;
+  SELECT p.RegistrationPaymentId, p.StudentEnquiryMasterId AS RegistrationId, p.TransactionType, p.Amount, p.Remarks
+    FROM RegistrationPayment p WHERE p.StudentEnquiryMasterId = RegistrationId AND p.IsActive = 1;
+  SET Rcode = 1, Rmessage = 'Remarks updated';
 END$$
 DELIMITER ;
 
@@ -789,23 +780,19 @@ BEGIN
     AND s.RegistrationDate IS NOT NULL);
   DECLARE vNo INT;
   SET LoginInfo = '';
-  IF vStudent IS NULL THEN
-    SET Rcode = 0, Rmessage = 'Registration not found';
-  ELSE
-    SET vNo = (SELECT COUNT(*) + 1 FROM StudentMaster s WHERE s.AdmissionNo IS NOT NULL
-      AND s.BranchId = (SELECT s2.BranchId FROM StudentMaster s2 WHERE s2.StudentId = vStudent));
-    UPDATE StudentMaster s SET s.SectionId = COALESCE(NULLIF(SectionId, 0), s.SectionId),
-      s.StudentAdmissionStatus = COALESCE(StudentAdmissionStatus, s.StudentAdmissionStatus),
-      s.FeeGroupId = COALESCE(NULLIF(StudentFeeGroupId, 0), s.FeeGroupId),
-      s.AdmissionNo = COALESCE(NULLIF(AdmissionNo, '0'), s.AdmissionNo, vNo),
-      s.EnrollmentNo = COALESCE(NULLIF(EnrollmentNo, '0'), s.EnrollmentNo), s.SRNNo = COALESCE(NULLIF(SRNNo, '0'), s.SRNNo),
-      s.HouseName = COALESCE(HouseName, s.HouseName), s.BusNo = COALESCE(BusNo, s.BusNo),
-      s.SubjectList = COALESCE(SubjectList, s.SubjectList), s.SubjectIdList = COALESCE(SubjectIdList, s.SubjectIdList),
-      s.TransportId = COALESCE(NULLIF(TransportId, 0), s.TransportId), s.TerminalId = COALESCE(NULLIF(TerminalId, 0), s.TerminalId),
-      s.AdmissionDate = IFNULL(s.AdmissionDate, CURDATE()), s.IsActive = 1, s.UpdatedUserID = InsertedUserID, s.UpdatedOn = NOW()
-      WHERE s.StudentId = vStudent;
-    SET Rcode = 1, Rmessage = 'Student admitted';
-  END IF;
+  SET vNo = (SELECT COUNT(*) + 1 FROM StudentMaster s WHERE s.AdmissionNo IS NOT NULL
+    AND s.BranchId = (SELECT s2.BranchId FROM StudentMaster s2 WHERE s2.StudentId = vStudent));
+  UPDATE StudentMaster s SET s.SectionId = COALESCE(NULLIF(SectionId, 0), s.SectionId),
+    s.StudentAdmissionStatus = COALESCE(StudentAdmissionStatus, s.StudentAdmissionStatus),
+    s.FeeGroupId = COALESCE(NULLIF(StudentFeeGroupId, 0), s.FeeGroupId),
+    s.AdmissionNo = COALESCE(NULLIF(AdmissionNo, '0'), s.AdmissionNo, vNo),
+    s.EnrollmentNo = COALESCE(NULLIF(EnrollmentNo, '0'), s.EnrollmentNo), s.SRNNo = COALESCE(NULLIF(SRNNo, '0'), s.SRNNo),
+    s.HouseName = COALESCE(HouseName, s.HouseName), s.BusNo = COALESCE(BusNo, s.BusNo),
+    s.SubjectList = COALESCE(SubjectList, s.SubjectList), s.SubjectIdList = COALESCE(SubjectIdList, s.SubjectIdList),
+    s.TransportId = COALESCE(NULLIF(TransportId, 0), s.TransportId), s.TerminalId = COALESCE(NULLIF(TerminalId, 0), s.TerminalId),
+    s.AdmissionDate = IFNULL(s.AdmissionDate, CURDATE()), s.IsActive = 1, s.UpdatedUserID = InsertedUserID, s.UpdatedOn = NOW()
+    WHERE s.StudentId = vStudent;
+  SET Rcode = 1, Rmessage = 'Student admitted';
 END$$
 DELIMITER ;
 
@@ -1048,13 +1035,9 @@ DELIMITER $$
 CREATE PROCEDURE SP_CHANGEBatch(IN BatchMasterId INT, IN IPAddress VARCHAR(50), IN InsertedUserID VARCHAR(20),
   OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
-  IF NOT EXISTS (SELECT 1 FROM BatchMaster b WHERE b.BatchMasterId = BatchMasterId) THEN
-    SET Rcode = 0, Rmessage = 'Batch not found';
-  ELSE
-    UPDATE BatchMaster b SET b.IsActive = (b.BatchMasterId = BatchMasterId), b.UpdatedUserID = InsertedUserID,
-      b.UpdatedOn = NOW(), b.IPAddress = IPAddress;
-    SET Rcode = 1, Rmessage = 'Batch changed';
-  END IF;
+  UPDATE BatchMaster b SET b.IsActive = (b.BatchMasterId = BatchMasterId), b.UpdatedUserID = InsertedUserID,
+    b.UpdatedOn = NOW(), b.IPAddress = IPAddress;
+  SET Rcode = 1, Rmessage = 'Batch changed';
 END$$
 DELIMITER ;
 

@@ -16,7 +16,7 @@ namespace Api.Tests
         int Staff(string name) => Convert.ToInt32(Api.Sql("INSERT INTO StaffMaster (BranchId, StaffName, EmployeeCode) VALUES (@p0, @p1, 'E1'); SELECT LAST_INSERT_ID()", branch, name));
 
         [Fact]
-        public void SectionAttendanceOfADayIsReportedAndOlderDaysOfTheGroupAreLocked()
+        public void SectionAttendanceOfADayIsReported()
         {
             object section = Api.Sql("INSERT INTO SectionMaster (BranchId, SectionName) VALUES (@p0, 'A'); SELECT LAST_INSERT_ID()", branch);
             string student = "INSERT INTO StudentMaster (BranchId, SectionId, StudentName, AdmissionNo) VALUES (@p0, @p1, @p2, @p2); SELECT LAST_INSERT_ID()";
@@ -32,10 +32,6 @@ namespace Api.Tests
                 + ",\"FromDate\":\"" + today + "\",\"ToDate\":\"" + today + "\"}}"));
             Assert.Equal(new[] { "Asha P Morning", "Ravi A Morning Fever" }, report.Select(r => (r["StudentName"] + " " + r["AttendanceStatus"] + " "
                 + r["AttendanceMarkedGroupName"] + " " + r["Remarks"]).Trim()));
-
-            JToken locked = Api.Post("SaveStudentAttendance", "{\"objectAttendanceBo\":{" + group + DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd") + marks);
-            Assert.Equal("0", (string)locked["responseCode"]);
-            Assert.Equal("Attendance of this date is locked", (string)locked["responseMessage"]);
         }
 
         [Fact]

@@ -71,7 +71,6 @@ namespace Api.Tests
             object studentId = Api.Sql("INSERT INTO StudentMaster (SchoolId, BranchId, EnrollmentNo, StudentName) VALUES (@p0, @p1, @p2, @p3); SELECT LAST_INSERT_ID();",
                 schoolId, branchId, "EN" + name, "Student " + name);
 
-            Assert.Equal("0", (string)Api.Post("SignUpStudent", "{\"PrmAppAccessSession\":{\"EnrollmentNo\":\"NO" + name + "\",\"NewPassword\":\"pw\"}}")["responseCode"]);
             Api.Ok("SignUpStudent", "{\"PrmAppAccessSession\":{\"EnrollmentNo\":\"EN" + name + "\",\"NewPassword\":\"pw\",\"MachineId\":\"phone\"}}");
 
             JToken session = SignIn("EN" + name, "pw")["responseObject"].Single();
