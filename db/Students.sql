@@ -108,7 +108,8 @@ BEGIN
 END$$
 DELIMITER ;
 
--- One enquiry with the columns the enquiry lists read (and the fields they filter on).
+-- One enquiry with the columns the enquiry lists read (and the fields they filter on). Stage, test date and marks come
+-- from its latest follow-up (LeadFollowUp, db/EnquiryBot.sql, loaded first), the next follow-up date too when it has one.
 CREATE OR REPLACE VIEW vStudentEnquiry AS
 SELECT e.StudentEnquiryMasterId, IFNULL(e.BranchId, 0) AS BranchId, b.BranchName, b.SchoolId, e.Session,
   e.EnquiryMasterCode, IFNULL(e.StudentEnquiryNumber, 0) AS StudentEnquiryNumber, e.StudentName, e.FatherName,
@@ -128,17 +129,20 @@ SELECT e.StudentEnquiryMasterId, IFNULL(e.BranchId, 0) AS BranchId, b.BranchName
     AND s.RegistrationDate IS NOT NULL), 1, 0) AS RegistrationStatus,
   IF(EXISTS (SELECT 1 FROM StudentMaster s WHERE s.StudentEnquiryMasterId = e.StudentEnquiryMasterId
     AND s.AdmissionDate IS NOT NULL), 1, 0) AS AdmissionStatus,
-  IFNULL(e.StageId, 0) AS StageId, ls.StageName, e.FollowUP1, e.FollowUP2, e.FollowUP3, a.AppAccessDisplayName, e.Course,
-  e.FollowUpDescription, DATE_FORMAT(e.NextFollowUpDate, '%d-%m-%Y') AS NextFollowUpDate, e.Remarks AS EnquiryRemarks,
+  IFNULL(f.StageId, 0) AS StageId, ls.StageName, e.FollowUP1, e.FollowUP2, e.FollowUP3, a.AppAccessDisplayName, e.Course,
+  e.FollowUpDescription, DATE_FORMAT(COALESCE(f.NextFollowupDate, e.NextFollowUpDate), '%d-%m-%Y') AS NextFollowUpDate,
+  DATE_FORMAT(f.TestDate, '%d-%m-%Y') AS TestDate, IFNULL(f.TestMarks, 0) AS TestMarks, e.Remarks AS EnquiryRemarks,
   e.InsertedUserID
 FROM StudentEnquiryMaster e
+  LEFT JOIN LeadFollowUp f ON f.FollowUpId = (SELECT MAX(f2.FollowUpId) FROM LeadFollowUp f2
+    WHERE f2.StudentEnquiryId = e.StudentEnquiryMasterId)
   LEFT JOIN BranchMaster b ON b.BranchId = e.BranchId
   LEFT JOIN ClassMaster c ON c.ClassId = e.ClassIdEnquiryFor
   LEFT JOIN ClassMaster cc ON cc.ClassId = e.CurrentClassId
   LEFT JOIN CityMaster ci ON ci.CityId = e.CityId
   LEFT JOIN StateMaster st ON st.StateMasterId = ci.StateId
   LEFT JOIN CountryMaster co ON co.CountryMasterId = st.CountryId
-  LEFT JOIN LeadStageMaster ls ON ls.StageId = e.StageId
+  LEFT JOIN LeadStageMaster ls ON ls.StageId = f.StageId
   LEFT JOIN AppAccess a ON a.AppAccessId = e.InsertedUserID;
 
 -- The student of an enquiry: adds the StudentMaster row linked to it, or brings that row's fields up to date from it.
@@ -281,8 +285,8 @@ BEGIN
 END$$
 DELIMITER ;
 
--- As SP_GETDelStudentEnquiryList, filtered also by creator, stage and enquiry dates. No operation records tests or
--- follow-up outcomes, so TestDate, TestMarks, NotDone and Done are empty; TodayFollowUP flags a follow-up due today.
+-- As SP_GETDelStudentEnquiryList, filtered also by creator, stage and enquiry dates. Done counts the enquiry's follow-ups;
+-- NotDone flags a next follow-up date that has passed with no follow-up since, TodayFollowUP one due today.
 DROP PROCEDURE IF EXISTS `SP_GETDelStudentEnquiryList_BackUp_27_July_2026`;
 DELIMITER $$
 CREATE PROCEDURE `SP_GETDelStudentEnquiryList_BackUp_27_July_2026`(IN Action VARCHAR(20), IN PageSize INT,
@@ -294,7 +298,8 @@ BEGIN
     UPDATE StudentEnquiryMaster e SET e.IsActive = 0 WHERE e.StudentEnquiryMasterId = StudentEnquiryMasterId;
     SET Rcode = 1, Rmessage = 'Enquiry deleted';
   ELSE
-    SELECT v.*, v.EnquiryRemarks AS Remarks, NULL AS TestDate, 0 AS TestMarks, 0 AS NotDone, 0 AS Done,
+    SELECT v.*, v.EnquiryRemarks AS Remarks, IF(STR_TO_DATE(v.NextFollowUpDate, '%d-%m-%Y') < CURDATE(), 1, 0) AS NotDone,
+      (SELECT COUNT(*) FROM LeadFollowUp f WHERE f.StudentEnquiryId = v.StudentEnquiryMasterId) AS Done,
       IF(STR_TO_DATE(v.NextFollowUpDate, '%d-%m-%Y') = CURDATE(), 1, 0) AS TodayFollowUP
       FROM vStudentEnquiry v WHERE v.IsActive = 1
       AND (IFNULL(StudentEnquiryMasterId, 0) = 0 OR v.StudentEnquiryMasterId = StudentEnquiryMasterId)
@@ -362,7 +367,7 @@ DELIMITER ;
 -- StudentRegistration.SaveUpdateStudentRegistration (and the variants below, which run it): saves the form's enquiry
 -- (StudentEnquiryMasterId 0 adds one) and registers it: its student (StudentMaster) with the registration date (RegistDate,
 -- else today) and a registration number of the branch, and the registration's payment (one mode, or the PaymentModes
--- lines of the multi-mode saves). The student's name is required.
+-- lines of the multi-mode saves).
 DROP PROCEDURE IF EXISTS SP_AddUpdateStudentRegistration;
 DELIMITER $$
 CREATE PROCEDURE SP_AddUpdateStudentRegistration(INOUT StudentEnquiryMasterId INT, IN BranchId INT,
@@ -389,49 +394,45 @@ BEGIN
   DECLARE vNew INT DEFAULT NOT EXISTS (SELECT 1 FROM StudentMaster s WHERE s.StudentEnquiryMasterId = vId);
   DECLARE vPay INT;
   DECLARE vNo INT;
-  IF IFNULL(TRIM(StudentName), '') = '' THEN
-    SET Rcode = 0, Rmessage = 'Student name is required';
-  ELSE
-    CALL SP_AddUpdateSudentEnquiry(vId, BranchId, StudentName, FatherName, MotherName, DOB, AadharNumber, Gender,
-      ClassIdEnquiryFor, MobileNo1, MobileNo2, LandlineNo, RegistDate, CategoryId, SubCategory, IsEWS, ReferalBy, CityId,
-      Pincode, AddressLine1, AddressLine2, FatherJob, FatherMaxQualification, MotherJob, MotherMaxQualification, FatherAadharNo,
-      MotherAadharNo, FamilyId, AnniversaryDate, BankAccountNo, CurrentClassId, CurrentSchoolName,
-      CurrentClassPercentage, ShiftPreference, SpecialTalent, SpecialProblemId, EnquiryDescription, Email,
-      FatherAnnualIncome, MotherAnnualIncome, Reference, AlreadyStudyingStudent, AlreadyStudyingStudentClass,
-      AlreadyStudentYearOfJoining, RelationShipWithAlreadyStudyingStudent, IntrestedStudent1,
-      IntrestedStudent1MobileNo, IntrestedStudent2, IntrestedStudent2MobileNo, AdvisorName, ContactedAgain, TotalFee,
-      AdmissionStatusNew, NULL, NULL, NULL, InsertedUserID, NULL, NULL, NULL, IPAddress, NULL, NULL, NULL, NULL, NULL, NULL,
-      NULL, NULL, Rcode, Rmessage);
-    CALL StudentMaster_FromEnquiry(vId, InsertedUserID, IPAddress);
-    SET vNo = (SELECT COUNT(*) + 1 FROM StudentMaster s WHERE s.BranchId = (SELECT e.BranchId FROM StudentEnquiryMaster e
-      WHERE e.StudentEnquiryMasterId = vId) AND s.RegistrationNo IS NOT NULL);
-    UPDATE StudentMaster s SET s.RegistrationDate = COALESCE(RegistDate, s.RegistrationDate, CURDATE()),
-      s.RegistrationNo = IFNULL(s.RegistrationNo, vNo), s.IsRegistrationActive = IFNULL(s.IsRegistrationActive, 1)
-      WHERE s.StudentEnquiryMasterId = vId;
-    SET vPay = (SELECT p.RegistrationPaymentId FROM RegistrationPayment p WHERE p.StudentEnquiryMasterId = vId AND p.IsActive = 1
-      LIMIT 1);
-    IF vPay IS NULL THEN
-      INSERT INTO RegistrationPayment (StudentEnquiryMasterId, BranchId, InsertedUserID, IPAddress)
-        SELECT vId, e.BranchId, InsertedUserID, IPAddress FROM StudentEnquiryMaster e WHERE e.StudentEnquiryMasterId = vId;
-      SET vPay = LAST_INSERT_ID();
-    END IF;
-    IF PaymentModes IS NULL THEN
-      UPDATE RegistrationPayment p SET p.TransactionType = TransactionType, p.Amount = IFNULL(Amount, 0), p.BankName = BankName,
-        p.ChequeNo = ChequeNo, p.Remarks = Remarks, p.UpdatedUserID = InsertedUserID, p.UpdatedOn = NOW()
-        WHERE p.RegistrationPaymentId = vPay;
-    ELSE
-      DELETE FROM RegistrationPaymentMode WHERE RegistrationPaymentId = vPay;
-      INSERT INTO RegistrationPaymentMode (RegistrationPaymentId, TransactionType, Amount, BankName, ChequeNo, Remarks)
-        SELECT vPay, t.TransactionType, IFNULL(t.Amount, 0), t.BankName, t.ChequeNo, t.Remarks FROM JSON_TABLE(PaymentModes,
-          '$[*]' COLUMNS (TransactionType INT PATH '$.TransactionType', Amount DECIMAL(12,2) PATH '$.Amount',
-          BankName VARCHAR(200) PATH '$.BankName', ChequeNo VARCHAR(50) PATH '$.ChequeNo', Remarks VARCHAR(1000) PATH '$.Remarks')) t;
-      UPDATE RegistrationPayment p SET p.TransactionType = (SELECT m.TransactionType FROM RegistrationPaymentMode m
-          WHERE m.RegistrationPaymentId = vPay ORDER BY m.Id LIMIT 1),
-        p.Amount = (SELECT IFNULL(SUM(m.Amount), 0) FROM RegistrationPaymentMode m WHERE m.RegistrationPaymentId = vPay),
-        p.UpdatedUserID = InsertedUserID, p.UpdatedOn = NOW() WHERE p.RegistrationPaymentId = vPay;
-    END IF;
-    SET StudentEnquiryMasterId = vId, Rcode = 1, Rmessage = IF(vNew, 'Registration saved', 'Registration updated');
+  CALL SP_AddUpdateSudentEnquiry(vId, BranchId, StudentName, FatherName, MotherName, DOB, AadharNumber, Gender,
+    ClassIdEnquiryFor, MobileNo1, MobileNo2, LandlineNo, RegistDate, CategoryId, SubCategory, IsEWS, ReferalBy, CityId,
+    Pincode, AddressLine1, AddressLine2, FatherJob, FatherMaxQualification, MotherJob, MotherMaxQualification, FatherAadharNo,
+    MotherAadharNo, FamilyId, AnniversaryDate, BankAccountNo, CurrentClassId, CurrentSchoolName,
+    CurrentClassPercentage, ShiftPreference, SpecialTalent, SpecialProblemId, EnquiryDescription, Email,
+    FatherAnnualIncome, MotherAnnualIncome, Reference, AlreadyStudyingStudent, AlreadyStudyingStudentClass,
+    AlreadyStudentYearOfJoining, RelationShipWithAlreadyStudyingStudent, IntrestedStudent1,
+    IntrestedStudent1MobileNo, IntrestedStudent2, IntrestedStudent2MobileNo, AdvisorName, ContactedAgain, TotalFee,
+    AdmissionStatusNew, NULL, NULL, NULL, InsertedUserID, NULL, NULL, NULL, IPAddress, NULL, NULL, NULL, NULL, NULL, NULL,
+    NULL, NULL, Rcode, Rmessage);
+  CALL StudentMaster_FromEnquiry(vId, InsertedUserID, IPAddress);
+  SET vNo = (SELECT COUNT(*) + 1 FROM StudentMaster s WHERE s.BranchId = (SELECT e.BranchId FROM StudentEnquiryMaster e
+    WHERE e.StudentEnquiryMasterId = vId) AND s.RegistrationNo IS NOT NULL);
+  UPDATE StudentMaster s SET s.RegistrationDate = COALESCE(RegistDate, s.RegistrationDate, CURDATE()),
+    s.RegistrationNo = IFNULL(s.RegistrationNo, vNo), s.IsRegistrationActive = IFNULL(s.IsRegistrationActive, 1)
+    WHERE s.StudentEnquiryMasterId = vId;
+  SET vPay = (SELECT p.RegistrationPaymentId FROM RegistrationPayment p WHERE p.StudentEnquiryMasterId = vId AND p.IsActive = 1
+    LIMIT 1);
+  IF vPay IS NULL THEN
+    INSERT INTO RegistrationPayment (StudentEnquiryMasterId, BranchId, InsertedUserID, IPAddress)
+      SELECT vId, e.BranchId, InsertedUserID, IPAddress FROM StudentEnquiryMaster e WHERE e.StudentEnquiryMasterId = vId;
+    SET vPay = LAST_INSERT_ID();
   END IF;
+  IF PaymentModes IS NULL THEN
+    UPDATE RegistrationPayment p SET p.TransactionType = TransactionType, p.Amount = IFNULL(Amount, 0), p.BankName = BankName,
+      p.ChequeNo = ChequeNo, p.Remarks = Remarks, p.UpdatedUserID = InsertedUserID, p.UpdatedOn = NOW()
+      WHERE p.RegistrationPaymentId = vPay;
+  ELSE
+    DELETE FROM RegistrationPaymentMode WHERE RegistrationPaymentId = vPay;
+    INSERT INTO RegistrationPaymentMode (RegistrationPaymentId, TransactionType, Amount, BankName, ChequeNo, Remarks)
+      SELECT vPay, t.TransactionType, IFNULL(t.Amount, 0), t.BankName, t.ChequeNo, t.Remarks FROM JSON_TABLE(PaymentModes,
+        '$[*]' COLUMNS (TransactionType INT PATH '$.TransactionType', Amount DECIMAL(12,2) PATH '$.Amount',
+        BankName VARCHAR(200) PATH '$.BankName', ChequeNo VARCHAR(50) PATH '$.ChequeNo', Remarks VARCHAR(1000) PATH '$.Remarks')) t;
+    UPDATE RegistrationPayment p SET p.TransactionType = (SELECT m.TransactionType FROM RegistrationPaymentMode m
+        WHERE m.RegistrationPaymentId = vPay ORDER BY m.Id LIMIT 1),
+      p.Amount = (SELECT IFNULL(SUM(m.Amount), 0) FROM RegistrationPaymentMode m WHERE m.RegistrationPaymentId = vPay),
+      p.UpdatedUserID = InsertedUserID, p.UpdatedOn = NOW() WHERE p.RegistrationPaymentId = vPay;
+  END IF;
+  SET StudentEnquiryMasterId = vId, Rcode = 1, Rmessage = IF(vNew, 'Registration saved', 'Registration updated');
 END$$
 DELIMITER ;
 
@@ -835,8 +836,18 @@ BEGIN
 END$$
 DELIMITER ;
 
--- One student with the columns the student lists read. Fields no operation records (guardians, documents checked,
--- board roll numbers...) are empty.
+-- A student's siblings: the other active students of its parent and of the parents linked with it.
+CREATE OR REPLACE VIEW vStudentSibling AS
+SELECT x.StudentId, o.StudentId AS SiblingId, o.StudentName, c.ClassName
+FROM StudentMaster x
+  JOIN StudentMaster o ON o.StudentId <> x.StudentId AND o.IsActive = 1 AND (o.ParentId = x.ParentId
+    OR o.ParentId IN (SELECT IF(m.ParentId1 = x.ParentId, m.ParentId2, m.ParentId1) FROM ParentProfileMapping m
+      WHERE m.IsActive = 1 AND x.ParentId IN (m.ParentId1, m.ParentId2)))
+  LEFT JOIN ClassMaster c ON c.ClassId = o.ClassId;
+
+-- One student with the columns the student lists read, with its active concessions (Fee.AssignConcession), its siblings
+-- and whether it has a transport route. Fields no operation records (guardians, documents checked, board roll
+-- numbers...) are empty.
 CREATE OR REPLACE VIEW vStudentDetail AS
 SELECT s.StudentId, s.StudentId AS StudentMasterId, s.StudentEnquiryMasterId, s.Session, s.StudentName, s.EnrollmentNo,
   s.Gender, IFNULL(s.GenderId, 0) AS GenderId, ci.CityName, s.CityId, st.StateName, st.StateMasterId, co.CountryName,
@@ -855,10 +866,17 @@ SELECT s.StudentId, s.StudentId AS StudentMasterId, s.StudentEnquiryMasterId, s.
   NULL AS AppDownload, b.Address AS BranchAddress, b.ContactNo AS BranchPhoneNo, b.EmailId AS BranchEmail,
   b.RegistrationNumber AS AffiliationNo, b.BranchCode AS SchoolCode, b.LogoPath AS BranchLogo, b.WebsiteUrl,
   (SELECT bm.BatchNo FROM BatchMaster bm WHERE bm.IsActive = 1 ORDER BY bm.BatchMasterId LIMIT 1) AS CurrentBatch,
-  NULL AS UseTransport, NULL AS UseCafeteria, s.BusNo, NULL AS SiblingName, NULL AS SiblingClass, NULL AS BloodGroup,
+  IF(IFNULL(s.TransportId, 0) = 0, 'No', 'Yes') AS UseTransport, NULL AS UseCafeteria, s.BusNo,
+  (SELECT GROUP_CONCAT(g.StudentName ORDER BY g.SiblingId SEPARATOR ', ') FROM vStudentSibling g WHERE g.StudentId = s.StudentId)
+    AS SiblingName,
+  (SELECT GROUP_CONCAT(g.ClassName ORDER BY g.SiblingId SEPARATOR ', ') FROM vStudentSibling g WHERE g.StudentId = s.StudentId)
+    AS SiblingClass, NULL AS BloodGroup,
   NULL AS SchoolLoginCode, a.AppAccessUID AS Username, a.AppAccessPWD AS Password, s.EmailId, NULL AS annualincome,
   NULL AS hostelno, NULL AS RegistrationNoix, NULL AS RegistrationNox, NULL AS fatherimage, NULL AS motherimage,
-  NULL AS GuardianImage1, NULL AS GuardianImage2, NULL AS Remarks, NULL AS ConcessionName, NULL AS CBSERollNoX,
+  NULL AS GuardianImage1, NULL AS GuardianImage2, NULL AS Remarks,
+  (SELECT GROUP_CONCAT(cm.ConcessionName ORDER BY ac.Caid SEPARATOR ', ') FROM Fee.AssignConcession ac
+    JOIN Fee.ConcessionMaster cm ON cm.Cid = ac.Cid WHERE ac.StudentId = s.StudentId AND ac.IsActive = 1) AS ConcessionName,
+  NULL AS CBSERollNoX,
   NULL AS CBSERollNoXII, 0 AS PermanentEducationNum, NULL AS ShiftRemarks, 0 AS CheckBirthCertificate, 0 AS CheckAadharCard,
   0 AS CheckFamilyId, 0 AS CheckTC, 0 AS CheckStudentImage, 0 AS CheckResult, 0 AS CheckPENNo, 0 AS CheckSRNNo,
   e.ClassIdEnquiryFor, ce.ClassName AS ClassEnquiryFor, s.ParentId

@@ -15,31 +15,40 @@ namespace Api.Tests
 
         object Class(string name) => Api.Sql("INSERT INTO ClassMaster (BranchId, ClassName) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", branch, name);
 
-        JToken Register(object classId, string name) => Api.Post("SaveUpdateStudentRegistration", "{\"objStudentRegistration\":{\"BranchId\":" + branch
-            + ",\"StudentName\":\"" + name + "\",\"FatherName\":\"Ravi\",\"ClassIdEnquiryFor\":" + classId + ",\"TransactionType\":\"Cash\",\"Amount\":\"500\"}," + User + "}");
+        JToken Register(object classId, string name, string dob = "") => Api.Post("SaveUpdateStudentRegistration", "{\"objStudentRegistration\":{\"BranchId\":" + branch
+            + ",\"StudentName\":\"" + name + "\",\"DOB\":\"" + dob + "\",\"FatherName\":\"Ravi\",\"ClassIdEnquiryFor\":" + classId + ",\"TransactionType\":\"Cash\",\"Amount\":\"500\"}," + User + "}");
 
         [Fact]
-        public void RegisteredStudentIsListedInItsClassAndANamelessOneIsRefused()
+        public void RegisteredStudentIsListedInItsClassAndAMisdatedOneIsRefused()
         {
             object classV = Class("Class V");
             Assert.Equal("1", (string)Register(classV, "Asha")["responseCode"]);
-            JToken nameless = Register(classV, "");
-            Assert.Equal("0 Student name is required", nameless["responseCode"] + " " + nameless["responseMessage"]);
+            JToken misdated = Register(classV, "Neel", "2016-02-01");
+            Assert.Equal("0 String was not recognized as a valid DateTime.", misdated["responseCode"] + " " + misdated["responseMessage"]);
 
             JToken list = Api.Ok("GetStudentListforExam", "{\"objStudent\":{\"BranchId\":" + branch + ",\"ClassId\":" + classV + "}}");
             Assert.Equal(new[] { "Asha Ravi Class V" }, list["responseObject"].Select(s => s["StudentName"] + " " + s["FatherName"] + " " + s["ClassName"]));
         }
 
         [Fact]
-        public void EnquiryIsListedOnItsDay()
+        public void EnquiryIsListedOnItsDayAndUnderItsFollowUpsStage()
         {
             object classIV = Class("Class IV");
-            Api.Ok("SaveUpdateStudentEnquiry", "{\"objStudentEnquiry\":{\"BranchId\":" + branch + ",\"StudentName\":\"Kavya\",\"ClassIdEnquiryFor\":" + classIV
-                + ",\"EnquiryDate\":\"10-06-2024\",\"DOB\":\"01-02-2016\",\"FatherJob\":\"Clerk\"}," + User + "}");
+            string enquiry = (string)Api.Ok("SaveUpdateStudentEnquiry", "{\"objStudentEnquiry\":{\"BranchId\":" + branch + ",\"StudentName\":\"Kavya\",\"ClassIdEnquiryFor\":" + classIV
+                + ",\"EnquiryDate\":\"10-06-2024\",\"DOB\":\"01-02-2016\",\"FatherJob\":\"Clerk\"}," + User + "}")["responseObject"][0]["StudentEnquiryMasterId"];
 
             JToken list = Api.Ok("GetDateWiseStudentEnquiryList", "{\"objStudentEnquiry\":{\"BranchId\":" + branch + ",\"EnquiryDate\":\"10-06-2024\"}}");
             Assert.Equal(new[] { "Kavya Class IV 01-02-2016 Clerk 10-06-2024" }, list["responseObject"].Select(e => e["StudentName"] + " " + e["ClassEnquiryFor"]
                 + " " + e["DOB"] + " " + e["FatherJob"] + " " + e["EnquiryDate"]));
+
+            string stage = (string)Api.Ok("AddUpdateGetLeageStageMaster", "{\"objLeadStageBO\":{\"Action\":\"save\",\"BranchId\":" + branch
+                + ",\"StageName\":\"Test taken\",\"CreatedBy\":1}}")["responseObject"].Single()["StageId"];
+            Api.Ok("AddUpdateGetAssignEnquiryFollowup", "{\"objAssignFollowUpBO\":{\"Action\":\"save\",\"BranchId\":" + branch + ",\"StageId\":" + stage
+                + ",\"StudentEnquiryId\":" + enquiry + ",\"NextFollowupDate\":\"20-06-2024\",\"TestDate\":\"15-06-2024\",\"TestMarks\":72,\"CreatedBy\":1}}");
+            JToken listed = Api.Ok("GetDeleteStudentEnquiryListUpdated", "{\"objStudentEnquiry\":{\"BranchId\":" + branch + ",\"StageId\":" + stage + "}," + User + "}")
+                ["responseObject"].Single();
+            Assert.Equal("Kavya Test taken 20-06-2024 15-06-2024 72 1", listed["StudentName"] + " " + listed["StageName"] + " " + listed["FollowUpNewDate"] + " "
+                + listed["TestDate"] + " " + listed["TestMarks"] + " " + listed["Done"]);
         }
 
         [Fact]
