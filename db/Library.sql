@@ -299,7 +299,8 @@ BEGIN
 END$$
 DELIMITER ;
 
--- BookStore.ImportBookByExcel: adds every spreadsheet row of @ImportExcel as an available book.
+-- BookStore.ImportBookByExcel: adds every spreadsheet row of @ImportExcel as a book, its status word mapped to
+-- LMSEnum.BookStatus (Issued 1, Torn or Tron as the app shows it 3, else Available 2).
 DROP PROCEDURE IF EXISTS sp_ImportBooksFromExcel;
 DELIMITER $$
 CREATE PROCEDURE sp_ImportBooksFromExcel(IN ImportExcel LONGTEXT, IN BookBranchID INT, IN BookSchoolid INT,
@@ -309,7 +310,7 @@ BEGIN
     SubjectId, BookType, Location, BookPurchaseDate, AccessionNo, LibraryType, AccessionDate, Source, Session, BillNo,
     BillDate, ISBNNo, UniqueBarcodeNo, ClassId, CreatedBy)
     SELECT BookSchoolid, BookBranchID, j.Title, j.Author, j.Pages, j.Volume, j.Edition, j.Price,
-      CASE LOWER(j.BookStatus) WHEN 'issued' THEN 1 WHEN 'torn' THEN 3 ELSE 2 END, j.Publisher, j.Subject, j.BookType,
+      CASE LOWER(j.BookStatus) WHEN 'issued' THEN 1 WHEN 'torn' THEN 3 WHEN 'tron' THEN 3 ELSE 2 END, j.Publisher, j.Subject, j.BookType,
       j.location, LEFT(j.PurchaseDate, 10), j.AccessionNo, j.LibraryType, j.Date, j.Source, j.BookStatusSession, j.BillNo,
       j.BillDate, j.ISBNNo, j.UniqueBarcodeNo, j.Class, loggedinuser
     FROM JSON_TABLE(ImportExcel, '$[*]' COLUMNS (IndexNo INT PATH '$.IndexNo', Title VARCHAR(300) PATH '$.Title',

@@ -442,14 +442,16 @@ BEGIN
 END$$
 DELIMITER ;
 
--- The sessions a student is enrolled in.
+-- The sessions a student is enrolled in: every row of the student's enrollment number.
 DROP PROCEDURE IF EXISTS GetStudentWiseSession;
 DELIMITER $$
 CREATE PROCEDURE GetStudentWiseSession(IN StudentId INT, OUT Rcode SMALLINT, OUT Rmessage VARCHAR(500))
 BEGIN
   SELECT s.Session, IFNULL(s.BranchId, 0) AS BranchId, s.StudentId, IFNULL(s.SchoolId, 0) AS SchoolId,
     s.AdmissionNo AS AdmissionNumber, c.ClassName AS ClassMasterName
-    FROM StudentMaster s LEFT JOIN ClassMaster c ON c.ClassId = s.ClassId WHERE s.StudentId = StudentId ORDER BY s.Session;
+    FROM StudentMaster s LEFT JOIN ClassMaster c ON c.ClassId = s.ClassId
+    WHERE s.StudentId = StudentId OR s.EnrollmentNo = (SELECT e.EnrollmentNo FROM StudentMaster e WHERE e.StudentId = StudentId)
+    ORDER BY s.Session;
   SET Rcode = 1, Rmessage = 'Success';
 END$$
 DELIMITER ;

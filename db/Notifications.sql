@@ -54,12 +54,12 @@ BEGIN
     WHERE a.StudentId > 0 AND a.IsActive = 1 AND IFNULL(a.NotificationKey, '') <> '' ORDER BY a.AppAccessId;
 END$$
 
--- studentIdTable: [{"sid": staff id}]. The devices of the staff members' app logins; EnrollmentNo (and StudentId, which
--- CommonSMSFunction.sendStaffNotification matches on) carry the staff id back.
+-- studentIdTable: [{"sid": staff app-access id}]. The devices of those staff logins; EnrollmentNo (and StudentId, which
+-- CommonSMSFunction.sendStaffNotification matches on) carry the app-access id back.
 CREATE PROCEDURE GetStaffNotificationDeviceKeyByAppAccessIdList(IN studentIdTable LONGTEXT)
 BEGIN
-  SELECT a.StaffId AS EnrollmentNo, a.StaffId AS StudentId, a.NotificationKey, a.DeviceType
-    FROM AppAccess a JOIN JSON_TABLE(studentIdTable, '$[*]' COLUMNS (sid INT PATH '$.sid')) t ON t.sid = a.StaffId
+  SELECT a.AppAccessId AS EnrollmentNo, a.AppAccessId AS StudentId, a.NotificationKey, a.DeviceType
+    FROM AppAccess a JOIN JSON_TABLE(studentIdTable, '$[*]' COLUMNS (sid INT PATH '$.sid')) t ON t.sid = a.AppAccessId
     WHERE a.StaffId > 0 AND a.IsActive = 1 AND IFNULL(a.NotificationKey, '') <> '' ORDER BY a.AppAccessId;
 END$$
 

@@ -63,13 +63,15 @@ namespace Api.Tests
         }
 
         [Fact]
-        public void StudentSignsUpWithItsEnrollmentNumberAndSignsInToItsBranch()
+        public void StudentSignsUpWithItsEnrollmentNumberSignsInToItsBranchAndListsItsSessions()
         {
             string name = Guid.NewGuid().ToString("N").Substring(0, 12);
             object schoolId = Api.Sql("INSERT INTO SchoolMaster (SchoolName) VALUES (@p0); SELECT LAST_INSERT_ID();", "School " + name);
             object branchId = Api.Sql("INSERT INTO BranchMaster (SchoolId, BranchName) VALUES (@p0, @p1); SELECT LAST_INSERT_ID();", schoolId, "Branch " + name);
-            object studentId = Api.Sql("INSERT INTO StudentMaster (SchoolId, BranchId, EnrollmentNo, StudentName) VALUES (@p0, @p1, @p2, @p3); SELECT LAST_INSERT_ID();",
-                schoolId, branchId, "EN" + name, "Student " + name);
+            // A row per session: last year's, then this year's, which the sign-up takes.
+            const string insert = "INSERT INTO StudentMaster (SchoolId, BranchId, Session, EnrollmentNo, StudentName) VALUES (@p0, @p1, @p2, @p3, @p4); SELECT LAST_INSERT_ID();";
+            object lastYearId = Api.Sql(insert, schoolId, branchId, "2023-24", "EN" + name, "Student " + name);
+            object studentId = Api.Sql(insert, schoolId, branchId, "2024-25", "EN" + name, "Student " + name);
 
             Api.Ok("SignUpStudent", "{\"PrmAppAccessSession\":{\"EnrollmentNo\":\"EN" + name + "\",\"NewPassword\":\"pw\",\"MachineId\":\"phone\"}}");
 
@@ -77,6 +79,8 @@ namespace Api.Tests
             Assert.Equal(new[] { Convert.ToInt32(studentId), Convert.ToInt32(schoolId), Convert.ToInt32(branchId) },
                 new[] { (int)session["StudentId"], (int)session["SchoolId"], (int)session["BranchId"] });
             Assert.Equal(new[] { "Branch " + name }, session["BranchIdList"].Select(b => (string)b["BranchName"]));
+            JToken sessions = Api.Ok("GetStudentWiseSession", "{\"objBranchMaster\":{\"StudentId\":" + studentId + "}}")["responseObject"];
+            Assert.Equal(new[] { "2023-24 " + lastYearId, "2024-25 " + studentId }, sessions.Select(s => s["Session"] + " " + s["StudentId"]));
         }
 
         [Fact]

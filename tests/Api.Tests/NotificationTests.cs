@@ -41,28 +41,30 @@ namespace Api.Tests
 
         static JToken Kept(string kind) => JObject.Parse(new HttpClient().GetStringAsync(Notify + "/messages").Result)[kind];
 
-        /// <summary>A staff member with the staff app on a device whose push token is answered.</summary>
-        string StaffWithDevice(string name, out object staffId)
+        /// <summary>A staff member with the staff app on a device whose push token is answered; appAccessId is that login's id.</summary>
+        string StaffWithDevice(string name, out object staffId, out object appAccessId)
         {
             staffId = Api.Sql("INSERT INTO StaffMaster (BranchId, StaffName) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", branch, name);
-            Api.Sql("INSERT INTO AppAccess (StaffId, BranchId, NotificationKey, DeviceType) VALUES (@p0, @p1, @p2, 'androidschoolapppro')", staffId, branch, name + run);
+            appAccessId = Api.Sql("INSERT INTO AppAccess (StaffId, BranchId, NotificationKey, DeviceType) VALUES (@p0, @p1, @p2, 'androidschoolapppro'); SELECT LAST_INSERT_ID()",
+                staffId, branch, name + run);
             return name + run;
         }
 
         [Fact]
         public void StaffNotificationReachesEachStaffMembersDevice()
         {
-            string meena = StaffWithDevice("Meena", out object meenaId), kiran = StaffWithDevice("Kiran", out object kiranId);
+            string meena = StaffWithDevice("Meena", out _, out object meenaLogin), kiran = StaffWithDevice("Kiran", out _, out object kiranLogin);
             Api.Ok("SendStaffNotification", "{\"objNotificationMessageBO\":{\"BranchId\":" + branch + ",\"PageUrl\":\"Doubts\",\"StudentNotificationDetails\":["
-                + "{\"StudentId\":" + meenaId + ",\"Title\":\"Doubts\",\"Message\":\"Reply " + run + "\"},{\"StudentId\":" + kiranId + ",\"Title\":\"Doubts\",\"Message\":\"Reply " + run + "\"}]}}");
+                + "{\"StudentId\":" + meenaLogin + ",\"Title\":\"Doubts\",\"Message\":\"Reply " + run + "\"},{\"StudentId\":" + kiranLogin + ",\"Title\":\"Leave\",\"Message\":\"Granted " + run + "\"}]}}");
 
-            Assert.Equal(new[] { meena + " Doubts", kiran + " Doubts" }, Kept("Push").Where(m => (string)m["Body"] == "Reply " + run).Select(m => m["Token"] + " " + m["Title"]));
+            Assert.Equal(new[] { meena + " Doubts Reply " + run, kiran + " Leave Granted " + run },
+                Kept("Push").Where(m => ((string)m["Body"] ?? "").EndsWith(run)).Select(m => m["Token"] + " " + m["Title"] + " " + m["Body"]));
         }
 
         [Fact]
         public void StaffBiometricAttendanceNotificationIsPushedAndItsHistorySaved()
         {
-            string device = StaffWithDevice("Asha", out object staffId);
+            string device = StaffWithDevice("Asha", out object staffId, out _);
             Api.Sql("INSERT INTO RALVINEX.StaffBiometricAttendance (BranchId, StaffId, AttendanceDate, InTime) VALUES (@p0, @p1, CURDATE(), '08:05')", branch, staffId);
 
             Api.Ok("SendAttendanceNotificationForStaffBioMateric", "{\"objectAttendanceBo\":{\"BranchId\":" + branch + "}}");
