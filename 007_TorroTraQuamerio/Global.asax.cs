@@ -14,5 +14,16 @@ namespace TorroTra.Quamerio
                 setting[key] = ConfigurationManager.AppSettings[key];
             Application["Setting"] = setting;
         }
+
+        // As IIS's customHeaders would (Mono's ASP.NET reads no system.webServer): the web UI, on another origin, may post JSON here; a preflight ends here.
+        protected void Application_BeginRequest()
+        {
+            Response.AppendHeader("Access-Control-Allow-Origin", "*");
+            if (Request.HttpMethod != "OPTIONS")
+                return;
+            Response.AppendHeader("Access-Control-Allow-Methods", "POST");
+            Response.AppendHeader("Access-Control-Allow-Headers", "Content-Type");
+            CompleteRequest();
+        }
     }
 }

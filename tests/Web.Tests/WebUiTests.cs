@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -53,6 +55,23 @@ namespace Web.Tests
             SignIn();
             Assert.Contains("<title>Login</title>", Get("Quamerio/Login"));
             Assert.Equal("false", Post("Home/checkUserSession"));
+        }
+
+        [Fact]
+        public async Task LoginPostsToTheApiWhichAllowsThePage()
+        {
+            string validateUser = (Environment.GetEnvironmentVariable("QUAMERIO_API") ?? "http://127.0.0.1:8090/Quamerio/BridaDex.svc") + "/ValidateUser";
+            Assert.Contains("\"" + validateUser + "\"", Get("Quamerio/Login"));
+            string origin = Site.GetLeftPart(UriPartial.Authority);
+            HttpRequestMessage preflight = new HttpRequestMessage(HttpMethod.Options, validateUser);
+            preflight.Headers.Add("Origin", origin);
+            preflight.Headers.Add("Access-Control-Request-Method", "POST");
+            preflight.Headers.Add("Access-Control-Request-Headers", "content-type");
+            HttpResponseMessage answer = await client.SendAsync(preflight);
+            Assert.True(answer.IsSuccessStatusCode, "preflight: " + (int)answer.StatusCode);
+            Assert.Contains(answer.Headers.GetValues("Access-Control-Allow-Origin").Single(), new[] { "*", origin });
+            Assert.Contains("POST", answer.Headers.GetValues("Access-Control-Allow-Methods").Single());
+            Assert.Contains("content-type", answer.Headers.GetValues("Access-Control-Allow-Headers").Single().ToLowerInvariant());
         }
 
         [Fact]
