@@ -33,7 +33,7 @@ namespace ControlBinder.Common
 
         }
         /// <summary>
-        /// The result depends only on whether DirectoryPath exists.
+        /// The result depends on whether DirectoryPath exists and contains FileName.
         /// </summary>
         public static bool checkFileExist(string DirectoryPath, string FileName)
         {
@@ -43,7 +43,7 @@ namespace ControlBinder.Common
                 {
                     return false;
                 }
-                return true;
+                return File.Exists(DirectoryPath + @"\" + FileName);
             }
             catch (Exception ex)
             {
