@@ -16,9 +16,11 @@ namespace ControlBinder.Common
             {
                 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(strURL);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                System.IO.StreamReader sr = new System.IO.StreamReader(response.GetResponseStream());
-                resXML = sr.ReadToEnd();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(response.GetResponseStream()))
+                {
+                    resXML = sr.ReadToEnd();
+                }
                 return resXML;
             }
             catch
