@@ -138,9 +138,9 @@ namespace ControlBinder.Windows
         /// </summary>
         public static void AllowCharacters(KeyPressEventArgs e)
         {
-            // Lets through only the lowercase letters a to z. Uppercase letters, spaces and
-            // backspace are all blocked.
-            if (e.KeyChar >= 97 && e.KeyChar <= 122)
+            // Lets through the letters A to Z and a to z, space (32) and backspace (8). All other
+            // keys are blocked.
+            if ((e.KeyChar >= 65 && e.KeyChar <= 90) || (e.KeyChar >= 97 && e.KeyChar <= 122) || e.KeyChar == 32 || e.KeyChar == 8)
             {
                 e.Handled = false;
             }
