@@ -22,6 +22,7 @@ namespace dal
         public string sendMessage(string Uname, string Pwd, string mobileNo, string senderName, string Message, string SSP)
         {
             string response = "";
+            MessageStringURL = string.Empty;
             // SSP is matched case-insensitively against exactly "primary", "secondary" or
             // "tertiary". Each gateway takes its own query parameter names, and every value is
             // URL-escaped before it is placed in the query string.
@@ -88,6 +89,7 @@ namespace dal
         public string sendMessage2(string apiKey, string clientId, string senderId, string mobileNo, string Message, string SSP, int BranchId)
         {
             string response = "";
+            MessageStringURL = string.Empty;
             if (SSP.ToLower() == "primary")
             {
                 // For these three branch ids the request also carries DataCoding=8. The message
@@ -943,6 +945,9 @@ namespace dal
                 using (Stream dataStream = tRequest.GetRequestStream())
                 {
                     dataStream.Write(byteArray, 0, byteArray.Length);
+                }
+                using (WebResponse tResponse = tRequest.GetResponse())
+                {
                 }
 
                 return;
