@@ -16,6 +16,10 @@ namespace Quamerio.Controllers
     public class HomeController : Controller
     {
         private System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
+        private static readonly HashSet<string> ProtectedSessionKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "AppAccessID", "AppAccessTypeID", "Key", "BRID", "SchoolCode", "SchoolId", "BranchId", "BranchIdList", "StaffAppAccessList"
+        };
         public ActionResult Index()
         {
             ViewBag.Message = "Modify this template to jump-start your ASP.NET MVC application.";
@@ -24,6 +28,10 @@ namespace Quamerio.Controllers
         }
         public JsonResult CreateUserSession(string Name, string Value)
         {
+            if (ProtectedSessionKeys.Contains(Name))
+            {
+                return Json(false);
+            }
             Session[Name] = Value;
             return Json(Value);
         }
@@ -33,10 +41,12 @@ namespace Quamerio.Controllers
             {
                 string uriString = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["TimeServer"]);
                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uriString);
-                HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
-                DateTime serverTime = DateTime.Parse(myHttpWebResponse.Headers["Date"]);
-                string GetTime = serverTime.ToString("yyyy-MM-dd HH:mm:ss");
-                return Json(GetTime);
+                using (HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse())
+                {
+                    DateTime serverTime = DateTime.Parse(myHttpWebResponse.Headers["Date"]);
+                    string GetTime = serverTime.ToString("yyyy-MM-dd HH:mm:ss");
+                    return Json(GetTime);
+                }
             }
             else
             {
