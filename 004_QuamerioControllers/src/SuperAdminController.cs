@@ -45,6 +45,11 @@ namespace Quamerio.Controllers
             fileName = fileName.Replace(".", "");
             //get the file extension
             string extension = Path.GetExtension(file.FileName);
+            string[] allowedExtensions = { ".jpg", ".jpeg", ".jpe", ".jfif", ".png", ".gif", ".bmp", ".tif", ".tiff", ".ico" };
+            if (extension.Length > 0 && !allowedExtensions.Contains(extension, StringComparer.OrdinalIgnoreCase))
+            {
+                throw new ArgumentException("Unsupported image file type.");
+            }
             // change the file to dtarted by user and + file extension comnig frm browser
             fileName = fileName + extension;
 
