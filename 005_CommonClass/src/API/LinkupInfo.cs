@@ -49,7 +49,7 @@ namespace CommonClass.API
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETLinkupInfoList", ds, Tables, parammeter);
                 string Rcode = Convert.ToString(parammeter.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parammeter.GetOutputParamValue("@Rmessage"));
-                objLinkupInfoList = new List<CommonClass.BO.LinkupInfo>();
+                List<CommonClass.BO.LinkupInfo> objLinkupInfoList = new List<CommonClass.BO.LinkupInfo>();
                 // Rows are read only when exactly one result table comes back. Otherwise the list
                 // is empty, but the procedure's code and message are still returned.
                 if (ds != null && ds.Tables.Count == 1)
