@@ -27,6 +27,7 @@ namespace CommonClass.BO
     public class Token
     {
         private  static DataSet  DSToken;
+        private static readonly object TokenLock = new object();
         private System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
         #region " Methods "
         /// <summary>
@@ -76,26 +77,29 @@ namespace CommonClass.BO
         {
             try
             {
-                if (DSToken == null)
+                lock (TokenLock)
                 {
-                    DSToken = new DataSet();
-                    DataTable dt = new DataTable();
-                    dt.Columns.Add("TokenNo", typeof(string));
-                    dt.Columns.Add("dbKey", typeof(string));
-                    DSToken.Tables.Add(dt);
+                    if (DSToken == null)
+                    {
+                        DSToken = new DataSet();
+                        DataTable dt = new DataTable();
+                        dt.Columns.Add("TokenNo", typeof(string));
+                        dt.Columns.Add("dbKey", typeof(string));
+                        DSToken.Tables.Add(dt);
+                    }
+
+                    // AddToken does not check for existing rows. Adding the same token twice creates
+                    // two rows, and GetDBKeyFromTokenCache then throws for that token.
+                    if (Convert.ToString(TokenNo).Length > 8 && Convert.ToString(DBKey).Length > 1)
+                    {
+                        DSToken.Tables[0].Rows.Add(TokenNo, DBKey);
+                    }
+
+
+                    // The file is saved and the session is set even when the length check above
+                    // rejected the token.
+                    SaveTokensInXML();
                 }
-
-                // AddToken does not check for existing rows. Adding the same token twice creates
-                // two rows, and GetDBKeyFromTokenCache then throws for that token.
-                if (Convert.ToString(TokenNo).Length > 8 && Convert.ToString(DBKey).Length > 1)
-                {
-                    DSToken.Tables[0].Rows.Add(TokenNo, DBKey);
-                }
-
-
-                // The file is saved and the session is set even when the length check above
-                // rejected the token.
-                SaveTokensInXML();
 
                 HttpContext.Current.Session["Company"] = DBKey;
                 HttpContext.Current.Session["Token"] = TokenNo;
@@ -112,18 +116,27 @@ namespace CommonClass.BO
             {
                 if (DSToken != null)
                 {
-                    // Nothing is removed while the table holds only one row, so the last token
-                    // always stays. DBKey is not used when matching.
-                    if (DSToken.Tables[0].Rows.Count > 1)
+                    lock (TokenLock)
                     {
-                        // The quotes are escaped so the token text stays a literal inside the
-                        // Select filter expression.
-                        var drs = DSToken.Tables[0].Select("TokenNo='" + EscapeFilterValue(TokenNo) + "'");
-                        foreach (DataRow dr in drs)
+                        // DBKey is not used when matching.
+                        if (DSToken.Tables[0].Rows.Count > 0)
                         {
-                            DSToken.Tables[0].Rows.Remove(dr);
+                            // The quotes are escaped so the token text stays a literal inside the
+                            // Select filter expression.
+                            var drs = DSToken.Tables[0].Select("TokenNo='" + EscapeFilterValue(TokenNo) + "'");
+                            foreach (DataRow dr in drs)
+                            {
+                                DSToken.Tables[0].Rows.Remove(dr);
+                            }
+                            if (DSToken.Tables[0].Rows.Count > 0)
+                            {
+                                SaveTokensInXML();
+                            }
+                            else
+                            {
+                                System.IO.File.Delete(HostingEnvironment.MapPath("~/tokens.xml"));
+                            }
                         }
-                        SaveTokensInXML();
                     }
                 }
             }
