@@ -15,6 +15,7 @@ namespace CommonClass
     public class CommonMethods
     {
         public static string Connection = string.Empty;
+        private static readonly object ErrLogLock = new object();
        
         public static bool CheckRights(string SRightID, int AppAccessID, string BMCEntityID)
         {
@@ -192,7 +193,15 @@ namespace CommonClass
             smtp.UseDefaultCredentials = true;
             smtp.Credentials = new NetworkCredential(Email, Password);
             smtp.EnableSsl = true;
-            smtp.Send(mail);
+            try
+            {
+                smtp.Send(mail);
+            }
+            finally
+            {
+                smtp.Dispose();
+                mail.Dispose();
+            }
 
         }
 
@@ -239,7 +248,11 @@ namespace CommonClass
                 mail.IsBodyHtml = true;
                 if (IsAttachmentPath != "")
                 {
-                    Stream stream = new WebClient().OpenRead(IsAttachmentPath);
+                    Stream stream;
+                    using (WebClient client = new WebClient())
+                    {
+                        stream = client.OpenRead(IsAttachmentPath);
+                    }
                     string orgName = System.IO.Path.GetFileName(IsAttachmentPath);
 
                     Attachment attachment = new Attachment(stream, orgName);
@@ -252,7 +265,15 @@ namespace CommonClass
                 smtp.UseDefaultCredentials = true;
                 smtp.Credentials = new NetworkCredential(Email, Password);
                 smtp.EnableSsl = true;
-                smtp.Send(mail);
+                try
+                {
+                    smtp.Send(mail);
+                }
+                finally
+                {
+                    smtp.Dispose();
+                    mail.Dispose();
+                }
             }
             catch
             {
@@ -333,7 +354,7 @@ namespace CommonClass
 
         public static void WriteErrLogs(string sMsg)
         {
-            lock (new object())
+            lock (ErrLogLock)
             {
                 string logString;
                 try
@@ -372,7 +393,7 @@ namespace CommonClass
 
         public static void WriteImageCreationLogs(string sMsg)
         {
-            lock (new object())
+            lock (ErrLogLock)
             {
                 string logString;
                 try
@@ -418,7 +439,7 @@ namespace CommonClass
 
         public static void WriteLogs(string sMsg)
         {
-            lock (new object())
+            lock (ErrLogLock)
             {
                 StreamWriter sw = null;
 
@@ -454,7 +475,7 @@ namespace CommonClass
 
         public static void WriteInvoiceLogs(string sMsg)
         {
-            lock (new object())
+            lock (ErrLogLock)
             {
                 string logString;
                 try
@@ -481,7 +502,7 @@ namespace CommonClass
 
         private static void CreateDirectory(string DirectoryName)
         {
-            lock (new object())
+            lock (ErrLogLock)
             {
                 try
                 {
