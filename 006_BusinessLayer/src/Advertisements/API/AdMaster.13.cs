@@ -255,8 +255,8 @@ namespace BusinessLayer.Advertisements.API
             string url = $"https://whatsboost.in/api/create-message";
             ResponseClass<MessageRequest> objSendMessageResponse = new ResponseClass<MessageRequest>();
 
-            // Use TLS 1.3
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls13;
+            // Allow TLS 1.2 and TLS 1.3
+            System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls13;
 
             using (var client = new HttpClient())
             {
