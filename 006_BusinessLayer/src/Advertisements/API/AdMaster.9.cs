@@ -100,13 +100,16 @@ namespace BusinessLayer.Advertisements.API
                         }
 
 
-                        getDetailForVerify.Add(new VerifyStaffBO
+                        if (ds.Tables[0].Rows.Count > 0)
                         {
-                            UpdatableColumns = Convert.ToString(ds.Tables[0].Rows[0]["ColumnsForUpdate"]),
-                            UpdatableDocs = Convert.ToString(ds.Tables[1].Rows[0]["DocumentsForUpdate"]).Split(',').Select(int.Parse).ToArray(),
-                            StaffListForVerify = staffListForVerify,
-                            StaffDocumentListForVerification = staffDocumentListForVerification,
-                        });
+                            getDetailForVerify.Add(new VerifyStaffBO
+                            {
+                                UpdatableColumns = Convert.ToString(ds.Tables[0].Rows[0]["ColumnsForUpdate"]),
+                                UpdatableDocs = ds.Tables[1].Rows.Count > 0 ? Convert.ToString(ds.Tables[1].Rows[0]["DocumentsForUpdate"]).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : new int[0],
+                                StaffListForVerify = staffListForVerify,
+                                StaffDocumentListForVerification = staffDocumentListForVerification,
+                            });
+                        }
                         response.responseCode = statusCode;
                         response.responseMessage = statusMsg;
                         response.recordCount = getDetailForVerify.Count;
