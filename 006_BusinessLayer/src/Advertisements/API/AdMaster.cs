@@ -24,8 +24,8 @@ namespace BusinessLayer.Advertisements.API
     public partial class AdMaster
     {
         /// <summary>
-        /// Shared by every caller of _getInstance, so the list fields below are reassigned by each
-        /// call and hold only the results of the most recent one.
+        /// Shared by every caller of _getInstance, so a list field below that a call reassigns
+        /// holds only the results of the most recent such call.
         /// </summary>
         static AdMaster admaster;
         List<AdMasterBO> adMasterBOs;
@@ -169,7 +169,7 @@ namespace BusinessLayer.Advertisements.API
                 responseClass.responseMessage = rMsgParam;
                 responseClass.responseCode = rCodeParam;
 
-                adMasterBOs = new List<AdMasterBO>();
+                var adMasterBOs = new List<AdMasterBO>();
                 // When the procedure returns no result set at all, the response keeps @Rcode and
                 // @Rmessage and has no responseObject. An empty first table is instead reported as
                 // code "0".
@@ -291,7 +291,7 @@ namespace BusinessLayer.Advertisements.API
                 responseClass.responseMessage = rMsgParam;
                 responseClass.responseCode = rCodeParam;
 
-                adMasterBOs = new List<AdMasterBO>();
+                var adMasterBOs = new List<AdMasterBO>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -412,7 +412,7 @@ namespace BusinessLayer.Advertisements.API
                 responseClass.responseMessage = rMsgParam;
                 responseClass.responseCode = rCodeParam;
 
-                clickCountofAdsBO = new List<ClickCountOfAdDTO>();
+                var clickCountofAdsBO = new List<ClickCountOfAdDTO>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -420,7 +420,7 @@ namespace BusinessLayer.Advertisements.API
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
 
-                            clickCountDetailBO = new List<ClickCountDetail>();
+                            var clickCountDetailBO = new List<ClickCountDetail>();
                             // Tables[1] is indexed without checking Tables.Count, so a procedure
                             // that returns only one result set throws here and the response
                             // becomes code "0".
@@ -595,7 +595,7 @@ namespace BusinessLayer.Advertisements.API
                 responseClass.responseMessage = rMsgParam;
                 responseClass.responseCode = rCodeParam;
 
-                winnerPopUp = new List<WinnerPopUp>();
+                var winnerPopUp = new List<WinnerPopUp>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
