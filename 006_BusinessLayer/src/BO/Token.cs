@@ -11,12 +11,13 @@ namespace BusinessLayer.BO
 {
     /// <summary>
     /// Process-wide token cache, a static DataSet mirrored to ~/tokens.xml and shared across all
-    /// requests without locking.
+    /// requests; adding and removing tokens is done under a lock.
     /// </summary>
     public class Token
     {
         private StackTrace stackTrace = new StackTrace();
         private static DataSet DSToken;
+        private static readonly object TokenLock = new object();
 
         /// <summary>
         /// Call this at startup; if tokens.xml does not exist the cache stays null until AddToken
@@ -50,11 +51,15 @@ namespace BusinessLayer.BO
             try
             {
                 string file = HostingEnvironment.MapPath("~/tokens.xml");
-                // An empty table is never written, so removing the last token leaves the old file
-                // contents on disk.
+                // An empty table is never written; the file is deleted instead when the last token
+                // is removed.
                 if (DSToken != null && DSToken.Tables.Count == 1 && DSToken.Tables[0].Rows.Count > 0)
                 {
                     DSToken.WriteXml(file);
+                }
+                else if (DSToken != null && DSToken.Tables.Count == 1)
+                {
+                    File.Delete(file);
                 }
             }
             catch
@@ -70,22 +75,25 @@ namespace BusinessLayer.BO
             //Add Tokens In Memory
             try
             {
-                if (DSToken == null)
+                lock (TokenLock)
                 {
-                    DSToken = new DataSet();
+                    if (DSToken == null)
+                    {
+                        DSToken = new DataSet();
 
-                    DataTable dtTokens = new DataTable();
-                    dtTokens.Columns.Add("TokenNo", typeof(string));
-                    dtTokens.Columns.Add("dbKey", typeof(string));
+                        DataTable dtTokens = new DataTable();
+                        dtTokens.Columns.Add("TokenNo", typeof(string));
+                        dtTokens.Columns.Add("dbKey", typeof(string));
 
-                    DSToken.Tables.Add(dtTokens);
+                        DSToken.Tables.Add(dtTokens);
+                    }
+                    // Convert.ToString turns null into "", so null values fail the length check rather
+                    // than throw.
+                    if (Convert.ToString(TokenNo).Length > 8 && Convert.ToString(DBKey).Length > 1)
+                        DSToken.Tables[0].Rows.Add(TokenNo, DBKey);
+
+                    SaveTokensInXML();
                 }
-                // Convert.ToString turns null into "", so null values fail the length check rather
-                // than throw.
-                if (Convert.ToString(TokenNo).Length > 8 && Convert.ToString(DBKey).Length > 1)
-                    DSToken.Tables[0].Rows.Add(TokenNo, DBKey);
-
-                SaveTokensInXML();
                 // Needs a live HttpContext with session state; calling this outside a request
                 // throws NullReferenceException.
                 System.Web.HttpContext.Current.Session["Company"] = DBKey;
@@ -99,16 +107,19 @@ namespace BusinessLayer.BO
             try
             {
                 //Remove from Memory
-                if (DSToken != null && DSToken.Tables[0].Rows.Count > 1)
+                lock (TokenLock)
                 {
-                    // Single quotes are doubled so the token can sit inside the quoted literal of
-                    // the DataTable filter expression.
-                    foreach (DataRow row in DSToken.Tables[0].Select("TokenNo='" + Convert.ToString(TokenNo).Replace("'", "''") + "'"))//Remove Old  rows 
+                    if (DSToken != null && DSToken.Tables[0].Rows.Count > 0)
                     {
-                        DSToken.Tables[0].Rows.Remove(row);
-                    }
+                        // Single quotes are doubled so the token can sit inside the quoted literal of
+                        // the DataTable filter expression.
+                        foreach (DataRow row in DSToken.Tables[0].Select("TokenNo='" + Convert.ToString(TokenNo).Replace("'", "''") + "'"))//Remove Old  rows 
+                        {
+                            DSToken.Tables[0].Rows.Remove(row);
+                        }
 
-                    SaveTokensInXML();
+                        SaveTokensInXML();
+                    }
                 }
             }
             catch
