@@ -47,8 +47,7 @@ namespace BusinessLayer.Bizz.API
         //--------bising api global variables--------
         public List<OfferList> offerList { get; set; }
         /// <summary>
-        /// Each method reassigns the list it fills before mapping rows. Between calls these lists
-        /// hold whatever the most recent call on the shared instance left in them.
+        /// Each method fills a local list of the same name instead of these properties.
         /// </summary>
         public List<CategoryList> CategoryList { get; set; }
         public List<ShopList> ShopList { get; set; }
@@ -175,7 +174,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                offerList = new List<OfferList>();
+                List<OfferList> offerList = new List<OfferList>();
                 // If the procedure returns no tables, the code and message are still set, but
                 // responseObject and RecordCount keep their defaults.
                 if (ds.Tables.Count > 0)
@@ -301,7 +300,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                CategoryList = new List<CategoryList>();
+                List<CategoryList> CategoryList = new List<CategoryList>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -459,7 +458,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                ShopList = new List<ShopList>();
+                List<ShopList> ShopList = new List<ShopList>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -621,8 +620,8 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                AdvertisementList = new List<Advertisement>();
-                PopUpAdvertisementList = new List<PopUpAdvertisement>();
+                List<Advertisement> AdvertisementList = new List<Advertisement>();
+                List<PopUpAdvertisement> PopUpAdvertisementList = new List<PopUpAdvertisement>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -821,10 +820,10 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                offerWiseList = new List<OfferWise>();
-                 dateWiseList = new List<DateWise>();
-                offerList=new List<OfferList>();
-                selectedDateList=new List<SelectedDate>();
+                List<OfferWise> offerWiseList = new List<OfferWise>();
+                 List<DateWise> dateWiseList = new List<DateWise>();
+                List<OfferList> offerList=new List<OfferList>();
+                List<SelectedDate> selectedDateList=new List<SelectedDate>();
                 List<BizzMasterBO> strukng = new List<BizzMasterBO>();
                 // Table 0 is read without checking ds.Tables.Count. The procedure must return at
                 // least one table, or the call reports code "0".
@@ -999,9 +998,9 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                advWiseList = new List<AdvWise>();
-                appaccessidWiseList = new List<AppaccessidWise>();
-                dateWiseAdvList = new List<DateWiseAdv>();
+                List<AdvWise> advWiseList = new List<AdvWise>();
+                List<AppaccessidWise> appaccessidWiseList = new List<AppaccessidWise>();
+                List<DateWiseAdv> dateWiseAdvList = new List<DateWiseAdv>();
                 List<BizzMasterBO> strukng = new List<BizzMasterBO>();
                 if (objBizzMasterBO.Action.ToLower() == "adv_wise")
                 {
@@ -1148,7 +1147,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                AdvertisementList = new List<Advertisement>();
+                List<Advertisement> AdvertisementList = new List<Advertisement>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1250,7 +1249,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                QuizMenuList = new List<QuizMenuList>();
+                List<QuizMenuList> QuizMenuList = new List<QuizMenuList>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1317,7 +1316,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                QuizMenuList = new List<QuizMenuList>();
+                List<QuizMenuList> QuizMenuList = new List<QuizMenuList>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1454,8 +1453,8 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                AdvertisementList = new List<Advertisement>();
-                PopUpAdvertisementList = new List<PopUpAdvertisement>();
+                List<Advertisement> AdvertisementList = new List<Advertisement>();
+                List<PopUpAdvertisement> PopUpAdvertisementList = new List<PopUpAdvertisement>();
                 if (ds.Tables.Count > 0)
                 {
                     // Rows of the first result set go into PopUpAdvertisementList, including
@@ -1574,7 +1573,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-               prizeDistributor = new List<PrizeDistributor>();
+               List<PrizeDistributor> prizeDistributor = new List<PrizeDistributor>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1684,7 +1683,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-               prizeDistributor = new List<PrizeDistributor>();
+               List<PrizeDistributor> prizeDistributor = new List<PrizeDistributor>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1757,7 +1756,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                prizeDistributionStds = new List<prizeDistributionStd>();
+                List<prizeDistributionStd> prizeDistributionStds = new List<prizeDistributionStd>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1885,7 +1884,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                prizeDistributionStds = new List<prizeDistributionStd>();
+                List<prizeDistributionStd> prizeDistributionStds = new List<prizeDistributionStd>();
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1994,7 +1993,7 @@ namespace BusinessLayer.Bizz.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 resp.responseMessage = responseMessage;
                 resp.responseCode = responseCode;
-                AdvertisementList = new List<Advertisement>();
+                List<Advertisement> AdvertisementList = new List<Advertisement>();
                 // Table 0 is read without checking ds.Tables.Count. A procedure that returns no
                 // tables makes the call report code "0".
                 if (ds.Tables[0].Rows.Count > 0)
