@@ -440,7 +440,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 		{
 			using (DataLayer.EDMX.epsEntities1 db = new DataLayer.EDMX.epsEntities1())
 			{
-				var item = db.assign_screens.Where(u => u.designation == ass.Designation).FirstOrDefault();
+				var item = db.assign_screens.Where(u => u.designation == ass.Designation).OrderByDescending(u => u.creative_date).FirstOrDefault();
 				// A designation with no row is skipped silently: nothing is inserted and the
 				// caller gets no signal, so check with ValidateAssign first if the difference
 				// matters.
