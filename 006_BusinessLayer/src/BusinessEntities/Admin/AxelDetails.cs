@@ -24,6 +24,7 @@ namespace BusinessLayer.BusinessEntities.Admin
         public string AuditAction { get; set; }
         public string AuditDone { get; set; }
         public long AuditID { get; set; }
+        private long? lastInsertedId;
 
         /// <summary>
         /// Both the effective date and the audit date are set from the server clock at insert; the
@@ -46,6 +47,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
                 context.gvm_axel_master.AddObject(gm);
                 context.SaveChanges();
+                lastInsertedId = gm.gvm_cal_sno;
             }
         }
         public AxelDetails EAxelMaster(int axelID)
@@ -190,9 +192,12 @@ namespace BusinessLayer.BusinessEntities.Admin
             long pid;
             using (var context = new epsEntities1())
             {
-                // Takes the highest gvm_cal_sno rather than the row just saved, so another insert
-                // made between AddAxelMaster and this call would return that row's key instead. On
-                // an empty table First throws.
+                // Returns the key saved by this instance's AddAxelMaster; without one it takes the
+                // highest gvm_cal_sno. On an empty table First throws.
+                if (lastInsertedId.HasValue)
+                {
+                    return lastInsertedId.Value;
+                }
                 pid = context.gvm_axel_master.Select(x => x).OrderByDescending(x => x.gvm_cal_sno).First().gvm_cal_sno;
             }
             return pid;
