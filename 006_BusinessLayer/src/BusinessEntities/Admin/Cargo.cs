@@ -42,6 +42,7 @@ namespace BusinessLayer.BusinessEntities.Admin
                     auditby = veh.AuditBy,
                     auditdate = DateTime.Now,
                     clno = veh.Clno,
+                    lcno = veh.Lcno,
                     cload = veh.Cload
                 };
                 p.cargo_names.AddObject(cargo_);
