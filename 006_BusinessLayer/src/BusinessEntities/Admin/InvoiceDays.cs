@@ -39,9 +39,8 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (DataLayer.EDMX.epsEntities1 dbEPS = new DataLayer.EDMX.epsEntities1())
             {
-                // The newest effective_date wins, and retired rows are not filtered out here, so a
-                // row moved to history can still be returned.
-                var v = dbEPS.invoice_valid_days.OrderByDescending(c => c.effective_date).Select(c => new InvoiceDays
+                // The newest effective_date wins among rows not moved to history.
+                var v = dbEPS.invoice_valid_days.Where(c => c.history == null || c.history != "yes").OrderByDescending(c => c.effective_date).Select(c => new InvoiceDays
                 {
                     SNO = c.sno,
                     Valid_Days = c.valid_days,
