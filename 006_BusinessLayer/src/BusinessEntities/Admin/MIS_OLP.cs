@@ -321,6 +321,7 @@ namespace BusinessLayer.BusinessEntities.Admin
                                                   AuthorizingOfficer = molp.AuthorizingOfficer,
 
                                                   TruckRegNo = molp.TruckRegNo,
+                                                  EngineHP = (int)molp.EngineHp,
                                                   Cargo = molp.Cargo,
                                                   AxleConfiguration = molp.AxleConfiguration,
                                                   Dimensions = molp.Dimensions,
@@ -372,6 +373,7 @@ namespace BusinessLayer.BusinessEntities.Admin
                                                   OriginatingOfficer = molp.OriginatingOfficer,
                                                   AuthorizingOfficer = molp.AuthorizingOfficer,
                                                   TruckRegNo = molp.TruckRegNo,
+                                                  EngineHP = (int)molp.EngineHp,
                                                   Cargo = molp.Cargo,
                                                   AxleConfiguration = molp.AxleConfiguration,
                                                   Dimensions = molp.Dimensions,
