@@ -47,17 +47,17 @@ namespace BusinessLayer.BusinessEntities.Admin
             }
         }
         /// <summary>
-        /// Returns true when wf or wt falls inside a stored band. The caller treats true as a
-        /// clash.
+        /// Returns true when wf or wt falls inside an active band, or wf..wt encloses one. The
+        /// caller treats true as a clash.
         /// </summary>
         public bool ValidateWeight(decimal wf, decimal wt)
         {
             using (epsEntities1 esp = new epsEntities1())
             {
-                // In C#, && binds tighter than ||, so the history filter applies only to the wt
-                // clause. A row matching wf counts even when archived.
+                // The overlap clauses are grouped so the history filter applies to all of them.
+                // Archived rows never count.
                 var c = (from cd in esp.dimensions_weight_master
-                         where (cd.weight_from <= wf && cd.weight_to >= wf) || (cd.weight_from <= wt && cd.weight_to >= wt) && (cd.history == null || cd.history != "yes")
+                         where ((cd.weight_from <= wf && cd.weight_to >= wf) || (cd.weight_from <= wt && cd.weight_to >= wt) || (cd.weight_from >= wf && cd.weight_to <= wt)) && (cd.history == null || cd.history != "yes")
                         select cd).Count();
                 if (c > 0) return true;
                 else return false;
