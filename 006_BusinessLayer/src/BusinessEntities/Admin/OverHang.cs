@@ -120,6 +120,7 @@ namespace BusinessLayer.BusinessEntities.Admin
                 {
                     updateOverHang.right  = dep.Right;
                     updateOverHang.left = dep.Left;
+                    updateOverHang.wall = dep.Wall;
                     updateOverHang.auditdate = DateTime.Now;
                     db.SaveChanges();
                 }
