@@ -182,6 +182,7 @@ namespace BusinessLayer.BusinessEntities.Admin
                     axel.over_weight_from = ola.Over_Weight_From;
                     axel.over_weight_to = ola.Over_Weight_To;
                     axel.currency_code = ola.Currency_Code;
+                    axel.charge_amount = ola.Charge_Amount;
                     // The effective date is reset to the current time on every update; the
                     // Effective_Date passed in is not used.
                     axel.effective_date = DateTime.Now;
