@@ -42,10 +42,9 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (var db = new epsEntities1()) 
             {
-                // Counts as overlapping only when wf or wt lies inside a stored range, ends
-                // included. A new range that fully encloses a stored one is not caught: 1-10
-                // against a stored 3-5 returns false.
-                var w = db.permit_vehicle_height_width.Where(c => ( (wf >= c.h_w_from && wf <= c.h_w_to) || (wt >= c.h_w_from && wt <= c.h_w_to) ) && (c.vehicle_sno == sno));
+                // Counts as overlapping when the new range and a stored range share any value,
+                // ends included, so a new range that fully encloses a stored one is caught too.
+                var w = db.permit_vehicle_height_width.Where(c => (wf <= c.h_w_to && wt >= c.h_w_from) && (c.vehicle_sno == sno));
                 if (w.Count() > 0)
                 {
                     return true;
