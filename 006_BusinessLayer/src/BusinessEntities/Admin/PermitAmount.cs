@@ -38,10 +38,9 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (epsEntities1 db = new epsEntities1())
             {
-                // Only the row with the latest effective date is taken, and archived rows (history
-                // "yes") are not excluded here, so an archived fee can still come back as the one
-                // in force.
-                var drd = (from c in db.permit_fee.OrderByDescending(c => c.effective_date)
+                // Only the active row with the latest effective date is taken; archived rows
+                // (history "yes") are excluded.
+                var drd = (from c in db.permit_fee.Where(c => c.history == null || c.history != "yes").OrderByDescending(c => c.effective_date)
                            select new PermitAmount
                            {
                                Permit_Fee_SNO = c.permit_fee_sno,
