@@ -42,9 +42,10 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (epsEntities1 dc = new epsEntities1())
             {
-                // The newest row is picked by effective_date, archived rows included, since no
-                // history filter is applied here. Returns null when the table is empty.
-                var dep = dc.permit_valid_days.OrderByDescending(c => c.effective_date)
+                // The newest active row is picked by effective_date; archived rows are skipped.
+                // Returns null when there is no active row.
+                var dep = dc.permit_valid_days.Where(c => (c.history == null) || (c.history != "yes"))
+                   .OrderByDescending(c => c.effective_date)
                    .Select(c =>  new PermitDays
                    {
                       SNO = c.sno,
