@@ -131,10 +131,9 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (epsEntities1 context = new epsEntities1())
             {
-                // Ignores history, so either an active or a replaced row for this flow id may come
-                // back; null when none match.
+                // Only an active row for this flow id comes back; null when none match.
                 SText dep = context.sms_text
-                     .Where(c => c.flow_id == fid)
+                     .Where(c => c.flow_id == fid && (c.history == null || c.history != "yes"))
                      .Select(c => new SText
                      {
                          SNO = c.sno,
@@ -219,9 +218,9 @@ namespace BusinessLayer.BusinessEntities.Admin
 
             try
             {
-                // Matches by flow id, not by sno, so when several rows share a flow id only the
-                // first one the query returns is changed; history is not checked here.
-                sms_text c = context.sms_text.Where(u => u.flow_id == dep.Flow_ID ).FirstOrDefault();
+                // Matches by flow id, not by sno, and only among active rows, so when several
+                // active rows share a flow id only the first one the query returns is changed.
+                sms_text c = context.sms_text.Where(u => u.flow_id == dep.Flow_ID && (u.history == null || u.history != "yes")).FirstOrDefault();
                 if (c != null)
                 {
                     //assign the user updated data to the attributes of the table
