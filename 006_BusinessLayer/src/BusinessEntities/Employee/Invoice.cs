@@ -204,7 +204,7 @@ namespace BusinessLayer.BusinessEntities.Employee
             // Hash the data
             SHA1Managed sha1 = new SHA1Managed();
             UnicodeEncoding encoding = new UnicodeEncoding();
-            byte[] data = Encoding.ASCII.GetBytes(text);
+            byte[] data = encoding.GetBytes(text);
             byte[] hash = sha1.ComputeHash(data);
 
             // Sign the hash
