@@ -37,7 +37,7 @@ namespace BusinessLayer.BusinessEntities.Employee
                         Mobile_Number = c.mobile_number,
                         Email_ID = c.email_id,
                         Role_Code = c.rcode,
-                        Region_Name = c.rdescript
+                        Role_Name = c.rdescript
                     });
                 // Returns null when no row has this e-mail. If several rows share it, the query
                 // has no ordering, so which one comes back is not fixed.
