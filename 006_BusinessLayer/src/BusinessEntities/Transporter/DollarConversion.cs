@@ -115,8 +115,10 @@ namespace BusinessLayer.BusinessEntities.Transporter
         {
             using (epsEntities1 eps = new epsEntities1())
             {
+                DateTime dayStart = dt.Date;
+                DateTime dayEnd = dayStart.AddDays(1);
                 var q = from c in eps.bots
-                        where c.effective_date ==dt 
+                        where c.effective_date >= dayStart && c.effective_date < dayEnd
                         
                         select new DollarConversion()
                         {
