@@ -37,7 +37,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                     horse_ct = vr.Horse_CT,
                     horse_filename = vr.Horse_FileName,
                     effective_date = DateTime.Now,
-                    auditby = AuditBy,
+                    auditby = vr.AuditBy,
                     auditdate = DateTime.Now
                 };
                 dc.horse_details.AddObject(veh);
