@@ -34,10 +34,9 @@ namespace BusinessLayer.BusinessEntities.Transporter
                                             // (long) cast are read into non-nullable properties.
                                             // If one of those columns is null in a matching row,
                                             // materialisation throws and the whole call fails
-                                            // instead of skipping that row. Truck_No is filled
-                                            // from app_type, and both CargoLoadNo and LoadNo are
-                                            // filled from loadno, so those pairs always hold the
-                                            // same values.
+                                            // instead of skipping that row. Both CargoLoadNo and
+                                            // LoadNo are filled from loadno, so they always hold
+                                            // the same value.
                                             Application_No = a.application_no,
                                             Permit_Application_No = a.permit_app_no,
                                             Application_Date = (DateTime)a.application_date,
@@ -45,7 +44,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                                             Truck_Type = a.truck_type,
                                             Cargo_Name = (long)a.cargo_name,
                                             App_Type = a.app_type,
-                                            Truck_No = a.app_type,
+                                            Truck_No = a.truck_no,
                                             Trailer_No = a.trailer_no,
                                             Axel_Configuration = a.axle_configuration,
                                             Total_Height = (decimal)a.total_height,
