@@ -772,7 +772,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
             }
         }
         /// <summary>
-        /// Only rows with a non-null bot are considered. The value passes through a long cast
+        /// Only rows with a non-null bot are considered. The value is cast to decimal
         /// before being stored in the decimal BOT.
         /// </summary>
         public Payment GetDC(string appno)
@@ -784,7 +784,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                          && c.application_no == appno
                          select new Payment
                          {
-                             BOT = (long)c.bot
+                             BOT = (decimal)c.bot
                          }).FirstOrDefault();
                 if (v != null)
                 {
@@ -797,7 +797,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
             }
         }
         /// <summary>
-        /// Only "Passed" rows are matched. The bot value is cast to long, so a null bot throws
+        /// Only "Passed" rows are matched. The bot value is cast to decimal, so a null bot throws
         /// during materialization.
         /// </summary>
         public Payment GetPAppDetails_Approve(string appno)
@@ -818,7 +818,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                              Payment_Type = c.payment_type,
                              Amount = (long)c.amount,
                              Payment_Date = (DateTime)c.payment_date,
-                             BOT = (long)c.bot,
+                             BOT = (decimal)c.bot,
                          }).FirstOrDefault();
                 if (v != null)
                 {
