@@ -59,14 +59,15 @@ namespace BusinessLayer.ChattingApp.API
 
                 string rCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objGroupMember = new List<AddGroupMemberList>();
+                List<AddGroupMemberList> groupMembers = new List<AddGroupMemberList>();
+                objGroupMember = groupMembers;
                 if (objData != null)
                 {
                     if (objData.Tables.Count > 0)
                     {
                         foreach (DataRow dRow in objData.Tables[0].Rows)
                         {
-                            objGroupMember.Add(new AddGroupMemberList()
+                            groupMembers.Add(new AddGroupMemberList()
                             {
                                 GroupMemberId = Convert.ToInt32(dRow["GroupMemberId"]),
                                 GroupId = Convert.ToInt32(dRow["GroupId"]),
@@ -84,7 +85,7 @@ namespace BusinessLayer.ChattingApp.API
 
                         }
                     }
-                    objresponseAddGroupMemberBO.RecordCount = objData.Tables[0].Rows.Count;
+                    objresponseAddGroupMemberBO.RecordCount = objData.Tables.Count > 0 ? objData.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -93,7 +94,7 @@ namespace BusinessLayer.ChattingApp.API
                 List<AddGroupMemberBO> objaddGroupMemberBO = new List<AddGroupMemberBO>();
                 objaddGroupMemberBO.Add(new AddGroupMemberBO()
                 {
-                    AddGroupMemberList = objGroupMember
+                    AddGroupMemberList = groupMembers
                 });
                 objresponseAddGroupMemberBO.responseCode = rCode;
                 objresponseAddGroupMemberBO.responseMessage = rmessage;
