@@ -52,7 +52,7 @@ namespace BusinessLayer.ChattingApp.API
 
                 string rCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objGroupMember = new List<ChattingGroupMsgList>();
+                List<ChattingGroupMsgList> objGroupMember = new List<ChattingGroupMsgList>();
                 if (objData != null)
                 {
                     if (objData.Tables.Count > 0)
@@ -77,7 +77,7 @@ namespace BusinessLayer.ChattingApp.API
 
                         }
                     }
-                    objResponseChattingGroupMsg.RecordCount = objData.Tables[0].Rows.Count;
+                    objResponseChattingGroupMsg.RecordCount = objData.Tables.Count > 0 ? objData.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
