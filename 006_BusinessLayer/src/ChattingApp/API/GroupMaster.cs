@@ -57,7 +57,7 @@ namespace BusinessLayer.ChattingApp.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[ChattingApp].[CreateChattingGroup]", dsResult1, TablesNames1, prams1);
                 string Rocde = Convert.ToString(prams1.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(prams1.GetOutputParamValue("@Rmessage"));
-                objGroupMember = new List<GroupMasterList>();
+                List<GroupMasterList> objGroupMember = new List<GroupMasterList>();
                 if (dsResult1 != null)
                 {
                     if (dsResult1.Tables.Count > 0)
@@ -79,12 +79,13 @@ namespace BusinessLayer.ChattingApp.API
                         }
                         
                     }
-                    objBOResponse.RecordCount = dsResult1.Tables[0].Rows.Count;
+                    objBOResponse.RecordCount = dsResult1.Tables.Count > 0 ? dsResult1.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
                     objBOResponse.RecordCount = 0;
                 }
+                this.objGroupMember = objGroupMember;
                 List<GroupMasterBO> objGroupMasterList1 = new List<GroupMasterBO>();
                 objGroupMasterList1.Add(new GroupMasterBO
                 {
