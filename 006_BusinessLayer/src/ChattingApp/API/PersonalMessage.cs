@@ -55,7 +55,7 @@ namespace BusinessLayer.ChattingApp.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[ChattingApp].[SaveGetDeletePersonalMsg]", dsResult1, TablesNames1, prams1);
                 string Rocde = Convert.ToString(prams1.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(prams1.GetOutputParamValue("@Rmessage"));
-                objPersonalMessage2 = new List<PersonalMessageBO>();
+                List<PersonalMessageBO> objPersonalMessage2 = new List<PersonalMessageBO>();
                 if (dsResult1 != null)
                 {
                     if (dsResult1.Tables.Count > 0)
@@ -79,7 +79,7 @@ namespace BusinessLayer.ChattingApp.API
                         }
                         
                     }
-                    objBOResponse.RecordCount = dsResult1.Tables[0].Rows.Count;
+                    objBOResponse.RecordCount = dsResult1.Tables.Count > 0 ? dsResult1.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -121,7 +121,7 @@ namespace BusinessLayer.ChattingApp.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[ChattingApp].[GetAllStudentsChats]", dsResult1, TablesNames1, prams1);
                 string Rocde = Convert.ToString(prams1.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(prams1.GetOutputParamValue("@Rmessage"));
-                objPersonalMessage2 = new List<PersonalMessageBO>();
+                List<PersonalMessageBO> objPersonalMessage2 = new List<PersonalMessageBO>();
 
 
                 if (dsResult1 != null)
@@ -148,7 +148,7 @@ namespace BusinessLayer.ChattingApp.API
                         }
 
                     }
-                    objBOResponse.RecordCount = dsResult1.Tables[0].Rows.Count;
+                    objBOResponse.RecordCount = dsResult1.Tables.Count > 0 ? dsResult1.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
