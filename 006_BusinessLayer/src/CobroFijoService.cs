@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 
 namespace BusinessLayer
 {
-    public class CobroFijoService : GenericService<CobroFijo>, ICobroFijoService
+    public class CobroFijoService : GenericService<Domain.CobroFijo>, ICobroFijoService
     {
         private readonly ICobroFijoRepository _cobroFijoRepository;
         private readonly IMapper _mapper;
@@ -21,7 +21,7 @@ namespace BusinessLayer
 
         public async Task Add(CobroFijoDTOCreate cobroFijoDTOCreate, TokenInfo tokenInfo)
         {
-           var cobroFijo = _mapper.Map<CobroFijo>(cobroFijoDTOCreate);
+           var cobroFijo = _mapper.Map<Domain.CobroFijo>(cobroFijoDTOCreate);
             cobroFijo.IdEmpresa = Guid.Parse(tokenInfo.IdEm);
             cobroFijo.FechaCreacion = DateTimeOffset.UtcNow;
             cobroFijo.IdUsuarioModificacion = Guid.Parse(tokenInfo.IdUs);

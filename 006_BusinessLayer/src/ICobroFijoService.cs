@@ -4,7 +4,7 @@ using Domain.DTOs.CobroFijo;
 
 namespace BusinessLayer;
 
-public interface ICobroFijoService:IGenericService<CobroFijo>
+public interface ICobroFijoService:IGenericService<Domain.CobroFijo>
 {
     Task<CobroFijoDTOView> GetBy(Guid id);
     IEnumerable<CobroFijoDTOView> GetAll(TokenInfo tokenInfo);
