@@ -264,7 +264,7 @@ return primerElemento;
                             ? group.Where(x => x.CobroFijo == false).Select(x => x.CantCuotas).First()
                             : group.Where(x => x.CobroFijo == true).Select(x => x.CantCuotas).FirstOrDefault(),
                         DeudaIntereses = group.Where(x => x.CobroFijo == false).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))) - group.Where(x => x.CobroFijo == false).Sum(x => x.MontoCuotaSinIntereses),
-                        DeudaCobroFijo = group.Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))),
+                        DeudaCobroFijo = group.Where(x => x.CobroFijo == true).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))),
                         FechaDesembolso = group.First().FechaDesembolso,
                         PagosPendientes = detallePagos.Where(dp => dp.IdTrabajador == group.Key
                                 && group.Any(g => g.Id == dp.IdCobroTrabajador)).GroupBy(dp => dp.IdPagoTrabajador).Count(),
@@ -318,11 +318,11 @@ return primerElemento;
                 NombreTrabajador = group.First().NombreTrabajador,
                 NombreSubEmpresa = group.First().NombreSubEmpresa,
                 ValorDesembolso = group.Sum(x=> x.MontoCuotaSinIntereses),
-                DeudaCobroFijo = group.Where(d => d.IdEstadoCredito != EstadoCreditoEnum.GetId(EnumEstadoCredito.Cancelado1Empleado, EnumTipoAplicacion.Cobro) && d.CobroFijo == true).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))),
+                DeudaCobroFijo = cobros.Where(d => d.IdDetalleconsumo == group.Key && d.IdEstadoCredito != EstadoCreditoEnum.GetId(EnumEstadoCredito.Cancelado1Empleado, EnumTipoAplicacion.Cobro) && d.CobroFijo == true).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))),
                 ValorCuota = CalcularMontoProximoPago3(group),
                 DeudaTotal = group.Where(d => d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Aceptado3Empleado, EnumTipoAplicacion.Cobro) || d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Liquidado4Empleado, EnumTipoAplicacion.Cobro)).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))),
                 DeudaIntereses = group.Where(x => x.CobroFijo == false).Sum(x => ConvertirDecimal.Decimal(AesEncryption.Decrypt(x.MontoCuota))) - group.Where(x => x.CobroFijo == false).Sum(x => x.MontoCuotaSinIntereses),
-                Recaudado = datos.Where(d => d.IdTrabajador == group.First().IdTrabajador && d.CobroFijo == false && d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Cancelado1Empleado, EnumTipoAplicacion.Cobro)).Sum(d => ConvertirDecimal.Decimal(AesEncryption.Decrypt(d.MontoCuota))),
+                Recaudado = datos.Where(d => d.IdDetalleconsumo == group.Key && d.CobroFijo == false && d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Cancelado1Empleado, EnumTipoAplicacion.Cobro)).Sum(d => ConvertirDecimal.Decimal(AesEncryption.Decrypt(d.MontoCuota))),
                 Estado = !cobros.Any(d => d.IdTrabajador == group.First().IdTrabajador) ?  "No liquidado" : group.Any(d => d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Aceptado3Empleado, EnumTipoAplicacion.Cobro) || (d.IdEstadoCredito == EstadoCreditoEnum.GetId(EnumEstadoCredito.Liquidado4Empleado, EnumTipoAplicacion.Cobro) && ConvertirDecimal.Decimal(AesEncryption.Decrypt(d.ValorPendiente)) > 0)) ? "Abierto" : "Cerrado",
                 FechaDesembolso = group.First().FechaDesembolso
             })
