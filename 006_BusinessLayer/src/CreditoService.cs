@@ -46,7 +46,10 @@ namespace BusinessLayer
         public async Task<(bool res, string resultado)> Patch(Guid id, Guid idEstado, TokenInfo TokenInfo)
         {
             var resultado = await _creditoRepository.GetById(id);
-            if (resultado == null)
+            if (resultado == null || !_creditoRepository
+                .GetAllProjected<CreditoDTOView>()
+                .Where(x => x.Id == id && x.IdEmpresa == Guid.Parse(TokenInfo.IdEm))
+                .Any())
             {
 
                 return (false, "No se encontro el Credito");
@@ -71,6 +74,13 @@ namespace BusinessLayer
             {
 
                 var resultado = await _creditoRepository.GetById(id);
+                if (resultado == null || !_creditoRepository
+                    .GetAllProjected<CreditoDTOView>()
+                    .Where(x => x.Id == id && x.IdEmpresa == Guid.Parse(TokenInfo.IdEm))
+                    .Any())
+                {
+                    return (false, "No se encontro el Credito");
+                }
                 var resulMap = _mapper.Map(creditoDTOEdit, resultado);
                 BodyPlantilla body = new BodyPlantilla();
                 if (resulMap.IdEstadoCredito == Guid.Parse("e626ea69-e915-5462-be9a-905326714782"))
