@@ -34,6 +34,8 @@ namespace BusinessLayer
         public async Task Update(Guid id, CuentaBancariaDTOEdit cuentaBancariaDTOEdit, TokenInfo TokenInfo)
         {
             var cuentaBancaria = _cuentaBancariaRepository.GetById(id);
+            if (cuentaBancaria.Result.IdEmpresa != Guid.Parse(TokenInfo.IdEm))
+                throw new UnauthorizedAccessException();
             var saveCuentaBancaria = _mapper.Map(cuentaBancariaDTOEdit, cuentaBancaria.Result);
 
             saveCuentaBancaria.IdEmpresa = Guid.Parse(TokenInfo.IdEm);
