@@ -103,9 +103,8 @@ namespace BusinessLayer
                 var TransactionList = req.Post(Config.SelsaNor_SelsaNorGetwayUrl, InputTrans, "gateway/GetTransactionDashboardData", _request);
                 List<PartnerModel> _lstPartner = JsonConvert.DeserializeObject<List<PartnerModel>>(partnerList);
                 OrderListCountModel _lstTransaction = JsonConvert.DeserializeObject<OrderListCountModel>(TransactionList);
-                // Rows are filtered by full timestamp, so an EndDate at midnight leaves out later
-                // orders on that day.
-                List<OrderModelList> _lstQuotelist = _lstTransaction.Table1.Where(x => x.CreatedDate >= obj.StartDate && x.CreatedDate <= obj.EndDate).ToList();
+                // Rows are compared with EndDate by day, so every order on that day is included.
+                List<OrderModelList> _lstQuotelist = _lstTransaction.Table1.Where(x => x.CreatedDate >= obj.StartDate && x.CreatedDate.Date <= obj.EndDate.Date).ToList();
 
                 LoginBL loginBL = new LoginBL();
                 List<ModelLayer.MasterPhoneModel> MasterPhonelist = loginBL.getMasterPhoneModelList(_request);
@@ -140,11 +139,11 @@ namespace BusinessLayer
                             IosList.Add(newTaskLog);
                         }
                     }
-                    // Grouping is by full CreatedDate, so two orders on one day at different times
-                    // become two entries, and the array can be longer than the number of days.
-                    var _lstAndroidCountList = AndroidList.OrderBy(x=>x.CreatedDate).GroupBy(list => list.CreatedDate).OrderBy(g => g.Key).Select(g => new { CreatedDate = g.Key, TotalCount = g.Sum(x => x.TotalOrder) }).ToList();
+                    // Grouping is by day, so orders on one day at different times become one
+                    // entry, and the array has one entry per day.
+                    var _lstAndroidCountList = AndroidList.OrderBy(x=>x.CreatedDate).GroupBy(list => list.CreatedDate.Date).OrderBy(g => g.Key).Select(g => new { CreatedDate = g.Key, TotalCount = g.Sum(x => x.TotalOrder) }).ToList();
                     res.AndroidDeviceCountDatewise = _lstAndroidCountList.Select(x => x.TotalCount).ToArray();
-                    var _lstIOSCountList = IosList.OrderBy(x => x.CreatedDate).GroupBy(list => list.CreatedDate).OrderBy(g => g.Key).Select(g => new { CreatedDate = g.Key, TotalCount = g.Sum(x => x.TotalOrder) }).ToList();
+                    var _lstIOSCountList = IosList.OrderBy(x => x.CreatedDate).GroupBy(list => list.CreatedDate.Date).OrderBy(g => g.Key).Select(g => new { CreatedDate = g.Key, TotalCount = g.Sum(x => x.TotalOrder) }).ToList();
                     res.IosDeviceCountDatewise = _lstIOSCountList.Select(x => x.TotalCount).ToArray();
                     // Date labels come from the iOS series only, deduplicated by day; they line up
                     // with the Android array only when both series have the same entries.
