@@ -115,9 +115,9 @@ namespace BusinessLayer
               credito.AumentoCupo = false;
               await _creditoRepository.Update(credito);
             }
-            resulMap.ValorTarjeta = AesEncryption.Encrypt(Math.Round(cobro.ValorTarjeta,2).ToString());
-            resulMap.ValorAval = AesEncryption.Encrypt(Math.Round(cobro.ValorAval, 2).ToString());
-            resulMap.ValorFirmaE = AesEncryption.Encrypt(Math.Round(cobro.ValorFirmaElectronica, 2).ToString());
+            resulMap.ValorTarjeta = AesEncryption.Encrypt(Math.Round(cobro.ValorTarjeta,2).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            resulMap.ValorAval = AesEncryption.Encrypt(Math.Round(cobro.ValorAval, 2).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            resulMap.ValorFirmaE = AesEncryption.Encrypt(Math.Round(cobro.ValorFirmaElectronica, 2).ToString(System.Globalization.CultureInfo.InvariantCulture));
             resulMap.IdUsuarioCreacion = Guid.Parse(TokenInfo.IdUs);
             resulMap.IdMunicipio = Guid.Parse("019c3e17-9ad2-4f19-87c4-f06cf229a1f2");
             resulMap.IdEstadoCredito = Guid.Parse("E626EA69-E995-4462-BE7A-905326784782");
@@ -125,9 +125,9 @@ namespace BusinessLayer
             resulMap.PorcTasaInteres = credito.PorcTasaInteres;
             resulMap.cantidadCuotas = NumeroDeCuotas;
             resulMap.IdTipoConsumo = Guid.Parse("E626EA69-E995-4462-BE9A-905326114791"); //cobro fijo 
-            resulMap.MontoConsumo = AesEncryption.Encrypt(Math.Round(SumaMonto, 2).ToString());
+            resulMap.MontoConsumo = AesEncryption.Encrypt(Math.Round(SumaMonto, 2).ToString(System.Globalization.CultureInfo.InvariantCulture));
             decimal montoCuotas = SumaMonto / resulMap.cantidadCuotas;
-            resulMap.MontoCuotas = AesEncryption.Encrypt(Math.Round(montoCuotas, 2).ToString());
+            resulMap.MontoCuotas = AesEncryption.Encrypt(Math.Round(montoCuotas, 2).ToString(System.Globalization.CultureInfo.InvariantCulture));
             resulMap.IdSubEmpresa = Guid.Parse("cdc812b2-f19b-480f-83cc-19d49bd8707c");
             resulMap.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);
             resulMap.FechaCreacion = DateTimeOffset.UtcNow;
@@ -142,7 +142,7 @@ namespace BusinessLayer
         }
         public async Task<(bool, string)> EliminarCobroFijo(Guid IdDetalleConsumo, TokenInfo TokenInfo) {
           var Iscobro = await _detalleConsumoRepository.GetById(IdDetalleConsumo);
-          if (Iscobro == null) {
+          if (Iscobro == null || Iscobro.IdEmpresa != Guid.Parse(TokenInfo.IdEm)) {
             return (false, "No se Cobro fijo");
           }
           if (Iscobro.IdEstadoCredito == Guid.Parse("E626EA69-E995-4462-BE7A-905326784782") && Iscobro.IdTipoConsumo == Guid.Parse("E626EA69-E995-4462-BE9A-905326114791"))
