@@ -47,7 +47,7 @@ namespace BusinessLayer
                     return (false, "Detalle No Existe");
                 }
 
-                if(detalleCreditoConusmo.Cobrado == detalleCreditoConsumoDTOEdit.Cobrado)
+                if(detalleCreditoConusmo.Cobrado == true)
                 {
                     return(false, "El este detalle ya fue cobrado");
                 }
