@@ -75,7 +75,8 @@ namespace BusinessLayer.EnquiryBot.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[QueryTemplateforaskptcquery]", dsOutParams, outName, objParamater);
                 string rCode = Convert.ToString(objParamater.GetOutputParamValue("@Rcode"));
                 String rMessage = Convert.ToString(objParamater.GetOutputParamValue("@Rmessage"));
-                objAskValbezaQueryBOList = new List<AskValbezaQueryBO>();
+                List<AskValbezaQueryBO> rowList = new List<AskValbezaQueryBO>();
+                objAskValbezaQueryBOList = rowList;
                 if (dsOutParams != null)
                 {
                     // Tables[0] is assumed present. If the procedure returns no result set, this
@@ -84,7 +85,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in dsOutParams.Tables[0].Rows)
                         {
-                            objAskValbezaQueryBOList.Add(new AskValbezaQueryBO
+                            rowList.Add(new AskValbezaQueryBO
                             {
                                 QuestionPattern = Convert.ToString(dr["QuestionPattern"]),
                                 QueryAction = Convert.ToString(dr["QueryAction"]),
@@ -92,7 +93,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 Question = Convert.ToString(dr["Question"]),
                             });
                         }
-                        objReasponseAskValbezaQueryBO.responseObject = objAskValbezaQueryBOList;
+                        objReasponseAskValbezaQueryBO.responseObject = rowList;
                         objReasponseAskValbezaQueryBO.responseCode = rCode;
                         objReasponseAskValbezaQueryBO.RecordCount = dsOutParams.Tables[0].Rows.Count;
                         objReasponseAskValbezaQueryBO.responseMessage = rMessage;
