@@ -70,7 +70,8 @@ namespace BusinessLayer.EnquiryBot.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetBatchTiming]", dsOutParams, outName, objParamater);
                 string rCode = Convert.ToString(objParamater.GetOutputParamValue("@Rcode"));
                 String rMessage = Convert.ToString(objParamater.GetOutputParamValue("@Rmessage"));
-                objBatchTimingBOList = new List<BatchTimingBO>();
+                List<BatchTimingBO> batchTimingList = new List<BatchTimingBO>();
+                objBatchTimingBOList = batchTimingList;
                 if (dsOutParams != null)
                 {
                     // Tables[0] must exist. A procedure that returns no result set throws here and
@@ -79,7 +80,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in dsOutParams.Tables[0].Rows)
                         {
-                            objBatchTimingBOList.Add(new BatchTimingBO
+                            batchTimingList.Add(new BatchTimingBO
                             {
                                 BatchTimingId = Convert.ToInt32(dr["BatchTimingId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -88,7 +89,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 BatchTime = Convert.ToString(dr["BatchTime"]),
                             });
                         }
-                        objResponseBatchTimingBO.responseObject = objBatchTimingBOList;
+                        objResponseBatchTimingBO.responseObject = batchTimingList;
                         objResponseBatchTimingBO.responseCode = rCode;
                         objResponseBatchTimingBO.RecordCount = dsOutParams.Tables[0].Rows.Count;
                         objResponseBatchTimingBO.responseMessage = rMessage;
