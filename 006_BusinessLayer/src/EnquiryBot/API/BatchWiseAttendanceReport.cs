@@ -93,7 +93,8 @@ namespace BusinessLayer.EnquiryBot.API
                 string Rcode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string Rmssg = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objBatchWiseAttendanceReportBOList = new List<BatchWiseAttendanceReportBO>();
+                List<BatchWiseAttendanceReportBO> reportList = new List<BatchWiseAttendanceReportBO>();
+                objBatchWiseAttendanceReportBOList = reportList;
 
                 if (ds != null)
                 {
@@ -107,7 +108,7 @@ namespace BusinessLayer.EnquiryBot.API
                             // BatchId and SubjectId may be NULL in the report rows and then map to
                             // 0. Every other numeric column must be non-null, or Convert.ToInt32
                             // throws and the whole report fails.
-                            objBatchWiseAttendanceReportBOList.Add(new BatchWiseAttendanceReportBO
+                            reportList.Add(new BatchWiseAttendanceReportBO
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -149,7 +150,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                         }
 
-                        objresponse.responseObject = objBatchWiseAttendanceReportBOList;
+                        objresponse.responseObject = reportList;
                         objresponse.responseCode = Rcode;
                         // RecordCount is the raw row count of the first table and always matches
                         // the number of list entries.
