@@ -174,7 +174,8 @@ namespace BusinessLayer.EnquiryBot.API
                 // hold the placeholder values.
                 var Rcode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
-                objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                List<CallWiseRefranceBO> objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                this.objCallWiseRefranceBOList = objCallWiseRefranceBOList;
 
                 // ds is created above, so this test always passes. Tables[0] is read without
                 // checking Tables.Count. If the procedure returns no result set, this throws and
@@ -311,7 +312,8 @@ namespace BusinessLayer.EnquiryBot.API
                 exec.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetBranchwiseCallWiseRefer]", ds, tables, p);
                 var Rcode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
-                objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                List<CallWiseRefranceBO> objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                this.objCallWiseRefranceBOList = objCallWiseRefranceBOList;
 
                 if (ds != null)
                 {
@@ -462,7 +464,8 @@ namespace BusinessLayer.EnquiryBot.API
                 exec.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SafeGuardWiseRefrancebyStaff]", ds, tables, p);
                 var Rcode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
-                objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                List<CallWiseRefranceBO> objCallWiseRefranceBOList = new List<CallWiseRefranceBO>();
+                this.objCallWiseRefranceBOList = objCallWiseRefranceBOList;
 
                 if (ds != null)
                 {
