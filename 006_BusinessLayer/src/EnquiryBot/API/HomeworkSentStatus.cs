@@ -75,7 +75,7 @@ namespace BusinessLayer.EnquiryBot.API
                 // they still hold the placeholder values 0 and "".
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMesage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
+                List<HomeworkSentStatusBO> objHomeworkSentStatusBOList = this.objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
                 if (ds != null)
                 {
                     // Tables[0] is the first result set of the procedure, stored under the name
@@ -100,8 +100,8 @@ namespace BusinessLayer.EnquiryBot.API
                             });
                         }
 
-                            // responseObject points at the same list instance that the
-                            // objHomeworkSentStatusBOList property holds.
+                            // responseObject points at the list built by this call, which the
+                            // objHomeworkSentStatusBOList property was also set to.
                             objResponseHomeworkSentStatusBO.responseObject = objHomeworkSentStatusBOList;
                             objResponseHomeworkSentStatusBO.responseCode = strResponseCode;
                             objResponseHomeworkSentStatusBO.RecordCount = ds.Tables[0].Rows.Count;
@@ -160,7 +160,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMesage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
+                List<HomeworkSentStatusBO> objHomeworkSentStatusBOList = this.objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -236,7 +236,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                 string strResponseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMesage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
+                List<HomeworkSentStatusBO> objHomeworkSentStatusBOList = this.objHomeworkSentStatusBOList = new List<HomeworkSentStatusBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
