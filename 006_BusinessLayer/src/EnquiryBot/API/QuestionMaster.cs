@@ -106,14 +106,14 @@ namespace BusinessLayer.EnquiryBot.API
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 // Get Record From DataSet.
-                objQuestionMasterBOList = new List<QuestionMasterBO>();
+                List<QuestionMasterBO> questionList = new List<QuestionMasterBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objQuestionMasterBOList.Add(new QuestionMasterBO
+                            questionList.Add(new QuestionMasterBO
                             {
                                 QuestionId = Convert.ToInt32(dr["QuestionId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -131,7 +131,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 IpAddress = Convert.ToString(dr["IpAddress"]),
                             });
                         }
-                        objResponseBO.responseObject = objQuestionMasterBOList;
+                        objResponseBO.responseObject = questionList;
                         objResponseBO.responseCode = responseCode;
                         objResponseBO.RecordCount = ds.Tables[0].Rows.Count;
                         objResponseBO.responseMessage = responseMessage;
@@ -145,6 +145,7 @@ namespace BusinessLayer.EnquiryBot.API
                     }
 
                 }
+                objQuestionMasterBOList = questionList;
             }
             catch (Exception)
             {
