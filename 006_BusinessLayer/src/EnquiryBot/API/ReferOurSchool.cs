@@ -123,7 +123,8 @@ namespace BusinessLayer.EnquiryBot.API
                 var ExecuteMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
                 // The list is replaced on every call, including calls that return no rows, so it
                 // only ever holds the latest result.
-                objReferOurSchoolBOList = new List<ReferOurSchoolBO>();
+                List<ReferOurSchoolBO> rowList = new List<ReferOurSchoolBO>();
+                objReferOurSchoolBOList = rowList;
 
 
                 if (ds != null)
@@ -138,7 +139,7 @@ namespace BusinessLayer.EnquiryBot.API
                             // Each column name must exist in the result set; a missing column or a
                             // DBNull in an Int32 field throws and turns the whole reply into "Data
                             // Not Available".
-                            objReferOurSchoolBOList.Add(new ReferOurSchoolBO
+                            rowList.Add(new ReferOurSchoolBO
                             {
 
                                 SchoolReferId = Convert.ToInt32(dr["SchoolReferId"]),
@@ -160,7 +161,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                         }
 
-                        objResponse.responseObject = objReferOurSchoolBOList;
+                        objResponse.responseObject = rowList;
 
                         objResponse.responseCode = ExecuteCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
