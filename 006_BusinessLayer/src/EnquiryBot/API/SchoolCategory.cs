@@ -111,7 +111,8 @@ namespace BusinessLayer.EnquiryBot.API
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 // Get Record From DataSet.
-                objSchoolCategoryBOList = new List<SchoolCategoryBO>();
+                List<SchoolCategoryBO> categoryList = new List<SchoolCategoryBO>();
+                objSchoolCategoryBOList = categoryList;
                 if (ds != null)
                 {
                     // Tables[0] throws when no result set comes back, ending in the catch path.
@@ -119,7 +120,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objSchoolCategoryBOList.Add(new SchoolCategoryBO
+                            categoryList.Add(new SchoolCategoryBO
                             {
                                 CategoryId = Convert.ToInt32(dr["CategoryId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -135,7 +136,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 SubCategoryCount= Convert.ToInt32(dr["SubCategoryCount"]),
                             });
                         }
-                        objResponseBO.responseObject = objSchoolCategoryBOList;
+                        objResponseBO.responseObject = categoryList;
                         objResponseBO.responseCode = responseCode;
                         objResponseBO.RecordCount = ds.Tables[0].Rows.Count;
                         objResponseBO.responseMessage = responseMessage;
