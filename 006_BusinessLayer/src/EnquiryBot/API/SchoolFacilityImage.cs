@@ -124,8 +124,9 @@ namespace BusinessLayer.EnquiryBot.API
                 // The outputs are read after execution; @Rcode is passed on as a string.
                 var ExecuteCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var ExecuteMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                // The list is replaced on every call, so it holds only the latest result.
-                objSchoolFacilityImageBOList = new List<SchoolFacilityImageBO>();
+                // Each call builds its own list; the property is replaced on every call, so it holds only the latest result.
+                List<SchoolFacilityImageBO> resultList = new List<SchoolFacilityImageBO>();
+                objSchoolFacilityImageBOList = resultList;
 
 
                 if (ds != null)
@@ -139,7 +140,7 @@ namespace BusinessLayer.EnquiryBot.API
                             // CategoryId, SubCategoryId, Id, BranchId and IsActive go through
                             // Convert.ToInt32, so a DBNull in any of them throws and fails the
                             // whole reply; every named column must be present.
-                            objSchoolFacilityImageBOList.Add(new SchoolFacilityImageBO
+                            resultList.Add(new SchoolFacilityImageBO
                             {
 
                                 Id = Convert.ToInt32(dr["Id"]),
@@ -162,7 +163,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                         }
 
-                        objResponse.responseObject = objSchoolFacilityImageBOList;
+                        objResponse.responseObject = resultList;
 
                         objResponse.responseCode = ExecuteCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
