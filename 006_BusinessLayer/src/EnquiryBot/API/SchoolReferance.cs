@@ -159,7 +159,8 @@ namespace BusinessLayer.EnquiryBot.API
                 var ExecuteMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
                 // The list is rebuilt on every call, so it holds only the latest result, or stays
                 // empty when no rows come back.
-                objSchoolReferanceBOList = new List<SchoolReferanceBO>();
+                List<SchoolReferanceBO> resultList = new List<SchoolReferanceBO>();
+                objSchoolReferanceBOList = resultList;
 
 
                 if (ds != null)
@@ -175,7 +176,7 @@ namespace BusinessLayer.EnquiryBot.API
                             // Convert.ToInt32, so a DBNull in any of them throws and turns the
                             // whole reply into "Data Not Available". Every column listed must be
                             // present in the result.
-                            objSchoolReferanceBOList.Add(new SchoolReferanceBO
+                            resultList.Add(new SchoolReferanceBO
                             {
 
                                 ReferId = Convert.ToInt32(dr["ReferId"]),
@@ -202,7 +203,7 @@ namespace BusinessLayer.EnquiryBot.API
 
                         }
 
-                        objResponse.responseObject = objSchoolReferanceBOList;
+                        objResponse.responseObject = resultList;
 
                         objResponse.responseCode = ExecuteCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
