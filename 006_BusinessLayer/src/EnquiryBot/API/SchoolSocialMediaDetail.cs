@@ -116,7 +116,8 @@ namespace BusinessLayer.EnquiryBot.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SaveUpdateGetSocialMediaDetail]", dsOutParams, outName, objParamater);
                 string rCode = Convert.ToString(objParamater.GetOutputParamValue("@Rcode"));
                 String rMessage = Convert.ToString(objParamater.GetOutputParamValue("@Rmessage"));
-                objSchoolSocialMediaDetailBOList = new List<SchoolSocialMediaDetailBO>();
+                List<SchoolSocialMediaDetailBO> lstSocialMediaDetail = new List<SchoolSocialMediaDetailBO>();
+                objSchoolSocialMediaDetailBOList = lstSocialMediaDetail;
                 if (dsOutParams != null)
                 {
                     // Tables[0] is required. Writes that return no rows still report "Data Not
@@ -125,7 +126,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in dsOutParams.Tables[0].Rows)
                         {
-                            objSchoolSocialMediaDetailBOList.Add(new SchoolSocialMediaDetailBO
+                            lstSocialMediaDetail.Add(new SchoolSocialMediaDetailBO
                             {                                
                                 DetailId = Convert.ToInt32(dr["DetailId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -140,7 +141,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 IpAddress = Convert.ToString(dr["IpAddress"]),
                             });
                         }
-                        objReasponseSchoolSocialMediaDetailBO.responseObject = objSchoolSocialMediaDetailBOList;
+                        objReasponseSchoolSocialMediaDetailBO.responseObject = lstSocialMediaDetail;
                         objReasponseSchoolSocialMediaDetailBO.responseCode = rCode;
                         objReasponseSchoolSocialMediaDetailBO.RecordCount = dsOutParams.Tables[0].Rows.Count;
                         objReasponseSchoolSocialMediaDetailBO.responseMessage = rMessage;
