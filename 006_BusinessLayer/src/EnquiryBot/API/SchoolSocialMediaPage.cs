@@ -133,7 +133,8 @@ namespace BusinessLayer.EnquiryBot.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "[SaveUpdateGetSocialMediaPageLink]", dsOutParams, outName, objParamater);
                 string rCode = Convert.ToString(objParamater.GetOutputParamValue("@Rcode"));
                 String rMessage = Convert.ToString(objParamater.GetOutputParamValue("@Rmessage"));
-                objSchoolSocialMediaPageBOList = new List<SchoolSocialMediaPageBO>();
+                List<SchoolSocialMediaPageBO> objList = new List<SchoolSocialMediaPageBO>();
+                objSchoolSocialMediaPageBOList = objList;
                 if (dsOutParams != null)
                 {
                     // Tables[0] must exist. Save, update and delete also take this mapping, so
@@ -142,7 +143,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in dsOutParams.Tables[0].Rows)
                         {
-                            objSchoolSocialMediaPageBOList.Add(new SchoolSocialMediaPageBO
+                            objList.Add(new SchoolSocialMediaPageBO
                             {
                                 UrlId = Convert.ToInt32(dr["UrlId"]),
                                 DetailId = Convert.ToInt32(dr["DetailId"]),
@@ -159,7 +160,7 @@ namespace BusinessLayer.EnquiryBot.API
                                 IpAddress = Convert.ToString(dr["IpAddress"]),
                             });
                         }
-                        objReasponseSchoolSocialMediaPageBO.responseObject = objSchoolSocialMediaPageBOList;
+                        objReasponseSchoolSocialMediaPageBO.responseObject = objList;
                         objReasponseSchoolSocialMediaPageBO.responseCode = rCode;
                         objReasponseSchoolSocialMediaPageBO.RecordCount = dsOutParams.Tables[0].Rows.Count;
                         objReasponseSchoolSocialMediaPageBO.responseMessage = rMessage;
