@@ -125,7 +125,8 @@ namespace BusinessLayer.EnquiryBot.API
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
                 // Get Record From DataSet.
-                objSchoolSubCategoryBOList = new List<SchoolSubCategoryBO>();
+                List<SchoolSubCategoryBO> lstSchoolSubCategoryBO = new List<SchoolSubCategoryBO>();
+                objSchoolSubCategoryBOList = lstSchoolSubCategoryBO;
                 // The DataSet is created above, so this test always passes; an empty result set is
                 // handled by the row count check.
                 if (ds != null)
@@ -136,7 +137,7 @@ namespace BusinessLayer.EnquiryBot.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objSchoolSubCategoryBOList.Add(new SchoolSubCategoryBO
+                            lstSchoolSubCategoryBO.Add(new SchoolSubCategoryBO
                             {
                                 SubCategoryId = Convert.ToInt32(dr["SubCategoryId"]),
                                 SubCategoryName = Convert.ToString(dr["SubCategoryName"]),
@@ -155,7 +156,7 @@ namespace BusinessLayer.EnquiryBot.API
                         }
                         // The procedure's code and message are passed back only when rows exist;
                         // with no rows responseCode stays unset.
-                        objResponseBO.responseObject = objSchoolSubCategoryBOList;
+                        objResponseBO.responseObject = lstSchoolSubCategoryBO;
                         objResponseBO.responseCode = responseCode;
                         objResponseBO.RecordCount=ds.Tables[0].Rows.Count;
                         objResponseBO.responseMessage = responseMessage;
