@@ -132,7 +132,8 @@ namespace BusinessLayer.EnquiryBot.API
                 string Rcode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string Rmssg = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectbatchMasterBOList = new List<SubjectbatchMasterBO>();
+                List<SubjectbatchMasterBO> objSubjectbatchMasterBOList = new List<SubjectbatchMasterBO>();
+                this.objSubjectbatchMasterBOList = objSubjectbatchMasterBOList;
 
                 // The procedure is expected to return a result set even for save, update and
                 // delete. An empty set yields "Data Not Available" while still carrying the
@@ -241,7 +242,8 @@ namespace BusinessLayer.EnquiryBot.API
                 string Rcode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string Rmssg = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectbatchMasterBOList = new List<SubjectbatchMasterBO>();
+                List<SubjectbatchMasterBO> objSubjectbatchMasterBOList = new List<SubjectbatchMasterBO>();
+                this.objSubjectbatchMasterBOList = objSubjectbatchMasterBOList;
 
                 if (ds != null)
                 {
