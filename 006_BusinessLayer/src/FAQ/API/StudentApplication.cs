@@ -156,7 +156,7 @@ namespace BusinessLayer.FAQ.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.AddUpdateGetStudentApplication", ds, dsTableName, spParam);
                 string outcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string msg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStudentApplicationBOList = new List<BusinessLayer.FAQ.BO.StudentApplicationBO>();
+                List<BusinessLayer.FAQ.BO.StudentApplicationBO> objStudentApplicationBOList = new List<BusinessLayer.FAQ.BO.StudentApplicationBO>();
                 if (ds != null)
                 {
                     // Throws if the procedure returns no table; the catch then reports code "0".
