@@ -12,8 +12,8 @@ namespace BusinessLayer.GALMEVIO.API
     {
         private static AcidWiseSibbling objectAcidWiseSibbling = null;
         /// <summary>
-        /// Unlocked lazy singleton, but this class keeps a list in an instance property, so
-        /// concurrent requests share and overwrite it.
+        /// Unlocked lazy singleton. The list property is overwritten by every call, but each call
+        /// builds its reply from a list of its own.
         /// </summary>
         public static AcidWiseSibbling _getInstance
         {
@@ -27,8 +27,8 @@ namespace BusinessLayer.GALMEVIO.API
             }
         }
         /// <summary>
-        /// The list is shared across calls on the singleton; each call replaces it, and a reply
-        /// built by one request can be switched mid-build by another request.
+        /// The list from the latest call on the singleton; each call replaces it once its own list
+        /// is built, so read the result from the returned response.
         /// </summary>
         public List<AcidWiseSibblingList> objAcidWiseSibblingList { get; set; }
         /// <summary>
@@ -53,7 +53,7 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetFeeSibblingAcidWise", ds, tablenames, spParam);
                 // A fresh list is created before any rows are read, so an empty result gives an
                 // empty list, not null.
-                objAcidWiseSibblingList = new List<AcidWiseSibblingList>();
+                var sibblingList = new List<AcidWiseSibblingList>();
                 string @responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string @responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
                 if (@ds != null)
@@ -66,7 +66,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The columns are read by name; a missing column throws, and a DBNull
                             // in ACID or StudentId fails Convert.ToInt32, so the whole call
                             // returns code "0".
-                            objAcidWiseSibblingList.Add(new AcidWiseSibblingList
+                            sibblingList.Add(new AcidWiseSibblingList
                             {
                                 BranchCode = Convert.ToString(dr["BranchCode"]),
                                 ACID = Convert.ToInt32(dr["ACID"]),
@@ -84,7 +84,8 @@ namespace BusinessLayer.GALMEVIO.API
                     var objAcidWiseSibblinggList = new List<AcidWiseSibblingBO>();
                     // The list is wrapped in a one-item list of AcidWiseSibblingBO to fit the
                     // common response shape.
-                    objAcidWiseSibblinggList.Add(new AcidWiseSibblingBO {  acidWiseSibblingList = objAcidWiseSibblingList });
+                    objAcidWiseSibblinggList.Add(new AcidWiseSibblingBO {  acidWiseSibblingList = sibblingList });
+                    objAcidWiseSibblingList = sibblingList;
 
                     response.responseCode = @responseCode;
                     // RecordCount equals the number of mapped siblings, since every row is added.
@@ -123,7 +124,7 @@ namespace BusinessLayer.GALMEVIO.API
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetSibblingwithConCessionName", ds, tablenames, spParam);
-                objAcidWiseSibblingList = new List<AcidWiseSibblingList>();
+                var sibblingList = new List<AcidWiseSibblingList>();
                 string @responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string @responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
                 if (@ds != null)
@@ -135,7 +136,7 @@ namespace BusinessLayer.GALMEVIO.API
                         {
                             // ParentId and Cid go through Convert.ToInt32, so a DBNull in either
                             // throws and fails the whole request.
-                            objAcidWiseSibblingList.Add(new AcidWiseSibblingList
+                            sibblingList.Add(new AcidWiseSibblingList
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -151,7 +152,8 @@ namespace BusinessLayer.GALMEVIO.API
                         }
                     }
                     var objAcidWiseSibblinggList = new List<AcidWiseSibblingBO>();
-                    objAcidWiseSibblinggList.Add(new AcidWiseSibblingBO { acidWiseSibblingList = objAcidWiseSibblingList });
+                    objAcidWiseSibblinggList.Add(new AcidWiseSibblingBO { acidWiseSibblingList = sibblingList });
+                    objAcidWiseSibblingList = sibblingList;
 
                     response.responseCode = @responseCode;
                     response.RecordCount = ds.Tables[0].Rows.Count;
