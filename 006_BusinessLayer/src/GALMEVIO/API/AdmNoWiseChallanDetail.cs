@@ -29,7 +29,7 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// Shared across requests and replaced on every call, in both methods.
+        /// Not written by either method; each call builds its own list.
         /// </summary>
         public List<AdmNoWiseChallanDetailList> objAdmNoWiseChallanDetailList { get; set; }
 
@@ -59,7 +59,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AdmNoWiseChallanDetail", ds, tableNames, objParams);
-                objAdmNoWiseChallanDetailList = new List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList>();
+                List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList> objAdmNoWiseChallanDetailList = new List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList>();
                 string Code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string Message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -136,7 +136,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // Uses the same result table name and parameters as the challan call, so the two
                 // procedures must accept identical inputs.
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AdmNoWiseChequeDetail", ds, tableNames, objParams);
-                objAdmNoWiseChallanDetailList = new List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList>();
+                List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList> objAdmNoWiseChallanDetailList = new List<BusinessLayer.GALMEVIO.BO.AdmNoWiseChallanDetailList>();
                 string Code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string Message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
