@@ -18,7 +18,7 @@ namespace BusinessLayer.GALMEVIO.API
     {
         private static AdmitCardExamMaster admitCardExamMaster;
         /// <summary>
-        /// Public and shared across requests; each call swaps in a fresh list.
+        /// Not written by the methods below; each call builds its own list.
         /// </summary>
         public List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> objAdmitCardExamMaster { get; set; }
 
@@ -60,7 +60,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "dbo.AdmitCardExamMasterNew", ds, tableNames, objParams);
                 string Code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string Message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                objAdmitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster>();
+                List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> objAdmitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster>();
 
                 if (ds != null)
                 {
@@ -188,7 +188,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SaveUpdateAdmitCardExamMaster", ds, tableNames, objParams);
                 string Code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string Message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                objAdmitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster>();
+                List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> objAdmitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster>();
 
 
                 if (ds != null)
