@@ -71,7 +71,8 @@ namespace BusinessLayer.GALMEVIO.API
                 response.RecordCount = dsGetFollowUpStaffList.Tables[0].Rows.Count;
                 response.responseMessage = res_msg;
 
-                objFollowUpStaffList = new List<FollowUpStaffList>();
+                List<FollowUpStaffList> objFollowUpStaffList = new List<FollowUpStaffList>();
+                this.objFollowUpStaffList = objFollowUpStaffList;
 
                 if (dsGetFollowUpStaffList != null)
                 {
