@@ -119,14 +119,15 @@ namespace BusinessLayer.GALMEVIO.API
                 // reports code "0".
                 obResponseSaveGetAssignAgendaDetailsBO.RecordCount = ObjDst.Tables[0].Rows.Count;
                 obResponseSaveGetAssignAgendaDetailsBO.responseMessage = strStatusMessage;
-                objStaffAssignList = new List<BO.StaffAssignList>();
+                List<BO.StaffAssignList> objStaffAssignListLocal = new List<BO.StaffAssignList>();
+                objStaffAssignList = objStaffAssignListLocal;
                 if (ObjDst != null)
                 {
                     if (ObjDst.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow item in ObjDst.Tables[0].Rows)
                         {
-                            objStaffAssignList.Add(new BO.StaffAssignList
+                            objStaffAssignListLocal.Add(new BO.StaffAssignList
                             {
                                 Id = Convert.ToInt32(item["Id"]),
                                 BranchId = Convert.ToInt32(item["BranchId"]),
@@ -149,7 +150,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                         obResponseObject1.Add(new BO.SaveGetAssignAgendaDetailsBO
                         {
-                            StaffAssignList = objStaffAssignList
+                            StaffAssignList = objStaffAssignListLocal
                         });
                         obResponseSaveGetAssignAgendaDetailsBO.responseCode = strStatusCode;
                         obResponseSaveGetAssignAgendaDetailsBO.responseMessage = strStatusMessage;
