@@ -38,8 +38,8 @@ namespace BusinessLayer.GALMEVIO.API
 
         }
         /// <summary>
-        /// Every method below replaces this list on each call, so it only holds the rows from the
-        /// most recent call.
+        /// The methods in this file build their rows in a local list of their own, so they leave this
+        /// property unset.
         /// </summary>
         public List<AssignConcessionList> objAssignConcessionList { get; set; }
 
@@ -137,7 +137,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetAssignConcession", dsSQL, tables, objSpParameters);
 
-                objAssignConcessionList = new List<AssignConcessionList>();
+                List<AssignConcessionList> objAssignConcessionList = new List<AssignConcessionList>();
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
@@ -225,7 +225,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // exactly.
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetAsignConcessionReport", dsSQL, tables, objSpParameters);
 
-                objAssignConcessionList = new List<AssignConcessionList>();
+                List<AssignConcessionList> objAssignConcessionList = new List<AssignConcessionList>();
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
@@ -315,7 +315,7 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetFeeConcessionReport", dsSQL, tables, objSpParameters);
 
 
-                objAssignConcessionList = new List<AssignConcessionList>();
+                List<AssignConcessionList> objAssignConcessionList = new List<AssignConcessionList>();
 
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
@@ -385,7 +385,7 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetAsignConcessionCategoryReport", dsSQL, tables, objSpParameters);
 
 
-                objAssignConcessionList = new List<AssignConcessionList>();
+                List<AssignConcessionList> objAssignConcessionList = new List<AssignConcessionList>();
 
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
@@ -546,7 +546,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // name.
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.[AddUpdateGetAssignConcessionModel]", dsSQL, tables, objSpParameters);
 
-                objAssignConcessionList = new List<AssignConcessionList>();
+                List<AssignConcessionList> objAssignConcessionList = new List<AssignConcessionList>();
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
