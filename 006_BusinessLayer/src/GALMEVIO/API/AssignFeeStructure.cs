@@ -228,7 +228,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string Rcode1 = Convert.ToString(sparam.GetOutputParamValue("@Rcode"));
                 string Rmessage1 = Convert.ToString(sparam.GetOutputParamValue("@Rmessage"));
 
-                objAssignFeeStructureList = new List<AssignFeeStructureList>();
+                List<AssignFeeStructureList> objAssignFeeStructureList = new List<AssignFeeStructureList>();
+                this.objAssignFeeStructureList = objAssignFeeStructureList;
 
                 if (ds1 != null)
                 {
