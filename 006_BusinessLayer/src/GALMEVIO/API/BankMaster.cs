@@ -58,7 +58,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objSpParameter.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetBank", dsBankMaster, arrTableNames, objSpParameter);
-                objBankMasterList = new List<BankMasterList>();
+                List<BankMasterList> bankMasterList = new List<BankMasterList>();
 
                 string r_code = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string r_msg = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
@@ -70,7 +70,7 @@ namespace BusinessLayer.GALMEVIO.API
                         // bank names reach the client as "".
                         foreach (DataRow item in dsBankMaster.Tables[0].Rows)
                         {
-                            objBankMasterList.Add(new BankMasterList
+                            bankMasterList.Add(new BankMasterList
                             {
                                 DisplayBankName = Convert.ToString(item["DisplayBankName"]),
                                 BankName = Convert.ToString(item["BankName"]),
@@ -81,8 +81,9 @@ namespace BusinessLayer.GALMEVIO.API
                     List<BankMasterBO> objBankMasters = new List<BankMasterBO>();
                     objBankMasters.Add(new BankMasterBO
                     {
-                        BankMasterList = objBankMasterList
+                        BankMasterList = bankMasterList
                     });
+                    objBankMasterList = bankMasterList;
 
                     objResponseBO.responseCode = r_code;
                     // RecordCount counts the raw result rows, which equals the number of items
@@ -142,7 +143,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The procedure is expected to return the bank rows after the change, and they are
                 // mapped below in the same way as in GetBankMaster.
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.SaveBankMaster", dsBankMaster, arrTableNames, objSpParameter);
-                objBankMasterList = new List<BankMasterList>();
+                List<BankMasterList> bankMasterList = new List<BankMasterList>();
 
                 string r_code = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string r_msg = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
@@ -152,7 +153,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow item in dsBankMaster.Tables[0].Rows)
                         {
-                            objBankMasterList.Add(new BankMasterList
+                            bankMasterList.Add(new BankMasterList
                             {
                                 Id = Convert.ToInt32(item["Id"]),
                                 DisplayBankName = Convert.ToString(item["DisplayBankName"]),
@@ -163,8 +164,9 @@ namespace BusinessLayer.GALMEVIO.API
                     List<BankMasterBO> objBankMasters = new List<BankMasterBO>();
                     objBankMasters.Add(new BankMasterBO
                     {
-                        BankMasterList = objBankMasterList
+                        BankMasterList = bankMasterList
                     });
+                    objBankMasterList = bankMasterList;
 
                     objResponseBO.responseCode = r_code;
                     objResponseBO.RecordCount = dsBankMaster.Tables[0].Rows.Count;
