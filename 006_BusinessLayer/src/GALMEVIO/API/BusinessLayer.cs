@@ -70,9 +70,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                // Replaced on every call on the shared instance; concurrent callers overwrite each
-                // other's reference here.
-                objGetSchoolCalenderList = new List<GetSchoolCalenderList>();
+                // Built per call in a local list, so concurrent callers each keep their own rows.
+                List<GetSchoolCalenderList> objGetSchoolCalenderList = new List<GetSchoolCalenderList>();
                 if (ds != null)
                 {
                     // Tables[0] throws if the procedure returns no result set; the catch then sets
@@ -219,10 +218,9 @@ namespace BusinessLayer.GALMEVIO.API
                 // and RecordCount 0.
                 objResponseGetUpdateDeleteFollowUpBO.RecordCount = objDataSet.Tables[0].Rows.Count;
                 objResponseGetUpdateDeleteFollowUpBO.responseMessage = Rmessage;
-                // The list is rebuilt on each call but is a property of the shared instance, so
-                // concurrent requests write to the same field; the response holds its own
-                // reference to the list it built.
-                objAgendaFollowUpList = new List<AgendaFollowUpList>();
+                // The list is rebuilt on each call in a local variable, so concurrent requests do
+                // not share it; the response holds its own reference to the list it built.
+                List<AgendaFollowUpList> objAgendaFollowUpList = new List<AgendaFollowUpList>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -346,9 +344,8 @@ namespace BusinessLayer.GALMEVIO.API
                 // result set throws here and ends in the catch with responseCode "0".
                 objResponseGetUpdateDeleteAgendaBO.RecordCount = objDataSet.Tables[0].Rows.Count;
                 objResponseGetUpdateDeleteAgendaBO.responseMessage = Rmessage;
-                // The list lives on the shared instance and is replaced on every call, so
-                // overlapping requests share this field.
-                objAgendaMOMList = new List<AgendaMOMList>();
+                // The list is local to each call, so overlapping requests do not share it.
+                List<AgendaMOMList> objAgendaMOMList = new List<AgendaMOMList>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
