@@ -84,7 +84,8 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetCandidateRegistration", dstStCandidateRegistrationList, strTableNames, prmSpParameters);
                 string strResponseCode = Convert.ToString(prmSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(prmSpParameters.GetOutputParamValue("@Rmessage"));
-                objCandidateRegistrationList = new List<CandidateRegistrationList>();
+                List<CandidateRegistrationList> candidateList = new List<CandidateRegistrationList>();
+                objCandidateRegistrationList = candidateList;
                 if (dstStCandidateRegistrationList != null)
                 {
                     if (dstStCandidateRegistrationList.Tables[0].Rows.Count > 0)
@@ -182,16 +183,16 @@ namespace BusinessLayer.GALMEVIO.API
                             objCandidate.JobFourthDuration = Convert.ToString(dr["JobFourthDuration"]);
                             objCandidate.JobFourthChangeReason = Convert.ToString(dr["JobFourthChangeReason"]);
                             objCandidate.Username = Convert.ToString(dr["Username"]);
-                            objCandidate.Password = Convert.ToString(dr["Password"]);
+                            objCandidate.Password = string.Empty;
                             objCandidate.Status = Convert.ToString(dr["Status"]);
 
-                            objCandidateRegistrationList.Add(objCandidate);
+                            candidateList.Add(objCandidate);
 
                         }
                         List<CandidateRegistrationBO>  dataList = new List<CandidateRegistrationBO>();
                         dataList.Add(new CandidateRegistrationBO()
                         {
-                            candidateRegistrationList = objCandidateRegistrationList
+                            candidateRegistrationList = candidateList
                         });
                         objResponse.responseCode = strResponseCode;
                         objResponse.responseMessage = strResponseMessage;
