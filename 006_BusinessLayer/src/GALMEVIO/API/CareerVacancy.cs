@@ -239,7 +239,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string ResponseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
 
-                objCareerVacancyList = new List<CareerVacancyList>();
+                List<CareerVacancyList> vacancyRows = new List<CareerVacancyList>();
+                objCareerVacancyList = vacancyRows;
 
                 // A DataSet created above is never null here. If the procedure returns no result
                 // set, Tables[0] throws, and the caller gets code "0" with the exception message.
@@ -259,7 +260,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // Convert.ToInt32 throws on DBNull in Vacancy_ID, BranchID or
                             // CreatedBy, and that failure ends up in the catch block, which drops
                             // the rows already read.
-                            objCareerVacancyList.Add(new CareerVacancyList
+                            vacancyRows.Add(new CareerVacancyList
                             {
                                 Vacancy_ID = Convert.ToInt32(dr["Vacancy_ID"]),
                                 BranchId = Convert.ToInt32(dr["BranchID"]),
@@ -288,7 +289,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<CareerVacancyBO> ObjCareerVacancyBO = new List<CareerVacancyBO>();
                         ObjCareerVacancyBO.Add(new CareerVacancyBO
                         {
-                            careerVacancyList = objCareerVacancyList
+                            careerVacancyList = vacancyRows
                         });
 
                         objResponseBO.responseCode = ResponseCode;
