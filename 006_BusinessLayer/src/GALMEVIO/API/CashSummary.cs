@@ -68,8 +68,8 @@ namespace BusinessLayer.GALMEVIO.API
         #endregion
 
         /// <summary>
-        /// Every report method below replaces this list at the start of mapping, so it holds the
-        /// rows of whichever report ran most recently.
+        /// The report methods below build their rows in a local list of the same name, so they do
+        /// not set this property.
         /// </summary>
         public List<CashSummaryList> objCashSummaryList { get; set; }
 
@@ -135,7 +135,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // Results are filled into ds under the name "CashSummary". All mapping code below
                 // reads the first table by index, not by that name.
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummary", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 // outputMessage holds the procedure's @Rcode and becomes responseCode.
                 // outPutResult holds @Rmessage and becomes responseMessage. The local names are
                 // the reverse of what they carry.
@@ -287,7 +287,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The result set must contain CancelByName and BranchName, because both are
                 // indexed directly and a missing column throws.
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummarywithCancelReceipt6april2024", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -392,7 +392,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummaryTwo", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -508,7 +508,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.UserWiseCashSummary", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -622,7 +622,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The procedure name is spelled "DayWaise" and must be kept exactly as written for
                 // the call to resolve.
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummaryDayWaise", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -703,7 +703,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummaryDayWaiseTwo", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -798,7 +798,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummary", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -883,7 +883,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummarywithReceiptNo", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -1008,7 +1008,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummeryWithIncomeExpense", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
@@ -1088,7 +1088,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.UnPaidSlipReport", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
@@ -1163,7 +1163,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.CashSummaryFamilyWise", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
@@ -1225,7 +1225,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[StudentFeesPaidReceiptWise]", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
@@ -1287,7 +1287,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[GetParticularStudenFeeRecord]", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
@@ -1374,7 +1374,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 // This procedure lives in the dbo schema, unlike the Fee-schema procedures above.
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetReceiptReportGalbelia", ds, tableIdentifiers, spc);
-                objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
+                var objCashSummaryList = new System.Collections.Generic.List<CashSummaryList>();
                 string outputMessage = Convert.ToString(spc.GetOutputParamValue("@Rcode"));
                 string outPutResult = Convert.ToString(spc.GetOutputParamValue("@Rmessage"));
 
