@@ -74,7 +74,8 @@ namespace BusinessLayer.GALMEVIO.API
                                            "dbo.SaveGetCertificatesRecords", objDataSet, strTableNames, pList);
                 string rcode = Convert.ToString(pList.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(pList.GetOutputParamValue("@Rmessage"));
-                objCertificateRecordsList = new List<CertificateRecordsList>();
+                List<CertificateRecordsList> objCertificateRecordsList = new List<CertificateRecordsList>();
+                this.objCertificateRecordsList = objCertificateRecordsList;
                 if (objDataSet != null)
                 {
                     // Every mapped column must be present and, for the integer ones, non-null; a
