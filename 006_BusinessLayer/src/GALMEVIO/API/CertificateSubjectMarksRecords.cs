@@ -93,7 +93,8 @@ namespace BusinessLayer.GALMEVIO.API {
                                            "dbo.SaveGetCertificatesSubjectsMarksRecords", objDataSet, strTableNames, pList);
                 string rcode = Convert.ToString(pList.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(pList.GetOutputParamValue("@Rmessage"));
-                objCertificateSubjectMarksRecordsList = new List<CertificateSubjectMarksRecordsList>();
+                List<CertificateSubjectMarksRecordsList> objCertificateSubjectMarksRecordsList = new List<CertificateSubjectMarksRecordsList>();
+                this.objCertificateSubjectMarksRecordsList = objCertificateSubjectMarksRecordsList;
                 if (objDataSet != null) {
                     // Every mapped column must be present and, for the integer ones, non-null; a
                     // DBNull in Id, BranchId, ClassId, SectionId, StudentId or CreatedBy makes
