@@ -22,8 +22,8 @@ namespace BusinessLayer.GALMEVIO.API
         private static ConcessionMaster objectConcessionMaster;
         /// <summary>
         /// Creates one shared instance on first read and returns that same instance after that. The
-        /// list properties below belong to that instance, so each call overwrites what the previous
-        /// call left there.
+        /// list properties below belong to that instance, so a call that sets them overwrites what
+        /// the previous call left there.
         /// </summary>
         public static ConcessionMaster _getInstance
         {
@@ -106,7 +106,7 @@ namespace BusinessLayer.GALMEVIO.API
                     // returns code "0".
                     foreach (var item in objConcessionMasterBO.concessionDetailsList)
                     {
-                        objdt.Rows.Add(item.FeeId, item.Percentage, item.FixAmount);
+                        objdt.Rows.Add(item.FeeId, item.PercentageD, item.FixAmount);
 
                     }
                     oSpParams.Add("@Cid", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -154,8 +154,10 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetConcession", ds, TableNames, oSpParams);
 
-                objConcessionMasterList = new List<ConcessionMasterList>();
-                objConcessionDetailsList = new List<ConcessionDetailsList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionDetailsList> objConcessionDetailsList = new List<ConcessionDetailsList>();
+                this.objConcessionMasterList = objConcessionMasterList;
+                this.objConcessionDetailsList = objConcessionDetailsList;
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -363,7 +365,7 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[FeeConcessionAllMonth]", ds, TableNames, oSpParams);
 
-                objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
+                List<ConcessionMasterListWithMonth> objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -462,7 +464,7 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[SaveFeeConcessionAllMonth]", ds, TableNames, oSpParams);
 
-                objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
+                List<ConcessionMasterListWithMonth> objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -535,8 +537,8 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetConcessionListForOtherConcession", ds, TableNames, oSpParams);
-                objConcessionMasterList = new List<ConcessionMasterList>();
-                objConcessionDetailsList = new List<ConcessionDetailsList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionDetailsList> objConcessionDetailsList = new List<ConcessionDetailsList>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -623,7 +625,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 // This list is always empty in this method. It is reset only so that the response
                 // carries a non-null list.
-                objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
+                List<ConcessionMasterListWithMonth> objConcessionMasterListWithMonth = new List<ConcessionMasterListWithMonth>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -751,8 +753,8 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetConcessionWithCategory", ds, TableNames, oSpParams);
 
-                objConcessionMasterList = new List<ConcessionMasterList>();
-                objConcessionDetailsList = new List<ConcessionDetailsList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionDetailsList> objConcessionDetailsList = new List<ConcessionDetailsList>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -829,7 +831,7 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetConcessiondetailsWithCategory", ds, TableNames, oSpParams);
-                objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
                 objConcessionDetailsList = new List<ConcessionDetailsList>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
@@ -891,7 +893,7 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAssignUnassignConcessionList]", ds, TableNames, oSpParams);
-                objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -952,7 +954,7 @@ namespace BusinessLayer.GALMEVIO.API
                 oSpParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 oSpParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AssignCategoryToConcession]", ds, TableNames, oSpParams);
-                objConcessionMasterList = new List<ConcessionMasterList>();
+                List<ConcessionMasterList> objConcessionMasterList = new List<ConcessionMasterList>();
                 string RCode = Convert.ToString(oSpParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oSpParams.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
