@@ -92,14 +92,15 @@ namespace BusinessLayer.GALMEVIO.API
                 // code "0".
                 obResponseSaveGetContactDetailsBO.RecordCount = ObjDst.Tables[0].Rows.Count;
                 obResponseSaveGetContactDetailsBO.responseMessage = strStatusMessage;
-                objContactDetailsList = new List<BO.ContactDetailsList>();
+                List<BO.ContactDetailsList> contactDetailsList = new List<BO.ContactDetailsList>();
+                objContactDetailsList = contactDetailsList;
                 if (ObjDst != null)
                 {
                     if (ObjDst.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow item in ObjDst.Tables[0].Rows)
                         {
-                            objContactDetailsList.Add(new BO.ContactDetailsList
+                            contactDetailsList.Add(new BO.ContactDetailsList
                             {
                                 Id = Convert.ToInt32(item["Id"]),
                                 SchoolId = Convert.ToInt32(item["SchoolId"]),
@@ -112,7 +113,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                         obResponseObject1.Add(new BO.SaveGetContactDetailsBO
                         {
-                            ContactDetailsList = objContactDetailsList
+                            ContactDetailsList = contactDetailsList
                         });
                         obResponseSaveGetContactDetailsBO.responseCode = strStatusCode;
                         obResponseSaveGetContactDetailsBO.responseMessage = strStatusMessage;
