@@ -159,7 +159,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeBalance2", dsDataSet, tableNames, reqParameters);
-                objFeeBalanceList = new List<FeeBalanceList>();
+                var objFeeBalanceList = new List<FeeBalanceList>();
 
                 string Rcode = Convert.ToString(reqParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(reqParameters.GetOutputParamValue("@Rmessage"));
@@ -200,6 +200,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         feeBalanceList = objFeeBalanceList
                     });
+                    this.objFeeBalanceList = objFeeBalanceList;
                     objResponse.responseCode = Rcode;
                     objResponse.RecordCount = dsDataSet.Tables[0].Rows.Count;
                     objResponse.responseObject = lstStudentInfo;
@@ -466,7 +467,7 @@ namespace BusinessLayer.GALMEVIO.API
 
 
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[FeeBalanceSOLROTIAForHostelStudent]", dsDataSet, tableNames, reqParameters);
-                objFeeBalanceList = new List<FeeBalanceList>();
+                var objFeeBalanceList = new List<FeeBalanceList>();
 
                 string Rcode = Convert.ToString(reqParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(reqParameters.GetOutputParamValue("@Rmessage"));
@@ -495,6 +496,7 @@ namespace BusinessLayer.GALMEVIO.API
                     }
                     objResponse.responseCode = Rcode;
                     objResponse.recordCount = dsDataSet.Tables[0].Rows.Count;
+                    this.objFeeBalanceList = objFeeBalanceList;
                     objResponse.responseObject = objFeeBalanceList;
                     objResponse.responseMessage = Rmessage;
                 }
@@ -657,8 +659,8 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// These lists are replaced on each receipt call and, like objFeeBalanceList, are shared
-        /// through the single instance.
+        /// The last two lists are replaced on each receipt details call and, like
+        /// objFeeBalanceList, are shared through the single instance.
         /// </summary>
         public List<ReceiptCounts> objReceiptCounts { get; set; }
         public List<ReceiptCountsDetails> objReceiptCountsDetails { get; set; }
@@ -686,7 +688,7 @@ namespace BusinessLayer.GALMEVIO.API
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetFeeReceiptCounts", dsDataSet, tableNames, reqParameters);
-                objReceiptCounts = new List<ReceiptCounts>();
+                var objReceiptCounts = new List<ReceiptCounts>();
 
                 string Rcode = Convert.ToString(reqParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(reqParameters.GetOutputParamValue("@Rmessage"));
@@ -769,8 +771,8 @@ namespace BusinessLayer.GALMEVIO.API
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetFeeReceiptCountsDetailsWithBranch", dsDataSet, tableNames, reqParameters);
-                objReceiptCountsDetails = new List<ReceiptCountsDetails>();
-                objTotalReceiptCountsDetails = new List<TotalReceiptCountsDetails>();
+                var objReceiptCountsDetails = new List<ReceiptCountsDetails>();
+                var objTotalReceiptCountsDetails = new List<TotalReceiptCountsDetails>();
                 string Rcode = Convert.ToString(reqParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(reqParameters.GetOutputParamValue("@Rmessage"));
 
@@ -807,6 +809,8 @@ namespace BusinessLayer.GALMEVIO.API
                             });
                         }
                     }
+                    this.objReceiptCountsDetails = objReceiptCountsDetails;
+                    this.objTotalReceiptCountsDetails = objTotalReceiptCountsDetails;
                     List<FeeBalanceBO> lstFeeBalance = new List<FeeBalanceBO>();
 
                     lstFeeBalance.Add(new FeeBalanceBO
@@ -878,8 +882,8 @@ namespace BusinessLayer.GALMEVIO.API
                 reqParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
                 reqParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetStudentReceiptList", dsDataSet, tableNames, reqParameters);
-                objReceiptCountsDetails = new List<ReceiptCountsDetails>();
-                objTotalReceiptCountsDetails = new List<TotalReceiptCountsDetails>();
+                var objReceiptCountsDetails = new List<ReceiptCountsDetails>();
+                var objTotalReceiptCountsDetails = new List<TotalReceiptCountsDetails>();
                 string Rcode = Convert.ToString(reqParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(reqParameters.GetOutputParamValue("@Rmessage"));
 
@@ -916,6 +920,8 @@ namespace BusinessLayer.GALMEVIO.API
                             });
                         }
                     }
+                    this.objReceiptCountsDetails = objReceiptCountsDetails;
+                    this.objTotalReceiptCountsDetails = objTotalReceiptCountsDetails;
                     List<FeeBalanceBO> lstFeeBalance = new List<FeeBalanceBO>();
 
                     lstFeeBalance.Add(new FeeBalanceBO
