@@ -73,10 +73,9 @@ namespace BusinessLayer.GALMEVIO.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[FeeBalance_30nov]", ds, TableName, parameters);
                 string ReturnCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string ReturnMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                // The list is replaced on every call and also kept on the instance property.
-                // Because the instance comes from _getInstance, later calls overwrite what an
-                // earlier call left here.
-                objFeeBalanceSMSBOList = new List<FeeBalanceSMSBO>();
+                // The list is built fresh on every call and kept in a local variable, so calls
+                // sharing the _getInstance object each fill and return their own list.
+                List<FeeBalanceSMSBO> objFeeBalanceSMSBOList = new List<FeeBalanceSMSBO>();
                 if (ds != null)
                 {
                     // Only the first result set is read. Each row must carry every column named
@@ -162,7 +161,7 @@ namespace BusinessLayer.GALMEVIO.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[FeeBalanceNotification]", ds, TableName, parameters);
                 string ReturnCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string ReturnMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objFeeBalanceSMSBOList = new List<FeeBalanceSMSBO>();
+                List<FeeBalanceSMSBO> objFeeBalanceSMSBOList = new List<FeeBalanceSMSBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
