@@ -41,9 +41,8 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// Each fee method replaces these lists before filling them. The response points at the
-        /// same list objects, so a later call through the shared instance does not change a
-        /// response already built.
+        /// Each fee method fills lists of its own, and the response points at those list objects,
+        /// so a later call through the shared instance does not change a response already built.
         /// </summary>
         public List<FeeCertificateDetailsList> objFeeCertificateDetailsList { get; set; }
         public List<FeeCertificateList> objFeeCertificateList { get; set; }
@@ -78,8 +77,10 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificate", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> certificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> certificateDetailsList = new List<FeeCertificateDetailsList>();
+                objFeeCertificateList = certificateList;
+                objFeeCertificateDetailsList = certificateDetailsList;
                 // Rcode comes from an int output but is passed on as a string. "0" is also the
                 // code this class uses for its own caught exceptions, so the two cases cannot be
                 // told apart by the code alone.
@@ -94,7 +95,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objFeeCertificateList.Add(new FeeCertificateList
+                            certificateList.Add(new FeeCertificateList
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 BranchName = Convert.ToString(dr["BranchName"]),
@@ -139,7 +140,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // must be non-null numbers, or Convert.ToInt32 throws. The dr[...] !=
                             // null test never matters for a DataRow, which returns DBNull rather
                             // than null.
-                            objFeeCertificateDetailsList.Add(new FeeCertificateDetailsList
+                            certificateDetailsList.Add(new FeeCertificateDetailsList
                             {
                                 BranchId = dr["BranchId"] != DBNull.Value && dr["BranchId"] != null ? (int?)Convert.ToInt32(dr["BranchId"]) : null,
                                 Receiptno = dr["Receiptno"] != DBNull.Value && dr["Receiptno"] != null ? (int?)Convert.ToInt32(dr["Receiptno"]) : null,
@@ -160,8 +161,8 @@ namespace BusinessLayer.GALMEVIO.API
                     List<FeeCertificateBO> obFeeCertificateBOList = new List<FeeCertificateBO>();
                     obFeeCertificateBOList.Add(new FeeCertificateBO
                     {
-                        feeCertificateList = objFeeCertificateList,
-                        feeDetailsList = objFeeCertificateDetailsList,
+                        feeCertificateList = certificateList,
+                        feeDetailsList = certificateDetailsList,
 
                     });
 
@@ -213,8 +214,8 @@ namespace BusinessLayer.GALMEVIO.API
                 // Only the procedure name differs from GetFeeCertificate. The parameters and table
                 // layout must stay aligned with it.
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificate_Payable", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -330,8 +331,8 @@ namespace BusinessLayer.GALMEVIO.API
                 // If the procedure declares @Action without a default, this call fails, because no
                 // @Action is added here.
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.HostelFeeCertificate", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -449,7 +450,8 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "valbefen.GameEventsCertificate", ds, myTables, pra);
-                objGameEventList = new List<GameEventList>();
+                List<GameEventList> gameEventList = new List<GameEventList>();
+                objGameEventList = gameEventList;
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -461,7 +463,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objGameEventList.Add(new GameEventList
+                            gameEventList.Add(new GameEventList
                             {
 
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -511,7 +513,7 @@ namespace BusinessLayer.GALMEVIO.API
                     List<FeeCertificateBO> obFeeCertificateBOList = new List<FeeCertificateBO>();
                     obFeeCertificateBOList.Add(new FeeCertificateBO
                     {
-                        GameEventList = objGameEventList,
+                        GameEventList = gameEventList,
                         
 
                     });
@@ -563,8 +565,8 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateBradavex", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -699,7 +701,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[GameEventsCertificateNew]", ds, myTables, pra);
 
-                objGameEventList = new List<GameEventList>();
+                List<GameEventList> objGameEventList = new List<GameEventList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -796,8 +798,8 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateCyteria2024", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -1122,8 +1124,8 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateGalnebex", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
@@ -1234,8 +1236,8 @@ namespace BusinessLayer.GALMEVIO.API
                 pra.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 var r = cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateRalvevia", ds, myTables, pra);
-                objFeeCertificateList = new List<FeeCertificateList>();
-                objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
+                List<FeeCertificateList> objFeeCertificateList = new List<FeeCertificateList>();
+                List<FeeCertificateDetailsList> objFeeCertificateDetailsList = new List<FeeCertificateDetailsList>();
                 string Rcode = Convert.ToString(pra.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pra.GetOutputParamValue("@Rmessage"));
 
