@@ -67,8 +67,10 @@ namespace BusinessLayer.GALMEVIO.API
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameters.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateLandeTia", ds, evaluateStoredProcedureName, objSpParameters);
-                objFeeCertificateSouthList = new List<FeeCertificateSouthList>();
-                objFeeCertificateSouthDetailsList = new List<FeeCertificateSouthDetailsList>();
+                List<FeeCertificateSouthList> lstFeeCertificateSouth = new List<FeeCertificateSouthList>();
+                List<FeeCertificateSouthDetailsList> lstFeeCertificateSouthDetails = new List<FeeCertificateSouthDetailsList>();
+                objFeeCertificateSouthList = lstFeeCertificateSouth;
+                objFeeCertificateSouthDetailsList = lstFeeCertificateSouthDetails;
                 // The procedure's own code and message are returned unchanged, however many rows
                 // came back.
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
@@ -83,7 +85,7 @@ namespace BusinessLayer.GALMEVIO.API
                         {
                             // Convert.ToInt32 throws on DBNull. A NULL BranchId or StudentId here
                             // aborts the whole call through the catch.
-                            objFeeCertificateSouthList.Add(new FeeCertificateSouthList()
+                            lstFeeCertificateSouth.Add(new FeeCertificateSouthList()
                             {
                                 BranchId = Convert.ToInt32(row["BranchId"]),
                                 BranchName = Convert.ToString(row["BranchName"]),
@@ -127,7 +129,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The id columns turn NULL into a null int. The amount columns are
                             // converted directly, so a NULL GrossPayable, Paid or PerMonthIncome
                             // fails the call.
-                            objFeeCertificateSouthDetailsList.Add(new FeeCertificateSouthDetailsList
+                            lstFeeCertificateSouthDetails.Add(new FeeCertificateSouthDetailsList
                             {
                                 BranchId = row["BranchId"] != DBNull.Value && row["BranchId"] != null ? Convert.ToInt32(row["BranchId"]) : (int?)null,
                                 Receiptno = row["Receiptno"] != DBNull.Value && row["Receiptno"] != null ? Convert.ToInt32(row["Receiptno"]) : (int?)null,
@@ -151,8 +153,8 @@ namespace BusinessLayer.GALMEVIO.API
                     // empty.
                     objResponseObjectData.Add(new FeeCertificateSouthBO()
                     {
-                        feeCertificateSouthList = objFeeCertificateSouthList,
-                        feeDetailsSouthList = objFeeCertificateSouthDetailsList,
+                        feeCertificateSouthList = lstFeeCertificateSouth,
+                        feeDetailsSouthList = lstFeeCertificateSouthDetails,
 
 
 
