@@ -68,8 +68,10 @@ namespace BusinessLayer.GALMEVIO.API
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameters.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeCertificateZENRATIA", ds, evaluateStoredProcedureName, objSpParameters);
-                objFeeCertificateZENRATIAList = new List<FeeCertificateZENRATIAList>();
-                objFeeCertificateZENRATIADetailsList = new List<FeeCertificateZENRATIADetailsList>();
+                List<FeeCertificateZENRATIAList> headerList = new List<FeeCertificateZENRATIAList>();
+                List<FeeCertificateZENRATIADetailsList> detailsList = new List<FeeCertificateZENRATIADetailsList>();
+                objFeeCertificateZENRATIAList = headerList;
+                objFeeCertificateZENRATIADetailsList = detailsList;
                 // The procedure's own code and message are passed through as they are, whatever
                 // the row counts are.
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
@@ -85,7 +87,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The integer columns here are converted with Convert.ToInt32, which
                             // throws on DBNull. A NULL BranchId or StudentId makes the whole call
                             // fail through the catch.
-                            objFeeCertificateZENRATIAList.Add(new FeeCertificateZENRATIAList()
+                            headerList.Add(new FeeCertificateZENRATIAList()
                             {
                                 BranchId = Convert.ToInt32(row["BranchId"]),
                                 BranchName = Convert.ToString(row["BranchName"]),
@@ -128,7 +130,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The id columns map NULL to a null int. GrossPayable, Paid and
                             // PerMonthIncome have no such guard, so a NULL in any of them fails
                             // the call.
-                            objFeeCertificateZENRATIADetailsList.Add(new FeeCertificateZENRATIADetailsList
+                            detailsList.Add(new FeeCertificateZENRATIADetailsList
                             {
                                 BranchId = row["BranchId"] != DBNull.Value && row["BranchId"] != null ? Convert.ToInt32(row["BranchId"]) : (int?)null,
                                 Receiptno = row["Receiptno"] != DBNull.Value && row["Receiptno"] != null ? Convert.ToInt32(row["Receiptno"]) : (int?)null,
@@ -151,8 +153,8 @@ namespace BusinessLayer.GALMEVIO.API
                     // both are empty.
                     objResponseObjectData.Add(new FeeCertificateGDGBO()
                     {
-                        feeCertificateZENRATIAList = objFeeCertificateZENRATIAList,
-                        feeDetailsZENRATIAList = objFeeCertificateZENRATIADetailsList,
+                        feeCertificateZENRATIAList = headerList,
+                        feeDetailsZENRATIAList = detailsList,
 
 
                     });
