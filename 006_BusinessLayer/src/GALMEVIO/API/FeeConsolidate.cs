@@ -17,8 +17,8 @@ namespace BusinessLayer.GALMEVIO.API
         #region public Property
         private static FeeConsolidate onjectFeeConsolidate;
         /// <summary>
-        /// The first read creates the instance, and later reads return that same object. The list
-        /// properties below belong to it, so they keep whatever the most recent call left in them.
+        /// The first read creates the instance, and later reads return that same object. The
+        /// methods below build their lists in locals and do not set the list properties.
         /// </summary>
         public static FeeConsolidate _getInstance
         {
@@ -26,8 +26,8 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// These three lists are replaced with new instances on each report call. The response
-        /// points at these same list objects rather than at copies.
+        /// Not set by the report methods, which build these three lists in locals for each call
+        /// and hand them to the response.
         /// </summary>
         public List<FeeDetailsNewList> objFeeDetailsNewList { get; set; }
         public List<FeeConsolidateList> objFeeConsolidateList { get; set; }
@@ -67,9 +67,9 @@ namespace BusinessLayer.GALMEVIO.API
                 // The output parameters are only filled once the call has finished, so they are
                 // read after this line.
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "Fee.FeeConsolidate", dataSet, tables, spParameters);
-                this.objFeeConsolidateList = new List<FeeConsolidateList>();
-                this.objFeeDetailsNewList = new List<FeeDetailsNewList>();
-                this.objFeeDetailsRemarksList = new List<FeeDetailsRemarksList>();
+                List<FeeConsolidateList> objFeeConsolidateList = new List<FeeConsolidateList>();
+                List<FeeDetailsNewList> objFeeDetailsNewList = new List<FeeDetailsNewList>();
+                List<FeeDetailsRemarksList> objFeeDetailsRemarksList = new List<FeeDetailsRemarksList>();
 
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -85,7 +85,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[2].Rows)
                         {
-                            this.objFeeDetailsRemarksList.Add(new FeeDetailsRemarksList()
+                            objFeeDetailsRemarksList.Add(new FeeDetailsRemarksList()
                             {
 
                                 RStudentID = Convert.ToString(dr["Studentid"]),
@@ -105,7 +105,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[1].Rows)
                         {
-                            this.objFeeConsolidateList.Add(new FeeConsolidateList()
+                            objFeeConsolidateList.Add(new FeeConsolidateList()
                             {
                                 StudentId = Convert.ToString(dr["StudentId"]),
                                 Months = Convert.ToString(dr["Months"]),
@@ -148,7 +148,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            this.objFeeDetailsNewList.Add(new FeeDetailsNewList()
+                            objFeeDetailsNewList.Add(new FeeDetailsNewList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 StudentMasterId = Convert.ToString(dr["StudentId"]),
@@ -172,9 +172,9 @@ namespace BusinessLayer.GALMEVIO.API
                     // holds all three lists.
                     list.Add(new FeeConsolidateBO()
                     {
-                        feeDetailsNewList = this.objFeeDetailsNewList,
-                        feeConsolidateList = this.objFeeConsolidateList,
-                        feeDetailsRemarksList = this.objFeeDetailsRemarksList
+                        feeDetailsNewList = objFeeDetailsNewList,
+                        feeConsolidateList = objFeeConsolidateList,
+                        feeDetailsRemarksList = objFeeDetailsRemarksList
                     });
 
                     responseFeeConsolidateBO.responseCode = responseCode;
@@ -196,8 +196,9 @@ namespace BusinessLayer.GALMEVIO.API
 
 
         /// <summary>
-        /// These lists are filled by SaveFeeReconciliation. FeeReconciliationList2 holds the amount
-        /// mismatches and FeeReconciliationList holds the unknown challans.
+        /// SaveFeeReconciliation builds these lists in locals and does not set these properties.
+        /// FeeReconciliationList2 holds the amount mismatches and FeeReconciliationList holds the
+        /// unknown challans.
         /// </summary>
         public List<FeeReconciliationList> objFeeReconciliationList { get; set; }
         public List<FeeReconciliationList2> objFeeReconciliationList2 { get; set; }
@@ -268,8 +269,8 @@ namespace BusinessLayer.GALMEVIO.API
                 // @Rcode and @Rmessage carry the procedure's own status. They are passed back
                 // unchanged when no exception occurs.
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "Fee.Feereconciliation", dataSet, tables, spParameters);
-                this.objFeeReconciliationList = new List<FeeReconciliationList>();
-                this.objFeeReconciliationList2 = new List<FeeReconciliationList2>();
+                List<FeeReconciliationList> objFeeReconciliationList = new List<FeeReconciliationList>();
+                List<FeeReconciliationList2> objFeeReconciliationList2 = new List<FeeReconciliationList2>();
 
 
 
@@ -289,7 +290,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[1].Rows)
                         {
-                            this.objFeeReconciliationList.Add(new FeeReconciliationList()
+                            objFeeReconciliationList.Add(new FeeReconciliationList()
                             {
                                 Receiptno = Convert.ToString(dr["Receiptno"]),
                                 ChallanNo = Convert.ToString(dr["ChallanNo"]),
@@ -307,7 +308,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            this.objFeeReconciliationList2.Add(new FeeReconciliationList2()
+                            objFeeReconciliationList2.Add(new FeeReconciliationList2()
                             {
                                 Receiptno = Convert.ToString(dr["Receiptno"]),
                                 ChallanNo = Convert.ToString(dr["ChallanNo"]),
@@ -325,8 +326,8 @@ namespace BusinessLayer.GALMEVIO.API
 
                     list.Add(new FeeConsolidateBO()
                     {
-                        FeeReconciliationList = this.objFeeReconciliationList,
-                        FeeReconciliationList2 = this.objFeeReconciliationList2
+                        FeeReconciliationList = objFeeReconciliationList,
+                        FeeReconciliationList2 = objFeeReconciliationList2
                     });
 
                     responseFeeConsolidateBO.responseCode = responseCode;
@@ -382,9 +383,9 @@ namespace BusinessLayer.GALMEVIO.API
                 // fee rows, remarks.
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[Fee].[feeconsolidateClassWise]", dataSet, tables, spParameters);
 
-                this.objFeeConsolidateList = new List<FeeConsolidateList>();
-                this.objFeeDetailsNewList = new List<FeeDetailsNewList>();
-                this.objFeeDetailsRemarksList = new List<FeeDetailsRemarksList>();
+                List<FeeConsolidateList> objFeeConsolidateList = new List<FeeConsolidateList>();
+                List<FeeDetailsNewList> objFeeDetailsNewList = new List<FeeDetailsNewList>();
+                List<FeeDetailsRemarksList> objFeeDetailsRemarksList = new List<FeeDetailsRemarksList>();
 
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -397,7 +398,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[2].Rows)
                         {
-                            this.objFeeDetailsRemarksList.Add(new FeeDetailsRemarksList()
+                            objFeeDetailsRemarksList.Add(new FeeDetailsRemarksList()
                             {
 
                                 RStudentID = Convert.ToString(dr["Studentid"]),
@@ -417,7 +418,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[1].Rows)
                         {
-                            this.objFeeConsolidateList.Add(new FeeConsolidateList()
+                            objFeeConsolidateList.Add(new FeeConsolidateList()
                             {
                                 StudentId = Convert.ToString(dr["StudentId"]),
                                 Months = Convert.ToString(dr["Months"]),
@@ -465,7 +466,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            this.objFeeDetailsNewList.Add(new FeeDetailsNewList()
+                            objFeeDetailsNewList.Add(new FeeDetailsNewList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 ClassMasterName = Convert.ToString(dr["ClassMasterName"]),
@@ -483,9 +484,9 @@ namespace BusinessLayer.GALMEVIO.API
 
                     list.Add(new FeeConsolidateBO()
                     {
-                        feeDetailsNewList = this.objFeeDetailsNewList,
-                        feeConsolidateList = this.objFeeConsolidateList,
-                        feeDetailsRemarksList = this.objFeeDetailsRemarksList
+                        feeDetailsNewList = objFeeDetailsNewList,
+                        feeConsolidateList = objFeeConsolidateList,
+                        feeDetailsRemarksList = objFeeDetailsRemarksList
                     });
 
                     responseFeeConsolidateBO.responseCode = responseCode;
