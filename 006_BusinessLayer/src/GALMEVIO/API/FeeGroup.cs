@@ -161,7 +161,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string sRespCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string sRespMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
 
-                objFeeGroupList = new List<FeeGroupList>();
+                List<FeeGroupList> lstFeeGroup = new List<FeeGroupList>();
+                objFeeGroupList = lstFeeGroup;
                 // The DataSet is created above, so it is never null. The real guard is Tables[0],
                 // which throws when the procedure returns no result set.
                 if (dsFeeGroup != null)
@@ -175,7 +176,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The result columns must include BranchId, FeeGroupId, FeeGroup,
                             // CreatedBy, IsActive and CreatedOn. A DBNull in BranchId, FeeGroupId
                             // or CreatedBy makes Convert.ToInt32 throw.
-                            objFeeGroupList.Add(new FeeGroupList()
+                            lstFeeGroup.Add(new FeeGroupList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 FeeGroupId = Convert.ToInt32(dr["FeeGroupId"]),
@@ -190,7 +191,7 @@ namespace BusinessLayer.GALMEVIO.API
                         // has exactly one element.
                         lstBO.Add(new FeeGroupBO()
                         {
-                            feeGroupList = objFeeGroupList
+                            feeGroupList = lstFeeGroup
 
                         });
                         objResponseFeeGroupBO.responseCode = sRespCode;
@@ -347,7 +348,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string sRespCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string sRespMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
 
-                objFeeGroupList = new List<FeeGroupList>();
+                List<FeeGroupList> lstFeeGroup = new List<FeeGroupList>();
+                objFeeGroupList = lstFeeGroup;
                 // The DataSet is created above, so it is never null. The real guard is Tables[0],
                 // which throws when the procedure returns no result set.
                 if (dsFeeGroup != null)
@@ -359,7 +361,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // The result columns here are CreatedByName, CreatedDate and
                             // CreatedTime instead of CreatedBy and CreatedOn. A DBNull in BranchId
                             // or FeeGroupId makes Convert.ToInt32 throw.
-                            objFeeGroupList.Add(new FeeGroupList()
+                            lstFeeGroup.Add(new FeeGroupList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 FeeGroupId = Convert.ToInt32(dr["FeeGroupId"]),
@@ -373,7 +375,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<FeeGroupBO> lstBO = new List<FeeGroupBO>();
                         lstBO.Add(new FeeGroupBO()
                         {
-                            feeGroupList = objFeeGroupList
+                            feeGroupList = lstFeeGroup
 
                         });
                         objResponseFeeGroupBO.responseCode = sRespCode;
