@@ -56,7 +56,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string Rmessage = Convert.ToString(objBranchDetailParam.GetOutputParamValue("@Rmessage"));
                 // The property is replaced on every call. Since callers share one instance through
                 // _getInstance, it reflects whichever call ran last.
-                objFeeIDNameList = new List<FeeIDNameList>();
+                List<FeeIDNameList> lstFeeIDName = new List<FeeIDNameList>();
+                objFeeIDNameList = lstFeeIDName;
                 if (dsBranchDetail != null)
                 {
                     // Tables[0] is the first result set, named "FeeStructure" by the array above.
@@ -66,7 +67,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow drRow in dsBranchDetail.Tables[0].Rows)
                         {
-                            objFeeIDNameList.Add(new FeeIDNameList()
+                            lstFeeIDName.Add(new FeeIDNameList()
                             {
                                 FeeId = Convert.ToInt32(drRow["FeeId"]),
                                 FeeName = Convert.ToString(drRow["FeeName"]),
@@ -75,7 +76,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<FeeIDNameBO> LIstFeeIDName = new List<FeeIDNameBO>();
                         LIstFeeIDName.Add(new FeeIDNameBO()
                         {
-                            FeeIDNameListObject = objFeeIDNameList
+                            FeeIDNameListObject = lstFeeIDName
                         });
                         objResultFeeIDNameBO.responseCode = Rcode;
                         objResultFeeIDNameBO.responseMessage = Rmessage;
@@ -129,14 +130,15 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[GetStaffDetailOfFeeModule]", dsBranchDetail, arrBranchDetailTablesName, objBranchDetailParam);
                 string Rcode = Convert.ToString(objBranchDetailParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objBranchDetailParam.GetOutputParamValue("@Rmessage"));
-                objFeeAssignNameList = new List<FeeAssignNameList>();
+                List<FeeAssignNameList> lstFeeAssignName = new List<FeeAssignNameList>();
+                objFeeAssignNameList = lstFeeAssignName;
                 if (dsBranchDetail != null)
                 {
                     if (dsBranchDetail.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow drRow in dsBranchDetail.Tables[0].Rows)
                         {
-                            objFeeAssignNameList.Add(new FeeAssignNameList()
+                            lstFeeAssignName.Add(new FeeAssignNameList()
                             {
                                 StaffId = Convert.ToInt32(drRow["StaffId"]),
                                 StaffName = Convert.ToString(drRow["StaffName"]),
@@ -145,7 +147,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<FeeIDNameBO> LIstFeeAssignName = new List<FeeIDNameBO>();
                         LIstFeeAssignName.Add(new FeeIDNameBO()
                         {
-                            FeeAssignNameList = objFeeAssignNameList
+                            FeeAssignNameList = lstFeeAssignName
                         });
                         objResultFeeIDNameBO.responseCode = Rcode;
                         objResultFeeIDNameBO.responseMessage = Rmessage;
