@@ -182,7 +182,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
-                objFeeMonthMasterList = new List<FeeMonthMasterList>();
+                List<FeeMonthMasterList> objFeeMonthMasterList = new List<FeeMonthMasterList>();
 
                 if (dataSet != null)
                 {
@@ -1003,7 +1003,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
-                objFeeMonthMasterList = new List<FeeMonthMasterList>();
+                List<FeeMonthMasterList> objFeeMonthMasterList = new List<FeeMonthMasterList>();
 
                 if (dataSet != null)
                 {
