@@ -64,7 +64,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // The output values below are read only after this call returns. A missing first
                 // result table makes Tables[0] throw, which is reported through the catch.
                 sqlCommonDALExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.ScholarsPending", dataSet, arrTableName, param);
-                objFeePendingList = new List<FeePendingList>();
+                List<FeePendingList> objFeePendingList = new List<FeePendingList>();
                 string ResultCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string ResultMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 if (dataSet != null)
@@ -95,6 +95,7 @@ namespace BusinessLayer.GALMEVIO.API
                     }
                     // All rows go into one FeePendingBO, so responseObject always holds exactly
                     // one item, even when no student is pending.
+                    this.objFeePendingList = objFeePendingList;
                     List<FeePendingBO> feePendingBOList = new List<FeePendingBO>();
                     feePendingBOList.Add(new FeePendingBO
                     {
