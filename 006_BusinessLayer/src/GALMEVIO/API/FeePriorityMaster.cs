@@ -84,7 +84,7 @@ namespace BusinessLayer.GALMEVIO.API
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 sqlCommonDALExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetFeePriority", dataSet, arrTableName, param);
-                objFeePriorityDetailsList = new List<FeePriorityDetailsList>();
+                List<FeePriorityDetailsList> objFeePriorityDetailsList = new List<FeePriorityDetailsList>();
                 string ResultCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string ResultMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 if (dataSet != null)
@@ -107,6 +107,7 @@ namespace BusinessLayer.GALMEVIO.API
                     }
                     // All rows go into one FeePriorityMasterBO, so responseObject always holds
                     // exactly one item, even when the branch has no priorities.
+                    this.objFeePriorityDetailsList = objFeePriorityDetailsList;
                     List<FeePriorityMasterBO> feePriorityMasterBOs = new List<FeePriorityMasterBO>();
                     feePriorityMasterBOs.Add(new FeePriorityMasterBO
                     {
