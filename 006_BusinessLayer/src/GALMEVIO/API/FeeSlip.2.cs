@@ -15,10 +15,12 @@ namespace BusinessLayer.GALMEVIO.API
     /// </summary>
     public class FeeSlip
     {
+        [ThreadStatic]
         private static FeeSlip objectFeeSlip = null;
         /// <summary>
-        /// The instance is created lazily on the first read, and every later read returns the same
-        /// object. That includes the list properties, which each method below replaces.
+        /// The instance is created lazily on the first read on each thread, and every later read on
+        /// that thread returns the same object. That includes the list properties, which each method
+        /// below replaces.
         /// </summary>
         public static FeeSlip _getInstance
         {
