@@ -19,8 +19,8 @@ namespace BusinessLayer.GALMEVIO.API
         private static FeeSlipMulti objectFeeSlip = null;
 
         /// <summary>
-        /// Lazily creates one shared instance. The three list properties on it are replaced on
-        /// every call below, so they hold whatever the most recent call loaded.
+        /// Lazily creates one shared instance. The methods below build their lists in locals and
+        /// do not set the three list properties.
         /// </summary>
         public static FeeSlipMulti _getInstance
         {
@@ -75,9 +75,9 @@ namespace BusinessLayer.GALMEVIO.API
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Fee.FeeSlipMulti", dsStudent, tableList, param);
 
-                objFeeSlipList = new List<FeeSlipListMulti>();
-                objFeeDetailsList = new List<FeeDetailsListMulti>();
-                objFeeTotalList = new List<FeeTotalListMulti>();
+                List<FeeSlipListMulti> objFeeSlipList = new List<FeeSlipListMulti>();
+                List<FeeDetailsListMulti> objFeeDetailsList = new List<FeeDetailsListMulti>();
+                List<FeeTotalListMulti> objFeeTotalList = new List<FeeTotalListMulti>();
 
                 // Convert.ToString turns a null or DBNull output into an empty string, so
                 // responseCode can be "" rather than null.
@@ -232,9 +232,9 @@ namespace BusinessLayer.GALMEVIO.API
                 // Fewer than three result sets throws into the catch.
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Fee.generatebill2-testing", dsStudent, tableList, param);
 
-                objFeeSlipList = new List<FeeSlipListMulti>();
-                objFeeDetailsList = new List<FeeDetailsListMulti>();
-                objFeeTotalList = new List<FeeTotalListMulti>();
+                List<FeeSlipListMulti> objFeeSlipList = new List<FeeSlipListMulti>();
+                List<FeeDetailsListMulti> objFeeDetailsList = new List<FeeDetailsListMulti>();
+                List<FeeTotalListMulti> objFeeTotalList = new List<FeeTotalListMulti>();
 
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
@@ -383,9 +383,9 @@ namespace BusinessLayer.GALMEVIO.API
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Fee.generatebill2ParticularStudent", dsStudent, tableList, param);
 
-                objFeeSlipList = new List<FeeSlipListMulti>();
-                objFeeDetailsList = new List<FeeDetailsListMulti>();
-                objFeeTotalList = new List<FeeTotalListMulti>();
+                List<FeeSlipListMulti> objFeeSlipList = new List<FeeSlipListMulti>();
+                List<FeeDetailsListMulti> objFeeDetailsList = new List<FeeDetailsListMulti>();
+                List<FeeTotalListMulti> objFeeTotalList = new List<FeeTotalListMulti>();
 
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
@@ -506,7 +506,7 @@ namespace BusinessLayer.GALMEVIO.API
 
         /// <summary>
         /// Saves bills through Fee.SaveGetBillGalbeliaNew and returns the first two result sets as
-        /// JSON text instead of typed lists. The three list properties are reset but left empty.
+        /// JSON text instead of typed lists. The three local lists are created but left empty.
         /// </summary>
         public ResponseFeeSlipMultiBO SaveGetBillGalbeliaNew(FeeSlipMultiBO objFeeSlipMultiBO)
         {
@@ -530,9 +530,9 @@ namespace BusinessLayer.GALMEVIO.API
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Fee.SaveGetBillGalbeliaNew", dsStudent, tableList, param);
 
-                objFeeSlipList = new List<FeeSlipListMulti>();
-                objFeeDetailsList = new List<FeeDetailsListMulti>();
-                objFeeTotalList = new List<FeeTotalListMulti>();
+                List<FeeSlipListMulti> objFeeSlipList = new List<FeeSlipListMulti>();
+                List<FeeDetailsListMulti> objFeeDetailsList = new List<FeeDetailsListMulti>();
+                List<FeeTotalListMulti> objFeeTotalList = new List<FeeTotalListMulti>();
 
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
