@@ -180,7 +180,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetFeeStructure", dataSetResult, tablesName, objSpParameters);
                 rCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objFeeStructureList = new List<FeeStructureList>();
+                List<FeeStructureList> objFeeStructureList = new List<FeeStructureList>();
                 if (dataSetResult != null)
                 {
 
@@ -334,7 +334,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetFeeStructureNewCommon", dataSetResult, tablesName, objSpParameters);
                 rCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objFeeStructureList = new List<FeeStructureList>();
+                List<FeeStructureList> objFeeStructureList = new List<FeeStructureList>();
                 if (dataSetResult != null)
                 {
 
@@ -449,7 +449,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGETChallandetails", dataSetResult, tablesName, objSpParameters);
                 string rCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objFeeStructureList = new List<FeeStructureList>();
+                List<FeeStructureList> objFeeStructureList = new List<FeeStructureList>();
                 if (dataSetResult != null)
                 {
 
@@ -472,8 +472,8 @@ namespace BusinessLayer.GALMEVIO.API
                                 Category = Convert.ToString(dataRow["Category"]),
                                 Narration = Convert.ToString(dataRow["Narration"]),
                                 BranchId = Convert.ToInt32(dataRow["BranchId"]),
-                                ChallanDate = Convert.ToDateTime(dataRow["ChallanDate"]).ToString("dd-MM-yyyy"),
-                                PaidDate = Convert.ToDateTime(dataRow["PaidDate"]).ToString("dd-MM-yyyy"),
+                                ChallanDate = (dataRow["ChallanDate"] == DBNull.Value ? "" : Convert.ToDateTime(dataRow["ChallanDate"]).ToString("dd-MM-yyyy")),
+                                PaidDate = (dataRow["PaidDate"] == DBNull.Value ? "" : Convert.ToDateTime(dataRow["PaidDate"]).ToString("dd-MM-yyyy")),
                                 ValidUpto = (dataRow["ValidUpto"] == DBNull.Value || dataRow["ValidUpto"] == "" ? "" : dataRow["ValidUpto"].ToString()),
                                 Contact = Convert.ToString(dataRow["Contact"]),
                                 Amount = Convert.ToString(dataRow["Amount"]),
@@ -618,7 +618,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGETChallandetailsAmerican", dataSetResult, tablesName, objSpParameters);
                 string rCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objFeeStructureList = new List<FeeStructureList>();
+                List<FeeStructureList> objFeeStructureList = new List<FeeStructureList>();
                 if (dataSetResult != null)
                 {
 
@@ -641,8 +641,8 @@ namespace BusinessLayer.GALMEVIO.API
                                 Category = Convert.ToString(dataRow["Category"]),
                                 Narration = Convert.ToString(dataRow["Narration"]),
                                 BranchId = Convert.ToInt32(dataRow["BranchId"]),
-                                ChallanDate = Convert.ToDateTime(dataRow["ChallanDate"]).ToString("dd-MM-yyyy"),
-                                PaidDate = Convert.ToDateTime(dataRow["PaidDate"]).ToString("dd-MM-yyyy"),
+                                ChallanDate = (dataRow["ChallanDate"] == DBNull.Value ? "" : Convert.ToDateTime(dataRow["ChallanDate"]).ToString("dd-MM-yyyy")),
+                                PaidDate = (dataRow["PaidDate"] == DBNull.Value ? "" : Convert.ToDateTime(dataRow["PaidDate"]).ToString("dd-MM-yyyy")),
                                 ValidUpto = (dataRow["ValidUpto"] == DBNull.Value || dataRow["ValidUpto"] == "" ? "" : dataRow["ValidUpto"].ToString()),
                                 Contact = Convert.ToString(dataRow["Contact"]),
                                 Amount = Convert.ToString(dataRow["Amount"]),
@@ -704,7 +704,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[GetFeeStructureBySchoolId]", dataSetResult, tablesName, objSpParameters);
                 string rCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objFeeStructureList = new List<FeeStructureList>();
+                List<FeeStructureList> objFeeStructureList = new List<FeeStructureList>();
                 if (dataSetResult != null)
                 {
 
