@@ -33,8 +33,7 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// Held on the shared instance, so each call replaces the list another request may still be
-        /// reading.
+        /// Held on the shared instance; AddFinalReport builds its own list per call instead.
         /// </summary>
         private List<AddFinalReportList> objFinalReport { get; set; }
 
@@ -98,7 +97,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // rather than an error.
                 string Code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string Message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                objFinalReport = new List<AddFinalReportList>();
+                List<AddFinalReportList> objFinalReport = new List<AddFinalReportList>();
 
                 if (ds != null)
                 {
