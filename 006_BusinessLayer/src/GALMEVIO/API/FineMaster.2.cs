@@ -29,7 +29,7 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// Lives on the shared instance, so each call replaces the rows left by the previous one.
+        /// Lives on the shared instance; SaveUpdateGetFineMaster fills a local list instead.
         /// </summary>
         public List<FineMasterList> objFineMasterList { get; set; }
 
@@ -154,7 +154,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 // Reset before the row check, so an empty or failed result never hands back an
                 // earlier call's rows.
-                objFineMasterList = new List<FineMasterList>();
+                List<FineMasterList> objFineMasterList = new List<FineMasterList>();
 
                 if (dsFine != null)
                 {

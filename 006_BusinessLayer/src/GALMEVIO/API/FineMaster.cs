@@ -169,8 +169,9 @@ namespace BusinessLayer.GALMEVIO.API
                 string text = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string text2 = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // The list is reset here, before the results are read.
-                objFineMasterList = new List<FineMasterList>();
+                // A fresh list for this call is made here, before the results are read.
+                List<FineMasterList> rows = new List<FineMasterList>();
+                objFineMasterList = rows;
 
                 if (ds != null)
                 {
@@ -181,7 +182,7 @@ namespace BusinessLayer.GALMEVIO.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objFineMasterList.Add(new FineMasterList
+                            rows.Add(new FineMasterList
                             {                             
                                    BranchId = Convert.ToInt32(dr["BranchId"]),
                                  FineMasterId = Convert.ToInt32(dr["FineMasterId"]),
@@ -199,7 +200,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<FineMasterBO> finemasterData = new List<FineMasterBO>();
                         finemasterData.Add(new FineMasterBO()
                         {
-                            fineMasterList = objFineMasterList
+                            fineMasterList = rows
                         });
                   
 
