@@ -30,7 +30,7 @@ namespace BusinessLayer.GALMEVIO.API
         }
 
         /// <summary>
-        /// Lives on the shared instance, so each call replaces the rows left by the previous one.
+        /// Lives on the shared instance. SaveUpdateGetFineSetting builds its rows in a per-call list instead.
         /// </summary>
         public List<FineSettingList> objFineSettingList { get; set; }
 
@@ -144,7 +144,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                 // Reset before the row check, so an empty or failed result never returns an
                 // earlier call's rows.
-                objFineSettingList = new List<FineSettingList>();
+                List<FineSettingList> objFineSettingList = new List<FineSettingList>();
 
                 if (dsFine != null)
                 {
