@@ -29,8 +29,8 @@ namespace BusinessLayer.GALMEVIO.API
             }
         }
         /// <summary>
-        /// Shared through the singleton and reassigned on every call, so concurrent requests can
-        /// see each other's list.
+        /// Shared through the singleton; GetFeeGroupDetailsNew builds its own list per call and
+        /// does not set this property.
         /// </summary>
         public List<GetFeeGroupDetailsList> objGetFeeGroupDetailsList { get; set; }
 
@@ -56,7 +56,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetFeeGroupDetailsList = new List<GetFeeGroupDetailsList>();
+                List<GetFeeGroupDetailsList> objGetFeeGroupDetailsList = new List<GetFeeGroupDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {
