@@ -29,8 +29,8 @@ namespace BusinessLayer.GALMEVIO.API
             }
         }
         /// <summary>
-        /// Shared through the singleton and reassigned on every call, so overlapping requests can
-        /// interfere.
+        /// Shared through the singleton and set to the latest call's list; each response is built
+        /// from its own call's list.
         /// </summary>
         public List<GetInchargeStaffWiseList> objGetInchargeStaffWiseList { get; set; }
 
@@ -58,7 +58,8 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetInchargeStaffWiseList = new List<GetInchargeStaffWiseList>();
+                List<GetInchargeStaffWiseList> staffList = new List<GetInchargeStaffWiseList>();
+                objGetInchargeStaffWiseList = staffList;
 
                 if (dsPurchaseSP != null)
                 {
@@ -69,7 +70,7 @@ namespace BusinessLayer.GALMEVIO.API
                         {
                             // Both id columns must be non-null integers; a null in either makes
                             // the whole call return code "0" with the exception message.
-                            objGetInchargeStaffWiseList.Add(new GetInchargeStaffWiseList()
+                            staffList.Add(new GetInchargeStaffWiseList()
                             {
 
                                 InchargeStaffId = Convert.ToInt32(row["InchargeStaffId"]),
@@ -82,7 +83,7 @@ namespace BusinessLayer.GALMEVIO.API
                         _GetInchargeStaffWiseBO.Add(new GetInchargeStaffWiseBO()
                         {
                             StaffMasterId = objGetInchargeStaffWiseBO.StaffMasterId,
-                            getInchargeStaffWiseList = objGetInchargeStaffWiseList
+                            getInchargeStaffWiseList = staffList
                         });
                         objResponseGetInchargeStaffWiseBO.responseCode = responseCode;
                         objResponseGetInchargeStaffWiseBO.responseMessage = responseMessage;
