@@ -87,8 +87,8 @@ namespace BusinessLayer.GALMEVIO.API
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.IncomeExpenseLedgerReport", ds, name, sparam);
                 // Both lists are replaced on every call, so rows from an earlier request are not
                 // carried into this response.
-                objBSStationaryList = new List<BSStationaryList>();
-                objCategoryList = new List<CategoryList>();
+                List<BSStationaryList> objBSStationaryList = new List<BSStationaryList>();
+                List<CategoryList> objCategoryList = new List<CategoryList>();
                 // Read after ExecuteDataSet because the procedure fills the output values during
                 // execution. A null value becomes an empty string.
                 string Rcode = Convert.ToString(sparam.GetOutputParamValue("@Rcode"));
