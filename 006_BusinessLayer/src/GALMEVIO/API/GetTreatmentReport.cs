@@ -20,8 +20,8 @@ namespace BusinessLayer.GALMEVIO.API
     {
         /// <summary>
         /// Shared instance, with the same unlocked lazy creation as TotalSummary.
-        /// objTreatmentReportList is rebuilt on every call to either method, so concurrent calls
-        /// can interfere with each other.
+        /// Each call to either method builds its own local result list, so concurrent calls do
+        /// not share rows through objTreatmentReportList.
         /// </summary>
         private static GetTreatmentReport objectTreatmentReport;
         public static GetTreatmentReport _getInstance
@@ -86,7 +86,7 @@ namespace BusinessLayer.GALMEVIO.API
                 prmCollection.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
 
                 commandExecuter.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "dbo.spTreatmentReport", Ds, tableNames, prmCollection);
-                objTreatmentReportList = new List<TreatmentReportList>();
+                List<TreatmentReportList> objTreatmentReportList = new List<TreatmentReportList>();
 
                 string rCode = Convert.ToString(prmCollection.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(prmCollection.GetOutputParamValue("@Rmessage"));
@@ -161,7 +161,7 @@ namespace BusinessLayer.GALMEVIO.API
                 prmCollection.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
 
                 commandExecuter.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[spTreatmentReportByStudentId]", Ds, tableNames, prmCollection);
-                objTreatmentReportList = new List<TreatmentReportList>();
+                List<TreatmentReportList> objTreatmentReportList = new List<TreatmentReportList>();
 
                 string rCode = Convert.ToString(prmCollection.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(prmCollection.GetOutputParamValue("@Rmessage"));
