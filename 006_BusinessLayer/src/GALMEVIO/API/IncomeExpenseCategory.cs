@@ -29,7 +29,7 @@ namespace BusinessLayer.GALMEVIO.API
 
         /// <summary>
         /// This list is set on the shared singleton by each call. Concurrent requests overwrite
-        /// each other's list, so a response may carry another request's rows.
+        /// each other's list; each response is built from its own call's rows.
         /// </summary>
         public List<IncomeExpenseCategoryList> objIncomeExpenseCategoryList { get; set; }
         /// <summary>
@@ -148,7 +148,8 @@ namespace BusinessLayer.GALMEVIO.API
                 string responseMessage = Convert.ToString(objpara.GetOutputParamValue("@Rmessage"));
                 // The list is replaced before the rows are read, so rows from a previous call are
                 // not mixed in.
-                objIncomeExpenseCategoryList = new List<IncomeExpenseCategoryList>();
+                List<IncomeExpenseCategoryList> objIncomeExpenseCategoryList = new List<IncomeExpenseCategoryList>();
+                this.objIncomeExpenseCategoryList = objIncomeExpenseCategoryList;
                 if (dsResponse != null)
                 {
                     if (dsResponse.Tables[0].Rows.Count > 0)
@@ -163,7 +164,7 @@ namespace BusinessLayer.GALMEVIO.API
                         }
 
                         List<IncomeExpenseCategoryBO> objBaoList = new List<IncomeExpenseCategoryBO>();
-                        objBaoList.Add(new IncomeExpenseCategoryBO { incomeExpenseCategoryList = this.objIncomeExpenseCategoryList });
+                        objBaoList.Add(new IncomeExpenseCategoryBO { incomeExpenseCategoryList = objIncomeExpenseCategoryList });
 
                         objResponseBao.responseCode = responseCode;
                         objResponseBao.responseMessage = responseMessage;
