@@ -170,7 +170,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetIncomeExpenseHead", dsResponse, new string[] { "Fee Group" }, objpara);
                 string responseCode = Convert.ToString(objpara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objpara.GetOutputParamValue("@Rmessage"));
-                objIncomeExpenseHeadList = new List<IncomeExpenseHeadList>();
+                List<IncomeExpenseHeadList> objIncomeExpenseHeadList = new List<IncomeExpenseHeadList>();
                 if (dsResponse != null)
                 {
                     if (dsResponse.Tables[0].Rows.Count > 0)
