@@ -205,7 +205,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -302,7 +302,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -401,7 +401,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -501,7 +501,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -627,8 +627,6 @@ namespace BusinessLayer.GALMEVIO.API
                     spsInput.Add("@BankName", DbType.String, BankName, ParameterDirection.Input);
                     spsInput.Add("@ChequeTransNo", DbType.String, ChequeTransNo, ParameterDirection.Input);
                     spsInput.Add("@CreatedBy", DbType.Int32, createdBy, ParameterDirection.Input);
-                    spsInput.Add("@HeadName", DbType.String, HeadName, ParameterDirection.Input); 
-                    spsInput.Add("@HeadId", DbType.Int32, HeadId, ParameterDirection.Input);
                     if (isActive)
                     {
                         spsInput.Add("@IsActive", DbType.Int32, 1, ParameterDirection.Input);
@@ -854,7 +852,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -943,7 +941,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -1006,7 +1004,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
@@ -1097,7 +1095,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType.Tables[0].Rows.Count > 0 && dsAssessmentType != null)
                 {
                     foreach (DataRow row in dsAssessmentType.Tables[0].Rows)
@@ -1323,7 +1321,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string rcode1 = Convert.ToString(spsInput.GetOutputParamValue("@Rcode"));
                 string rmessage1 = Convert.ToString(spsInput.GetOutputParamValue("@Rmessage"));
 
-                objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
+                List<IncomeExpenseTransactionList> objIncomeExpenseTransactionList = new List<IncomeExpenseTransactionList>();
                 if (dsAssessmentType != null)
                 {
                     if (dsAssessmentType.Tables[0].Rows.Count > 0)
