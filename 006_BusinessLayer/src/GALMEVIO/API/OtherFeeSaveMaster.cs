@@ -89,7 +89,7 @@ namespace BusinessLayer.GALMEVIO.API
                 objResponseOtherFeeSaveBO.responseCode = Rcode;
                 objResponseOtherFeeSaveBO.RecordCount = ds.Tables[0].Rows.Count;
                 objResponseOtherFeeSaveBO.responseMessage = rmessage;
-                objOtherFeeList = new List<OtherFeeList>();
+                var objOtherFeeList = new List<OtherFeeList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
