@@ -16,8 +16,8 @@ namespace BusinessLayer.GALMEVIO.API
     public class PrintAdmit
     {
         /// <summary>
-        /// These lists are rebuilt on each call and live on the shared instance, so concurrent
-        /// requests can overwrite each other's results before they are wrapped in the response.
+        /// These lists are not filled by the admit-card methods, which build their own lists on
+        /// each call before wrapping them in the response.
         /// </summary>
         public List<StudentDetailsList> objStudentDetailsList { get; set; }
         public List<SubjectDateList> objSubjectDateList { get; set; }
@@ -71,8 +71,8 @@ namespace BusinessLayer.GALMEVIO.API
                 sp.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.PrintAdmitCardNew", dataSet, dtArray, sp);
-                objStudentDetailsList = new List<StudentDetailsList>();
-                objSubjectDateList = new List<SubjectDateList>();
+                List<StudentDetailsList> objStudentDetailsList = new List<StudentDetailsList>();
+                List<SubjectDateList> objSubjectDateList = new List<SubjectDateList>();
                 // Output parameters are read after execution. Rcode is passed back as a string, so
                 // callers compare codes as text.
                 string outputCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
@@ -176,8 +176,8 @@ namespace BusinessLayer.GALMEVIO.API
                 sp.Add("@Rcode", DbType.Int32, 0, ParameterDirection.Output);
 
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.PrintAdmitCard", dataSet, dtArray, sp);
-                objStudentDetailsList = new List<StudentDetailsList>();
-                objSubjectDateList = new List<SubjectDateList>();
+                List<StudentDetailsList> objStudentDetailsList = new List<StudentDetailsList>();
+                List<SubjectDateList> objSubjectDateList = new List<SubjectDateList>();
                 string outputCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 if (dataSet != null)
