@@ -119,7 +119,7 @@ namespace BusinessLayer.GALMEVIO.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.FeePriorityNo", dataSet2, dtArray, sp);
                 string outputCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objPriorityNumberList = new List<PriorityNumberList>();
+                List<PriorityNumberList> objPriorityNumberList = new List<PriorityNumberList>();
                 if (dataSet2 != null)
                 {
 
