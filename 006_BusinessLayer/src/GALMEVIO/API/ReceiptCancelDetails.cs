@@ -65,7 +65,7 @@ namespace BusinessLayer.GALMEVIO.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.ReceiptCancelCheckDetail", dataSet2, dtArray, sp);
                 string outputCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objReceiptCancelDetailsList = new List<ReceiptCancelDetailsList>();
+                List<ReceiptCancelDetailsList> objReceiptCancelDetailsList = new List<ReceiptCancelDetailsList>();
                 if (dataSet2 != null)
                 {
 
