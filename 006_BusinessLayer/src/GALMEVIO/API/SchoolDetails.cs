@@ -86,8 +86,8 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetSchoolWiseBranchClassSection", ds, tbNames, spParameters);
                 string Rcode1 = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objSchoolBranchList = new List<SchoolBranchList>();
-                objBranchClassSectionList = new List<BranchClassSectionList>();
+                List<SchoolBranchList> objSchoolBranchList = new List<SchoolBranchList>();
+                List<BranchClassSectionList> objBranchClassSectionList = new List<BranchClassSectionList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
