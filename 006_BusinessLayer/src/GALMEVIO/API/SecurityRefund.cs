@@ -112,7 +112,7 @@ namespace BusinessLayer.GALMEVIO.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGetSecurityRefund", ds, tbNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objSecurityRefundList = new List<BO.SecurityRefund>();
+                var objSecurityRefundList = new List<BO.SecurityRefund>();
                 if (ds!=null)
                     {
                         if(ds.Tables.Count==1)
