@@ -107,6 +107,7 @@ namespace BusinessLayer.GALMEVIO.API
                         CreatedBy = objSlclist.CreatedBy;
                         IsActive = objSlclist.IsActive;
                         ChallanNo = objSlclist.ChallanNo;
+                        ApaarID = objSlclist.ApaarID;
                     }
                     objSpParameters.Add("@SlcId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     objSpParameters.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
@@ -317,6 +318,7 @@ namespace BusinessLayer.GALMEVIO.API
                         CreatedBy = objSlclist.CreatedBy;
                         IsActive = objSlclist.IsActive;
                         ChallanNo = objSlclist.ChallanNo;
+                        ApaarID = objSlclist.ApaarID;
                     }
                     objSpParameters.Add("@SlcId", DbType.Int32, SlcId, ParameterDirection.Input);
                     objSpParameters.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
