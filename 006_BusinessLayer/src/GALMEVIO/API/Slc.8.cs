@@ -106,8 +106,8 @@ namespace BusinessLayer.GALMEVIO.API
                         BranchId = item.BranchId;
                         TCNumber = item.TCNumber;
                         SRNNumber = item.SRNNumber;
-                        // The save path reads PermanentEduNo from the item; update and block read
-                        // PermanentEducationNum. Both go out as @PEN.
+                        // The save, update and block paths read PermanentEduNo from the item; it goes
+                        // out as @PEN.
                         PermanentEduNo = item.PermanentEduNo;
                         StudentId = item.StudentId;
                         Admissionno = item.Admissionno;
@@ -240,8 +240,8 @@ namespace BusinessLayer.GALMEVIO.API
                         BranchId = item.BranchId;
                         TCNumber = item.TCNumber;
                         SRNNumber = item.SRNNumber;
-                        // Update reads PermanentEducationNum rather than PermanentEduNo.
-                        PermanentEduNo = item.PermanentEducationNum;
+                        // Update reads PermanentEduNo, the property that get fills.
+                        PermanentEduNo = item.PermanentEduNo;
                         StudentId = item.StudentId;
                         Admissionno = item.Admissionno;
                         Name = item.Name;
@@ -361,7 +361,7 @@ namespace BusinessLayer.GALMEVIO.API
                         BranchId = item.BranchId;
                         TCNumber = item.TCNumber;
                         SRNNumber = item.SRNNumber;
-                        PermanentEduNo = item.PermanentEducationNum;
+                        PermanentEduNo = item.PermanentEduNo;
                         StudentId = item.StudentId;
                         Admissionno = item.Admissionno;
                         Name = item.Name;
