@@ -109,14 +109,15 @@ namespace BusinessLayer.GALMEVIO.API
                 // "0".
                 obResponseSaveGetStaffDetailsBO.RecordCount = ObjDst.Tables[0].Rows.Count;
                 obResponseSaveGetStaffDetailsBO.responseMessage = strStatusMessage;
-                objStaffDetailsList = new List<BO.StaffDetailsList>();
+                List<BO.StaffDetailsList> staffRows = new List<BO.StaffDetailsList>();
+                objStaffDetailsList = staffRows;
                 if (ObjDst != null)
                 {
                     if (ObjDst.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow item in ObjDst.Tables[0].Rows)
                         {
-                            objStaffDetailsList.Add(new BO.StaffDetailsList
+                            staffRows.Add(new BO.StaffDetailsList
                             {
                                 Id = Convert.ToInt32(item["Id"]),
                                 SchoolId = Convert.ToInt32(item["SchoolId"]),
@@ -134,7 +135,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                         obResponseObject1.Add(new BO.SaveGetStaffDetailsBO
                         {
-                            StaffDetailsList = objStaffDetailsList
+                            StaffDetailsList = staffRows
                         });
                         obResponseSaveGetStaffDetailsBO.responseCode = strStatusCode;
                         obResponseSaveGetStaffDetailsBO.responseMessage = strStatusMessage;
