@@ -164,9 +164,10 @@ namespace BusinessLayer.GALMEVIO.API
                 if (objStaffFeeBO.Action == "get")
                 {
 
-                    // This list is reset on every "get" call. The instance is shared through
-                    // _getInstance, so concurrent "get" requests write to the same property.
-                    ObjStaffFeeCancelReport = new List<StaffFeeDetails>();
+                    // Each "get" call fills its own list. The instance is shared through
+                    // _getInstance, so the property only holds the latest call's list.
+                    List<StaffFeeDetails> lstFeeCancelReport = new List<StaffFeeDetails>();
+                    ObjStaffFeeCancelReport = lstFeeCancelReport;
                     if (ds != null)
                     {
                         // This assumes the procedure returns at least one table for "get". If it
@@ -175,7 +176,7 @@ namespace BusinessLayer.GALMEVIO.API
                         {
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
-                                ObjStaffFeeCancelReport.Add(
+                                lstFeeCancelReport.Add(
                                 new StaffFeeDetails()
                                 {
                                     Id = Convert.ToInt32(dr["Id"])
@@ -225,7 +226,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<StaffFeeBO> lstStaffFeeBO = new List<StaffFeeBO>();
                         lstStaffFeeBO.Add(new StaffFeeBO()
                         {
-                            FeeCancelReport = ObjStaffFeeCancelReport
+                            FeeCancelReport = lstFeeCancelReport
                         });
 
                         objResponse.responseCode = returnCode;
