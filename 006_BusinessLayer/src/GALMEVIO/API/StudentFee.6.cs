@@ -461,7 +461,9 @@ namespace BusinessLayer.GALMEVIO.API
             }
             catch (Exception ex)
             {
-
+                objResponse.responseCode = "0";
+                objResponse.RecordCount = 0;
+                objResponse.responseMessage = ex.Message;
             }
             return objResponse;
         }
