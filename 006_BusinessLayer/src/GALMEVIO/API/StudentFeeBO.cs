@@ -102,7 +102,7 @@ namespace BusinessLayer.GALMEVIO.API
                         // values on the URL and once as a JSON body. The number gets the "91"
                         // prefix only in the URL, while the body's receiver field carries MobileNo
                         // as given.
-                        string apiUrl = "https://wpsms.in/sendMessage.php?AUTH_KEY=" + Item.AUTHKEY + "&instance_id=" + Item.InstanceId + "&message=" + Item.Message + "&phone=91" + Item.MobileNo;
+                        string apiUrl = "https://wpsms.in/sendMessage.php?AUTH_KEY=" + Item.AUTHKEY + "&instance_id=" + Item.InstanceId + "&message=" + HttpUtility.UrlEncode(Item.Message) + "&phone=91" + Item.MobileNo;
 
 
                         var content = new StringContent(
@@ -158,11 +158,13 @@ namespace BusinessLayer.GALMEVIO.API
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                response.responseCode = "0";
+                response.responseMessage = ex.Message;
             }
-            // This is reached after any exception other than HttpRequestException, so the caller
-            // cannot tell a partial batch from a finished one.
+            // This is reached after any exception other than HttpRequestException, with code "0"
+            // and the exception text as the message.
             return response;
         }
         /// <summary>
