@@ -99,7 +99,7 @@ namespace BusinessLayer.GALMEVIO.API
                 int DBStatus = _cdc.ExecuteDataSet(CommandType.StoredProcedure, "fee.GetStudentTransportFeeSettingRecord", ds, arrytbl, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objTransportFeeSettingStudentList = new List<TransportFeeSettingStudentList>();
+                List<TransportFeeSettingStudentList> objTransportFeeSettingStudentList = new List<TransportFeeSettingStudentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -256,7 +256,7 @@ namespace BusinessLayer.GALMEVIO.API
                 int DBStatus = _cdc.ExecuteDataSet(CommandType.StoredProcedure, "fee.GetStudentTransportFeeSettingRecordForHoly", ds, arrytbl, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objTransportFeeSettingStudentList = new List<TransportFeeSettingStudentList>();
+                List<TransportFeeSettingStudentList> objTransportFeeSettingStudentList = new List<TransportFeeSettingStudentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
