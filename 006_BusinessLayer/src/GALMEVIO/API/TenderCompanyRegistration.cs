@@ -63,14 +63,15 @@ namespace BusinessLayer.GALMEVIO.API
                 int DBStatus = _cdc.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetTender_Company_Registration", ds, arrytbl, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objTenderCompanyRegistrationList = new List<TenderCompanyRegistrationList>();             
+                List<TenderCompanyRegistrationList> companyList = new List<TenderCompanyRegistrationList>();
+                objTenderCompanyRegistrationList = companyList;
                 if (ds != null)
                 {                  
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objTenderCompanyRegistrationList.Add(new TenderCompanyRegistrationList()
+                            companyList.Add(new TenderCompanyRegistrationList()
                             {
                                 Company_Reg_ID = Convert.ToInt32(dr["Company_Reg_ID"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -94,7 +95,7 @@ namespace BusinessLayer.GALMEVIO.API
 
                         objlist.Add(new TenderCompanyRegistrationBO()
                         {
-                            tenderCompanyRegistrationList = objTenderCompanyRegistrationList
+                            tenderCompanyRegistrationList = companyList
                         });
 
                         objResponseTenderCompanyRegistration.responseCode = Rcode;
