@@ -37,10 +37,8 @@ namespace BusinessLayer.GALMEVIO.API
             }
         }
         /// <summary>
-        /// These lists live on the instance, and every call to GetTotalSummary or
-        /// GetTotalSummaryScholar replaces them. Because the instance is shared through
-        /// _getInstance, overlapping requests can overwrite each other's lists while a response is
-        /// still being built.
+        /// These lists live on the instance. GetTotalSummary and GetTotalSummaryScholar build
+        /// their results in local lists and do not set these properties.
         /// </summary>
         public List<TotalSummaryList> objTotalSummaryList { get; set; }
         public List<TotalSummaryCounterList> objTotalSummaryCounterList { get; set; }
@@ -101,8 +99,8 @@ namespace BusinessLayer.GALMEVIO.API
                 prmCollection.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
 
                 commandExecuter.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "Fee.TotalSummary", Ds, tableNames, prmCollection);
-                objTotalSummaryList = new List<TotalSummaryList>();
-                objTotalSummaryCounterList = new List<TotalSummaryCounterList>();
+                List<TotalSummaryList> objTotalSummaryList = new List<TotalSummaryList>();
+                List<TotalSummaryCounterList> objTotalSummaryCounterList = new List<TotalSummaryCounterList>();
 
                 string rCode = Convert.ToString(prmCollection.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(prmCollection.GetOutputParamValue("@Rmessage"));
@@ -236,8 +234,8 @@ namespace BusinessLayer.GALMEVIO.API
                 prmCollection.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
 
                 commandExecuter.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "Fee.TotalSummaryScholar", Ds, tableNames, prmCollection);
-                objTotalSummaryList = new List<TotalSummaryList>();
-                objTotalSummaryCounterList = new List<TotalSummaryCounterList>();
+                List<TotalSummaryList> objTotalSummaryList = new List<TotalSummaryList>();
+                List<TotalSummaryCounterList> objTotalSummaryCounterList = new List<TotalSummaryCounterList>();
 
                 string rCode = Convert.ToString(prmCollection.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(prmCollection.GetOutputParamValue("@Rmessage"));
