@@ -8,8 +8,8 @@ using System.Web;
 namespace BusinessLayer.GALMEVIO.API
 {
     /// <summary>
-    /// Calls one stored procedure per imported spreadsheet row and reports the outcome of the last
-    /// row only.
+    /// Calls one stored procedure per imported spreadsheet row and reports the outcome of the first
+    /// row that failed, or of the last row when all succeeded.
     /// </summary>
     public class UploadFeeBankExcel
     {
@@ -94,14 +94,17 @@ namespace BusinessLayer.GALMEVIO.API
                     string lResponseCode = Convert.ToString(loSPParameters.GetOutputParamValue("@rcode"));
                     string lResponseMessage = Convert.ToString(loSPParameters.GetOutputParamValue("@rmessage"));
 
-                    // Replaced on every pass, so the response reflects only the final row; earlier
-                    // row codes and messages are dropped.
-                    objResponseUploadFeeBankExcelBO = new ResponseUploadFeeBankExcelBO();
-                    objResponseUploadFeeBankExcelBO.responseCode = lResponseCode;
-                    objResponseUploadFeeBankExcelBO.responseMessage = lResponseMessage;
-                    // objstudentFeeList is never assigned in this class, so responseObject is null
-                    // unless something else sets it.
-                    objResponseUploadFeeBankExcelBO.responseObject = objstudentFeeList;
+                    // Replaced only while every earlier row returned code 1, so the response keeps
+                    // the first row that returned any other code.
+                    if (objResponseUploadFeeBankExcelBO == null || objResponseUploadFeeBankExcelBO.responseCode == "1")
+                    {
+                        objResponseUploadFeeBankExcelBO = new ResponseUploadFeeBankExcelBO();
+                        objResponseUploadFeeBankExcelBO.responseCode = lResponseCode;
+                        objResponseUploadFeeBankExcelBO.responseMessage = lResponseMessage;
+                        // objstudentFeeList is never assigned in this class, so responseObject is null
+                        // unless something else sets it.
+                        objResponseUploadFeeBankExcelBO.responseObject = objstudentFeeList;
+                    }
                     cnt += 1;
                 }
                 // With an empty FeeBankExcel list the loop never runs and null is returned rather
