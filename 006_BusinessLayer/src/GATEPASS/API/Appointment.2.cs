@@ -20,12 +20,13 @@ namespace BusinessLayer.GATEPASS.API
         /// <summary>
         /// Saves an out-pass through the stored procedure, texts the parent an approval link when
         /// the procedure reports SMS status "1", then pushes app notifications and logs them in the
-        /// database. Any exception, including bad date strings, missing result columns or an empty
-        /// result table, returns responseCode "0" with the exception message.
+        /// database. Any exception, including bad date strings or missing result columns, returns
+        /// responseCode "0" with the exception message.
         /// </summary>
         public ResponseAppointment CreateUpdateOutPassWithNotificationForInsNew(BO.Appointment objAppointment, BO.Common objCommon)
         {
             ResponseAppointment rs = new ResponseAppointment();
+            List<BO.Appointment> objAppointmentList = null;
             try
             {
 
@@ -93,16 +94,14 @@ namespace BusinessLayer.GATEPASS.API
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 String NotificationStatus = Convert.ToString(sp.GetOutputParamValue("@NotificationStatus"));
                 String RMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                // The first result row must carry AppointmentID; if the procedure returns no rows
-                // this indexing throws and the caller gets responseCode "0".
-                string appid = ds.Tables[0].Rows[0]["AppointmentID"].ToString();
+                // The first result row carries AppointmentID; with no rows the id is 0.
+                string appid = (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0]["AppointmentID"].ToString() : "0";
                 objAppointmentList = new List<BO.Appointment>() { new BO.Appointment { AppointmentID = Convert.ToInt32(appid) } };
 
                 DataTable dt = new DataTable();
-                dt = ds.Tables[0];
-                // SMSStatus is read from row 0 before the row-count test below, so an empty result
-                // table fails here, not at the Rows.Count check.
-                string sms = dt.Rows[0]["SMSStatus"].ToString();
+                dt = ds.Tables.Count > 0 ? ds.Tables[0] : dt;
+                // SMSStatus is read from row 0 only when a row exists; a missing column gives "".
+                string sms = dt.Rows.Count > 0 ? GetString(dt.Rows[0], "SMSStatus") : string.Empty;
                 if (Rcode == "1" && sms == "1" && dt.Rows.Count > 0)
                 {
                     try
@@ -186,13 +185,12 @@ namespace BusinessLayer.GATEPASS.API
                         sp.AddSQL("@studentHistory", SqlDbType.Structured, dsNotificationMsg.Tables[0], ParameterDirection.Input);
 
                         cmd.ExecuteDBQuery(CommandType.StoredProcedure, "dbo.SaveGatePassNotificationMessageHistory", sp);
-                        // The response message is only set when a history row was logged or the
-                        // SMS step failed; otherwise it stays unset on success.
                         rs.responseMessage = RMessage;
                     }
                 }
 
                 rs.responseObject = objAppointmentList;
+                rs.responseMessage = RMessage;
                 rs.responseCode = Rcode;
 
             }
@@ -215,6 +213,7 @@ namespace BusinessLayer.GATEPASS.API
         public ResponseAppointment CreateGatePassWithNotificationForOptionalApproval(BO.Appointment objAppointment, BO.Common objCommon)
         {
             ResponseAppointment rs = new ResponseAppointment();
+            List<BO.Appointment> objAppointmentList = null;
             try
             {
 
@@ -275,10 +274,9 @@ namespace BusinessLayer.GATEPASS.API
 
 
                 DataTable dt = new DataTable();
-                dt = ds.Tables[0];
-                // As in the out-pass method, row 0 is read before any row-count check, so an empty
-                // result throws into the outer catch.
-                string sms = dt.Rows[0]["SMSStatus"].ToString();
+                dt = ds.Tables.Count > 0 ? ds.Tables[0] : dt;
+                // As in the out-pass method, SMSStatus is read from row 0 only when a row exists.
+                string sms = dt.Rows.Count > 0 ? GetString(dt.Rows[0], "SMSStatus") : string.Empty;
                 if (Rcode == "1" && sms == "1" && dt.Rows.Count > 0)
                 {
                     try
@@ -289,10 +287,12 @@ namespace BusinessLayer.GATEPASS.API
                             string StudentName = dt.Rows[0]["StudentName"].ToString();
                             string AppointmentID = dt.Rows[0]["AppointmentID"].ToString();
                             string Parentnumber = dt.Rows[0]["ParentContactNumber"].ToString();
-                            // The request URL is built here but nothing sends it in this method,
-                            // so no text message goes out from this path.
+                            // The request URL is built here and sent to the parent as a text
+                            // message.
                             string Messages = System.Web.HttpUtility.UrlEncode("Dear Parents, Greeting ! This is to inform you that your ward " + StudentName + " request for gate pass to provide permission please click here https://gatepass.example/permission.aspx?gatepassid=" + AppointmentID +" Thank You Regards");
                             string sendrequest = "http://203.0.113.10/api/v2/SendSMS?SenderId=SCHOOL&DataCoding=0&Message=" + Messages + "&MobileNumbers=" + Parentnumber + "&ApiKey=YOUR_API_KEY&ClientId=YOUR_CLIENT_ID";
+                            SendSMS objSms = new SendSMS();
+                            objSms.sendMessage3(sendrequest);
                         }
 
                     }
