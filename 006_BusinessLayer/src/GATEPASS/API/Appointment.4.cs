@@ -54,9 +54,8 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                // objVIPList is a member, not a local, so the list is replaced on every call to
-                // this instance.
-                objVIPList = new List<BO.VIPListing>();
+                // objVIPList is local to this call.
+                List<BO.VIPListing> objVIPList = new List<BO.VIPListing>();
                
                 if (ds != null)
                 {
@@ -81,7 +80,7 @@ namespace BusinessLayer.GATEPASS.API
                     }
                     if (ds.Tables[1].Rows.Count > 0)
                     {
-                        foreach (DataRow dr in ds.Tables[0].Rows)
+                        foreach (DataRow dr in ds.Tables[1].Rows)
                         {
                             objVIPList.Add(new BO.VIPListing
                             {
@@ -162,7 +161,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objVIPList = new List<BO.VIPListing>();
+                List<BO.VIPListing> objVIPList = new List<BO.VIPListing>();
                 // The response always holds one entry with VIPID 1, whatever the procedure did. It
                 // does not carry the stored id, so callers must read the outcome from
                 // responseCode.
@@ -226,7 +225,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objBlackList = new List<BO.BlackListing>();
+                List<BO.BlackListing> objBlackList = new List<BO.BlackListing>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result set comes back. With no result
@@ -305,7 +304,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objBlackList = new List<BO.BlackListing>();
+                List<BO.BlackListing> objBlackList = new List<BO.BlackListing>();
                 // The response always holds one entry with BlackListID 1, not the stored id. The
                 // outcome is in responseCode.
                 objBlackList.Add(new BO.BlackListing
@@ -369,7 +368,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result set comes back. Otherwise the
@@ -472,7 +471,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 // The response always holds one entry with AppointmentID 1, not the id that was
                 // passed in. Callers must rely on responseCode.
                 objAppointmentList.Add(new BO.Appointment()
@@ -533,7 +532,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result set comes back. Otherwise the
@@ -651,7 +650,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result set comes back. Otherwise the
@@ -748,7 +747,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string strRCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 // objNotificationTable is a member. It is filled from the second result set but is
                 // not put into the response, so it can be read only from this instance after the
                 // call.
