@@ -91,8 +91,8 @@ namespace BusinessLayer.GATEPASS.API
 
                 // The response always carries a single placeholder appointment with ID 1, not the
                 // saved record. Its ID does not identify the stored appointment.
-                this.objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
-                this.objAppointmentList.Add(new BusinessLayer.GATEPASS.BO.Appointment { AppointmentID = 1 });
+                List<BusinessLayer.GATEPASS.BO.Appointment> objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
+                objAppointmentList.Add(new BusinessLayer.GATEPASS.BO.Appointment { AppointmentID = 1 });
 
                 objResposeAppointment.responseCode = rCode;
                 objResposeAppointment.responseMessage = rMsg;
@@ -163,7 +163,7 @@ namespace BusinessLayer.GATEPASS.API
                         objResposeAppointment.responseMessage += " and Notification Sent.";
                     }
                 }
-                objResposeAppointment.responseObject = this.objAppointmentList;
+                objResposeAppointment.responseObject = objAppointmentList;
             }
             catch (Exception ex)
             {

@@ -22,6 +22,7 @@ namespace BusinessLayer.GATEPASS.API
         public ResponseAppointment CreateUpdateHostelOutPassWithNotificationForIns(BO.Appointment objAppointment, BO.Common objCommon)
         {
             ResponseAppointment objResponseAppointment = new ResponseAppointment();
+            List<BO.Appointment> objAppointmentList = null;
             try
             {
                 Hashtable htSettings = (Hashtable)HttpContext.Current.Application["Setting"];
@@ -94,10 +95,10 @@ namespace BusinessLayer.GATEPASS.API
                 string rcode = Convert.ToString(objSPparameter.GetOutputParamValue("@Rcode"));
                 string Notifiationresultstatus = Convert.ToString(objSPparameter.GetOutputParamValue("@NotificationStatus"));
                 string rmessage = Convert.ToString(objSPparameter.GetOutputParamValue("@Rmessage"));
-                // The first row of the first result table carries the saved AppointmentID.
-                // Convert.ToInt32 throws if that value is not numeric, which sends the call to the
-                // outer catch.
-                string AppointmentID = dsDataSet.Tables[0].Rows[0]["AppointmentID"].ToString();
+                // The first row of the first result table carries the saved AppointmentID; with no
+                // rows it is 0. Convert.ToInt32 throws if that value is not numeric, which sends the
+                // call to the outer catch.
+                string AppointmentID = (dsDataSet.Tables.Count > 0 && dsDataSet.Tables[0].Rows.Count > 0) ? dsDataSet.Tables[0].Rows[0]["AppointmentID"].ToString() : "0";
                  objAppointmentList = new List<BO.Appointment>() {
                     new BO.Appointment()
                     {
@@ -107,8 +108,8 @@ namespace BusinessLayer.GATEPASS.API
 
 
                 DataTable dtNotificationDataSet = new DataTable();
-                dtNotificationDataSet = dsDataSet.Tables[0];
-                var smsenablestatus = dtNotificationDataSet.Rows[0]["SMSStatus"].ToString();
+                dtNotificationDataSet = dsDataSet.Tables.Count > 0 ? dsDataSet.Tables[0] : dtNotificationDataSet;
+                var smsenablestatus = dtNotificationDataSet.Rows.Count > 0 ? GetString(dtNotificationDataSet.Rows[0], "SMSStatus") : string.Empty;
                 // The SMS goes out only when the save succeeded (rcode "1") and the procedure
                 // reports SMSStatus "1". This is independent of the app notification check further
                 // down.
@@ -192,14 +193,13 @@ namespace BusinessLayer.GATEPASS.API
                             // SaveGatePassNotificationMessageHistory expects.
                             objSPparameter.AddSQL("@studentHistory", SqlDbType.Structured, responseSentMessage.Tables[0], ParameterDirection.Input);
                             objclsExecuteQuery.ExecuteDBQuery(CommandType.StoredProcedure, "dbo.SaveGatePassNotificationMessageHistory", objSPparameter);
-                            // The response message is set here only once history rows were saved.
-                            // Otherwise it may stay unset, unless the SMS catch already set it.
                             objResponseAppointment.responseMessage = rmessage;
                         }
                     }
                 }
                 // responseCode carries the procedure's Rcode as text, for example "1" on success.
                 objResponseAppointment.responseObject = objAppointmentList;
+                objResponseAppointment.responseMessage = rmessage;
                 objResponseAppointment.responseCode = rcode;
             }
             catch (Exception ex)

@@ -136,6 +136,7 @@ namespace BusinessLayer.GATEPASS.API
             SpParameters spParameters;
             string responseCode;
             string responseMessage;
+            List<BO.Appointment> objAppointmentList = null;
             #endregion Fields
             try
             {
@@ -232,6 +233,7 @@ namespace BusinessLayer.GATEPASS.API
             string responseCode;
             string responseMessage;
             string NotificationStatus;
+            List<BO.Appointment> objAppointmentList = null;
             #endregion Fields
             try
             {
@@ -406,6 +408,7 @@ namespace BusinessLayer.GATEPASS.API
             string responseMessage;
             string NotificationStatus;
             string AppointmentID;
+            List<BO.Appointment> objAppointmentList = null;
             #endregion Fields
             try
             {
@@ -472,7 +475,7 @@ namespace BusinessLayer.GATEPASS.API
                 // The new or updated AppointmentID is read from the first result row, not from an
                 // output parameter. It is the only real ID returned to callers. The other two
                 // create methods return a placeholder ID of 1.
-                AppointmentID = ds.Tables[0].Rows[0]["AppointmentID"].ToString();
+                AppointmentID = (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0) ? ds.Tables[0].Rows[0]["AppointmentID"].ToString() : "0";
 
                 objAppointmentList = new List<BO.Appointment>();
                 objAppointmentList.Add(new BO.Appointment
@@ -480,10 +483,9 @@ namespace BusinessLayer.GATEPASS.API
                     AppointmentID = Convert.ToInt32(AppointmentID)
                 });
                 var finalDt = new DataTable();
-                finalDt = ds.Tables[0];
-                // SMSStatus is read from row 0 before the Rows.Count check below runs. That check
-                // therefore never protects this line.
-                string smsStatus = finalDt.Rows[0]["SMSStatus"].ToString();
+                finalDt = ds.Tables.Count > 0 ? ds.Tables[0] : finalDt;
+                // SMSStatus is read from row 0 only when a row exists; a missing column gives "".
+                string smsStatus = finalDt.Rows.Count > 0 ? GetString(finalDt.Rows[0], "SMSStatus") : string.Empty;
 
                 #region Sms
                 // SMS is sent only on success when the first result row also has SMSStatus "1".
@@ -581,6 +583,7 @@ namespace BusinessLayer.GATEPASS.API
                 objResponse.responseObject = objAppointmentList;
                 // The response code is set only after both notification blocks finish. A throw in
                 // the push block skips this line and reaches the outer catch instead.
+                objResponse.responseMessage = responseMessage;
                 objResponse.responseCode = responseCode;
 
             }
@@ -591,7 +594,7 @@ namespace BusinessLayer.GATEPASS.API
                 objResponse.responseMessage = ex.Message;
                 // Unlike the other create methods, the failure response keeps objAppointmentList.
                 // This list is set only once the result table has been read. If the throw happens
-                // earlier, it holds whatever the last call on this shared instance left there.
+                // earlier, it is null.
                 objResponse.responseObject = objAppointmentList;
                 return objResponse;
             }
