@@ -26,8 +26,7 @@ namespace BusinessLayer.GATEPASS.API
 
         /// <summary>
         /// A lazily created shared instance with no locking. Concurrent first calls can each create
-        /// their own instance, and the list fields below are then shared between requests that use
-        /// the same instance.
+        /// their own instance; each call builds its own lists, so requests share none.
         /// </summary>
         private static AppointmentHostel appointmentHostel;
 
@@ -108,14 +107,14 @@ namespace BusinessLayer.GATEPASS.API
 
                 // As in the non-hostel save, the returned object is a single placeholder with
                 // AppointmentID 1, not the saved record.
-                this.objAppointmentHostelList = new List<BusinessLayer.GATEPASS.BO.AppointmentHostel>();
-                this.objAppointmentHostelList.Add(new BusinessLayer.GATEPASS.BO.AppointmentHostel { AppointmentID = 1 });
+                List<BusinessLayer.GATEPASS.BO.AppointmentHostel> objAppointmentHostelList = new List<BusinessLayer.GATEPASS.BO.AppointmentHostel>();
+                objAppointmentHostelList.Add(new BusinessLayer.GATEPASS.BO.AppointmentHostel { AppointmentID = 1 });
 
 
                 objResposeAppointmentHostel = new BusinessLayer.GATEPASS.BO.ResponseAppointmentHostel();
                 objResposeAppointmentHostel.responseCode = rCode;
                 objResposeAppointmentHostel.responseMessage = rMsg;
-                objResposeAppointmentHostel.responseObject = this.objAppointmentHostelList;
+                objResposeAppointmentHostel.responseObject = objAppointmentHostelList;
 
                 return objResposeAppointmentHostel;
 
@@ -158,7 +157,7 @@ namespace BusinessLayer.GATEPASS.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.sp_ValidateMobileNo_Hostel", ds, TableName, SpParam);
                 string rCode = Convert.ToString(SpParam.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(SpParam.GetOutputParamValue("@Rmessage"));
-                this.objAppointmentHostelList = new List<BusinessLayer.GATEPASS.BO.AppointmentHostel>();
+                List<BusinessLayer.GATEPASS.BO.AppointmentHostel> objAppointmentHostelList = new List<BusinessLayer.GATEPASS.BO.AppointmentHostel>();
 
                 // Rows are read only when exactly one table comes back. Zero or several tables
                 // give an empty list while still passing on the procedure's codes.
@@ -166,7 +165,7 @@ namespace BusinessLayer.GATEPASS.API
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        this.objAppointmentHostelList.Add(new BusinessLayer.GATEPASS.BO.AppointmentHostel
+                        objAppointmentHostelList.Add(new BusinessLayer.GATEPASS.BO.AppointmentHostel
                         {
                             AppointmentBy = Convert.ToString(dr["VisitorName"]),
                             ContactNo = Convert.ToString(dr["ContactNo"]),
@@ -178,7 +177,7 @@ namespace BusinessLayer.GATEPASS.API
                 objResposeAppointmentHostel = new BusinessLayer.GATEPASS.BO.ResponseAppointmentHostel();
                 objResposeAppointmentHostel.responseCode = rCode;
                 objResposeAppointmentHostel.responseMessage = rMsg;
-                objResposeAppointmentHostel.responseObject = this.objAppointmentHostelList;
+                objResposeAppointmentHostel.responseObject = objAppointmentHostelList;
 
                 return objResposeAppointmentHostel;
             }
@@ -225,15 +224,14 @@ namespace BusinessLayer.GATEPASS.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.sp_SearchHostelStudentGuardian", ds, TableName, SpParam);
                 string rCode = Convert.ToString(SpParam.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(SpParam.GetOutputParamValue("@Rmessage"));
-                // The list lives in a field of the shared instance, so overlapping requests can
-                // replace each other's list before it is returned.
-                this.objHostelStudentGuardianList = new List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian>();
+                // The list is local to this call.
+                List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian> objHostelStudentGuardianList = new List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian>();
 
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        this.objHostelStudentGuardianList.Add(new BusinessLayer.GATEPASS.BO.HostelStudentGuardian
+                        objHostelStudentGuardianList.Add(new BusinessLayer.GATEPASS.BO.HostelStudentGuardian
                         {
                             StudentGuardianID = Convert.ToInt32(dr["StudentGuardianID"]),
                             StudentMasterId = Convert.ToInt32(dr["StudentMasterId"]),
@@ -274,7 +272,7 @@ namespace BusinessLayer.GATEPASS.API
                 objResponseHostelStudentGuardian = new ResponseHostelStudentGuardian();
                 objResponseHostelStudentGuardian.responseCode = rCode;
                 objResponseHostelStudentGuardian.responseMessage = rMsg;
-                objResponseHostelStudentGuardian.responseObject = this.objHostelStudentGuardianList;
+                objResponseHostelStudentGuardian.responseObject = objHostelStudentGuardianList;
 
                 return objResponseHostelStudentGuardian;
             }
@@ -323,14 +321,14 @@ namespace BusinessLayer.GATEPASS.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[GatePass].[sp_SearchHostelStudentForGatePassForDalhousie]", ds, TableName, SpParam);
                 string rCode = Convert.ToString(SpParam.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(SpParam.GetOutputParamValue("@Rmessage"));
-                this.objHostelStudentGuardianList = new List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian>();
+                List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian> objHostelStudentGuardianList = new List<BusinessLayer.GATEPASS.BO.HostelStudentGuardian>();
 
                 // As above, rows are read only when exactly one table is returned.
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        this.objHostelStudentGuardianList.Add(new BusinessLayer.GATEPASS.BO.HostelStudentGuardian
+                        objHostelStudentGuardianList.Add(new BusinessLayer.GATEPASS.BO.HostelStudentGuardian
                         {
                             RoomNo = Convert.ToString(dr["RoomNo"]),
                             HostelName = Convert.ToString(dr["HostelName"]),
@@ -352,7 +350,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 objResponseClass.responseCode = rCode;
                 objResponseClass.responseMessage = rMsg;
-                objResponseClass.responseObject = this.objHostelStudentGuardianList;
+                objResponseClass.responseObject = objHostelStudentGuardianList;
 
                 return objResponseClass;
             }
