@@ -64,7 +64,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string respCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objAppointmentNewBOList = new List<AppointmentNewBO>();
+                List<AppointmentNewBO> objAppointmentNewBOList = new List<AppointmentNewBO>();
                 if (Ds != null)
                 {
                     if (Ds.Tables[0].Rows.Count > 0)
