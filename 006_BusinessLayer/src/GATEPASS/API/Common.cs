@@ -31,8 +31,7 @@ namespace BusinessLayer.GATEPASS.API
             }
         }
         /// <summary>
-        /// Private and overwritten by every method on the shared instance, so it holds only the
-        /// latest call's list.
+        /// Private; each method builds and returns its own local list instead of this one.
         /// </summary>
         List<BusinessLayer.GATEPASS.BO.Common> objCommonList { get; set; }
 
@@ -58,7 +57,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 if (ds != null)
                 {
                     // Rows are read only when exactly one table is returned; any other count
@@ -115,7 +114,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -167,7 +166,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -219,7 +218,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 // ExecuteDBQuery returns no rows; only the output code and message carry the
                 // result.
                 objCommandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "SP_UpdateImage", objSpParameters);
@@ -262,7 +261,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -312,7 +311,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
+                List<BusinessLayer.GATEPASS.BO.Common> objCommonList = new List<BusinessLayer.GATEPASS.BO.Common>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
