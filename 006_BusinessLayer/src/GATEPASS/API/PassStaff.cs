@@ -23,7 +23,7 @@ namespace BusinessLayer.GATEPASS.API
         private static PassStaff  passstaff;
         /// <summary>
         /// Lazily creates one shared instance, with no lock, so two threads arriving together can
-        /// each build one; callers share the list field below through it.
+        /// each build one; callers share it.
         /// </summary>
         public static PassStaff _getInstance
         {
@@ -39,8 +39,8 @@ namespace BusinessLayer.GATEPASS.API
         #endregion
         #region Store Procedure Object Properties
         /// <summary>
-        /// Replaced on every call rather than cleared, so a response already returned keeps its own
-        /// list even when another call runs later on the shared instance.
+        /// Not used by the methods below; each call builds its own local list, so a response keeps
+        /// its own list even when another call runs on the shared instance.
         /// </summary>
         private List<BusinessLayer.GATEPASS.BO.PassStaff> objPassStaffList { get; set; }
 
@@ -76,7 +76,7 @@ namespace BusinessLayer.GATEPASS.API
                 string outcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string msg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objPassStaffList = new List<BusinessLayer.GATEPASS.BO.PassStaff>();
+                List<BusinessLayer.GATEPASS.BO.PassStaff> objPassStaffList = new List<BusinessLayer.GATEPASS.BO.PassStaff>();
                 // Rows are mapped only when exactly one table is returned; zero or several tables
                 // give an empty list with the procedure's code and message.
                 if (ds != null && ds.Tables.Count == 1)
@@ -217,7 +217,7 @@ namespace BusinessLayer.GATEPASS.API
                 // which the catch reports as code "0".
                 string PassStaffId = Convert.ToString(spParam.GetOutputParamValue("@PassStaffId"));
 
-                objPassStaffList = new List<BusinessLayer.GATEPASS.BO.PassStaff>();
+                List<BusinessLayer.GATEPASS.BO.PassStaff> objPassStaffList = new List<BusinessLayer.GATEPASS.BO.PassStaff>();
                 objPassStaffList.Add(new BusinessLayer.GATEPASS.BO.PassStaff
                 {
                     PassStaffId = Convert.ToInt32(PassStaffId)
