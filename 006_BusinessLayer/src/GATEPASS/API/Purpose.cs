@@ -86,7 +86,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string respCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objPurposeList = new List<PurposeList>();
+                var objPurposeList = new List<PurposeList>();
                 if (Ds != null)
                 {
                     if (Ds.Tables[0].Rows.Count > 0)
@@ -185,7 +185,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 string respCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objAppointmentWithList = new List<AppointmentWithList>();
+                var objAppointmentWithList = new List<AppointmentWithList>();
                 if (Ds != null)
                 {
                     if (Ds.Tables[0].Rows.Count > 0)
