@@ -156,7 +156,7 @@ namespace BusinessLayer.GATEPASS.API
                 {
                     try
                     {
-                        string StudentName = Ds.Tables[0].Rows[0]["StudentName"].ToString();
+                        string StudentName = Uri.EscapeDataString(Ds.Tables[0].Rows[0]["StudentName"].ToString());
                         string MobileNo1 = Ds.Tables[0].Rows[0]["MobileNo1"].ToString();
                         string StudentGatePassDate = Ds.Tables[0].Rows[0]["StudentGatePassDate"].ToString();
                         string message = "";
