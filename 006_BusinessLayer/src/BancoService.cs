@@ -26,6 +26,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, BancoDTOEdit bancoDTOEdit)
         {
             var banco = _bancoRepository.GetById(id);
+            if (banco.Result == null) throw new KeyNotFoundException();
             await _bancoRepository.Update(_mapper.Map(bancoDTOEdit, banco.Result));
         }
     }

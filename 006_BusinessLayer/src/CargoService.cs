@@ -26,6 +26,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, CargoDTOEdit cargoDTOEdit)
         {
             var cargo = _cargoRepository.GetById(id);
+            if (cargo.Result == null) throw new KeyNotFoundException();
             await _cargoRepository.Update(_mapper.Map(cargoDTOEdit, cargo.Result));
         }
     }

@@ -34,6 +34,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, CuentaBancariaDTOEdit cuentaBancariaDTOEdit, TokenInfo TokenInfo)
         {
             var cuentaBancaria = _cuentaBancariaRepository.GetById(id);
+            if (cuentaBancaria.Result == null) throw new KeyNotFoundException();
             if (cuentaBancaria.Result.IdEmpresa != Guid.Parse(TokenInfo.IdEm))
                 throw new UnauthorizedAccessException();
             var saveCuentaBancaria = _mapper.Map(cuentaBancariaDTOEdit, cuentaBancaria.Result);

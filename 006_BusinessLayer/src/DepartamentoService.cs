@@ -27,6 +27,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, DepartamentoDTOEdit departamentoDTOEdit)
         {
             var departamento = _departamentoRepository.GetById(id);
+            if (departamento.Result == null) throw new KeyNotFoundException();
 
             var saveDepartamento = _mapper.Map(departamentoDTOEdit, departamento.Result);
             await _departamentoRepository.Update(saveDepartamento);

@@ -29,6 +29,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, EmpresaMaestraDTOEdit empresaMaestraDTOEdit, TokenInfo TokenInfo)
         {
             var consulta = _empresaMaestraRepository.GetById(id);
+            if (consulta.Result == null) throw new KeyNotFoundException();
             var a = _mapper.Map(empresaMaestraDTOEdit, consulta.Result);
 
             a.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);

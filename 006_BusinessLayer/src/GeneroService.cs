@@ -28,8 +28,10 @@ namespace BusinessLayer
 
         public async Task Update(Guid id, GeneroDTOEdit generoDTOEdit)
         {
-            var consulta = _generoRepository.GetById(id);
-            var a = _mapper.Map(generoDTOEdit, consulta.Result);
+            var consulta = await _generoRepository.GetById(id);
+            if (consulta == null)
+                throw new KeyNotFoundException($"Genero {id} no encontrado.");
+            var a = _mapper.Map(generoDTOEdit, consulta);
 
             await _generoRepository.Update(a);
         }

@@ -29,6 +29,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, MunicipioDTOEdit municipioDTOEdit)
         {
             var consulta = _municipioRepository.GetById(id);
+            if (consulta.Result == null) throw new KeyNotFoundException();
             var a = _mapper.Map(municipioDTOEdit, consulta.Result);
 
             await _municipioRepository.Update(a);

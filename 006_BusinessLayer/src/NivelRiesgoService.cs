@@ -29,6 +29,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, NivelRiesgoDTOEdit nivelRiesgoDTOEdit, TokenInfo TokenInfo)
         {
             var consulta = _nivelRiesgoRepository.GetById(id);
+            if (consulta.Result == null) throw new KeyNotFoundException();
             var a = _mapper.Map(nivelRiesgoDTOEdit, consulta.Result);
 
             await _nivelRiesgoRepository.Update(a);

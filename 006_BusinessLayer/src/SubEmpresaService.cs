@@ -31,6 +31,7 @@ public class SubEmpresaService : GenericService<SubEmpresa>, ISubEmpresaService
     public async Task Update(Guid id,SubEmpresaDTOEdit subEmpresaDTOEdit, TokenInfo TokenInfo)
     {
         Task<SubEmpresa> subEmpresaResult = _subEmpresaRepository.GetById(id);
+        if (subEmpresaResult.Result == null) throw new KeyNotFoundException();
         SubEmpresa resulMap = _mapper.Map<SubEmpresaDTOEdit, SubEmpresa>(subEmpresaDTOEdit, subEmpresaResult.Result);
         resulMap.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);
         resulMap.IdEmpresa = Guid.Parse(TokenInfo.IdEm);

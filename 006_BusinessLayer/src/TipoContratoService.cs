@@ -25,6 +25,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, TipoContratoDTOEdit tipoContratoDTOEdit)
         {
             var tipoContratoEncontrado = _tipoContratoRepository.GetById(id);
+            if (tipoContratoEncontrado.Result == null) throw new KeyNotFoundException();
             TipoContrato resulMap = _mapper.Map(tipoContratoDTOEdit, tipoContratoEncontrado.Result);
             await _tipoContratoRepository.Update(resulMap);
         }

@@ -25,6 +25,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, TipoCuentaDTOEdit tipoCuentaDTOEdit)
         {
             var tipoCuentaEncontrado = _tipoCuentaRepository.GetById(id);
+            if (tipoCuentaEncontrado.Result == null) throw new KeyNotFoundException();
             TipoCuenta resulMap = _mapper.Map(tipoCuentaDTOEdit, tipoCuentaEncontrado.Result);
             await _tipoCuentaRepository.Update(resulMap);
         }

@@ -25,6 +25,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, TipoDocumentoDTOEdit tipoDocumentoDTOEdit)
         {
             var tipoDocumentoEncontrado = _tipoDocumentoRepository.GetById(id);
+            if (tipoDocumentoEncontrado.Result == null) throw new KeyNotFoundException();
             TipoDocumento resulMap = _mapper.Map(tipoDocumentoDTOEdit, tipoDocumentoEncontrado.Result);
             await _tipoDocumentoRepository.Update(resulMap);
         }

@@ -70,6 +70,7 @@ namespace BusinessLayer
         public async Task Update(Guid id, TrabajadorDTOEdit trabajadorDTOEdit,TokenInfo TokenInfo)
         {
             var trabajadorEncontrado =_trabajadorRepository.GetById(id);
+            if (trabajadorEncontrado.Result == null) throw new KeyNotFoundException();
             Trabajador resulMap = _mapper.Map(trabajadorDTOEdit, trabajadorEncontrado.Result);
 
             
