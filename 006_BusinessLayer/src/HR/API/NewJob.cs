@@ -168,7 +168,8 @@ namespace BusinessLayer.HR.API
                 string resMessg = Convert.ToString(objsp3.GetOutputParamValue("@Rmessage"));
 
                 // The result list is kept on the instance property as well as returned.
-                objNewJobList = new List<NewJobList>();
+                List<NewJobList> objNewJobList = new List<NewJobList>();
+                this.objNewJobList = objNewJobList;
                 if (dsfinals != null)
                 {
                     if (dsfinals.Tables[0].Rows.Count > 0)
@@ -265,7 +266,8 @@ namespace BusinessLayer.HR.API
                 string resCode = Convert.ToString(objsp3.GetOutputParamValue("@Rcode"));
                 string resMessg = Convert.ToString(objsp3.GetOutputParamValue("@Rmessage"));
 
-                objNewJobList = new List<NewJobList>();
+                List<NewJobList> objNewJobList = new List<NewJobList>();
+                this.objNewJobList = objNewJobList;
                 if (dsfinals != null)
                 {
                     if (dsfinals.Tables[0].Rows.Count > 0)
@@ -360,7 +362,8 @@ namespace BusinessLayer.HR.API
 
                 // Results are held on the instance property and wrapped in a single NewJobBO, the
                 // same way as the job lists.
-                objShortedUnShortedJobSeekerList = new List<ShortedUnShortedJobSeekerList>();
+                List<ShortedUnShortedJobSeekerList> objShortedUnShortedJobSeekerList = new List<ShortedUnShortedJobSeekerList>();
+                this.objShortedUnShortedJobSeekerList = objShortedUnShortedJobSeekerList;
                 if (dsfinals != null)
                 {
                     if (dsfinals.Tables[0].Rows.Count > 0)
