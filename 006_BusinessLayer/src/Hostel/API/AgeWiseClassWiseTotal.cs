@@ -33,8 +33,8 @@ namespace BusinessLayer.Hostel.API
             }
         }
         /// <summary>
-        /// These lists are instance state and are replaced on every call, so concurrent requests
-        /// through the shared instance can overwrite each other's results.
+        /// These lists are instance state; the method below builds its results in local lists of
+        /// the same names, so concurrent requests through the shared instance stay separate.
         /// </summary>
         public List<AgeWiseClassWiseTotalBO> objAgeWiseClassWiseTotalBOList { get; set; }
         public List<BranchnameList> objBranchnameList { get; set; }
@@ -60,7 +60,7 @@ namespace BusinessLayer.Hostel.API
                 includedSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 string Rcode = Convert.ToString(includedSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(includedSpParameters.GetOutputParamValue("@Rmessage"));
-                objAgeWiseClassWiseTotalBOList = new List<AgeWiseClassWiseTotalBO>();
+                List<AgeWiseClassWiseTotalBO> objAgeWiseClassWiseTotalBOList = new List<AgeWiseClassWiseTotalBO>();
                 includedSpParameters.Add("@BranchId", DbType.Int32, objAgeWiseClassWiseTotalBO.BranchId, ParameterDirection.Input);
                 dbExecutor.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.AgeWiseClassWiseTotal", ds, tablenames, includedSpParameters);
                 // Only these values, read after ExecuteDataSet, reflect what the procedure
@@ -69,11 +69,13 @@ namespace BusinessLayer.Hostel.API
                 Rmessage = Convert.ToString(includedSpParameters.GetOutputParamValue("@Rmessage"));
 
                 objAgeWiseClassWiseTotalBOList = new List<AgeWiseClassWiseTotalBO>();
-                objBranchnameList = new List<BranchnameList>();
+                List<BranchnameList> objBranchnameList = new List<BranchnameList>();
                 
-                objAgeList = new List<AgeList>();
-                // When there are no age rows, the response keeps its defaults: a null object, a
-                // null code and a zero count.
+                List<AgeList> objAgeList = new List<AgeList>();
+                // When there are no age rows, the response keeps a null object and a zero count,
+                // with the procedure's code and message.
+                Response.responseCode = Rcode;
+                Response.responseMessage = Rmessage;
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
 
