@@ -17,8 +17,7 @@ namespace BusinessLayer.Hostel.API
         private static AssignBedToStudent assignBedToStudent;
         /// <summary>
         /// Lazy single instance without locking, so two first requests at once can each build one;
-        /// the class holds per-call state in objAssignBedToStudentBOList, so concurrent calls share
-        /// that list.
+        /// each call builds its result list locally, so concurrent calls do not share it.
         /// </summary>
         public static AssignBedToStudent _getInstance
         {
@@ -88,7 +87,7 @@ namespace BusinessLayer.Hostel.API
                 string returencode = Convert.ToString(pm.GetOutputParamValue("@Rcode"));
                 string returenmessage = Convert.ToString(pm.GetOutputParamValue("@Rmessage"));
 
-                objAssignBedToStudentBOList = new List<AssignBedToStudentBO>();
+                List<AssignBedToStudentBO> objAssignBedToStudentBOList = new List<AssignBedToStudentBO>();
                 if (dtSet != null)
                 {
                     // Tables[0] assumes the procedure returns at least one result set; if none is
@@ -117,8 +116,8 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
-                        // With no rows, responseCode stays unset even when Rcode was returned;
-                        // callers read the message.
+                        // With no rows, Rcode and the message are still passed on.
+                        responseAssignBedToStudentBO.responseCode = returencode;
                         responseAssignBedToStudentBO.responseMessage = returenmessage;
                         responseAssignBedToStudentBO.RecordCount = 0;
                     }
