@@ -88,7 +88,8 @@ namespace BusinessLayer.Hostel.API
                 string returencode = Convert.ToString(pm.GetOutputParamValue("@Rcode"));
                 string returenmessage = Convert.ToString(pm.GetOutputParamValue("@Rmessage"));
 
-                objBedMasterBOList = new List<BedMasterBO>();
+                List<BedMasterBO> bedList = new List<BedMasterBO>();
+                objBedMasterBOList = bedList;
                 if (dtSet != null)
                 {
                     // Every listed column must be present and non-null in each row;
@@ -97,7 +98,7 @@ namespace BusinessLayer.Hostel.API
                     {
                         foreach (DataRow dr in dtSet.Tables[0].Rows)
                         {
-                            objBedMasterBOList.Add
+                            bedList.Add
                             (
                               new BedMasterBO
                               {
@@ -118,14 +119,15 @@ namespace BusinessLayer.Hostel.API
                                   CreatedDate= Convert.ToString(dr["CreatedDate"])
                               });
                         }
-                        responseBedMasterBO.responseObject = objBedMasterBOList;
+                        responseBedMasterBO.responseObject = bedList;
                         responseBedMasterBO.responseCode = returencode;
                         responseBedMasterBO.RecordCount = dtSet.Tables[0].Rows.Count;
                         responseBedMasterBO.responseMessage = returenmessage;
                     }
                     else
                     {
-                        // Empty results return the message with RecordCount 0 and no list.
+                        // Empty results return the code and message, RecordCount 0 and no list.
+                        responseBedMasterBO.responseCode = returencode;
                         responseBedMasterBO.responseMessage = returenmessage;
                         responseBedMasterBO.RecordCount = 0;
                     }
@@ -193,14 +195,15 @@ namespace BusinessLayer.Hostel.API
                 string returencode = Convert.ToString(pm.GetOutputParamValue("@Rcode"));
                 string returenmessage = Convert.ToString(pm.GetOutputParamValue("@Rmessage"));
 
-                objBedMasterBOList = new List<BedMasterBO>();
+                List<BedMasterBO> bedList = new List<BedMasterBO>();
+                objBedMasterBOList = bedList;
                 if (dtSet != null)
                 {
                     if (dtSet.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dtSet.Tables[0].Rows)
                         {
-                            objBedMasterBOList.Add
+                            bedList.Add
                             (
                               new BedMasterBO
                               {
@@ -218,13 +221,14 @@ namespace BusinessLayer.Hostel.API
                                   StudentId = Convert.ToInt32(dr["StudentId"]),
                               });
                         }
-                        responseBedMasterBO.responseObject = objBedMasterBOList;
+                        responseBedMasterBO.responseObject = bedList;
                         responseBedMasterBO.responseCode = returencode;
                         responseBedMasterBO.RecordCount = dtSet.Tables[0].Rows.Count;
                         responseBedMasterBO.responseMessage = returenmessage;
                     }
                     else
                     {
+                        responseBedMasterBO.responseCode = returencode;
                         responseBedMasterBO.responseMessage = returenmessage;
                         responseBedMasterBO.RecordCount = 0;
                     }
