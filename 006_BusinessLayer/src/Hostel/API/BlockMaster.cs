@@ -87,14 +87,15 @@ namespace BusinessLayer.Hostel.API
                 string returencode = Convert.ToString(pm.GetOutputParamValue("@Rcode"));
                 string returenmessage = Convert.ToString(pm.GetOutputParamValue("@Rmessage"));
 
-                objBlockMasterBOList = new List<BlockMasterBO>();
+                List<BlockMasterBO> blockList = new List<BlockMasterBO>();
+                objBlockMasterBOList = blockList;
                 if (dtSet != null)
                 {
                     if (dtSet.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dtSet.Tables[0].Rows)
                         {
-                            objBlockMasterBOList.Add
+                            blockList.Add
                             (
                               new BlockMasterBO
                               {
@@ -107,15 +108,16 @@ namespace BusinessLayer.Hostel.API
 
                         }
 
-                        responseBlockMasterBO.responseObject = objBlockMasterBOList;
+                        responseBlockMasterBO.responseObject = blockList;
                         responseBlockMasterBO.responseCode = returencode;
                         responseBlockMasterBO.RecordCount = dtSet.Tables[0].Rows.Count;
                         responseBlockMasterBO.responseMessage = returenmessage;
                     }
                     else
                     {
-                        // With zero rows only the message is set, so responseCode stays null even
-                        // after a successful save that returns nothing.
+                        // With zero rows the code and message are still set, so a successful save
+                        // that returns nothing reports its code.
+                        responseBlockMasterBO.responseCode = returencode;
                         responseBlockMasterBO.responseMessage = returenmessage;
                         responseBlockMasterBO.RecordCount = 0;
                     }
