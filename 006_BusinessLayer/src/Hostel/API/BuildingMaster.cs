@@ -100,7 +100,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objBuildingMasterBOList = new List<BuildingMasterBO>();
+                List<BuildingMasterBO> buildingList = new List<BuildingMasterBO>();
+                objBuildingMasterBOList = buildingList;
                 if (dsEmployeeDetails != null)
                 {
                     // Tables[0] throws if the procedure returns no result set, which the catch
@@ -112,7 +113,7 @@ namespace BusinessLayer.Hostel.API
                             // Convert.ToInt32 throws on DBNull, so SchoolId, BuildingId and
                             // IsActive must never be null in the result; string columns become ""
                             // instead.
-                            objBuildingMasterBOList.Add(new BuildingMasterBO
+                            buildingList.Add(new BuildingMasterBO
                             {
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
                                 BuildingId = Convert.ToInt32(dr["BuildingId"]),
@@ -124,15 +125,15 @@ namespace BusinessLayer.Hostel.API
                                 BuildingLocation = Convert.ToString(dr["BuildingLocation"])
                             });
                         }
-                        response.responseObject = objBuildingMasterBOList;
+                        response.responseObject = buildingList;
                         response.responseCode = responseCode;
                         response.RecordCount = dsEmployeeDetails.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // With no rows responseCode is left unset even when the procedure
-                        // succeeded, so callers must not read success from it here.
+                        // With no rows the procedure's code is still passed on.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }
