@@ -90,7 +90,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objCategoryMasterBOList = new List<CategoryMasterBO>();
+                List<CategoryMasterBO> categoryList = new List<CategoryMasterBO>();
+                objCategoryMasterBOList = categoryList;
                 if (dsEmployeeDetails != null)
                 {
                     // Tables[0] throws if no result set comes back, which the catch turns into
@@ -102,7 +103,7 @@ namespace BusinessLayer.Hostel.API
                             // CategoryId, Amount, IsActive and SchoolId go through Convert.ToInt32
                             // and throw on DBNull; a non-integer Amount in a row is rounded by
                             // Convert.
-                            objCategoryMasterBOList.Add(new CategoryMasterBO
+                            categoryList.Add(new CategoryMasterBO
                             {
                                 CategoryId = Convert.ToInt32(dr["CategoryId"]),
                                 CategoryName = Convert.ToString(dr["CategoryName"]),
@@ -113,15 +114,15 @@ namespace BusinessLayer.Hostel.API
 
                             });
                         }
-                        response.responseObject = objCategoryMasterBOList;
+                        response.responseObject = categoryList;
                         response.responseCode = responseCode;
                         response.RecordCount = dsEmployeeDetails.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // The empty case sets no responseCode, so it stays at the response
-                        // object's default.
+                        // The empty case still passes on the procedure's return code.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }
