@@ -89,7 +89,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objFloorMasterBOList = new List<FloorMasterBO>();
+                List<FloorMasterBO> floorList = new List<FloorMasterBO>();
+                objFloorMasterBOList = floorList;
                 if (dsEmployeeDetails != null)
                 {
                     // Tables[0] throws if no result set comes back, which the catch turns into
@@ -101,7 +102,7 @@ namespace BusinessLayer.Hostel.API
                             // FloorId, BlockId, BuildingId, IsActive and SchoolId must not be null
                             // in any returned row, or Convert.ToInt32 throws and the whole call
                             // fails.
-                            objFloorMasterBOList.Add(new FloorMasterBO
+                            floorList.Add(new FloorMasterBO
                             {
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
                                 BlockName = Convert.ToString(dr["BlockName"]),
@@ -114,14 +115,15 @@ namespace BusinessLayer.Hostel.API
                                 CreatedDate = Convert.ToString(dr["CreatedDate"])
                             });
                         }
-                        response.responseObject = objFloorMasterBOList;
+                        response.responseObject = floorList;
                         response.responseCode = responseCode;
                         response.RecordCount = dsEmployeeDetails.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // Zero rows leaves responseCode unset.
+                        // Zero rows still passes on the procedure's code.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }
