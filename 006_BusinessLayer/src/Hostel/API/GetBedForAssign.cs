@@ -59,7 +59,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objGetBedForAssignBOList = new List<GetBedForAssignBO>();
+                List<GetBedForAssignBO> bedList = new List<GetBedForAssignBO>();
+                objGetBedForAssignBOList = bedList;
                 if (dsEmployeeDetails != null)
                 {
                     if (dsEmployeeDetails.Tables[0].Rows.Count > 0)
@@ -68,7 +69,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each listed column must be present, or the indexer throws; the id
                             // columns and BedNo must be non-null integers.
-                            objGetBedForAssignBOList.Add(new GetBedForAssignBO
+                            bedList.Add(new GetBedForAssignBO
                             {
                                 BedId = Convert.ToInt32(dr["BedId"]),
                                 BlockName = Convert.ToString(dr["BlockName"]),
@@ -83,14 +84,15 @@ namespace BusinessLayer.Hostel.API
                                 BedNo = Convert.ToInt32(dr["BedNo"])
                             });
                         }
-                        response.responseObject = objGetBedForAssignBOList;
+                        response.responseObject = bedList;
                         response.responseCode = responseCode;
                         response.RecordCount = dsEmployeeDetails.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // No rows leaves responseCode unset.
+                        // No rows still passes on the procedure's code.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }
