@@ -59,7 +59,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objGetBedForAssignListBOList = new List<GetBedForAssignListBO>();
+                List<GetBedForAssignListBO> resultList = new List<GetBedForAssignListBO>();
+                objGetBedForAssignListBOList = resultList;
                 if (dsEmployeeDetails != null)
                 {
                     if (dsEmployeeDetails.Tables[0].Rows.Count > 0)
@@ -69,7 +70,7 @@ namespace BusinessLayer.Hostel.API
                             // StudentId, GenderId, BlockId, BuildingId, FloorId, RoomId, BedId and
                             // BedNo must be non-null, so rows for beds without a student cannot be
                             // read by this mapping.
-                            objGetBedForAssignListBOList.Add(new GetBedForAssignListBO
+                            resultList.Add(new GetBedForAssignListBO
                             {
                                 BedId = Convert.ToInt32(dr["BedId"]),
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
@@ -104,14 +105,15 @@ namespace BusinessLayer.Hostel.API
                                 GuardianImage2 = Convert.ToString(dr["GuardianImage2"])
                             });
                         }
-                        response.responseObject = objGetBedForAssignListBOList;
+                        response.responseObject = resultList;
                         response.responseCode = responseCode;
                         response.RecordCount = dsEmployeeDetails.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // No rows leaves responseCode unset.
+                        // No rows still passes on the procedure's code.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }
