@@ -72,7 +72,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objGetGatePassListBOList = new List<GetGatePassListBO>();
+                List<GetGatePassListBO> lstGetGatePassListBO = new List<GetGatePassListBO>();
+                objGetGatePassListBOList = lstGetGatePassListBO;
 
                 if (dtGetGatePassList != null)
                 {
@@ -80,7 +81,7 @@ namespace BusinessLayer.Hostel.API
                     {
                         foreach (DataRow dr in dtGetGatePassList.Tables[0].Rows)
                         {
-                            objGetGatePassListBOList.Add(new GetGatePassListBO()
+                            lstGetGatePassListBO.Add(new GetGatePassListBO()
                             {
                                 StudentMasterID = Convert.ToInt32(dr["StudentMasterId"]),                                
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -102,10 +103,7 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        // responseCode is set only on this path; on an empty result it keeps the
-                        // response object's default value, which differs from the "0" set by the
-                        // catch.
-                        objResponseGetGatePassListBO.responseObject = objGetGatePassListBOList;
+                        objResponseGetGatePassListBO.responseObject = lstGetGatePassListBO;
                         objResponseGetGatePassListBO.responseCode = responseCode;
                         objResponseGetGatePassListBO.RecordCount = dtGetGatePassList.Tables[0].Rows.Count;
                         objResponseGetGatePassListBO.responseMessage = responseMessage;
@@ -114,8 +112,9 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
-                        // An empty table still carries the procedure's message, but responseObject
-                        // stays unset rather than holding an empty list.
+                        // An empty table still carries the procedure's code and message, but
+                        // responseObject stays unset rather than holding an empty list.
+                        objResponseGetGatePassListBO.responseCode = responseCode;
                         objResponseGetGatePassListBO.responseMessage = responseMessage;
                         objResponseGetGatePassListBO.RecordCount = 0;
                     }
@@ -188,7 +187,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objGetGatePassListBOList = new List<GetGatePassListBO>();
+                List<GetGatePassListBO> lstGetGatePassListBO = new List<GetGatePassListBO>();
+                objGetGatePassListBOList = lstGetGatePassListBO;
 
                 if (dtGetGatePassList != null)
                 {
@@ -196,7 +196,7 @@ namespace BusinessLayer.Hostel.API
                     {
                         foreach (DataRow dr in dtGetGatePassList.Tables[0].Rows)
                         {
-                            objGetGatePassListBOList.Add(new GetGatePassListBO()
+                            lstGetGatePassListBO.Add(new GetGatePassListBO()
                             {
                                 StudentMasterID = Convert.ToInt32(dr["StudentMasterId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -216,7 +216,7 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponseGetGatePassListBO.responseObject = objGetGatePassListBOList;
+                        objResponseGetGatePassListBO.responseObject = lstGetGatePassListBO;
                         objResponseGetGatePassListBO.responseCode = responseCode;
                         objResponseGetGatePassListBO.RecordCount = dtGetGatePassList.Tables[0].Rows.Count;
                         objResponseGetGatePassListBO.responseMessage = responseMessage;
@@ -225,6 +225,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponseGetGatePassListBO.responseCode = responseCode;
                         objResponseGetGatePassListBO.responseMessage = responseMessage;
                         objResponseGetGatePassListBO.RecordCount = 0;
                     }
