@@ -35,8 +35,8 @@ namespace BusinessLayer.Hostel.API
         #endregion
         #region Create Object
         /// <summary>
-        /// The result list is held on the shared instance and replaced on every call, so concurrent
-        /// calls overwrite each other's list.
+        /// The most recent result list is exposed on the shared instance and replaced on every call;
+        /// each call builds and returns its own list.
         /// </summary>
         public List<GetLeaveStudentBO> objGetLeaveStudentBOList { get; set; }
         #endregion        
@@ -75,7 +75,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objGetLeaveStudentBOList = new List<GetLeaveStudentBO>();
+                List<GetLeaveStudentBO> objGetLeaveStudentBOList = new List<GetLeaveStudentBO>();
+                this.objGetLeaveStudentBOList = objGetLeaveStudentBOList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -122,6 +123,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
