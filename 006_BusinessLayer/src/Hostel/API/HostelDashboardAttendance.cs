@@ -64,7 +64,8 @@ namespace BusinessLayer.Hostel.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objHostelDashboardAttendanceBOList = new List<HostelDashboardAttendanceBO>();
+                List<HostelDashboardAttendanceBO> lstHostelDashboardAttendanceBO = new List<HostelDashboardAttendanceBO>();
+                objHostelDashboardAttendanceBOList = lstHostelDashboardAttendanceBO;
 
                 if (dtGetHostelDashboard != null)
                 {
@@ -75,7 +76,7 @@ namespace BusinessLayer.Hostel.API
                             // Each value goes through ToString before Convert.ToInt32, so a
                             // non-integer string or a fractional value such as "3.5" throws and
                             // the whole call falls into the catch.
-                            objHostelDashboardAttendanceBOList.Add(new HostelDashboardAttendanceBO()
+                            lstHostelDashboardAttendanceBO.Add(new HostelDashboardAttendanceBO()
                             {
                                 TotalStudent = dr["TotalStudent"] == DBNull.Value || dr["TotalStudent"] == null ? 0 : Convert.ToInt32(dr["TotalStudent"].ToString()),
                                 TotalAbsent = dr["TotalAbsent"] == DBNull.Value || dr["TotalAbsent"] == null ? 0 : Convert.ToInt32(dr["TotalAbsent"].ToString()),
@@ -96,9 +97,7 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        // responseCode is copied only when rows exist; with no rows it is left at
-                        // the response object's default.
-                        objResponseHostelDashboardAttendanceBO.responseObject = objHostelDashboardAttendanceBOList;
+                        objResponseHostelDashboardAttendanceBO.responseObject = lstHostelDashboardAttendanceBO;
                         objResponseHostelDashboardAttendanceBO.responseCode = responseCode;
                         objResponseHostelDashboardAttendanceBO.RecordCount = dtGetHostelDashboard.Tables[0].Rows.Count;
                         objResponseHostelDashboardAttendanceBO.responseMessage = responseMessage;
@@ -107,6 +106,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponseHostelDashboardAttendanceBO.responseCode = responseCode;
                         objResponseHostelDashboardAttendanceBO.responseMessage = responseMessage;
                         objResponseHostelDashboardAttendanceBO.RecordCount = 0;
                     }
