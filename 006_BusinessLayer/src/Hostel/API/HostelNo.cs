@@ -71,7 +71,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objHostlNoBOList = new List<HostelNoBO>();
+                List<HostelNoBO> hostlNoList = new List<HostelNoBO>();
+                objHostlNoBOList = hostlNoList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -81,7 +82,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each row gives a student's id, name and boarding number. A DBNull
                             // StudentMasterId makes the whole call fail.
-                            objHostlNoBOList.Add(new HostelNoBO
+                            hostlNoList.Add(new HostelNoBO
                             {
                                 //HostelNo
                                 StudentMasterId = Convert.ToInt32(dr["StudentMasterId"]),
@@ -91,15 +92,14 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        // responseCode is copied only when rows come back. If the procedure
-                        // returns no rows, the code is left unset.
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = hostlNoList;
                         objResponse.responseCode = rCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = rMsg;
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
