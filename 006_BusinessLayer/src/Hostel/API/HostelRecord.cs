@@ -62,8 +62,8 @@ namespace BusinessLayer.Hostel.API
         /// <returns></returns>
         public ResponseHostelRecordBO GetHostelRecordByBuildingId(HostelRecordBO objHostelRecordBO)
         {
-            // Starts with responseCode unset. It is filled only when rows come back or an
-            // exception occurs, so an empty result leaves the code at its default.
+            // Starts with responseCode unset. It is filled from @Rcode once the procedure has
+            // run, or with "0" when an exception occurs.
             ResponseHostelRecordBO objResponse = new ResponseHostelRecordBO();
             try
             {
@@ -103,7 +103,8 @@ namespace BusinessLayer.Hostel.API
 
                 // The list is reset before any rows are read, so rows from a previous call cannot
                 // leak into this one.
-                objHostlNoBOList = new List<HostelRecordBO>();
+                List<HostelRecordBO> objBuildingList = new List<HostelRecordBO>();
+                objHostlNoBOList = objBuildingList;
                 if (ds != null)
                 {
                     // Only the first table of the DataSet is read. If the procedure returns no
@@ -116,7 +117,7 @@ namespace BusinessLayer.Hostel.API
                             // Each column is converted directly. A DBNull in any Int32 column
                             // makes Convert.ToInt32 throw, and the whole call then becomes an
                             // error response with no partial list.
-                            objHostlNoBOList.Add(new HostelRecordBO
+                            objBuildingList.Add(new HostelRecordBO
                             {
                                 Building = Convert.ToInt32(dr["Building"]),
                                 BuildingName = Convert.ToString(dr["BuildingName"]),
@@ -129,7 +130,7 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = objBuildingList;
                         objResponse.responseCode = rCode;
                         // RecordCount is the number of rows returned, not any of the summed counts
                         // held inside those rows.
@@ -138,8 +139,9 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
-                        // When there are no rows, responseObject stays unset and responseCode is
-                        // not copied from @Rcode. Callers must rely on RecordCount being 0.
+                        // When there are no rows, responseObject stays unset; responseCode is
+                        // still copied from @Rcode and RecordCount is 0.
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
@@ -197,7 +199,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objHostlNoBOList = new List<HostelRecordBO>();
+                List<HostelRecordBO> objBlockList = new List<HostelRecordBO>();
+                objHostlNoBOList = objBlockList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -207,7 +210,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each row describes one block, with its floor, room and bed totals
                             // and the number of reserved beds.
-                            objHostlNoBOList.Add(new HostelRecordBO
+                            objBlockList.Add(new HostelRecordBO
                             {
                                 BuildingName = Convert.ToString(dr["BuildingName"]),
                                 BlockName = Convert.ToString(dr["BlockName"]),
@@ -220,13 +223,14 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = objBlockList;
                         objResponse.responseCode = rCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = rMsg;
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
@@ -282,7 +286,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objHostlNoBOList = new List<HostelRecordBO>();
+                List<HostelRecordBO> objFloorList = new List<HostelRecordBO>();
+                objHostlNoBOList = objFloorList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -292,7 +297,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each row describes one floor, including both TotalVacant and
                             // ReservedBed, alongside its room and bed totals.
-                            objHostlNoBOList.Add(new HostelRecordBO
+                            objFloorList.Add(new HostelRecordBO
                             {
                                 BuildingName = Convert.ToString(dr["BuildingName"]),
                                 BlockName = Convert.ToString(dr["BlockName"]),
@@ -306,13 +311,14 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = objFloorList;
                         objResponse.responseCode = rCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = rMsg;
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
@@ -367,7 +373,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objHostlNoBOList = new List<HostelRecordBO>();
+                List<HostelRecordBO> objRoomList = new List<HostelRecordBO>();
+                objHostlNoBOList = objRoomList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -377,7 +384,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // RoomNo is read as a string, while RoomId is an integer, so room
                             // numbers may contain characters that are not digits.
-                            objHostlNoBOList.Add(new HostelRecordBO
+                            objRoomList.Add(new HostelRecordBO
                             {
                                 BuildingName = Convert.ToString(dr["BuildingName"]),
                                 BlockName = Convert.ToString(dr["BlockName"]),
@@ -391,13 +398,14 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = objRoomList;
                         objResponse.responseCode = rCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = rMsg;
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
@@ -443,7 +451,8 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objHostlNoBOList = new List<HostelRecordBO>();
+                List<HostelRecordBO> objBedList = new List<HostelRecordBO>();
+                objHostlNoBOList = objBedList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -453,7 +462,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Only the TotalVacant and ReservedBed columns are mapped. All other
                             // fields of each item keep their default values.
-                            objHostlNoBOList.Add(new HostelRecordBO
+                            objBedList.Add(new HostelRecordBO
                             {
                                 TotalVacant = Convert.ToInt32(dr["TotalVacant"]),                               
                                 ReservedBed = Convert.ToInt32(dr["ReservedBed"])
@@ -461,13 +470,14 @@ namespace BusinessLayer.Hostel.API
                             });
 
                         }
-                        objResponse.responseObject = objHostlNoBOList;
+                        objResponse.responseObject = objBedList;
                         objResponse.responseCode = rCode;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = rMsg;
                     }
                     else
                     {
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
