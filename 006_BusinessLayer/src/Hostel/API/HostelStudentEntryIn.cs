@@ -100,7 +100,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "Sp_HostelStudentEntryInOut", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                List<HostelStudentEntryInBO> objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                this.objHostelStudentEntryInBOList = objHostelStudentEntryInBOList;
                 if (objDs != null)
                 {
                     // Tables[0] must exist; a procedure that returns no result set throws here and
@@ -138,6 +139,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -209,7 +211,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[Sp_HostelStudentEntryInOutForGalbelia]", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                List<HostelStudentEntryInBO> objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                this.objHostelStudentEntryInBOList = objHostelStudentEntryInBOList;
                 if (objDs != null)
                 {
                     if (objDs.Tables[0].Rows.Count > 0)
@@ -242,6 +245,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -288,7 +292,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "Examptc.Proc_addUpdateStaffRoomAssignment", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                List<HostelStudentEntryInBO> objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                this.objHostelStudentEntryInBOList = objHostelStudentEntryInBOList;
                 if (objDs != null)
                 {
                     if (objDs.Tables[0].Rows.Count > 0)
@@ -311,6 +316,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -352,7 +358,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "Examptc.GetStudentsByHostelNo_Galbelia", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                List<HostelStudentEntryInBO> objHostelStudentEntryInBOList = new List<HostelStudentEntryInBO>();
+                this.objHostelStudentEntryInBOList = objHostelStudentEntryInBOList;
                 if (objDs != null)
                 {
                     if (objDs.Tables[0].Rows.Count > 0)
@@ -377,6 +384,7 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -442,19 +450,20 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetInOutListOfParticularStudent]", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                StudentInOutList = new List<StudentInOutList>();
+                List<StudentInOutList> lstStudentInOutList = new List<StudentInOutList>();
+                StudentInOutList = lstStudentInOutList;
                 if (objDs != null && objDs.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in objDs.Tables[0].Rows)
                     {
-                        StudentInOutList.Add(new StudentInOutList()
+                        lstStudentInOutList.Add(new StudentInOutList()
                         {
                             StudentId = Convert.ToInt32(dr["StudentId"]),
                             Date = Convert.ToString(dr["Date"]),
                             Status = Convert.ToString(dr["Status"]),
                         });
                     }
-                    return new ResponseClass<StudentInOutList>(responseMessage, responseCode, objDs.Tables[0].Rows.Count, StudentInOutList);
+                    return new ResponseClass<StudentInOutList>(responseMessage, responseCode, objDs.Tables[0].Rows.Count, lstStudentInOutList);
                 }
                 // On zero rows the payload is null, not an empty list, while the code and message
                 // from the procedure are still passed through.
