@@ -89,7 +89,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGetRoomMaster", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objRoomMasterBOList = new List<RoomMasterBO>();
+                List<RoomMasterBO> roomMasterList = new List<RoomMasterBO>();
+                objRoomMasterBOList = roomMasterList;
                 if (objDs != null)
                 {
                     if (objDs.Tables[0].Rows.Count > 0)
@@ -98,7 +99,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each row must carry every listed column with non-null ids, or
                             // Convert.ToInt32 throws and the whole call reports code "0".
-                            objRoomMasterBOList.Add(new RoomMasterBO()
+                            roomMasterList.Add(new RoomMasterBO()
                             {
                                 BuildingId = Convert.ToInt32(dr["BuildingId"]),
                                 BuildingName = Convert.ToString(dr["BuildingName"]),
@@ -113,13 +114,14 @@ namespace BusinessLayer.Hostel.API
                                 
                             });
                         }
-                        objResponse.responseObject = objRoomMasterBOList;
+                        objResponse.responseObject = roomMasterList;
                         objResponse.responseCode = responseCode;
                         objResponse.RecordCount = objDs.Tables[0].Rows.Count;
                         objResponse.responseMessage = responseMessage;
                     }
                     else
                     {
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -161,7 +163,8 @@ namespace BusinessLayer.Hostel.API
                 objCom.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetAssignedHostelNames", objDs, strTableName, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objRoomMasterBOList = new List<RoomMasterBO>();
+                List<RoomMasterBO> hostelNameList = new List<RoomMasterBO>();
+                objRoomMasterBOList = hostelNameList;
                 if (objDs != null)
                 {
                     if (objDs.Tables[0].Rows.Count > 0)
@@ -171,11 +174,11 @@ namespace BusinessLayer.Hostel.API
                         responseJsonString = JsonConvert.SerializeObject(objDs.Tables[0]);
                         // The response list holds exactly one item whatever the row count, while
                         // RecordCount gives the number of rows inside the JSON.
-                        objRoomMasterBOList.Add(new RoomMasterBO()
+                        hostelNameList.Add(new RoomMasterBO()
                         {
                             JsonData = responseJsonString
                         });
-                        objResponse.responseObject = objRoomMasterBOList;
+                        objResponse.responseObject = hostelNameList;
                         objResponse.responseCode = responseCode;
                         objResponse.RecordCount = objDs.Tables[0].Rows.Count;
                         objResponse.responseMessage = responseMessage;
@@ -183,6 +186,7 @@ namespace BusinessLayer.Hostel.API
                     else
                     {
                         // With no rows the list stays empty and responseObject is left unset.
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
