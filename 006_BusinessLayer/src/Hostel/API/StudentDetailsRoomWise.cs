@@ -70,7 +70,7 @@ namespace BusinessLayer.Hostel.API
                 string rCode = Convert.ToString(cprams.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(cprams.GetOutputParamValue("@Rmessage"));
 
-                objStudentDetailsRoomWiseBOList = new List<StudentDetailsRoomWiseBO>();
+                List<StudentDetailsRoomWiseBO> studentList = new List<StudentDetailsRoomWiseBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -80,7 +80,7 @@ namespace BusinessLayer.Hostel.API
                         {
                             // Each row is mapped to one student. A DBNull in any integer column,
                             // BedNo included, fails the whole call.
-                            objStudentDetailsRoomWiseBOList.Add(new StudentDetailsRoomWiseBO
+                            studentList.Add(new StudentDetailsRoomWiseBO
                             {
                                 BedId = Convert.ToInt32(dr["BedId"]),
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
@@ -105,7 +105,7 @@ namespace BusinessLayer.Hostel.API
                                 ImagePath = Convert.ToString(dr["ImagePath"])
                              });
                         }
-                        objResponse.responseObject = objStudentDetailsRoomWiseBOList;
+                        objResponse.responseObject = studentList;
                         objResponse.responseCode = rCode;
                         // RecordCount is the number of students returned for the room.
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
@@ -113,12 +113,14 @@ namespace BusinessLayer.Hostel.API
                     }
                     else
                     {
-                        // When there are no rows, only the message and a zero count are set.
-                        // responseCode and responseObject stay at their defaults.
+                        // When there are no rows, the code, the message and a zero count are set;
+                        // responseObject stays at its default.
+                        objResponse.responseCode = rCode;
                         objResponse.responseMessage = rMsg;
                         objResponse.RecordCount = 0;
                     }
                 }
+                objStudentDetailsRoomWiseBOList = studentList;
 
             }
             catch (Exception ex)
