@@ -33,7 +33,9 @@ namespace BusinessLayer.LMSAPP.API
         /// Each method assigns a new list to this field before filling it, and the response points
         /// at that same list.
         /// </summary>
-        private List<BookIssueReturn> objBookIssueReturnList { get; set; }
+        [ThreadStatic]
+        private static List<BookIssueReturn> threadBookIssueReturnList;
+        private List<BookIssueReturn> objBookIssueReturnList { get { return threadBookIssueReturnList; } set { threadBookIssueReturnList = value; } }
 
 
         #region "Method"
