@@ -16,11 +16,13 @@ namespace BusinessLayer.LMSAPP.API
     public partial class BookStore
     {
         /// <summary>
-        /// Each call replaces this list, and it is shared by every method of the instance. Two
-        /// calls running at once on one BookStore can overwrite each other's list, so give each
-        /// request its own instance.
+        /// Each call replaces this list, and it is shared by every method of the instance. It is
+        /// kept per thread, so two calls running at once on the shared BookStore each fill their
+        /// own list.
         /// </summary>
-        List<BookMaster> objBookList { get; set; }
+        [ThreadStatic]
+        static List<BookMaster> threadBookList;
+        List<BookMaster> objBookList { get { return threadBookList; } set { threadBookList = value; } }
 
         /// <summary>
         /// Full book list for a school and branch, filtered by the Action string and a date range.
@@ -78,7 +80,7 @@ namespace BusinessLayer.LMSAPP.API
                         clsBookMaster.SubSubject = Convert.ToString(row["LIBRARYSUBSUBJECT"]);
                         clsBookMaster.BookType = Convert.ToString(row["BOOKTYPE"]);
                         clsBookMaster.Volume = Convert.ToString(row["Volume"]);
-                        clsBookMaster.Pages = Convert.ToString("Pages");
+                        clsBookMaster.Pages = Convert.ToString(row["Pages"]);
                         clsBookMaster.Edition = Convert.ToString(row["Edition"]);
 
                         // Convert.ToDecimal, ToInt32 and ToBoolean throw on a database NULL. One
@@ -165,7 +167,7 @@ namespace BusinessLayer.LMSAPP.API
                         clsBookMaster.SubSubject = Convert.ToString(row["LIBRARYSUBSUBJECT"]);
                         clsBookMaster.BookType = Convert.ToString(row["BOOKTYPE"]);
                         clsBookMaster.Volume = Convert.ToString(row["Volume"]);
-                        clsBookMaster.Pages = Convert.ToString("Pages");
+                        clsBookMaster.Pages = Convert.ToString(row["Pages"]);
                         clsBookMaster.Edition = Convert.ToString(row["Edition"]);
 
                         // The same NULL rule applies: a NULL in any numeric or boolean column

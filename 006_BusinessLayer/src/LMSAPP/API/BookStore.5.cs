@@ -230,7 +230,7 @@ namespace BusinessLayer.LMSAPP.API
                 cmdEx.ExecuteDataSet(CommandType.StoredProcedure, "examptc.AddPrintedGeneralDetails", ds, strTables, prms);
                 string responseCode = Convert.ToString(prms.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@rmessage"));
-                objPrintedGeneralList = new List<PrintedGeneralList>();
+                var objPrintedGeneralList = new List<PrintedGeneralList>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -331,7 +331,7 @@ namespace BusinessLayer.LMSAPP.API
                 cmdEx.ExecuteDataSet(CommandType.StoredProcedure, "examptc.AddProjectDetails", ds, strTables, prms);
                 string responseCode = Convert.ToString(prms.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@rmessage"));
-                objProjectList = new List<ProjectList>();
+                var objProjectList = new List<ProjectList>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)

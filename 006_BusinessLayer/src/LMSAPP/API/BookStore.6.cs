@@ -72,9 +72,8 @@ namespace BusinessLayer.LMSAPP.API
                 // responseCode is never null on the success path.
                 string responseCode = Convert.ToString(spParameters2.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(spParameters2.GetOutputParamValue("@rmessage"));
-                // The list is an instance member, not a local, so it is replaced on every call.
-                // Two calls on the same BookStore instance overwrite each other's list.
-                objCDList = new List<CDList>();
+                // A new local list on every call, so two calls at once each fill their own list.
+                var objCDList = new List<CDList>();
                 if (ds != null)
                 {
                     // Rows are mapped only when the procedure returns exactly one result set. With
@@ -181,7 +180,7 @@ namespace BusinessLayer.LMSAPP.API
                 string responseCode = Convert.ToString(spParameters2.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(spParameters2.GetOutputParamValue("@rmessage"));
 
-                objBookList2 = new List<BookList2>();
+                var objBookList2 = new List<BookList2>();
                 if (ds != null)
                 {
                     // A null Action throws at this comparison and is caught as code "0". Any
@@ -201,7 +200,7 @@ namespace BusinessLayer.LMSAPP.API
                                 SubSubject = Convert.ToString(dr["LIBRARYSUBSUBJECT"]),
                                 BookType = Convert.ToString(dr["BOOKTYPE"]),
                                 Volume = Convert.ToString(dr["Volume"]),
-                                Pages = Convert.ToString("Pages"),
+                                Pages = Convert.ToString(dr["Pages"]),
                                 Edition = Convert.ToString(dr["Edition"]),
                                 Price = Convert.ToDecimal(dr["Price"]),
                                 location = Convert.ToString(dr["location"]),
@@ -413,7 +412,7 @@ namespace BusinessLayer.LMSAPP.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SaveGetBookBarcodeList", ds, objDataTables, spParameters2);
                 string responseCode = Convert.ToString(spParameters2.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(spParameters2.GetOutputParamValue("@rmessage"));
-                objPrintedBookBarcodeList = new List<PrintedBookBarcodeList>();
+                var objPrintedBookBarcodeList = new List<PrintedBookBarcodeList>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -632,7 +631,7 @@ namespace BusinessLayer.LMSAPP.API
                                 SubSubject = Convert.ToString(dr["LIBRARYSUBSUBJECT"]),
                                 BookType = Convert.ToString(dr["BOOKTYPE"]),
                                 Volume = Convert.ToString(dr["Volume"]),
-                                Pages = Convert.ToString("Pages"),
+                                Pages = Convert.ToString(dr["Pages"]),
                                 Edition = Convert.ToString(dr["Edition"]),
                                 Price = Convert.ToDecimal(dr["Price"]),
                                 location = Convert.ToString(dr["location"]),

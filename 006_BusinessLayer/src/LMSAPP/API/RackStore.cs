@@ -26,7 +26,9 @@ namespace BusinessLayer.LMSAPP.API
             }
         }
 
-        private List<BookRackMaster> objRackList { get; set; }
+        [ThreadStatic]
+        private static List<BookRackMaster> threadRackList;
+        private List<BookRackMaster> objRackList { get { return threadRackList; } set { threadRackList = value; } }
 
         /// <summary>
         /// Method for fetching rack based on floor
