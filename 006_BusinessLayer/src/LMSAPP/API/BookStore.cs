@@ -89,7 +89,7 @@ namespace BusinessLayer.LMSAPP.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@rmessage"));
 
-                objBookList = new List<LMSAPP_BO.BookMaster>();
+                var objBookList = new List<LMSAPP_BO.BookMaster>();
                 if (dataSet != null && dataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dr in dataSet.Tables[0].Rows)
