@@ -33,8 +33,8 @@ namespace BusinessLayer.LMSAPP.API
         }
 
         /// <summary>
-        /// This list lives on the shared singleton, so concurrent requests overwrite one another;
-        /// each method builds a fresh list and returns that reference.
+        /// Not used by the methods, which each build their own list per call and return that
+        /// reference.
         /// </summary>
         private List<BusinessLayer.LMSAPP.BO.ClassMaster> objClassList { get; set; }
         /// <summary>
@@ -62,7 +62,7 @@ namespace BusinessLayer.LMSAPP.API
                 // Convert.ToString turns a null into an empty string.
                 string code = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objClassList = new List<BusinessLayer.LMSAPP.BO.ClassMaster>();
+                List<BusinessLayer.LMSAPP.BO.ClassMaster> objClassList = new List<BusinessLayer.LMSAPP.BO.ClassMaster>();
 
                 // Rows are read only when exactly one table comes back; none or several yield an
                 // empty list, not an error.
@@ -139,7 +139,7 @@ namespace BusinessLayer.LMSAPP.API
                     string message = Convert.ToString(param.GetOutputParamValue("@rmessage"));
                     // The returned list is always empty; callers get only the code and the
                     // message.
-                    objClassList = new List<BusinessLayer.LMSAPP.BO.ClassMaster>();
+                    var objClassList = new List<BusinessLayer.LMSAPP.BO.ClassMaster>();
                     objresponse = new BusinessLayer.LMSAPP.BO.ResponseClassMaster();
                     objresponse.responseCode = code;
                     objresponse.responseMessage = message;
