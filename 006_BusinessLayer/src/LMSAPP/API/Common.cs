@@ -31,8 +31,7 @@ namespace BusinessLayer.LMSAPP.API
         }
 
         /// <summary>
-        /// Shared by both lookup methods on the singleton instance, so concurrent calls replace
-        /// each other's list; only the returned reference should be used.
+        /// Not used by the lookup methods, which each build their own list per call.
         /// </summary>
         private List<BusinessLayer.LMSAPP.BO.EnumModel> objCommonList { get; set; }
         /// <summary>
@@ -97,7 +96,7 @@ namespace BusinessLayer.LMSAPP.API
                 db.ExecuteDataSet(CommandType.StoredProcedure, "usp_BindBookIssueType", dsList, tblName, param);
                 string code = Convert.ToString(param.GetOutputParamValue("@rcode"));
                 string message = Convert.ToString(param.GetOutputParamValue("@rmessage"));
-                objCommonList = new List<BusinessLayer.LMSAPP.BO.EnumModel>();
+                var objCommonList = new List<BusinessLayer.LMSAPP.BO.EnumModel>();
                 // Only a single result table is mapped; anything else gives an empty list with the
                 // procedure's own code and message.
                 if (dsList != null && dsList.Tables.Count == 1)
@@ -157,7 +156,7 @@ namespace BusinessLayer.LMSAPP.API
                 string code = Convert.ToString(param.GetOutputParamValue("@rcode"));
                 string message = Convert.ToString(param.GetOutputParamValue("@rmessage"));
                 // A fresh list on each call, so an empty result gives an empty list, not null.
-                objCommonList = new List<BusinessLayer.LMSAPP.BO.EnumModel>();
+                var objCommonList = new List<BusinessLayer.LMSAPP.BO.EnumModel>();
                 if (dsList != null && dsList.Tables.Count == 1)
                 {
                     foreach (DataRow result in dsList.Tables[0].Rows)
