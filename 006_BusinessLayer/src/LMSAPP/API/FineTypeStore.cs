@@ -62,7 +62,7 @@ namespace BusinessLayer.LMSAPP.API
 
                 // A new list is built on every call, so a query that returns no rows gives an
                 // empty list, not null.
-                objFineTypeList = new List<FineTypeMaster>();
+                List<FineTypeMaster> objFineTypeList = new List<FineTypeMaster>();
 
                 if (dataSet != null)
                 {
@@ -143,7 +143,7 @@ namespace BusinessLayer.LMSAPP.API
                 string responseCode = Convert.ToString(objSpPara.GetOutputParamValue("@rcode"));
                 string responseMsg = Convert.ToString(objSpPara.GetOutputParamValue("@rmessage"));
 
-                objFineTypeList = new List<FineTypeMaster>();
+                List<FineTypeMaster> objFineTypeList = new List<FineTypeMaster>();
 
                 if (dataSet != null)
                 {
