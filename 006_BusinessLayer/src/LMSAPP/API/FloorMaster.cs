@@ -60,7 +60,7 @@ namespace BusinessLayer.LMSAPP.API
 
                 // A new list is built on every call, so a query that returns no rows gives an
                 // empty list, not null.
-                objfloorList = new List<BusinessLayer.LMSAPP.BO.FloorMaster>();
+                List<BusinessLayer.LMSAPP.BO.FloorMaster> objfloorList = new List<BusinessLayer.LMSAPP.BO.FloorMaster>();
 
                 if (dataSet != null)
                 {
