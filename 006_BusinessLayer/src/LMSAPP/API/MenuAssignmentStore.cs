@@ -32,9 +32,9 @@ namespace BusinessLayer.LMSAPP.API
         }
 
         /// <summary>
-        /// These lists are instance fields on the shared singleton. Each method replaces them
-        /// before filling them, and the response keeps a reference to the list built during that
-        /// call.
+        /// These lists are instance fields on the shared singleton. Each method builds its own
+        /// local list before filling it, and the response keeps a reference to the list built
+        /// during that call.
         /// </summary>
         private List<BO.MenuAccess> objMenuList { get; set; }
         private List<BO.MenuAssignment> objAssignmenList { get; set; }
@@ -78,7 +78,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objMenuList = new List<BO.MenuAccess>();
+                List<BO.MenuAccess> objMenuList = new List<BO.MenuAccess>();
 
                 // Rows are mapped only when exactly one result set comes back. If there are zero
                 // or several, the list stays empty, but the procedure's rcode and rmessage are
@@ -137,7 +137,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objMenuList = new List<BO.MenuAccess>();
+                List<BO.MenuAccess> objMenuList = new List<BO.MenuAccess>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -200,7 +200,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objMenuList = new List<BO.MenuAccess>();
+                List<BO.MenuAccess> objMenuList = new List<BO.MenuAccess>();
 
                 if (dsResult != null)
                 {
@@ -295,7 +295,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objAssignmenList = new List<BO.MenuAssignment>();
+                List<BO.MenuAssignment> objAssignmenList = new List<BO.MenuAssignment>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -356,7 +356,7 @@ namespace BusinessLayer.LMSAPP.API
 
                 // The list is replaced before mapping, so a failed call never leaves rows from an
                 // earlier call in this response.
-                objAssignmenList = new List<BO.MenuAssignment>();
+                List<BO.MenuAssignment> objAssignmenList = new List<BO.MenuAssignment>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -412,7 +412,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objMenuList = new List<BO.MenuAccess>();
+                List<BO.MenuAccess> objMenuList = new List<BO.MenuAccess>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -470,7 +470,7 @@ namespace BusinessLayer.LMSAPP.API
                 string rCode = Convert.ToString(_parameters.GetOutputParamValue("@rcode"));
                 string rMessage = Convert.ToString(_parameters.GetOutputParamValue("@rmessage"));
 
-                objMenuList = new List<BO.MenuAccess>();
+                List<BO.MenuAccess> objMenuList = new List<BO.MenuAccess>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
