@@ -88,7 +88,7 @@ namespace BusinessLayer.LMSAPP.API
 
                 var rCode = Convert.ToString(spParam.GetOutputParamValue("@rcode"));
                 var rMessage = Convert.ToString(spParam.GetOutputParamValue("@rmessage"));
-                objStudentBookList = new List<StudentBookRecord>();
+                List<StudentBookRecord> objStudentBookList = new List<StudentBookRecord>();
 
                 if (StudentData != null && StudentData.Tables.Count == 1)
                 {
