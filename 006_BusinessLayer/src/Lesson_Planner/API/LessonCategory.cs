@@ -104,7 +104,8 @@ namespace BusinessLayer.Lesson_Planner.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objectLessonCategoryList = new List<LessonCategoryBO>();
+                List<LessonCategoryBO> lessonCategoryList = new List<LessonCategoryBO>();
+                objectLessonCategoryList = lessonCategoryList;
 
                 if (objDs != null)
                 {
@@ -118,7 +119,7 @@ namespace BusinessLayer.Lesson_Planner.API
                             // Every listed column must be present and non-null, because
                             // Convert.ToInt32 on DBNull throws. A single bad row fails the whole
                             // call.
-                            objectLessonCategoryList.Add(new LessonCategoryBO
+                            lessonCategoryList.Add(new LessonCategoryBO
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 CategoryMasterId = Convert.ToInt32(dr["CategoryMasterId"]),
@@ -130,7 +131,7 @@ namespace BusinessLayer.Lesson_Planner.API
                         }
 
 
-                        objectResponseLesson.responseObject = objectLessonCategoryList;
+                        objectResponseLesson.responseObject = lessonCategoryList;
                         objectResponseLesson.responseCode = responseCode;
                         // RecordCount is the number of rows returned, not the number of rows saved
                         // or updated.
@@ -226,7 +227,8 @@ namespace BusinessLayer.Lesson_Planner.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objectLessonWeekBOList = new List<LessonWeekBO>();
+                List<LessonWeekBO> lessonWeekBOList = new List<LessonWeekBO>();
+                objectLessonWeekBOList = lessonWeekBOList;
 
                 if (objDs != null)
                 {
@@ -238,7 +240,7 @@ namespace BusinessLayer.Lesson_Planner.API
                             // The "Selected" column maps to IsSelected, the one place where the
                             // column and property names differ. Both IsActive and Selected must be
                             // integer-convertible.
-                            objectLessonWeekBOList.Add(new LessonWeekBO
+                            lessonWeekBOList.Add(new LessonWeekBO
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 WeekId = Convert.ToInt32(dr["WeekId"]),
@@ -252,7 +254,7 @@ namespace BusinessLayer.Lesson_Planner.API
                             });
                         }
 
-                        objectResponseLesson.responseObject = objectLessonWeekBOList;
+                        objectResponseLesson.responseObject = lessonWeekBOList;
                         objectResponseLesson.responseCode = responseCode;
                         objectResponseLesson.RecordCount = objDs.Tables[0].Rows.Count;
                         objectResponseLesson.responseMessage = responseMessage;
@@ -337,7 +339,8 @@ namespace BusinessLayer.Lesson_Planner.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objectChapterBOList = new List<ChapterBO>();
+                List<ChapterBO> chapterBOList = new List<ChapterBO>();
+                objectChapterBOList = chapterBOList;
 
                 if (objDs != null)
                 {
@@ -349,7 +352,7 @@ namespace BusinessLayer.Lesson_Planner.API
                             // ClassName, SectionName and SubjectName must be present in the result
                             // even though they are not sent. The procedure is expected to join
                             // them in.
-                            objectChapterBOList.Add(new ChapterBO
+                            chapterBOList.Add(new ChapterBO
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 ChapterId = Convert.ToInt32(dr["ChapterId"]),
@@ -367,7 +370,7 @@ namespace BusinessLayer.Lesson_Planner.API
                         }
 
 
-                        objectResponseLesson.responseObject = objectChapterBOList;
+                        objectResponseLesson.responseObject = chapterBOList;
                         objectResponseLesson.responseCode = responseCode;
                         objectResponseLesson.RecordCount = objDs.Tables[0].Rows.Count;
                         objectResponseLesson.responseMessage = responseMessage;
