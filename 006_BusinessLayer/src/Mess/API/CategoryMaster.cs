@@ -141,7 +141,8 @@ namespace BusinessLayer.Mess.API
                 // DataSet is null.
                 string res_code = Convert.ToString(SP.GetOutputParamValue("@Rcode"));
                 string res_message = Convert.ToString(SP.GetOutputParamValue("@Rmessage"));
-                objCategoryMasterBOList = new List<CategoryMasterBO>();
+                List<CategoryMasterBO> categoryList = new List<CategoryMasterBO>();
+                objCategoryMasterBOList = categoryList;
                 if (dsspdetail != null)
                 {
                     // Assumes at least one result table; a procedure returning none makes
@@ -152,7 +153,7 @@ namespace BusinessLayer.Mess.API
                         {
                             // Column names must match the procedure's result set; a missing column
                             // throws and fails the whole call.
-                            objCategoryMasterBOList.Add(new CategoryMasterBO()
+                            categoryList.Add(new CategoryMasterBO()
                             {
                                 CategoryId = Convert.ToInt32(dr["CategoryId"]),
                                 CategoryName = Convert.ToString(dr["CategoryName"]),
@@ -161,7 +162,7 @@ namespace BusinessLayer.Mess.API
                                 UploadDate = Convert.ToString(dr["UploadDate"])
                             });
                         }
-                        responseObj.responseObject = objCategoryMasterBOList;
+                        responseObj.responseObject = categoryList;
                         responseObj.responseCode = res_code;
                         // RecordCount is the rows returned, e.g. 12 categories in the branch gives
                         // 12.
