@@ -96,10 +96,14 @@ namespace BusinessLayer.Mess.API
                 var responseCode = Convert.ToString(_pramaters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(_pramaters.GetOutputParamValue("@Rmessage"));
 
-                objDietCostBOList = new List<DietCostBO>();
-                objMessFoodConsumeList = new List<MessFoodConsumeList>();
-                objTotalCountList = new List<TotalCountList>();
-                objUserCostList = new List<UserCostList>();
+                var objDietCostBOList = new List<DietCostBO>();
+                var objMessFoodConsumeList = new List<MessFoodConsumeList>();
+                var objTotalCountList = new List<TotalCountList>();
+                var objUserCostList = new List<UserCostList>();
+                this.objDietCostBOList = objDietCostBOList;
+                this.objMessFoodConsumeList = objMessFoodConsumeList;
+                this.objTotalCountList = objTotalCountList;
+                this.objUserCostList = objUserCostList;
                 if (_data != null)
                 {
                     // The per-user table decides the outcome. If it is empty, the whole report is
