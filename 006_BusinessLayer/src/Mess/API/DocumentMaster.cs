@@ -127,7 +127,8 @@ namespace BusinessLayer.Mess.API
 
                 string isSucess = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string isErrorMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objDocumentMasterBOList = new List<DocumentMasterBO>();
+                List<DocumentMasterBO> documentList = new List<DocumentMasterBO>();
+                objDocumentMasterBOList = documentList;
                 // The response code and message from the procedure are passed through only when
                 // the first table has rows. An empty result always reports "0" with a fixed
                 // message, even if the write succeeded.
@@ -140,7 +141,7 @@ namespace BusinessLayer.Mess.API
                             // Each column is converted with Convert. A DBNull in DocId or BranchId
                             // throws and ends up in the catch, while a DBNull in a string column
                             // becomes an empty string.
-                            objDocumentMasterBOList.Add(new DocumentMasterBO
+                            documentList.Add(new DocumentMasterBO
                             {
                                 DocId = Convert.ToInt32(dr["DocId"]),
                                 DocName = Convert.ToString(dr["DocName"]),
@@ -150,7 +151,7 @@ namespace BusinessLayer.Mess.API
                                
                             });
                         }
-                        objResponse.responseObject = objDocumentMasterBOList;
+                        objResponse.responseObject = documentList;
                         objResponse.responseCode = isSucess;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = isErrorMessage;
