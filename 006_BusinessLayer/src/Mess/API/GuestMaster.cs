@@ -35,8 +35,8 @@ namespace BusinessLayer.Mess.API
             }
         }
         /// <summary>
-        /// Public, instance-level state that each call replaces, so with the shared instance,
-        /// concurrent requests can see one another's lists.
+        /// Public, instance-level state shared through the single instance; it is not set by
+        /// AddUpdateGetMessGuestMaster, which fills a list of its own on each call.
         /// </summary>
         public List<GuestMasterBO> objGuestMasterBOList { get; set; }
 
@@ -146,7 +146,7 @@ namespace BusinessLayer.Mess.API
                 ie.ExecuteDataSet(CommandType.StoredProcedure, "[Mess].[SaveUpdateGetGuest]", ds, TableName, sp);
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objGuestMasterBOList = new List<GuestMasterBO>();
+                List<GuestMasterBO> objGuestMasterBOList = new List<GuestMasterBO>();
                 if (ds != null)
                 {
                     // Tables[0] is assumed to exist; if the procedure returns no result set, this
