@@ -135,7 +135,8 @@ namespace BusinessLayer.Mess.API
 
                 string isSucess = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string isErrorMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objItemMasterBOList = new List<ItemMasterBO>();
+                List<ItemMasterBO> itemList = new List<ItemMasterBO>();
+                objItemMasterBOList = itemList;
                 // Results are reported with the procedure's code only when rows come back. Zero
                 // rows always gives code "0" and a fixed message, whatever @Rcode was.
                 if (ds != null)
@@ -147,7 +148,7 @@ namespace BusinessLayer.Mess.API
                             // Every listed column must be in the first result table. A missing
                             // column or a DBNull in an Int32 field throws, and the catch below
                             // reports it as code "0".
-                            objItemMasterBOList.Add(new ItemMasterBO
+                            itemList.Add(new ItemMasterBO
                             {
                                 ItemId = Convert.ToInt32(dr["ItemId"]),
                                 UnitId = Convert.ToInt32(dr["UnitId"]),
@@ -162,7 +163,7 @@ namespace BusinessLayer.Mess.API
                                 UploadDate = Convert.ToString(dr["UploadDate"]),
                             });
                         }
-                        objResponse.responseObject = objItemMasterBOList;
+                        objResponse.responseObject = itemList;
                         objResponse.responseCode = isSucess;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = isErrorMessage;
