@@ -64,7 +64,8 @@ namespace BusinessLayer.Mess.API
 
                 string isSucess = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string isErrorMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objItemPriceBOList = new List<ItemPriceBO>();
+                List<ItemPriceBO> itemPriceList = new List<ItemPriceBO>();
+                objItemPriceBOList = itemPriceList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -73,7 +74,7 @@ namespace BusinessLayer.Mess.API
                         {
                             // Quantity and PurchasePrice are read as double, and PurchaseDate is
                             // kept as text exactly as the database formats it.
-                            objItemPriceBOList.Add(new ItemPriceBO
+                            itemPriceList.Add(new ItemPriceBO
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 PurchaseItemBillId = Convert.ToInt32(dr["PurchaseItemBillId"]),
@@ -89,7 +90,7 @@ namespace BusinessLayer.Mess.API
                                 
                             });
                         }
-                        objResponse.responseObject = objItemPriceBOList;
+                        objResponse.responseObject = itemPriceList;
                         objResponse.responseCode = isSucess;
                         objResponse.RecordCount = ds.Tables[0].Rows.Count;
                         objResponse.responseMessage = isErrorMessage;
