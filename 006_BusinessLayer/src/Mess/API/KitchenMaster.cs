@@ -177,7 +177,8 @@ namespace BusinessLayer.Mess.API
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 string spName = "Mess.GetKitchenStock";
                 objDatabase.ExecuteDataSet(CommandType.StoredProcedure, spName, ds, Tablenames, parameters);
-                objKitchenMasterGetBOList = new List<KitchenMasterGetBO>();
+                List<KitchenMasterGetBO> objKitchenMasterGetBOList = new List<KitchenMasterGetBO>();
+                this.objKitchenMasterGetBOList = objKitchenMasterGetBOList;
                 isSucess = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 isErrorMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
