@@ -32,8 +32,8 @@ namespace BusinessLayer.Mess.API
             }
         }
         /// <summary>
-        /// These lists live on the shared instance and are replaced on every call, so concurrent
-        /// requests can overwrite each other's results.
+        /// These lists live on the shared instance; each call builds its own result lists instead,
+        /// so concurrent requests do not overwrite each other's results.
         /// </summary>
         public List<MenuItemLists> objMenuItemLists { get; set; }
         public List<MenuHeadList> objMenuHeadList { get; set; }
@@ -168,8 +168,8 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString(objParmMessage.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParmMessage.GetOutputParamValue("@Rmessage"));
 
-                objMenuHeadList = new List<MenuHeadList>();
-                objMenuItemLists = new List<MenuItemLists>();
+                var objMenuHeadList = new List<MenuHeadList>();
+                var objMenuItemLists = new List<MenuItemLists>();
                 // A new DataSet is never null, so the else branch below cannot be reached.
                 if (dsRecords != null)
                 {
