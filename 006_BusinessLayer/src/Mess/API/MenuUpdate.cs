@@ -74,8 +74,8 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString(objParmMessage.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParmMessage.GetOutputParamValue("@Rmessage"));
 
-                objRecipeList = new List<RecipeList>();
-                objMenuLists = new List<MenuLists>();
+                var recipeList = new List<RecipeList>();
+                var menuLists = new List<MenuLists>();
                 // A new DataSet is never null, so the "Record not exist" branch is never taken.
                 if (dsRecords != null)
                 {
@@ -84,7 +84,7 @@ namespace BusinessLayer.Mess.API
                     {
                         foreach (DataRow dr in dsRecords.Tables[0].Rows)
                         {
-                            objRecipeList.Add(new RecipeList()
+                            recipeList.Add(new RecipeList()
                             {
                                 MessId = Convert.ToInt32(dr["MessId"]),
                                 MessName = Convert.ToString(dr["MessName"]),
@@ -101,7 +101,7 @@ namespace BusinessLayer.Mess.API
                         {
                             foreach (DataRow dr in dsRecords.Tables[1].Rows)
                             {
-                                objMenuLists.Add(new MenuLists()
+                                menuLists.Add(new MenuLists()
                                 {
                                     MenuId = Convert.ToInt32(dr["MenuId"]),
                                     RecipeId = Convert.ToInt32(dr["RecipeId"]),
@@ -121,9 +121,11 @@ namespace BusinessLayer.Mess.API
                     var objMenuUpdateBOList = new List<MenuUpdateBO>();
                     objMenuUpdateBOList.Add(new MenuUpdateBO()
                     {
-                        MenuLists = objMenuLists,
-                        RecipeList = objRecipeList
+                        MenuLists = menuLists,
+                        RecipeList = recipeList
                     });
+                    objRecipeList = recipeList;
+                    objMenuLists = menuLists;
 
                     objResponseMenuUpdateBO.responseObject = objMenuUpdateBOList;
                     objResponseMenuUpdateBO.responseCode = Rcode;
