@@ -54,7 +54,8 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString(objParmMessage.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParmMessage.GetOutputParamValue("@Rmessage"));
 
-                objMessDashboardBOList = new List<MessDashboardBO>();
+                List<MessDashboardBO> objMessDashboardBOList = new List<MessDashboardBO>();
+                this.objMessDashboardBOList = objMessDashboardBOList;
                 if (dsRecords != null)
                 {
                     // Every numeric column must be non-null, because Convert.ToInt32 throws on
