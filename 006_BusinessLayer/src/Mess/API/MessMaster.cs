@@ -103,7 +103,8 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString(objParmMessage.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParmMessage.GetOutputParamValue("@Rmessage"));
 
-                objMessMasterBOList = new List<MessMasterBO>();
+                List<MessMasterBO> messMasterBOList = new List<MessMasterBO>();
+                objMessMasterBOList = messMasterBOList;
                 if (dsRecords != null)
                 {
                     // When the procedure returns no rows, for example after an update that returns
@@ -113,7 +114,7 @@ namespace BusinessLayer.Mess.API
                     {
                         foreach (DataRow dr in dsRecords.Tables[0].Rows)
                         {
-                            objMessMasterBOList.Add(new MessMasterBO()
+                            messMasterBOList.Add(new MessMasterBO()
                             {
                                 MessId = Convert.ToInt32(dr["MessId"]),
                                 MessName = Convert.ToString(dr["MessName"]),
@@ -124,7 +125,7 @@ namespace BusinessLayer.Mess.API
                             });
 
                         }
-                        objResponseMessMasterBO.responseObject = objMessMasterBOList;
+                        objResponseMessMasterBO.responseObject = messMasterBOList;
                         objResponseMessMasterBO.responseCode = Rcode;
                         // RecordCount is the number of mess rows returned.
                         objResponseMessMasterBO.RecordCount = dsRecords.Tables[0].Rows.Count;
