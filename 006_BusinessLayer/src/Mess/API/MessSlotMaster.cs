@@ -96,9 +96,9 @@ namespace BusinessLayer.Mess.API
                 cmdEx.ExecuteDataSet(CommandType.StoredProcedure, "Mess.GetUpdateMessSlot", ds, TableNames, spParameters);
                 string ReturnCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string ReturnMsg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                // The list is rebuilt on every call and stored on the shared instance, so
-                // concurrent callers can overwrite each other's result in objMessSlotMasterBOList.
-                objMessSlotMasterBOList = new List<MessSlotMasterBO>();
+                // The list is rebuilt on every call and kept local to this call, so
+                // concurrent callers each get their own result.
+                List<MessSlotMasterBO> objMessSlotMasterBOList = new List<MessSlotMasterBO>();
                 // ds is created above and never reassigned, so this is always true and the else
                 // branch never runs; an empty result falls to the "not exist" branch instead.
                 if (ds != null)
