@@ -162,7 +162,7 @@ namespace BusinessLayer.Mess.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdEx.ExecuteDataSet(CommandType.StoredProcedure, "Mess.GetMessStaffs", ds, TableNames, spParameters);
-                objStaffsList = new List<StaffsList>();
+                List<StaffsList> objStaffsList = new List<StaffsList>();
                 ReturnCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 ReturnMsg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // Unlike slot listing, the procedure's code is checked first, and rows are read
