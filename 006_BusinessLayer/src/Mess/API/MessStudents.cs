@@ -161,7 +161,7 @@ namespace BusinessLayer.Mess.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdEx.ExecuteDataSet(CommandType.StoredProcedure, "Mess.GetMessStudents", ds, TableNames, spParameters);
-                objStudentsList = new List<StudentsList>();
+                List<StudentsList> objStudentsList = new List<StudentsList>();
                 ReturnCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 ReturnMsg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // Rows are mapped only when the procedure returns a non-zero code; code "0" is
