@@ -198,8 +198,10 @@ namespace BusinessLayer.Mess.API
                 p_objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                 p_objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Mess.AddUpdateGetOrderMaster", ds, tables, p_objSpPara);
-                objOrderDetail = new List<OrderDetail>();
-                objOrderItemList = new List<OrderItemList>();
+                List<OrderDetail> objOrderDetail = new List<OrderDetail>();
+                List<OrderItemList> objOrderItemList = new List<OrderItemList>();
+                this.objOrderDetail = objOrderDetail;
+                this.objOrderItemList = objOrderItemList;
                 rCode = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rmessage"));
                 // Any code other than "0" is treated as success here, unlike SaveMessOrder which

@@ -152,8 +152,10 @@ namespace BusinessLayer.Mess.API
                 p_objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                 p_objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Mess.SaveGetItemPurchaseBillDetail", ds, tables, p_objSpPara);
-                objPurchaseItemList = new List<PurchaseItemList>();
-                objItemPurchaseOrderDetail = new List<ItemPurchaseOrderDetail>();
+                List<PurchaseItemList> objPurchaseItemList = new List<PurchaseItemList>();
+                List<ItemPurchaseOrderDetail> objItemPurchaseOrderDetail = new List<ItemPurchaseOrderDetail>();
+                this.objPurchaseItemList = objPurchaseItemList;
+                this.objItemPurchaseOrderDetail = objItemPurchaseOrderDetail;
                 rCode = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rmessage"));
                 // Any non-zero code is success; the procedure is expected to return bills in table
@@ -280,7 +282,8 @@ namespace BusinessLayer.Mess.API
                 p_objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                 p_objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Mess.GetItemPurchaseBillReportByVendor", ds, tables, p_objSpPara);
-                objPurchaseReportList = new List<PurchaseReportList>();
+                List<PurchaseReportList> objPurchaseReportList = new List<PurchaseReportList>();
+                this.objPurchaseReportList = objPurchaseReportList;
                 string rCode = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(p_objSpPara.GetOutputParamValue("@Rmessage"));
                 if (rCode != "0")
