@@ -122,7 +122,8 @@ namespace BusinessLayer.Mess.API
                 ie.ExecuteDataSet(CommandType.StoredProcedure, "Mess.AddUpdateGetRecipe", ds, TableName, sp);
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objRecipeMasterBOList = new List<RecipeMasterBO>();
+                List<RecipeMasterBO> objRecipeMasterBOList = new List<RecipeMasterBO>();
+                this.objRecipeMasterBOList = objRecipeMasterBOList;
                 if (ds != null)
                 {
                     // An empty first table gives code "0" and a fixed message, whatever the
