@@ -116,7 +116,7 @@ namespace BusinessLayer.Mess.API
                 ie.ExecuteDataSet(CommandType.StoredProcedure, "Mess.AddUpdateGetRole", ds, TableName, sp);
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objRoleMasterBOList = new List<RoleMasterBO>();
+                List<RoleMasterBO> objRoleMasterBOList = new List<RoleMasterBO>();
                 if (ds != null)
                 {
                     // The first table is required; when it has no rows the caller gets "Record not
