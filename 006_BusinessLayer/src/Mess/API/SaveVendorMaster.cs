@@ -172,7 +172,7 @@ namespace BusinessLayer.Mess.API
                 _parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdManger.ExecuteDataSet(CommandType.StoredProcedure, "Mess." + "AddUpdateGetSaveVendorMaster", _data, _tables, _parms);
 
-                objVendorsList = new List<VendorsList>();
+                List<VendorsList> _vendorsList = new List<VendorsList>();
 
                 _responseCode = Convert.ToString(_parms.GetOutputParamValue("@Rcode"));
                 _responseResult = Convert.ToString(_parms.GetOutputParamValue("@Rmessage"));
@@ -189,7 +189,7 @@ namespace BusinessLayer.Mess.API
                             // city fields are read from StateName and CityName rather than the
                             // names that were sent. A NULL BranchId in a row makes Convert.ToInt32
                             // throw.
-                            objVendorsList.Add(new VendorsList()
+                            _vendorsList.Add(new VendorsList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 BranchName = Convert.ToString(dr["BranchName"]),
@@ -211,7 +211,8 @@ namespace BusinessLayer.Mess.API
                         }
                     }
                     List<SaveVendorMasterBO> _response = new List<SaveVendorMasterBO>();
-                    _response.Add(new SaveVendorMasterBO() { VendorsList = objVendorsList });
+                    objVendorsList = _vendorsList;
+                    _response.Add(new SaveVendorMasterBO() { VendorsList = _vendorsList });
                     objResponseSaveVendorMasterBO.responseCode = _responseCode;
                     // RecordCount is the number of vendor rows returned, which is 0 when the
                     // result table is empty.
