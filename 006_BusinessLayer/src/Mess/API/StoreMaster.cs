@@ -146,7 +146,8 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString((spMessStoreMaster.GetOutputParamValue("@Rcode")));
                 string Rmessage = Convert.ToString((spMessStoreMaster.GetOutputParamValue("@Rmessage")));
 
-                objStoreMasterBOList = new List<StoreMasterBO>();
+                List<StoreMasterBO> storeMasterBOList = new List<StoreMasterBO>();
+                objStoreMasterBOList = storeMasterBOList;
                 // The DataSet is created above and never reassigned, so this check is always true.
                 // An empty result is handled by the row-count test below.
                 if (dsMessStoreMaster != null)
@@ -160,7 +161,7 @@ namespace BusinessLayer.Mess.API
                             // Each listed column must be in the result set. A missing column
                             // throws, and a DBNull in an int or double column makes Convert throw,
                             // which fails the whole call.
-                            objStoreMasterBOList.Add(new StoreMasterBO()
+                            storeMasterBOList.Add(new StoreMasterBO()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 BranchName = Convert.ToString(dr["BranchName"]),
@@ -179,7 +180,7 @@ namespace BusinessLayer.Mess.API
                                 UpdateDate = Convert.ToString(dr["UpdateDate"])
                             });
                         }
-                        objResponseMessStoreMasterBO.responseObject = objStoreMasterBOList;
+                        objResponseMessStoreMasterBO.responseObject = storeMasterBOList;
                         objResponseMessStoreMasterBO.responseCode = Rcode;
                         objResponseMessStoreMasterBO.RecordCount = dsMessStoreMaster.Tables[0].Rows.Count;
                         objResponseMessStoreMasterBO.responseMessage = Rmessage;
