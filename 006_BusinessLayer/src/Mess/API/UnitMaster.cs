@@ -33,8 +33,8 @@ namespace BusinessLayer.Mess.API
             }
         }
         /// <summary>
-        /// This list is shared across requests through the single instance and is reset on every
-        /// call.
+        /// This list is shared across requests through the single instance and is not set by
+        /// AddUpdateGetMessUnitMaster.
         /// </summary>
         public List<UnitMasterBO> objUnitMasterBOList { get; set; }
 
@@ -115,7 +115,7 @@ namespace BusinessLayer.Mess.API
                 string Rcode = Convert.ToString((spMessUnitMaster.GetOutputParamValue("@Rcode")));
                 string Rmessage = Convert.ToString((spMessUnitMaster.GetOutputParamValue("@Rmessage")));
 
-                objUnitMasterBOList = new List<UnitMasterBO>();
+                List<UnitMasterBO> objUnitMasterBOList = new List<UnitMasterBO>();
                 if (dsMessUnitMaster != null)
                 {
                     // The update and changestatus actions also pass through here. When the
