@@ -192,8 +192,10 @@ namespace BusinessLayer.Mess.API
                 // registered before the call.
                 objSpParam.Add("@Rcode", System.Data.DbType.Int16, 0, ParameterDirection.Output);
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "Mess.AddUpdateGetVendorMaster", ds, TableName, objSpParam);
-                objVendorList = new List<VendorList>();
-                objMessDocumentList = new List<MessDocumentList>();
+                List<VendorList> vendorRows = new List<VendorList>();
+                List<MessDocumentList> documentRows = new List<MessDocumentList>();
+                objVendorList = vendorRows;
+                objMessDocumentList = documentRows;
   
                 Rcode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));//It will give code from SP  
                 Remarks = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));//It will give code from SP 
@@ -206,7 +208,7 @@ namespace BusinessLayer.Mess.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objVendorList.Add(new VendorList
+                            vendorRows.Add(new VendorList
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -232,7 +234,7 @@ namespace BusinessLayer.Mess.API
                         }
                         foreach (DataRow dr in ds.Tables[1].Rows)
                         {
-                            objMessDocumentList.Add(new MessDocumentList
+                            documentRows.Add(new MessDocumentList
                             {
                                 VendorId = Convert.ToInt32(dr["VendorId"]),
                                 DocId = Convert.ToInt32(dr["DocId"]),
@@ -246,8 +248,8 @@ namespace BusinessLayer.Mess.API
                     var MessDocumentVendor = new List<VendorMasterBO>();
                     MessDocumentVendor.Add(new VendorMasterBO
                     {
-                        VendorList = objVendorList,
-                        MessDocumentList = objMessDocumentList,
+                        VendorList = vendorRows,
+                        MessDocumentList = documentRows,
                     });
 
                     objResponseVendorMasterBOQRY.responseCode = Rcode;
