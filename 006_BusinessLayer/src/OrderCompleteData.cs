@@ -53,8 +53,8 @@ namespace BusinessLayer
         }
 
         /// <summary>
-        /// Confirms the quote, then runs six logistic steps in order, each posting the previous
-        /// response; only the confirmation result is returned.
+        /// Confirms the quote, then, when it returns an order, runs six logistic steps in order,
+        /// each posting the previous response; only the confirmation result is returned.
         /// </summary>
         public List<OrderSuccess> QuoteConfirmComplete(QuoteOrderConfirm obj, HttpRequestHeaders _request)
         {
@@ -65,13 +65,17 @@ namespace BusinessLayer
                 string postData = JsonConvert.SerializeObject(obj);
                 var _requestManager = new RequestManager();
                 _result = JsonConvert.DeserializeObject<List<OrderSuccess>>(_requestManager.Post(Config.SelsaNor_SelsaNorGetwayUrl, postData, "gateway/QuoteOrderConfirmComplete", _request));
-                // With an empty or null confirmation result, OrderID keeps its default and the
-                // booking chain still runs with it.
+                // With an empty or null confirmation result, the booking chain is skipped and the
+                // confirmation result is returned as is.
                 if(_result!=null&& _result.Count>0)
                 {
                     // Convert.ToInt32 throws on a non-numeric OrderDetailID or one beyond the int
                     // range, which aborts the whole chain.
                     _shipmentBookingResponse.OrderID = Convert.ToInt32(_result[0].OrderDetailID);
+                }
+                else
+                {
+                    return _result;
                 }
                
                 string shipmentBooking= JsonConvert.SerializeObject(_shipmentBookingResponse);
