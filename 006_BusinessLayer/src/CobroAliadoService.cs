@@ -33,7 +33,11 @@ namespace BusinessLayer
             cobro.Observacion = cambioEstado.Observacion;
             cobro.IdEmpresa = Guid.Parse(tokenInfo.IdEm);
             cobro.IdUsuarioModificacion = Guid.Parse(tokenInfo.IdUs);
-            await _cobroAliadoRepository.Update(cobro);
+            var (Correcto, Mensaje) = await _cobroAliadoRepository.Update(cobro);
+            if (!Correcto)
+            {
+                return (false, Mensaje);
+            }
             return (true, "Actualizado Con Exito");
         }
 

@@ -56,7 +56,11 @@ namespace BusinessLayer
 
             pagoAliado.IdUsuarioModificacion = Guid.Parse(tokenInfo.IdUs);
 
-            await _pagoAliadoRepository.Update(pagoAliado);
+            var (Correcto, Mensaje) = await _pagoAliadoRepository.Update(pagoAliado);
+            if (!Correcto)
+            {
+                return (false, Mensaje);
+            }
             return (true, "Actualizado Con Exito");
         }
 
