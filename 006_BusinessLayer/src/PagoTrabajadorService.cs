@@ -59,7 +59,7 @@ namespace BusinessLayer
         {
             var pago = await _pagoTrabajadorRepository.GetById(id);
 
-            if (pago == null)
+            if (pago == null || pago.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
             {
                 return (false, "Pago No Existe");
             }
@@ -132,7 +132,7 @@ namespace BusinessLayer
             {
                 var buscarPago = await _pagoTrabajadorRepository.GetById(abonoPagoDTOCreate.IdPagoTrabajador);
 
-                if (buscarPago == null)
+                if (buscarPago == null || buscarPago.IdEmpresa != Guid.Parse(TokenInfo.IdEm))
                 {
                     return (false, "No existe pago Con el Id Enviado");
                 }
@@ -153,7 +153,11 @@ namespace BusinessLayer
                 var abonoPago = _mapper.Map<AbonoPago>(abonoPagoDTOCreate);
                 abonoPago.IdUsuarioCreacion = Guid.Parse(TokenInfo.IdUs);
                 abonoPago.FechaCreacion = DateOnly.FromDateTime(DateTime.Now);
-                await _AbonoPagoRepository.Add(abonoPago);
+                var resultado = await _AbonoPagoRepository.Add(abonoPago);
+                if (!resultado.Item1)
+                {
+                    return resultado;
+                }
                 return (true, "Abono Registrado Con Exito");
             }
             catch (Exception e)
