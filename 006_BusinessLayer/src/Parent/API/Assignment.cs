@@ -163,7 +163,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetStudentAssignmentinGroup", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objAssignmentGroupList = new List<AssignmentGroupList>();
+                List<AssignmentGroupList> objAssignmentGroupList = new List<AssignmentGroupList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -233,7 +233,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetStudentAssignmentGroupList", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objAssignmentList = new List<AssignmentList>();
+                List<AssignmentList> objAssignmentList = new List<AssignmentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -289,7 +289,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetStudentAssignmentinGroupByFileId", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objAssignmentGroupList = new List<AssignmentGroupList>();
+                List<AssignmentGroupList> objAssignmentGroupList = new List<AssignmentGroupList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -302,7 +302,7 @@ namespace BusinessLayer.Parent.API
                             objAssignmentGroup.FatherName = Convert.ToString(dr["FatherName"]);
                             objAssignmentGroup.ClassName = Convert.ToString(dr["ClassName"]);
                             objAssignmentGroup.SectionName = Convert.ToString(dr["SectionName"]);
-                            objAssignmentGroup.RollNo = Convert.ToInt32(dr["RollNo"]);
+                            objAssignmentGroup.RollNo = (dr["RollNo"] == DBNull.Value || dr["RollNo"] == null) ? 0 : Convert.ToInt32(dr["RollNo"]);
                             objAssignmentGroup.StudentFilePath = Convert.ToString(dr["StudentFilePath"]);
                             objAssignmentGroup.FileId = Convert.ToInt32(dr["FileId"]);
                             objAssignmentGroup.AssignmentPath = Convert.ToString(dr["AssignmentPath"]);
@@ -354,7 +354,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetStudentListNotReplyForAssignment", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objAssignmetNotReplyStudentList = new List<AssignmetNotReplyStudentList>();
+                List<AssignmetNotReplyStudentList> objAssignmetNotReplyStudentList = new List<AssignmetNotReplyStudentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -365,7 +365,7 @@ namespace BusinessLayer.Parent.API
                             objAssignmentGroup.StudentId = Convert.ToInt32(dr["StudentId"]);
                             objAssignmentGroup.StudentName = Convert.ToString(dr["StudentName"]);
                             objAssignmentGroup.FatherName = Convert.ToString(dr["FatherName"]);
-                            objAssignmentGroup.RollNo = Convert.ToInt32(dr["RollNo"]);
+                            objAssignmentGroup.RollNo = (dr["RollNo"] == DBNull.Value || dr["RollNo"] == null) ? 0 : Convert.ToInt32(dr["RollNo"]);
                             objAssignmentGroup.ClassName = Convert.ToString(dr["ClassName"]);                            
                             objAssignmentGroup.SectionName = Convert.ToString(dr["SectionName"]);
                             objAssignmentGroup.AdmissionNumber = Convert.ToString(dr["AdmissionNumber"]);
@@ -432,7 +432,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "parent.GetStudentSendAssignmentList", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objStudentAssignmentList = new List<StudentAssignmentList>();
+                List<StudentAssignmentList> objStudentAssignmentList = new List<StudentAssignmentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -496,7 +496,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "parent.getStudentUploadedAssignmentByFileIdandStudentId"  , ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objStudentAssignmentList = new List<StudentAssignmentList>();
+                List<StudentAssignmentList> objStudentAssignmentList = new List<StudentAssignmentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -558,7 +558,7 @@ namespace BusinessLayer.Parent.API
                 cExecuter.ExecuteDataSet(CommandType.StoredProcedure, "parent.GetStudentUploadedAssignmentByFileId", ds, dTableNames, parms);
                 var rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 var rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objStudentAssignmentList = new List<StudentAssignmentList>();
+                List<StudentAssignmentList> objStudentAssignmentList = new List<StudentAssignmentList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
