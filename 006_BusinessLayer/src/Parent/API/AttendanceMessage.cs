@@ -14,21 +14,16 @@ namespace BusinessLayer.Parent.API
 {
     public class AttendanceMessage
     {
-        static AttendanceMessage attendancemessage = null;
         /// <summary>
-        /// The instance is created lazily on first access and then reused. The list properties
-        /// below are instance state, so each call replaces them with the lists it builds, and the
-        /// returned response refers to those same list objects.
+        /// Each access returns a new instance, so calls made through it share no state. The list
+        /// properties below are instance state, so each call replaces them with the lists it builds,
+        /// and the returned response refers to those same list objects.
         /// </summary>
         public static AttendanceMessage _getInstance
         {
             get
             {
-                if (attendancemessage == null)
-                {
-                    attendancemessage = new AttendanceMessage();
-                }
-                return attendancemessage;
+                return new AttendanceMessage();
             }
         }
         /// <summary>
