@@ -71,7 +71,7 @@ namespace BusinessLayer.Parent.API
                 string Rcode = Convert.ToString(objparameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objparameters.GetOutputParamValue("@Rmessage"));
                 
-                objBirthDayList = new List<BusinessLayer.Parent.BO.BirthDayList>();
+                List<BusinessLayer.Parent.BO.BirthDayList> objBirthDayList = new List<BusinessLayer.Parent.BO.BirthDayList>();
 
                 if (ds != null)
                 {
@@ -123,6 +123,7 @@ namespace BusinessLayer.Parent.API
 
 
 
+                this.objBirthDayList = objBirthDayList;
                 birthDayList1 = new List<BirthDayBO>();
 
                 birthDayList1.Add(new BirthDayBO { birthDayList = objBirthDayList, StudentId= StudentId });
