@@ -77,13 +77,13 @@ namespace BusinessLayer.Parent.API
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objCircularList = new List<CircularList>();
+                List<CircularList> circulars = new List<CircularList>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        objCircularList.Add(new CircularList
+                        circulars.Add(new CircularList
                         {
                             StudentId = Convert.ToInt32(dr["StudentId"]),
                             StudentName = Convert.ToString(dr["StudentName"]),
@@ -113,8 +113,9 @@ namespace BusinessLayer.Parent.API
                 List<CircularBO> objCircularBos = new List<CircularBO>();
                 objCircularBos.Add(new CircularBO
                 {
-                    circularlist = objCircularList
+                    circularlist = circulars
                 });
+                objCircularList = circulars;
 
                 obj.responseCode = Rcode;
                 obj.responseMessage = Rmessage;
