@@ -77,7 +77,7 @@ namespace BusinessLayer.Parent.API
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objGalleryList = new List<GalleryList>();
+                List<GalleryList> objGalleryList = new List<GalleryList>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
@@ -174,7 +174,7 @@ namespace BusinessLayer.Parent.API
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objGalleryList = new List<GalleryList>();
+                List<GalleryList> objGalleryList = new List<GalleryList>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
