@@ -77,13 +77,13 @@ namespace BusinessLayer.Parent.API
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objHomeworkList = new List<HomeworkList>();
+                List<HomeworkList> homeworkList = new List<HomeworkList>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        objHomeworkList.Add(new HomeworkList
+                        homeworkList.Add(new HomeworkList
                         {
                             StudentId = Convert.ToInt32(dr["StudentId"]),
                             StudentName = Convert.ToString(dr["StudentName"]),
@@ -113,8 +113,9 @@ namespace BusinessLayer.Parent.API
                 List<HomeworkBO> objHomeworkBos = new List<HomeworkBO>();
                 objHomeworkBos.Add(new HomeworkBO
                 {
-                    homeworklist = objHomeworkList
+                    homeworklist = homeworkList
                 });
+                objHomeworkList = homeworkList;
 
                 obj.responseCode = Rcode;
                 obj.responseMessage = Rmessage;
