@@ -77,7 +77,7 @@ namespace BusinessLayer.Parent.API
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objIndisciplineList = new List<IndisciplineList>();
+                List<IndisciplineList> objIndisciplineList = new List<IndisciplineList>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
@@ -115,6 +115,7 @@ namespace BusinessLayer.Parent.API
                     indisciplineList = objIndisciplineList
                 });
 
+                this.objIndisciplineList = objIndisciplineList;
                 obj.responseCode = Rcode;
                 obj.responseMessage = Rmessage;
                 obj.responseObject = objIndisciplineBos;
