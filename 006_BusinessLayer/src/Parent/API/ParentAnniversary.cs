@@ -45,8 +45,8 @@ namespace BusinessLayer.Parent.API
 
         }
         /// <summary>
-        /// Rebuilt on each call on the shared instance, so a second request can replace it while
-        /// the first is still reading it.
+        /// Not filled by GetUpcomingParentAnniversaryList; each call builds its own list for its
+        /// response.
         /// </summary>
         public List<BusinessLayer.Parent.BO.ParentAnniversaryList> objParentAnniversaryList { get; set; }
 
@@ -81,7 +81,7 @@ namespace BusinessLayer.Parent.API
                 string Rcode = Convert.ToString(objparameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objparameters.GetOutputParamValue("@Rmessage"));
 
-                objParentAnniversaryList = new List<BusinessLayer.Parent.BO.ParentAnniversaryList>();
+                List<BusinessLayer.Parent.BO.ParentAnniversaryList> objParentAnniversaryList = new List<BusinessLayer.Parent.BO.ParentAnniversaryList>();
 
                 if (ds != null)
                 {
