@@ -54,9 +54,8 @@ namespace BusinessLayer.Parent.API
                ce.ExecuteDataSet(CommandType.StoredProcedure, "GetTeacherClassSubjectList", ds, TableArray, objparameters);
                 string Rcode = Convert.ToString(objparameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objparameters.GetOutputParamValue("@Rmessage"));
-                // The field is reassigned on the shared instance each call, so parallel requests
-                // can overwrite each other's list.
-                objCSISL = new List<ClassSubjectInchargeStaffList>();
+                // Each call builds its own list, kept apart from other requests on the shared instance.
+                List<ClassSubjectInchargeStaffList> objCSISL = new List<ClassSubjectInchargeStaffList>();
                 if (ds != null)
                 {
                     // Unlike the other lists, an empty result overrides the procedure's code with
