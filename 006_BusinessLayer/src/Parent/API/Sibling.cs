@@ -34,9 +34,8 @@ namespace BusinessLayer.Parent.API
         }
 
         /// <summary>
-        /// Overwritten by each call on the shared instance, so a concurrent request can replace it
-        /// while another is still filling it; the value returned in a response is the local list
-        /// reference captured at the time.
+        /// Overwritten by each call on the shared instance; each call fills and returns its own
+        /// local list, so a concurrent request does not change it.
         /// </summary>
         public List<StudentBO> StudentList { get; set; }
 
@@ -67,7 +66,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetSiblingByParentId", ds, tableNames, parameters);
                 string Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                StudentList = new List<StudentBO>();
+                List<StudentBO> StudentList = this.StudentList = new List<StudentBO>();
                 // The null check does not guard the index: if the procedure returns no result set,
                 // Tables[0] throws and the catch sets code "0".
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -152,7 +151,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetSiblingByParentId_New", ds, tableNames, parameters);
                 string Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                StudentList = new List<StudentBO>();
+                List<StudentBO> StudentList = this.StudentList = new List<StudentBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dataRow in ds.Tables[0].Rows)
@@ -226,7 +225,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "GetSiblingProfileListForApp", ds, tableNames, parameters);
                 string Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                StudentList = new List<StudentBO>();
+                List<StudentBO> StudentList = this.StudentList = new List<StudentBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dataRow in ds.Tables[0].Rows)
@@ -309,8 +308,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "USP_SaveParentProfileMapping", ds, tableNames, parameters);
                 string Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                // Resets the shared StudentList even though this method does not fill it, so a
-                // concurrent Get call on the same instance can lose its list.
+                // Resets the shared StudentList even though this method does not fill it.
                 StudentList = new List<StudentBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
