@@ -256,7 +256,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "getStudentLeaveByStudentId", dtst, arrDs, sParam);
                 string Rcode = Convert.ToString(sParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sParam.GetOutputParamValue("@Rmessage"));
-                objStudentLeaveList = new List<StudentLeaveList>();
+                List<StudentLeaveList> objStudentLeaveList = new List<StudentLeaveList>();
                
                 if (dtst != null)
                 {
@@ -341,7 +341,7 @@ namespace BusinessLayer.Parent.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "dbo.getStudentLeaveListForAdmin", dtst, arrDs, sParam);
                 string Rcode = Convert.ToString(sParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sParam.GetOutputParamValue("@Rmessage"));
-                objStudentLeaveList = new List<StudentLeaveList>();
+                List<StudentLeaveList> objStudentLeaveList = new List<StudentLeaveList>();
                
                 if (dtst != null)
                 {
