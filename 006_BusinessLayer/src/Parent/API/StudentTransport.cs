@@ -45,7 +45,7 @@ namespace BusinessLayer.Parent.API
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTransportShiftRouteAndRoundNoByStudentId", objDataset, dependendTables, parameters);
-                objStudentTransportRecordList = new List<StudentTransportRecordList>();
+                List<StudentTransportRecordList> objStudentTransportRecordList = new List<StudentTransportRecordList>();
                 Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
@@ -121,7 +121,7 @@ namespace BusinessLayer.Parent.API
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetTransportLiveLocationByStudentId", objDataset, dependendTables, parameters);
-                objTransportLiveLocation = new List<TransportLiveLocation>();
+                List<TransportLiveLocation> objTransportLiveLocation = new List<TransportLiveLocation>();
                 Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
@@ -194,7 +194,7 @@ namespace BusinessLayer.Parent.API
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetTransportLiveLocationByBusId", objDataset, dependendTables, parameters);
-                objTransportLiveLocation = new List<TransportLiveLocation>();
+                List<TransportLiveLocation> objTransportLiveLocation = new List<TransportLiveLocation>();
                 Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
