@@ -21,8 +21,7 @@ namespace BusinessLayer.Parent.API
     {
         /// <summary>
         /// There is one shared instance, created on first access through _getInstance and reused
-        /// afterwards. The list properties below therefore belong to that instance and are
-        /// reassigned by every call.
+        /// afterwards. Each call builds its own local lists, so requests share none.
         /// </summary>
         private static ViewTestMarks viewTestMarks;
 
@@ -73,8 +72,8 @@ namespace BusinessLayer.Parent.API
                 // they still hold 0 and "".
                 string str_responcecode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string str_responcemessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objSubjectList = new List<SubjectList>();
-                objTestTyleList = new List<TestTyleList>();
+                List<SubjectList> objSubjectList = new List<SubjectList>();
+                List<TestTyleList> objTestTyleList = new List<TestTyleList>();
 
 
                 if (DS != null)
@@ -206,7 +205,7 @@ namespace BusinessLayer.Parent.API
                 _objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Parent.GetTestMarks", DS, ArrTableName, spParameters);
                 string str_responcecode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string str_responcemessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objTestMarksList = new List<TestMarksList>();
+                List<TestMarksList> objTestMarksList = new List<TestMarksList>();
                 // By default the procedure's message is returned. It is replaced only when no mark
                 // rows come back.
                 objResponseTestMarksBO.responseMessage = str_responcemessage;
@@ -317,7 +316,7 @@ namespace BusinessLayer.Parent.API
                 _objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Parent.GetTestMarksNested", DS, ArrTableName, spParameters);
                 string str_responcecode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string str_responcemessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objTestMarksList = new List<TestMarksList>();
+                List<TestMarksList> objTestMarksList = new List<TestMarksList>();
                 objResponseTestMarksBO.responseMessage = str_responcemessage;
 
                 if (DS != null)
@@ -327,18 +326,17 @@ namespace BusinessLayer.Parent.API
                     {
                         foreach (DataRow row in DS.Tables[0].Rows)
                         {
+                            List<TestMarksListNested> objTestMarksListNested = new List<TestMarksListNested>();
                             if (DS.Tables[1].Rows.Count > 0)
                             {
-                                objTestMarksListNested = new List<TestMarksListNested>();
                                 foreach (DataRow rowNested in DS.Tables[1].Rows)
                                 {
                                     // A detail row belongs to a test row when both TestDate and
                                     // TestType match as strings. The comparison uses the converted
                                     // text, so both result sets must format dates the same way. A
-                                    // new nested list is started for each outer row when the
-                                    // second table has rows. That list collects every detail row
-                                    // sharing the date and type, for example the subjects of one
-                                    // unit test.
+                                    // new nested list is started for each outer row. That list
+                                    // collects every detail row sharing the date and type, for
+                                    // example the subjects of one unit test.
                                     if (Convert.ToString(row["TestDate"]) == Convert.ToString(rowNested["TestDate"]) &&
                                         (Convert.ToString(row["TestType"]) == Convert.ToString(rowNested["TestType"])))
                                     {
