@@ -92,7 +92,8 @@ namespace BusinessLayer.ProjectTaskManagement.API
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                 // Each call replaces this list on the shared instance.
-                objTaskProjectBOList = new List<TaskProjectBO>();
+                List<TaskProjectBO> projectList = new List<TaskProjectBO>();
+                objTaskProjectBOList = projectList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -101,7 +102,7 @@ namespace BusinessLayer.ProjectTaskManagement.API
                         {
                             // IsActive and Action are not filled from the row, so they keep their
                             // defaults.
-                            objTaskProjectBOList.Add(new TaskProjectBO()
+                            projectList.Add(new TaskProjectBO()
                             {
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -117,7 +118,7 @@ namespace BusinessLayer.ProjectTaskManagement.API
                         }
                         // The response code and message come straight from the procedure's output
                         // parameters.
-                        responseTaskProjectBO.responseObject = objTaskProjectBOList;
+                        responseTaskProjectBO.responseObject = projectList;
                         responseTaskProjectBO.responseCode = Rcode;
                         responseTaskProjectBO.RecordCount = ds.Tables[0].Rows.Count;
                         responseTaskProjectBO.responseMessage = Rmessage;
