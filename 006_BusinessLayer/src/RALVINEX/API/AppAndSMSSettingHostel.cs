@@ -35,8 +35,8 @@ namespace BusinessLayer.RALVINEX.API
             }
         }
         /// <summary>
-        /// Kept on the shared instance, so concurrent requests overwrite each other's list; the
-        /// response still holds a reference to the list built for that call.
+        /// Kept on the shared instance; each call builds its list in a local, and the response
+        /// holds a reference to the list built for that call.
         /// </summary>
         private List<StudentSettingHostelList> objStudentSettingHostelList { get; set; }
         /// <summary>
@@ -103,7 +103,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         // StudentId must hold an integer; the other columns are copied as strings,
                         // and a DBNull value becomes an empty string.
-                        objStudentSettingHostelList = new List<StudentSettingHostelList>();
+                        var objStudentSettingHostelList = new List<StudentSettingHostelList>();
                         foreach (DataRow dtrows in dsHostel.Tables[0].Rows)
                         {
                             objStudentSettingHostelList.Add(new StudentSettingHostelList()
@@ -184,7 +184,7 @@ namespace BusinessLayer.RALVINEX.API
                 dalHostel.ExecuteDataSet(CommandType.StoredProcedure, "GetUserNameByAppAccessid_Hostel", dsHostelnew, strHostl, lobjSp);
                 string ResponseCode = System.Convert.ToString(lobjSp.GetOutputParamValue("@Rcode"));
                 string ResponseMessgage = System.Convert.ToString(lobjSp.GetOutputParamValue("@Rmessage"));
-                objUserNameHostelList = new List<UserNameHostelList>();
+                var objUserNameHostelList = new List<UserNameHostelList>();
                 // Rows are read only when exactly one table comes back; with any other count the
                 // response keeps its defaults, with no code and RecordCount 0.
                 if (dsHostelnew != null && dsHostelnew.Tables.Count == 1)
@@ -238,8 +238,8 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// Also held on the shared instance, so it has the same concurrency exposure as
-        /// objStudentSettingHostelList.
+        /// Also held on the shared instance; like objStudentSettingHostelList, each call builds
+        /// its list in a local instead.
         /// </summary>
         private List<UserNameHostelList> objUserNameHostelList { get; set; }
         /// <summary>
@@ -263,7 +263,7 @@ namespace BusinessLayer.RALVINEX.API
                 dalHostel.ExecuteDataSet(CommandType.StoredProcedure, "GetUserNameByAppAccessid_Hostel", dsHostelnew, strHostl, lobjSp);
                 string ResponseCode = System.Convert.ToString(lobjSp.GetOutputParamValue("@Rcode"));
                 string ResponseMessgage = System.Convert.ToString(lobjSp.GetOutputParamValue("@Rmessage"));
-                objUserNameHostelList = new List<UserNameHostelList>();
+                var objUserNameHostelList = new List<UserNameHostelList>();
                 // An unexpected table count falls through and returns an empty response, not an
                 // error.
                 if (dsHostelnew != null && dsHostelnew.Tables.Count == 1)
