@@ -163,10 +163,9 @@ namespace BusinessLayer.RALVINEX.API
                     // below; a missing column throws and is reported as responseCode "0".
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        // The list lives in an instance property of a shared singleton, so
-                        // concurrent calls can overwrite each other's list before it is wrapped in
-                        // the response.
-                        objStudentSettingList = new List<StudentSettingList>();
+                        // The list is local to this call, so concurrent calls on the shared
+                        // singleton each build and wrap their own list in the response.
+                        List<StudentSettingList> objStudentSettingList = new List<StudentSettingList>();
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
                             objStudentSettingList.Add
@@ -259,7 +258,7 @@ namespace BusinessLayer.RALVINEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetUserNameByAppAccessid", ds, _tableName, param);
                 string rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objUserNameList = new List<UserNameList>();
+                List<UserNameList> objUserNameList = new List<UserNameList>();
                 // The result is used only when exactly one table comes back; with zero or several
                 // tables the response is returned with its defaults and no code or message set.
                 if (ds != null && ds.Tables.Count == 1)
@@ -343,7 +342,7 @@ namespace BusinessLayer.RALVINEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetUserNameByAppAccessid", ds, _tableName, param);
                 string rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objUserNameList = new List<UserNameList>();
+                List<UserNameList> objUserNameList = new List<UserNameList>();
                 // Same single-table rule as above: any other table count leaves responseCode,
                 // message and RecordCount unset.
                 if (ds != null && ds.Tables.Count == 1)
