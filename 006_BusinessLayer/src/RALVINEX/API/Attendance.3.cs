@@ -291,14 +291,15 @@ namespace BusinessLayer.RALVINEX.API
                         foreach (StudentAttendanceRecord objStudent in objAttendanceBo.StudentAttendanceList)
                         {
                             string date;
-                            if (objAttendanceBo.FromDate == "")
+                            DateTime parsedFromDate;
+                            if (!DateTime.TryParseExact(objAttendanceBo.FromDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsedFromDate))
                             {
                                 DateTime Today = DateTime.Now;
                                 date = Today.ToString("MMMM dd, yyyy");
                             }
                             else
                             {
-                                date = DateTime.ParseExact(objAttendanceBo.FromDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture).ToString("MMMM dd, yyyy");
+                                date = parsedFromDate.ToString("MMMM dd, yyyy");
                             }
                             if (objStudent.Absent == 1)
                             {
