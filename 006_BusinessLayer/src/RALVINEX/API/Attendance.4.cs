@@ -138,7 +138,7 @@ namespace BusinessLayer.RALVINEX.API
                 // The table sent to the update procedure keeps the status flags and leave reason
                 // taken from the request rows, unlike returndbExecutableColumnOnly1, which zeroes
                 // them.
-                dt = returndbExecutableColumnOnly(ds.Tables[0]);
+                dt = returndbExecutableColumnOnly(ds.Tables.Count > 0 ? ds.Tables[0] : AttendanceRecordDt);
 
                 // @ToDate is always sent as DBNull here. The update relies on the history table,
                 // not on a date range.
