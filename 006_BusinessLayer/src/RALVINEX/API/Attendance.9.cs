@@ -41,7 +41,7 @@ namespace BusinessLayer.RALVINEX.API
                 // that has no rows.
                 foreach (StudentAttendanceRecord dr in objAttendanceBo.StudentAttendanceList)
                 {
-                    studentRecord.Rows.Add(dr.StudentId, dr.MobileNo1, dr.Message, dr.SentMessageTemplate, dr.Title, dr.SentSMS, dr.SMSResponse,
+                    studentRecord.Rows.Add(dr.StudentId, dr.MobileNo1, dr.Message, dr.SentMessageTemplate, dr.Title, dr.SMSResponse, dr.SentSMS,
                                              dr.NotificationResponse, "y", dr.Amount);
                 }
 
@@ -106,9 +106,9 @@ namespace BusinessLayer.RALVINEX.API
             resStudentCreation.Columns.Add("Amount");
             foreach (DataRow dr in AttendanceRecordDt.Rows)
             {
-                resStudentCreation.Rows.Add(dr["studentId"].ToString(),dr["Message"].ToString(), dr["SentMessageTemplate"].ToString(),
+                resStudentCreation.Rows.Add(dr["studentId"].ToString(), dr["RALVINEX"].ToString(), dr["Message"].ToString(), dr["SentMessageTemplate"].ToString(),
                     dr["title"].ToString(), dr["smsResponse"].ToString(),
-                    dr["sentSMS"].ToString(), dr["NotificationResponse"].ToString(), dr["Amount"].ToString());
+                    dr["sentSMS"].ToString(), dr["NotificationResponse"].ToString(), dr["MobileNo1"].ToString(), dr["Amount"].ToString());
             }
             return resStudentCreation;
         }
@@ -196,7 +196,7 @@ namespace BusinessLayer.RALVINEX.API
                 studentRecord.Columns.Add("sentNotification");
                 foreach (StudentAttendanceRecord dr in objAttendanceBo.StudentAttendanceList)
                 {
-                    studentRecord.Rows.Add(dr.BranchId, dr.StudentId, dr.MobileNo1, dr.Message, dr.SentMessageTemplate, dr.Title, dr.SentSMS, dr.SMSResponse,
+                    studentRecord.Rows.Add(dr.BranchId, dr.StudentId, dr.MobileNo1, dr.Message, dr.SentMessageTemplate, dr.Title, dr.SMSResponse, dr.SentSMS,
                                         dr.NotificationResponse, "y", dr.Amount, dr.SentNotification);
                 }
 
