@@ -12,6 +12,7 @@ namespace BusinessLayer.RALVINEX.API
 {
     public class AttendanceHostel
     {
+        [ThreadStatic]
         private static AttendanceHostel attendanceHostel = null;
 
         public static AttendanceHostel _getInstance
