@@ -21,8 +21,8 @@ namespace BusinessLayer.RALVINEX.API
         #region Variable decalration
         private static AttendanceMess attendanceMess;
         /// <summary>
-        /// Creates the instance lazily on first access. All callers then share one instance, and
-        /// with it the list properties below.
+        /// Creates the instance lazily on first access. All callers then share one instance, while
+        /// the list properties below are kept per thread.
         /// </summary>
         public static AttendanceMess _getInstance
         {
@@ -43,7 +43,9 @@ namespace BusinessLayer.RALVINEX.API
         /// Replaced with a fresh list by each method that loads students. The same list object is
         /// also placed in that call's response.
         /// </summary>
-        public List<StudentAttendanceMessRecord> objStudentAttendanceMessRecord { get; set; }
+        [ThreadStatic]
+        private static List<StudentAttendanceMessRecord> threadStudentAttendanceMessRecord;
+        public List<StudentAttendanceMessRecord> objStudentAttendanceMessRecord { get { return threadStudentAttendanceMessRecord; } set { threadStudentAttendanceMessRecord = value; } }
         #endregion
         /// <summary>
         /// Lists the students of a mess and meal slot for marking. Mess and slot may be null and
@@ -543,6 +545,7 @@ namespace BusinessLayer.RALVINEX.API
                     // Only "save" sends the students' marks. "get" and "date" send an empty table
                     // with the wider column layout, because the structured parameter still has to
                     // be supplied.
+                    StudentList.Columns["persent"].ColumnName = "Present";
                     AttendanceMessDt = returndbExecutableColumnOnly(StudentList);
                     sp.Add("@FromDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -1461,6 +1464,7 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     // The marks table is built by column name from StudentList, whose columns must
                     // therefore include the names that method reads.
+                    StudentList.Columns["persent"].ColumnName = "Present";
                     AttendanceMessDt = returndbExecutableColumnOnly(StudentList);
                     sp.Add("@FromDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -1697,6 +1701,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 if (objAttendanceMessBo.Action == "save")
                 {
+                    StudentList.Columns["persent"].ColumnName = "Present";
                     AttendanceMessDt = returndbExecutableColumnOnly(StudentList);
                     sp.Add("@FromDate", DbType.String, DBNull.Value, ParameterDirection.Input);
                     sp.Add("@ToDate", DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -1997,7 +2002,9 @@ namespace BusinessLayer.RALVINEX.API
         #endregion
         #region StudentAbsendRecord
 
-        public List<AbsentStudentList> objAbsentStudentList { get; set; }
+        [ThreadStatic]
+        private static List<AbsentStudentList> threadAbsentStudentList;
+        public List<AbsentStudentList> objAbsentStudentList { get { return threadAbsentStudentList; } set { threadAbsentStudentList = value; } }
         /// <summary>
         /// Absentee list for a class and section over a date range. The dates are required in
         /// "dd-MM-yyyy" form. Unlike the attendance lists, an empty result returns code "0".
@@ -2033,7 +2040,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string responsecode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responsemessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                // Stored on the shared instance and replaced on each call, like
+                // Kept per thread and replaced on each call, like
                 // objStudentAttendanceMessRecord.
                 objAbsentStudentList = new List<AbsentStudentList>();
                 if (AttendanceMessRecordDs != null)
