@@ -75,7 +75,8 @@ namespace BusinessLayer.RALVINEX.API
                 dataExecutor.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.notmarkStudenAtendence2", dsResult, DBTableName, parms);
                 string responseCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
-                objAttendanceNotMarkedBOList = new List<AttendanceNotMarkedBO>();
+                List<AttendanceNotMarkedBO> objList = new List<AttendanceNotMarkedBO>();
+                objAttendanceNotMarkedBOList = objList;
                 if (dsResult != null)
                 {
                     // Assumes the procedure returns at least one result set. If Tables[0] is
@@ -86,7 +87,7 @@ namespace BusinessLayer.RALVINEX.API
                         {
                             // Convert.ToInt32 throws on DBNull, so StudentId, ClassId and
                             // SectionId must be non-null. Null text columns become empty strings.
-                            objAttendanceNotMarkedBOList.Add(new AttendanceNotMarkedBO()
+                            objList.Add(new AttendanceNotMarkedBO()
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -102,7 +103,7 @@ namespace BusinessLayer.RALVINEX.API
                                 SectionName=Convert.ToString(dr["SectionName"])
                             });
                         }
-                        objResponseAttendanceNotMarkedBO.responseObject = objAttendanceNotMarkedBOList;
+                        objResponseAttendanceNotMarkedBO.responseObject = objList;
                         objResponseAttendanceNotMarkedBO.responseCode = responseCode;
                         objResponseAttendanceNotMarkedBO.RecordCount = dsResult.Tables[0].Rows.Count;
                         objResponseAttendanceNotMarkedBO.responseMessage = responseMessage;
