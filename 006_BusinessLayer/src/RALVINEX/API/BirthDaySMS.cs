@@ -175,7 +175,8 @@ namespace BusinessLayer.RALVINEX.API
                 objResponseBirthDaySMS.responseCode = code;
                 objResponseBirthDaySMS.responseMessage = msg;
 
-                BirthDayStudentList = new List<BirthDayRecord>();
+                List<BirthDayRecord> BirthDayStudentList = new List<BirthDayRecord>();
+                this.BirthDayStudentList = BirthDayStudentList;
                 if (ds != null)
                 {
                     // The student list is built only when exactly one result table comes back.
@@ -369,7 +370,8 @@ namespace BusinessLayer.RALVINEX.API
                 objResponseBirthDaySMS.responseCode = code;
                 objResponseBirthDaySMS.responseMessage = msg;
 
-                objBirthDaytemplate = new List<BirthDaytemplate>();
+                List<BirthDaytemplate> objBirthDaytemplate = new List<BirthDaytemplate>();
+                this.objBirthDaytemplate = objBirthDaytemplate;
                 if (ds != null)
                 {
                     // With anything other than exactly one result table, the template list stays
@@ -546,7 +548,8 @@ namespace BusinessLayer.RALVINEX.API
                     objResponseBirthDaySMS.responseCode = code;
                     objResponseBirthDaySMS.responseMessage = msg;
 
-                    BirthDayStudentList = new List<BirthDayRecord>();
+                    List<BirthDayRecord> BirthDayStudentList = new List<BirthDayRecord>();
+                    this.BirthDayStudentList = BirthDayStudentList;
                     if (result != null)
                     {
                         // As in the manual path, the list is built only when exactly one table
