@@ -25,6 +25,7 @@ namespace BusinessLayer.RALVINEX.API
         /// <summary>
         /// Only used by _getInstance.
         /// </summary>
+        [ThreadStatic]
         private static Circular objectCircular;
         /// <summary>
         /// Each list method replaces this with its own result, so it holds only the most recent
@@ -34,10 +35,9 @@ namespace BusinessLayer.RALVINEX.API
         public List<BusList> objBusList { get; set; }
 
         /// <summary>
-        /// This is a lazily created shared instance. The check and assignment are not synchronized,
-        /// so two first requests at the same time can each build one. Because methods write
-        /// objCircularList and objBusList on the instance, concurrent calls through this property
-        /// share those fields.
+        /// This is a lazily created instance, one per thread. Because methods write
+        /// objCircularList and objBusList on the instance, concurrent requests on different
+        /// threads do not share those fields.
         /// </summary>
         public static Circular _getInstance
         {
@@ -970,10 +970,9 @@ namespace BusinessLayer.RALVINEX.API
 
                 if (studentRecord.Rows.Count > 0)
                 {                    
-                    // The database write happens only after sending. If sending throws,
-                    // sendSMSandNotification returns null and nothing is recorded. The response
-                    // then has no code and no count, because the null result skips the block
-                    // below.
+                    // The database write happens only after sending. If sending throws, the
+                    // exception reaches the catch below, nothing is recorded, and the response
+                    // carries code "0" with the exception message.
                     DataSet result = sendSMSandNotification(studentRecord, objCircularBo.ComposeSMSOption, objCircularBo.PageName, objCircularBo.SentType, objCircularBo.BranchId);
                     DataTable resultTable = new DataTable();
 
@@ -1200,8 +1199,8 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// Any exception from the sender is swallowed and turned into null. Callers treat null as
-        /// "nothing sent" and skip recording the send.
+        /// Any exception from the sender is passed on to the caller, which reports it as code "0"
+        /// and skips recording the send.
         /// </summary>
         private DataSet sendSMSandNotificationRouteWise(DataTable studentRecord, string composeSMSOption, string pageName, string SentType, int BranchId, string PageName, string PageURL)
         {
@@ -1218,7 +1217,7 @@ namespace BusinessLayer.RALVINEX.API
             }
             catch (Exception)
             {
-                result = null;
+                throw;
             }
             return result;
         }
@@ -1313,7 +1312,7 @@ namespace BusinessLayer.RALVINEX.API
             }
             catch (Exception)
             {
-                result = null;
+                throw;
             }
             return result;
         }
