@@ -52,7 +52,8 @@ namespace BusinessLayer.RALVINEX.API
                 parms.Add("@Rmessage", DbType.String, string.Empty, ParameterDirection.Output);
                 parms.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 dataExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetClassIncharge", dsResult, DBTableName, parms);
-                objClassInchargeList = new List<ClassInchargeBO>();
+                List<ClassInchargeBO> lstClassIncharge = new List<ClassInchargeBO>();
+                objClassInchargeList = lstClassIncharge;
                 string responseCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
                 if (dsResult != null)
@@ -62,7 +63,7 @@ namespace BusinessLayer.RALVINEX.API
                         foreach (DataRow dr in dsResult.Tables[0].Rows)
                         {
 
-                            objClassInchargeList.Add(new ClassInchargeBO()
+                            lstClassIncharge.Add(new ClassInchargeBO()
                             {
                                 ClassInchargeId = Convert.ToInt16(dr["ClassInchargeId"]),
                                 StaffId = Convert.ToInt16(dr["StaffId"]),
@@ -77,7 +78,7 @@ namespace BusinessLayer.RALVINEX.API
                         }
                         objResponseClassIncharge.responseCode = responseCode;
                         objResponseClassIncharge.RecordCount = dsResult.Tables[0].Rows.Count;
-                        objResponseClassIncharge.responseObject = objClassInchargeList;
+                        objResponseClassIncharge.responseObject = lstClassIncharge;
                         objResponseClassIncharge.responseMessage = responseMessage;
                     }
                     else
