@@ -51,7 +51,7 @@ namespace BusinessLayer.RALVINEX.API
                 database.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.GetBranchNameandBranchId", ds, tableName, spam);
                 // A new list is built on each call, so the returned object holds only this call's
                 // rows and is empty when the procedure returns none.
-                objBranchList = new List<BranchMaster>();
+                List<BranchMaster> objBranchList = new List<BranchMaster>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -125,7 +125,7 @@ namespace BusinessLayer.RALVINEX.API
                 // keep their defaults, so code "1" always means a non-empty list.
                 if (dt.Rows.Count > 0)
                 {
-                    objClassList = new List<ClassEntities>();
+                    List<ClassEntities> objClassList = new List<ClassEntities>();
                     foreach (DataRow dr in dt.Rows)
                     {
                         objClassList.Add(new ClassEntities
@@ -179,7 +179,7 @@ namespace BusinessLayer.RALVINEX.API
                 dt = database.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.prGetSectionByClassIdCommon", spam);
                 if (dt.Rows.Count > 0)
                 {
-                    objSectionList = new List<SectionMaster>();
+                    List<SectionMaster> objSectionList = new List<SectionMaster>();
                     foreach (DataRow dr in dt.Rows)
                     {
                         objSectionList.Add(new SectionMaster
@@ -241,7 +241,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 if (dt.Rows.Count > 0)
                 {
-                    objClassList = new List<ClassEntities>();
+                    List<ClassEntities> objClassList = new List<ClassEntities>();
                     foreach (DataRow dr in dt.Rows)
                     {
 
@@ -296,7 +296,7 @@ namespace BusinessLayer.RALVINEX.API
                 dt = database.ExecuteDataTable(CommandType.StoredProcedure, "[RALVINEX].[GetAllClassJalritor]", spam);
                 if (dt.Rows.Count > 0)
                 {
-                    objClassList = new List<ClassEntities>();
+                    List<ClassEntities> objClassList = new List<ClassEntities>();
                     foreach (DataRow dr in dt.Rows)
                     {
                         objClassList.Add(new ClassEntities
@@ -354,7 +354,7 @@ namespace BusinessLayer.RALVINEX.API
                 dt = database.ExecuteDataTable(CommandType.StoredProcedure, "RALVINEX.GetAllClassbyBranchIdOrderby", spam);
                 if (dt.Rows.Count > 0)
                 {
-                    objClassList = new List<ClassEntities>();
+                    List<ClassEntities> objClassList = new List<ClassEntities>();
                     foreach (DataRow dr in dt.Rows)
                     {
                         objClassList.Add(new ClassEntities
