@@ -15,6 +15,7 @@ namespace BusinessLayer.RALVINEX.API
 {
     public class DoutesMaster
     {
+        [ThreadStatic]
         private static DoutesMaster objectDoutesMaster;
 
         public static DoutesMaster _getInstance
@@ -62,7 +63,14 @@ namespace BusinessLayer.RALVINEX.API
                 var URL = "https://api.notify.example";
                 if(rcode =="1")
                 {
-                    sendCustomNotification(URL, objDoutesMasterBO.BranchId.ToString(), "Doubts", objDoutesMasterBO.TeacherId.ToString(), "Student Doubts", "Student Doubts Received");
+                    try
+                    {
+                        sendCustomNotification(URL, objDoutesMasterBO.BranchId.ToString(), "Doubts", objDoutesMasterBO.TeacherId.ToString(), "Student Doubts", "Student Doubts Received");
+                    }
+                    catch (Exception)
+                    {
+                        // The doubt is already saved; a notification failure does not change the result.
+                    }
                 }
 
             }
@@ -142,7 +150,7 @@ namespace BusinessLayer.RALVINEX.API
                 string rmsg = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseBo.responseMessage = rmsg;
                 objResponseBo.responseCode = rcode;
-                objDoutesMasterList = new List<DoutesMasterList>();
+                List<DoutesMasterList> objDoutesMasterList = new List<DoutesMasterList>();
 
                 if (ds != null)
                 {
@@ -1095,7 +1103,14 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     if(objDoutesMasterBO.StudentId>0)
                     {
-                        sendCustomNotification(URL, objDoutesMasterBO.BranchId.ToString(), "Doubts", objDoutesMasterBO.TeacherId.ToString(), "Doubts", "Reply On Doubts");
+                        try
+                        {
+                            sendCustomNotification(URL, objDoutesMasterBO.BranchId.ToString(), "Doubts", objDoutesMasterBO.TeacherId.ToString(), "Doubts", "Reply On Doubts");
+                        }
+                        catch (Exception)
+                        {
+                            // The reply is already saved; a notification failure does not change the result.
+                        }
                         
                     }
                     else
