@@ -112,10 +112,10 @@ namespace BusinessLayer.RALVINEX.API
                 // code and message are replaced by the row-count result below.
                 string ocms_rcode = Convert.ToString(ocms_SpParameters.GetOutputParamValue("@Rcode"));
                 string ocms_rmessage = Convert.ToString(ocms_SpParameters.GetOutputParamValue("@Rmessage"));
-                // This list is kept on the shared instance and reset on each call. Concurrent
+                // This list is built per call and then also stored on the shared instance. Concurrent
                 // requests write to the same property, so read the list from the returned response
                 // rather than from this property.
-                objEventCategoryList = new List<EventCategoryList>();
+                List<EventCategoryList> categoryList = new List<EventCategoryList>();
                 if (ocms_Dataset != null)
                 {
                     // Only the first table is read. With no rows the list stays empty but is still
@@ -125,7 +125,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         foreach (DataRow item in ocms_Dataset.Tables[0].Rows)
                         {
-                            objEventCategoryList.Add(new EventCategoryList
+                            categoryList.Add(new EventCategoryList
                             {
                                 Id = Convert.ToInt32(item["Id"]),
                                 BranchId = Convert.ToInt32(item["BranchId"]),
@@ -135,10 +135,11 @@ namespace BusinessLayer.RALVINEX.API
                         }
 
                     }
+                    objEventCategoryList = categoryList;
                     List<EventCategoryBO> Catlist = new List<EventCategoryBO>();
                     Catlist.Add(new EventCategoryBO
                     {
-                        EventCategoryList = objEventCategoryList
+                        EventCategoryList = categoryList
                     });
 
                     objResponse = new ResponseEventCategoryBO();
