@@ -23,13 +23,14 @@ namespace BusinessLayer.RALVINEX.API
         public List<EventFilePathList> objEventFilePathList = new List<EventFilePathList>();
         public List<EventStudentList> objEventStudentList = new List<EventStudentList>();
         /// <summary>
-        /// This single instance is shared by every caller of _getInstance. Each method reassigns
-        /// one of the public list fields on it, so those lists hold whatever the most recent call
-        /// put there.
+        /// One instance per thread is shared by the callers of _getInstance on that thread. Each
+        /// method reassigns one of the public list fields on it, so those lists hold whatever the
+        /// most recent call on that thread put there.
         /// </summary>
+        [ThreadStatic]
         private static EventMaster objectEventMaster;
         /// <summary>
-        /// The instance is created on first access and then reused. The getter does no locking.
+        /// The instance is created on first access in each thread and then reused there.
         /// </summary>
         public static EventMaster _getInstance
         {
@@ -256,7 +257,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(spparam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
-                objEventMasterList = new List<EventMasterBO>();
+                List<EventMasterBO> objEventMasterList = new List<EventMasterBO>();
                 if (ds != null)
                 {
                     // This assumes the procedure always returns at least one result set. If none
@@ -845,8 +846,8 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(spparam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
-                // This clears the shared notification list on the singleton, even though the
-                // update produces no notifications.
+                // This clears the notification list on the instance, even though the update
+                // produces no notifications.
                 objStudentNotificationList = new List<StudentEventNotificationList>();
 
                 return new ResponseEventMasterBO()
