@@ -34,7 +34,7 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// This is reassigned on every list call, so it only holds the rows from the most recent
+        /// The list calls build their own local lists, so this does not hold rows from any
         /// call.
         /// </summary>
         private List<FileCategoryBO> objCategoryList { get; set; }
@@ -63,11 +63,11 @@ namespace BusinessLayer.RALVINEX.API
                 {
                     // A fresh list is built on each call so rows from an earlier call are not
                     // carried over.
-                    this.objCategoryList = new List<FileCategoryBO>();
+                    List<FileCategoryBO> categoryList = new List<FileCategoryBO>();
                     foreach (DataRow Dr in Dt.Rows)
                     {
 
-                        this.objCategoryList.Add(new FileCategoryBO()
+                        categoryList.Add(new FileCategoryBO()
                         {
                             FileId = Convert.ToInt32(Dr["Id"].ToString()),
                             FileCategoryCode=Dr["FileCategoryCode"].ToString(),
@@ -81,7 +81,7 @@ namespace BusinessLayer.RALVINEX.API
                     result.responseMessage = "File Category Record show";
                     result.responseCode = "1";
                     result.RecordCount = Dt.Rows.Count;
-                    result.responseObject = this.objCategoryList;
+                    result.responseObject = categoryList;
 
                 }
                 else
@@ -154,7 +154,7 @@ namespace BusinessLayer.RALVINEX.API
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[RALVINEX].[SaveScheduleTime]",ds, tables, spParameters);
                 // The list is reset before the result is read, so failed calls leave it empty.
-                this.objScheduleTimeList = new List<ScheduleTimeList>();
+                var scheduleTimeList = new List<ScheduleTimeList>();
                 var RCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 var RMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // The output code arrives as Int16 and is compared as text. Only an exact "0"
@@ -173,7 +173,7 @@ namespace BusinessLayer.RALVINEX.API
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
 
-                                this.objScheduleTimeList.Add(new ScheduleTimeList()
+                                scheduleTimeList.Add(new ScheduleTimeList()
                                 {
 
                                     Id = Convert.ToInt32(dr["Id"]),
@@ -191,7 +191,7 @@ namespace BusinessLayer.RALVINEX.API
                             {
                                 new FileCategoryBO()
                                 {
-                                    scheduleTimeLists=this.objScheduleTimeList
+                                    scheduleTimeLists=scheduleTimeList
                                 }
 
 
@@ -262,7 +262,7 @@ namespace BusinessLayer.RALVINEX.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[RALVINEX].[DeleteScheduleTime]", ds, tables, spParameters);
-                this.objScheduleTimeList = new List<ScheduleTimeList>();
+                var scheduleTimeList = new List<ScheduleTimeList>();
                 var RCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 var RMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // Same result handling as the save path: only a code of "0" is treated as failure.
@@ -276,7 +276,7 @@ namespace BusinessLayer.RALVINEX.API
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
 
-                                this.objScheduleTimeList.Add(new ScheduleTimeList()
+                                scheduleTimeList.Add(new ScheduleTimeList()
                                 {
 
                                     Id = Convert.ToInt32(dr["Id"]),
@@ -290,7 +290,7 @@ namespace BusinessLayer.RALVINEX.API
                             {
                                 new FileCategoryBO()
                                 {
-                                    scheduleTimeLists=this.objScheduleTimeList
+                                    scheduleTimeLists=scheduleTimeList
                                 }
 
 
@@ -364,7 +364,7 @@ namespace BusinessLayer.RALVINEX.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[RALVINEX].[GetScheduleTime]", ds, tables, spParameters);
-                this.objScheduleTimeList = new List<ScheduleTimeList>();
+                var scheduleTimeList = new List<ScheduleTimeList>();
                 var RCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 var RMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // Same rule as the save path: a code of "0" gives a fixed "File Category Not
@@ -379,7 +379,7 @@ namespace BusinessLayer.RALVINEX.API
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
 
-                                this.objScheduleTimeList.Add(new ScheduleTimeList()
+                                scheduleTimeList.Add(new ScheduleTimeList()
                                 {
 
                                     Id = Convert.ToInt32(dr["Id"]),
@@ -393,7 +393,7 @@ namespace BusinessLayer.RALVINEX.API
                             {
                                 new FileCategoryBO()
                                 {
-                                    scheduleTimeLists=this.objScheduleTimeList
+                                    scheduleTimeLists=scheduleTimeList
                                 }
 
 
