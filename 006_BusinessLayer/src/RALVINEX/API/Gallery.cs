@@ -161,10 +161,10 @@ namespace BusinessLayer.RALVINEX.API
                     // Rmessage, but RecordCount and responseObject stay unset.
                     if (dt != null && dt.Tables[0].Rows.Count > 0)
                     {
-                        GalleryList = new List<GalleryList>();
+                        List<GalleryList> galleryList = new List<GalleryList>();
                         foreach (DataRow dataRow in dt.Tables[0].Rows)
                         {
-                            GalleryList.Add(new GalleryList
+                            galleryList.Add(new GalleryList
                             {
                                 ImageId = Convert.ToInt32(dataRow["ImageId"]),
                                 StudentId = Convert.ToInt32(dataRow["StudentId"]),
@@ -188,7 +188,7 @@ namespace BusinessLayer.RALVINEX.API
                         List<GalleryBO> list = new List<GalleryBO>();
                         list.Add(new GalleryBO
                         {
-                            galleryStudentList = GalleryList
+                            galleryStudentList = galleryList
                         });
                         // RecordCount is the number of student rows returned by the save
                         // procedure, not the number of messages sent.
@@ -271,10 +271,10 @@ namespace BusinessLayer.RALVINEX.API
                     responseGalleryBO.responseMessage = text2;
                     if (dt != null && dt.Tables[0].Rows.Count > 0)
                     {
-                        GalleryList = new List<GalleryList>();
+                        List<GalleryList> galleryList = new List<GalleryList>();
                         foreach (DataRow dataRow in dt.Tables[0].Rows)
                         {
-                            GalleryList.Add(new GalleryList
+                            galleryList.Add(new GalleryList
                             {
                                 ImageId = Convert.ToInt32(dataRow["ImageId"]),
                                 StudentId = Convert.ToInt32(dataRow["StudentId"]),
@@ -298,7 +298,7 @@ namespace BusinessLayer.RALVINEX.API
                         List<GalleryBO> list = new List<GalleryBO>();
                         list.Add(new GalleryBO
                         {
-                            galleryStudentList = GalleryList
+                            galleryStudentList = galleryList
                         });
                         responseGalleryBO.RecordCount = dt.Tables[0].Rows.Count;
                         responseGalleryBO.responseObject = list;
