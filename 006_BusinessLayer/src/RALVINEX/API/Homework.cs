@@ -12,7 +12,8 @@ namespace BusinessLayer.RALVINEX.API
 
     public class Homework
     {
-        // Singleton
+        // Singleton, one per thread
+        [ThreadStatic]
         private static Homework objectHomework = null;
         public static Homework _getInstance
         {
