@@ -48,10 +48,12 @@ namespace BusinessLayer.RALVINEX.API
                 spParameters.Add("@ClassId", System.Data.DbType.Int32, objH.ClassId, System.Data.ParameterDirection.Input);
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "RALVINEX.prGetSectionByClassIdForSendHomework", dataSet, tableNames, spParameters);
 
-                // The lists are reset on each call, but they live on the shared instance, so
-                // overlapping requests can see each other's rows.
-                HSList = new List<HomeworkSection1>();
-                HomeworkList = new List<HomeworkBO>();
+                // The lists are built locally on each call; the shared properties only point at
+                // the lists of the latest call.
+                List<HomeworkSection1> hsList = new List<HomeworkSection1>();
+                List<HomeworkBO> homeworkList = new List<HomeworkBO>();
+                HSList = hsList;
+                HomeworkList = homeworkList;
                 if (dataSet != null)
                 {
                     if (dataSet.Tables.Count > 0)
@@ -59,15 +61,15 @@ namespace BusinessLayer.RALVINEX.API
                        if (dataSet.Tables[0] !=null)
                         foreach (DataRow item in dataSet.Tables[0].Rows)
                         {
-                            HSList.Add(new HomeworkSection1 { SectionName = Convert.ToString(item["SectionName"]), SectionId = Convert.ToInt32(item["SectionId"]) });
+                            hsList.Add(new HomeworkSection1 { SectionName = Convert.ToString(item["SectionName"]), SectionId = Convert.ToInt32(item["SectionId"]) });
                         }
                         // All sections are wrapped in a single HomeworkBO, so responseObject
                         // always holds one item; RecordCount is the number of section rows.
-                        HomeworkList.Add(new HomeworkBO { HomeworkSectionList = HSList, UserId = 1 });
+                        homeworkList.Add(new HomeworkBO { HomeworkSectionList = hsList, UserId = 1 });
                         objRes.RecordCount = dataSet.Tables[0].Rows.Count;
                         objRes.responseCode = "1";
                         objRes.responseMessage = "Success";
-                        objRes.responseObject = HomeworkList;
+                        objRes.responseObject = homeworkList;
 
                     }
                     else
