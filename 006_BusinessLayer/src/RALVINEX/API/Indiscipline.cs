@@ -119,11 +119,12 @@ namespace BusinessLayer.RALVINEX.API
                     objectres.responseMessage = Rmessage;
                     objectres.RecordCount = dt.Rows.Count;
 
-                    objectIndisciplineInbuiltTemplate = new List<IndisciplineInbuiltTemplate>();
+                    var templateList = new List<IndisciplineInbuiltTemplate>();
+                    objectIndisciplineInbuiltTemplate = templateList;
 
                     foreach (DataRow dr in dt.Rows)
                     {
-                        objectIndisciplineInbuiltTemplate.Add(new IndisciplineInbuiltTemplate
+                        templateList.Add(new IndisciplineInbuiltTemplate
                         {
                             Id = Convert.ToInt32(dr["Id"]),
                             EnglishTemplate = Convert.ToString(dr["EnglishTemplate"]),
@@ -136,7 +137,7 @@ namespace BusinessLayer.RALVINEX.API
                     var obj = new List<IndesciplineBO>();
                     obj.Add(new IndesciplineBO
                     {
-                        IndisciplineInbuiltTemplate = objectIndisciplineInbuiltTemplate
+                        IndisciplineInbuiltTemplate = templateList
                     });
                     objectres.responseCode = "1";
                     objectres.responseMessage = "Show indiscipline Template record";
@@ -208,7 +209,8 @@ namespace BusinessLayer.RALVINEX.API
                 commandExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "RALVINEX.SPGetStudentForSendMessageCommon", dataset, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                studentRecord = new List<StudentList>();
+                var studentRows = new List<StudentList>();
+                studentRecord = studentRows;
 
                 if (dataset != null)
                 {
@@ -218,7 +220,7 @@ namespace BusinessLayer.RALVINEX.API
                     {
                         foreach (DataRow dr in dataset.Tables[0].Rows)
                         {
-                            studentRecord.Add(new StudentList
+                            studentRows.Add(new StudentList
                             {
                                 studentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -249,7 +251,7 @@ namespace BusinessLayer.RALVINEX.API
                 var studnet = new List<IndesciplineBO>();
                 studnet.Add(new IndesciplineBO
                 {
-                    studentListView = studentRecord
+                    studentListView = studentRows
 
                 });
                 objRes.responseCode = Rcode;
@@ -384,7 +386,8 @@ namespace BusinessLayer.RALVINEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.prAddIndiscipline", dataSet, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objMessageResponseStudentList = new List<MessageStudentList>();
+                var messageRows = new List<MessageStudentList>();
+                objMessageResponseStudentList = messageRows;
 
                 if (dataSet != null)
                 {
@@ -395,7 +398,7 @@ namespace BusinessLayer.RALVINEX.API
 
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            objMessageResponseStudentList.Add(new MessageStudentList
+                            messageRows.Add(new MessageStudentList
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -423,7 +426,7 @@ namespace BusinessLayer.RALVINEX.API
                 var obj = new List<IndesciplineBO>();
                 obj.Add(new IndesciplineBO
                 {
-                    MessageStudentList = objMessageResponseStudentList
+                    MessageStudentList = messageRows
                 });
 
                 objres.responseCode = Rcode;
