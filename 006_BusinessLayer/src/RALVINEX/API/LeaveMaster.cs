@@ -16,6 +16,7 @@ namespace BusinessLayer.RALVINEX.API
 {
     public class LeaveMaster
     {
+        [ThreadStatic]
         private static LeaveMaster objLeaveMaster;
         public static LeaveMaster _getInstance
         {
