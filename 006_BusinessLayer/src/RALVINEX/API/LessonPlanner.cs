@@ -25,8 +25,8 @@ namespace BusinessLayer.RALVINEX.API
         static LessonPlanner objectLessonPlanner;
         /// <summary>
         /// Creates one LessonPlanner on first read and returns that same object on every later
-        /// read. The list properties declared on this class therefore belong to that one shared
-        /// object.
+        /// read. The list properties declared on this class are held per thread, so calls running
+        /// at the same time on that one shared object do not see each other's lists.
         /// </summary>
         public static LessonPlanner _getInstance
         {
@@ -261,9 +261,12 @@ namespace BusinessLayer.RALVINEX.API
         /// Each query method reassigns one of these list properties before filling it. The response
         /// that method returns holds that same list object, not a copy.
         /// </summary>
-        public List<LessonPlannerList> objLessonPlannerList { get; set; }
-        public List<LessonPlannerDateList1> objLessonPlannerDateList1 { get; set; }
-        public List<HolidayEventDate> objHolidayEventDate { get; set; }
+        [ThreadStatic] static List<LessonPlannerList> threadLessonPlannerList;
+        [ThreadStatic] static List<LessonPlannerDateList1> threadLessonPlannerDateList1;
+        [ThreadStatic] static List<HolidayEventDate> threadHolidayEventDate;
+        public List<LessonPlannerList> objLessonPlannerList { get { return threadLessonPlannerList; } set { threadLessonPlannerList = value; } }
+        public List<LessonPlannerDateList1> objLessonPlannerDateList1 { get { return threadLessonPlannerDateList1; } set { threadLessonPlannerDateList1 = value; } }
+        public List<HolidayEventDate> objHolidayEventDate { get { return threadHolidayEventDate; } set { threadHolidayEventDate = value; } }
 
         /// <summary>
         /// Reads every lesson day row that GetLessonPlannerDetailsByDate returns for one branch and
@@ -1813,7 +1816,8 @@ namespace BusinessLayer.RALVINEX.API
         /// <summary>
         /// Filled only by GetStaffLessonPlanStatus.
         /// </summary>
-        public List<LessonPlannerStatusList> objLessonPlannerStatusList { get; set; }
+        [ThreadStatic] static List<LessonPlannerStatusList> threadLessonPlannerStatusList;
+        public List<LessonPlannerStatusList> objLessonPlannerStatusList { get { return threadLessonPlannerStatusList; } set { threadLessonPlannerStatusList = value; } }
 
         public ResponseLessonPlannerBO GetStaffLessonPlanStatus(LessonPlannerBO objLessonPlannerBO)
         {
@@ -2048,7 +2052,8 @@ namespace BusinessLayer.RALVINEX.API
         /// <summary>
         /// Filled only by GetLessonPlanCountClassWise.
         /// </summary>
-        public List<LessonPlanClassCountList> objLessonPlanClassCountList { get; set; }
+        [ThreadStatic] static List<LessonPlanClassCountList> threadLessonPlanClassCountList;
+        public List<LessonPlanClassCountList> objLessonPlanClassCountList { get { return threadLessonPlanClassCountList; } set { threadLessonPlanClassCountList = value; } }
 
         /// <summary>
         /// Returns, per class and section, the counts of lessons, done and not done, with
@@ -2164,7 +2169,8 @@ namespace BusinessLayer.RALVINEX.API
         /// <summary>
         /// Filled only by GetLessonPlanCountSubjectWise.
         /// </summary>
-        public List<LessonPlanSubjectCountList> objLessonPlanSubjectCountList { get; set; }
+        [ThreadStatic] static List<LessonPlanSubjectCountList> threadLessonPlanSubjectCountList;
+        public List<LessonPlanSubjectCountList> objLessonPlanSubjectCountList { get { return threadLessonPlanSubjectCountList; } set { threadLessonPlanSubjectCountList = value; } }
 
         /// <summary>
         /// Per-subject counts, using the same seven filters as the class-wise count.
@@ -2388,7 +2394,8 @@ namespace BusinessLayer.RALVINEX.API
         /// <summary>
         /// Filled only by GetLessonPlanCountStaffWise.
         /// </summary>
-        public List<LessonPlanStaffCountList> objLessonPlanStaffCountList { get; set; }
+        [ThreadStatic] static List<LessonPlanStaffCountList> threadLessonPlanStaffCountList;
+        public List<LessonPlanStaffCountList> objLessonPlanStaffCountList { get { return threadLessonPlanStaffCountList; } set { threadLessonPlanStaffCountList = value; } }
 
         /// <summary>
         /// Per-staff counts, using the same seven filters as the class and subject counts. The rows
