@@ -146,14 +146,14 @@ namespace BusinessLayer.RALVINEX.API
 
 
 
-                objSentMailList = new List<SentMail>();
-                objInboxMailList = new List<Inbox>();
+                List<SentMail> objSentMailList = new List<SentMail>();
+                List<Inbox> objInboxMailList = new List<Inbox>();
 
 
                 #region returnResponseMailboxList
                 if (ds1 != null)
                 {
-                    if (ds1.Tables[0].Rows.Count > 0)
+                    if (ds1.Tables[0].Rows.Count > 0 || ds1.Tables[1].Rows.Count > 0)
                     {
                          foreach (DataRow dt in ds1.Tables[0].Rows)
                         {
@@ -275,7 +275,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
 
-                objTeacherList = new List<TeacherList>();
+                List<TeacherList> objTeacherList = new List<TeacherList>();
 
                 #region returnResponseMailboxList
                 if (ds1 != null)
@@ -358,7 +358,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
 
-                objTeacherList = new List<TeacherList>();
+                List<TeacherList> objTeacherList = new List<TeacherList>();
 
                 #region returnResponseMailboxList
                 if (ds1 != null)
