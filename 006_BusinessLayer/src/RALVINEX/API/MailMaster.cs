@@ -10,6 +10,7 @@ namespace BusinessLayer.RALVINEX.API
 {
     public class MailMaster
     {
+        [ThreadStatic]
         private static MailMaster objectMailMaster;
 
         public static MailMaster _getInstance
@@ -66,7 +67,7 @@ namespace BusinessLayer.RALVINEX.API
                 objmail = new ResponseMailMaster();
                 objmail.responseCode = responseCode;
                 objmail.responseMessage = responseMessage;
-                objmail.responseObject = objMailMasterList;              
+                objmail.responseObject = null;
             }
             catch (Exception ex)
             {
@@ -147,8 +148,8 @@ namespace BusinessLayer.RALVINEX.API
                 CE.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetMailMaster]", ds, tables, param);
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objAttachMentFileBoList = new List<BO.AttachMentFile>();
-                objMailMasterList = new List<BO.MailMaster>();
+                List<BO.AttachMentFile> objAttachMentFileBoList = new List<BO.AttachMentFile>();
+                List<BO.MailMaster> objMailMasterList = new List<BO.MailMaster>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
