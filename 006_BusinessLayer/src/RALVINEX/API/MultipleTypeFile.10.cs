@@ -307,7 +307,7 @@ namespace BusinessLayer.RALVINEX.API
                     // by name, so their order in the list is not what the procedure relies on.
                     param.Add("@SubjectId", DbType.String, objMTF.SubjectId, ParameterDirection.Input);
                 }
-                else if (objMTF.ActionResult.ToLower() == "branchWithSubject")
+                else if (objMTF.ActionResult.ToLower() == "branchwithsubject")
                 {
                     param.Add("@BranchId", DbType.Int32, objMTF.BranchId, ParameterDirection.Input);
                     param.Add("@ClassId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
@@ -335,7 +335,7 @@ namespace BusinessLayer.RALVINEX.API
                     }
                     param.Add("@SubjectId", DbType.String, objMTF.SubjectId, ParameterDirection.Input);
                 }
-                else if (objMTF.ActionResult.ToLower() == "classWithSubject")
+                else if (objMTF.ActionResult.ToLower() == "classwithsubject")
                 {
                     param.Add("@BranchId", DbType.Int32, objMTF.BranchId, ParameterDirection.Input);
                     param.Add("@ClassId", DbType.Int32, objMTF.ClassId, ParameterDirection.Input);
