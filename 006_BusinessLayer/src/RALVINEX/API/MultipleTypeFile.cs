@@ -12,9 +12,11 @@ namespace BusinessLayer.RALVINEX.API
     public partial class MultipleTypeFile
     {
         /// <summary>
-        /// One instance is created on first access and reused by every later call through
-        /// _getInstance.
+        /// One instance per thread is created on first access and reused by every later call
+        /// through _getInstance on that thread, so calls running at the same time do not share
+        /// its lists.
         /// </summary>
+        [ThreadStatic]
         static MultipleTypeFile multipletypefile;
         public static MultipleTypeFile _getInstance
         {
@@ -337,11 +339,11 @@ namespace BusinessLayer.RALVINEX.API
                             // StudentId, RollNo and studentFileHistoryId go through
                             // Convert.ToInt32, which throws on DBNull. A null in any of them turns
                             // the whole response into code "0".
-                            fileStudentList = new List<FileStudentList>();
+                            List<FileStudentList> studentList = new List<FileStudentList>();
 
                             foreach (DataRow row in dtNew.Tables[0].Rows)
                             {
-                                fileStudentList.Add(new FileStudentList
+                                studentList.Add(new FileStudentList
                                 {
                                     studentFileHistoryId = Convert.ToInt32(row["studentFileHistoryId"]),
                                     CategoryName = Convert.ToString(row["CategoryName"]),
@@ -370,7 +372,8 @@ namespace BusinessLayer.RALVINEX.API
                             // RecordCount counts student rows, not files.
                             List<MultiTypeFileBO> FileList;
                             MultiTypeFileBO FileObj = new MultiTypeFileBO();
-                            FileObj.studentList = fileStudentList;
+                            FileObj.studentList = studentList;
+                            fileStudentList = studentList;
 
 
                             {
