@@ -200,7 +200,10 @@ namespace BusinessLayer.RALVINEX.API
                 if (dtStudent.Rows.Count > 0)
                 {
                     ////if student record found, sent SMS and Notification method calling
-                    sendSMSandNotification(dtStudent, "primary", "Mannual_Notification", "app", objNotificationMessageBO.BranchId);
+                    if (sendSMSandNotification(dtStudent, "primary", "Mannual_Notification", "app", objNotificationMessageBO.BranchId) == null)
+                    {
+                        throw new Exception("Notification sending fail");
+                    }
                     responseNotificationMessageBO.RecordCount = 0;
                     responseNotificationMessageBO.responseMessage = "Notification sent successfully";
                     responseNotificationMessageBO.responseCode = "1";
@@ -259,7 +262,10 @@ namespace BusinessLayer.RALVINEX.API
                 if (dtStudent.Rows.Count > 0)
                 {
                     ////if student record found, sent SMS and Notification method calling
-                    sendStaffSMSandNotification(dtStudent, "primary", "Mannual_Notification", "app", objNotificationMessageBO.BranchId, objNotificationMessageBO.PageUrl);
+                    if (sendStaffSMSandNotification(dtStudent, "primary", "Mannual_Notification", "app", objNotificationMessageBO.BranchId, objNotificationMessageBO.PageUrl) == null)
+                    {
+                        throw new Exception("Notification sending fail");
+                    }
                     responseNotificationMessageBO.RecordCount = 0;
                     responseNotificationMessageBO.responseMessage = "Notification sent successfully";
                     responseNotificationMessageBO.responseCode = "1";
@@ -357,6 +363,7 @@ namespace BusinessLayer.RALVINEX.API
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParam.Add("@MobileNo1", DbType.String, objNotificationMessageBO.MobileNo1, ParameterDirection.Input);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "IsOTPValid", dsNotificationMessage, NotificationMessagetArray, spParam);
+                List<NotificationMessageBO> objNotificationMessageList;
 
                 string Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
@@ -427,6 +434,7 @@ namespace BusinessLayer.RALVINEX.API
                 spParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "IsOTPValidGatePass", dsNotificationMessage, NotificationMessagetArray, spParam);
+                List<NotificationMessageBO> objNotificationMessageList;
 
                 string Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
@@ -517,6 +525,7 @@ namespace BusinessLayer.RALVINEX.API
                             BRID = dsNotificationMessage.Tables[0].Rows[0]["BRID"].ToString();
                             DataTable dtSmsAPICredential = new DataTable();
                             dtSmsAPICredential = returnSMSApiCredential(1377);
+                            List<NotificationMessageBO> objNotificationMessageList;
                             if (dtSmsAPICredential.Rows.Count > 0)
                             {
                                 int otp = GenerateOPTRandomNo();
@@ -649,6 +658,7 @@ namespace BusinessLayer.RALVINEX.API
                             int BranchId = Convert.ToInt32(dsNotificationMessage.Tables[0].Rows[0]["BranchId"]);
                             DataTable dtSmsAPICredential = new DataTable();
                             dtSmsAPICredential = returnSMSApiCredential(1724);
+                            List<NotificationMessageBO> objNotificationMessageList;
                             if (dtSmsAPICredential.Rows.Count > 0)
                             {
                                 int otp = GenerateOPTRandomNo();
@@ -766,6 +776,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rmessage = "";
                 DataTable dtSmsAPICredential = new DataTable();
                 dtSmsAPICredential = returnSMSApiCredential(166);
+                List<NotificationMessageBO> objNotificationMessageList;
                 if (dtSmsAPICredential.Rows.Count > 0)
                 {
                     int otp = GenerateOPTRandomNo();
