@@ -32,8 +32,8 @@ namespace BusinessLayer.RALVINEX.API
             }
         }
         /// <summary>
-        /// This list is reassigned on every SaveNotificationSetting call. The same list object is
-        /// also placed in the response.
+        /// SaveNotificationSetting builds its own list on every call and does not assign this
+        /// property.
         /// </summary>
         public List<NotificationList> objNotificationList { get; set; }
         /// <summary>
@@ -71,7 +71,7 @@ namespace BusinessLayer.RALVINEX.API
                 // turns a null value into "", so responseCode can be empty rather than null.
                 string responseStatus = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
-                objNotificationList = new List<NotificationList>();
+                List<NotificationList> objNotificationList = new List<NotificationList>();
 
                 if (ds != null)
                 {
@@ -170,8 +170,8 @@ namespace BusinessLayer.RALVINEX.API
             return objResult;
         }
         /// <summary>
-        /// This list is shared by the status and update methods, and each of them replaces it on
-        /// every call.
+        /// The status and update methods build their own list on every call and do not assign
+        /// this property.
         /// </summary>
         public List<NotificationBO> objNotificationBO { get; set; }
         /// <summary>
@@ -203,7 +203,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string responseStatus = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
-                objNotificationBO = new List<NotificationBO>();
+                List<NotificationBO> objNotificationBO = new List<NotificationBO>();
 
                 if (ds != null)
                 {
@@ -306,7 +306,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string responseStatus = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
-                objNotificationBO = new List<NotificationBO>();           
+                List<NotificationBO> objNotificationBO = new List<NotificationBO>();           
                 objResult.responseMessage = responseMessage;
                 objResult.RecordCount = 0;
                 objResult.responseCode = responseStatus;
@@ -346,7 +346,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string responseStatus = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
-                objNotificationBO = new List<NotificationBO>();
+                List<NotificationBO> objNotificationBO = new List<NotificationBO>();
 
                 if (ds != null)
                 {
