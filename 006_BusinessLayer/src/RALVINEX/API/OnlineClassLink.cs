@@ -13,6 +13,7 @@ namespace BusinessLayer.RALVINEX.API
 {
     public class OnlineClassLink
     {
+        [ThreadStatic]
         static OnlineClassLink objectOnlineClassLink = null;
         public static OnlineClassLink _getInstance
         {
@@ -53,6 +54,7 @@ namespace BusinessLayer.RALVINEX.API
             }
 
             response = new ResponseOnlineClassLinkBO();
+            List<OnlineClassLinkList> objOnlineClassLinkList = null;
 
             try
             {
@@ -587,6 +589,7 @@ namespace BusinessLayer.RALVINEX.API
             catch (Exception)
             {
                 ds = null;
+                throw;
             }
 
             return ds;
