@@ -59,7 +59,7 @@ namespace BusinessLayer.RALVINEX.API
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdAttendance.ExecuteDataSet(CommandType.StoredProcedure, "GetPTMStudentAttendance", dsStudentAttendance, reftables, parameters);
                
-                objPTMList = new List<PTMList>();
+                List<PTMList> objPTMList = new List<PTMList>();
                 
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
