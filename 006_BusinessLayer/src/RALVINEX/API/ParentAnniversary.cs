@@ -129,7 +129,8 @@ namespace BusinessLayer.RALVINEX.API
                 string resultMsg = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
                 responseBDSMS.responseCode = result;
                 responseBDSMS.responseMessage = resultMsg;
-                AnniversaryParentList = new List<ParentAnniversaryRecord>();
+                List<ParentAnniversaryRecord> anniversaryParentList = new List<ParentAnniversaryRecord>();
+                AnniversaryParentList = anniversaryParentList;
                 if (ds != null)
                 {
                     // A list is built only when exactly one result table comes back. Otherwise
@@ -139,7 +140,7 @@ namespace BusinessLayer.RALVINEX.API
 
                         foreach (DataRow r in ds.Tables[0].Rows)
                         {
-                            AnniversaryParentList.Add(new ParentAnniversaryRecord
+                            anniversaryParentList.Add(new ParentAnniversaryRecord
                             {
                                 parentId = Convert.ToInt32(r["parentId"]),
                                 StudentId = Convert.ToInt32(r["StudentId"]),
@@ -163,7 +164,7 @@ namespace BusinessLayer.RALVINEX.API
                             });
                         }
                         List<ParentAnniversaryBO> rootObjects2 = new List<ParentAnniversaryBO>();
-                        rootObjects2.Add(new ParentAnniversaryBO { AnniversaryParentList = AnniversaryParentList });
+                        rootObjects2.Add(new ParentAnniversaryBO { AnniversaryParentList = anniversaryParentList });
                             responseBDSMS.RecordCount = ds.Tables[0].Rows.Count;
                         responseBDSMS.responseMessage = resultMsg;
                         responseBDSMS.responseCode = result;
