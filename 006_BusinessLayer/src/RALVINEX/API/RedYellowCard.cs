@@ -86,7 +86,8 @@ namespace BusinessLayer.RALVINEX.API
                 string ReturnMessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentWarningStatusList = new List<StudentWarningStatusList>();
+                List<StudentWarningStatusList> objStudentWarningStatusList = new List<StudentWarningStatusList>();
+                this.objStudentWarningStatusList = objStudentWarningStatusList;
                 StudentWarningStatusList objStudentWarningStatus;
                 // If the DataSet is non-null but the branch below is skipped, the method returns
                 // null rather than a response object.
@@ -181,7 +182,8 @@ namespace BusinessLayer.RALVINEX.API
                 string ReturnMessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objWarninglist = new List<Warninglist>();
+                List<Warninglist> objWarninglist = new List<Warninglist>();
+                this.objWarninglist = objWarninglist;
                 Warninglist objWarningStatus;
                 if (ds != null)
                 {
@@ -354,9 +356,9 @@ namespace BusinessLayer.RALVINEX.API
             catch (Exception ex)
             {
 
-                // A sending failure is swallowed here and shows up only as a null DataSet, so
-                // SendRedYellowCardNotification never sees the exception.
-                _DataSet = null;
+                // A sending failure is passed on to SendRedYellowCardNotification, which reports it
+                // as code "0" with the exception message.
+                throw;
             }
             return _DataSet;
         }
