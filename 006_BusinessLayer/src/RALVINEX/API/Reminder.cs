@@ -98,8 +98,8 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// Rebuilt on each successful GetReminder call and shared by every caller of the singleton
-        /// instance.
+        /// Not written by GetReminder, which builds its own list on each call; shared by every
+        /// caller of the singleton instance.
         /// </summary>
         private List<ReminderBO> objReminderList { get; set; }
      
@@ -156,7 +156,7 @@ namespace BusinessLayer.RALVINEX.API
                         if (Reminder.Tables[0].Rows.Count > 0)
                         {
 
-                            objReminderList = new List<ReminderBO>();
+                            List<ReminderBO> objReminderList = new List<ReminderBO>();
 
                             foreach (DataRow dr in Reminder.Tables[0].Rows)
                             {
