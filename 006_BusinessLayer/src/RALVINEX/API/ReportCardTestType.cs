@@ -19,8 +19,8 @@ namespace BusinessLayer.RALVINEX.API
         #region Property
 
         /// <summary>
-        /// Each list method replaces this list. The same list object is then placed inside the
-        /// response, so the property holds whatever the latest list call on this instance produced.
+        /// The list methods of this file build their rows in a local list of the same name and
+        /// place that list inside the response; those of the other pieces write this property.
         /// </summary>
         public List<ReportCardTestTypeList> objReportCardTestTypeList { get; set; }
 
@@ -28,13 +28,14 @@ namespace BusinessLayer.RALVINEX.API
 
         #region Methods
         /// <summary>
-        /// Backing field for _getInstance. It is created on first access and then reused for the
-        /// life of the AppDomain.
+        /// Backing field for _getInstance. Each thread creates its own on first access and then
+        /// reuses it for the life of that thread.
         /// </summary>
+        [ThreadStatic]
         static ReportCardTestType _ReportCardTestType;
         /// <summary>
-        /// Returns the shared instance. Because that instance is shared, the
-        /// objReportCardTestTypeList property is shared too.
+        /// Returns the calling thread's instance, so calls running at the same time do not share
+        /// the objReportCardTestTypeList property.
         /// </summary>
         public static ReportCardTestType _getInstance
         {
@@ -201,7 +202,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objReportCardTestTypeList = new List<ReportCardTestTypeList>();
+                List<ReportCardTestTypeList> objReportCardTestTypeList = new List<ReportCardTestTypeList>();
                 List<ReportCardTestTypeBO> ReportCardTestTypeListBO;
 
                 // Every row must carry the columns read below. A missing column throws an
@@ -291,7 +292,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objReportCardTestTypeList = new List<ReportCardTestTypeList>();
+                List<ReportCardTestTypeList> objReportCardTestTypeList = new List<ReportCardTestTypeList>();
                 List<ReportCardTestTypeBO> ReportCardTestTypeListBO;
 
                 // Same column rules as GetReportCardTestType, plus an AssignedMaximumMarks column.
@@ -445,7 +446,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objReportCardTestTypeList = new List<ReportCardTestTypeList>();
+                List<ReportCardTestTypeList> objReportCardTestTypeList = new List<ReportCardTestTypeList>();
                 List<ReportCardTestTypeBO> ReportCardTestTypeListBO;
 
                 // The same column and NULL rules apply: any unreadable row turns the whole result
@@ -613,7 +614,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objReportCardTestTypeList = new List<ReportCardTestTypeList>();
+                List<ReportCardTestTypeList> objReportCardTestTypeList = new List<ReportCardTestTypeList>();
                 List<ReportCardTestTypeBO> ReportCardTestTypeListBO;
 
                 // Each row must supply ExamId, BranchId, ClassId and CreatedBy as non-NULL
