@@ -123,7 +123,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strRcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string strRmsg = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objParentList = new List<BusinessLayer.RALVINEX.BO.ParentList>();
+                List<BusinessLayer.RALVINEX.BO.ParentList> objParentList = new List<BusinessLayer.RALVINEX.BO.ParentList>();
 
                 if (ds != null)
                 {
@@ -259,7 +259,7 @@ namespace BusinessLayer.RALVINEX.API
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         objresponseSendAppCredentialBO.responseMessage = "App Credential Sent Successfully";
-                        objresponseSendAppCredentialBO.RecordCount = remarks.Tables[0].Rows.Count;
+                        objresponseSendAppCredentialBO.RecordCount = remarks.Tables.Count > 0 ? remarks.Tables[0].Rows.Count : ds.Tables[0].Rows.Count;
                         objresponseSendAppCredentialBO.responseCode = "1";
 
                     }
@@ -371,7 +371,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
-                    objParentList = new List<BusinessLayer.RALVINEX.BO.ParentList>();
+                    List<BusinessLayer.RALVINEX.BO.ParentList> objParentList = new List<BusinessLayer.RALVINEX.BO.ParentList>();
                     foreach (DataRow item in ds.Tables[0].Rows)
                     {
                         objParentList.Add(new BusinessLayer.RALVINEX.BO.ParentList()
