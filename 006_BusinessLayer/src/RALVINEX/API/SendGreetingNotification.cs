@@ -817,9 +817,12 @@ namespace BusinessLayer.RALVINEX.API
                 dal.SendSMS objSendSMS = new dal.SendSMS();
                 if (studentList.Rows.Count > 0)
                 {
-                    // The returned record text is not stored. After a successful send,
-                    // responseCode and responseMessage stay at the response type's defaults.
+                    // The returned record text is not stored. After the send, the count is the
+                    // number of recipients fetched and the response reports success.
                     await objSendSMS.ReturnAutoQuizNotificationSentRecordNew(studentList, apicredentialList, "Parents App", objSendNotificationBO.PageUrl, objSendNotificationBO.Title, objSendNotificationBO.Message);
+                    response.recordCount = studentList.Rows.Count;
+                    response.responseMessage = response.recordCount.ToString() + " Notification Sent Successfully";
+                    response.responseCode = "1";
                 }
                 else
                 {
