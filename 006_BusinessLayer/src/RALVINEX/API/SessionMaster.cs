@@ -23,8 +23,8 @@ namespace BusinessLayer.RALVINEX.API
         public List<BO.SessionMaster> objSessionMasterBOList { get; set; }
         private static SessionMaster objectSessionMaster;
         /// <summary>
-        /// Lazy shared instance with no locking; concurrent first calls can each create one, and
-        /// objSessionMasterBOList is shared across requests.
+        /// Lazy shared instance with no locking; concurrent first calls can each create one.
+        /// SaveSessionMaster builds its own list and does not write objSessionMasterBOList.
         /// </summary>
         public static SessionMaster _getInstance
         {
@@ -141,7 +141,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
 
-                objSessionMasterBOList = new List<BO.SessionMaster>();
+                List<BO.SessionMaster> objSessionMasterBOList = new List<BO.SessionMaster>();
 
                 if (ds != null)
                 {
@@ -168,8 +168,9 @@ namespace BusinessLayer.RALVINEX.API
                     }
                     else
                     {
-                        // With no rows, responseCode stays null and responseObject is unset; only
-                        // the message is copied.
+                        // With no rows, responseObject is unset; only the code and message are
+                        // copied.
+                        objResponse.responseCode = Rcode;
                         objResponse.responseMessage = Rmessage;
                         objResponse.RecordCount = 0;
                     }
