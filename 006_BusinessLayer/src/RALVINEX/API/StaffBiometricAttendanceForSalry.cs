@@ -32,8 +32,8 @@ namespace BusinessLayer.RALVINEX.API
             }
         }
         /// <summary>
-        /// This list is an instance field on a shared instance, so calls running at the same time
-        /// overwrite each other's list; the response holds the list that was assigned during the
+        /// This list is an instance field on a shared instance; the method builds its rows in a
+        /// local list of the same name, so each response holds only the rows read by its own
         /// call.
         /// </summary>
         private List<StaffBiometricAttendanceForSalryBO> objStaffBiometricAttendanceForSalryList { get; set; }
@@ -76,7 +76,7 @@ namespace BusinessLayer.RALVINEX.API
                 objResponseStaffBiometricAttendanceForSalryBO.responseMessage = rMessage;
 
                 // A new list on every call, so rows from an earlier call are not carried over.
-                objStaffBiometricAttendanceForSalryList = new List<StaffBiometricAttendanceForSalryBO>();
+                List<StaffBiometricAttendanceForSalryBO> objStaffBiometricAttendanceForSalryList = new List<StaffBiometricAttendanceForSalryBO>();
                
                 if (dsResultValue != null)
                 {
