@@ -36,8 +36,8 @@ namespace BusinessLayer.RALVINEX.API
 
         /// <summary>
         /// These lists are overwritten by GetComplaintsListByStaff, GetComplaintsReplyListById and
-        /// GetAuthorizeUserListForComplaintBranchWise. Concurrent calls can return another call's
-        /// list.
+        /// GetAuthorizeUserListForComplaintBranchWise. Each call builds its response from its own
+        /// local list.
         /// </summary>
         public List<StaffComplaintsList> objStaffComplaintsList { get; set; }
         public List<ComplaintsReplyList> objComplaintsReplyList { get; set; }
@@ -230,14 +230,15 @@ namespace BusinessLayer.RALVINEX.API
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseStaffComplaintsBO.responseMessage = responseMessage;
                 objResponseStaffComplaintsBO.responseCode = responseCode;
-                objStaffComplaintsList = new List<StaffComplaintsList>();
+                List<StaffComplaintsList> staffComplaintsList = new List<StaffComplaintsList>();
+                objStaffComplaintsList = staffComplaintsList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objStaffComplaintsList.Add(new StaffComplaintsList
+                            staffComplaintsList.Add(new StaffComplaintsList
                             {
                                 ComplaintId = Convert.ToInt32(dr["ComplaintId"]),
                                 Title = Convert.ToString(dr["Title"]),
@@ -268,7 +269,7 @@ namespace BusinessLayer.RALVINEX.API
                 
                 objgetdetailofcalenderconfig.Add(new StaffComplaintsBO
                 {
-                    StaffComplaintsList = objStaffComplaintsList,
+                    StaffComplaintsList = staffComplaintsList,
                 });
                 
                 objResponseStaffComplaintsBO.responseCode = responseCode;
@@ -310,14 +311,15 @@ namespace BusinessLayer.RALVINEX.API
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseStaffComplaintsBO.responseMessage = responseMessage;
                 objResponseStaffComplaintsBO.responseCode = responseCode;
-                objComplaintsReplyList = new List<ComplaintsReplyList>();
+                List<ComplaintsReplyList> complaintsReplyList = new List<ComplaintsReplyList>();
+                objComplaintsReplyList = complaintsReplyList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objComplaintsReplyList.Add(new ComplaintsReplyList
+                            complaintsReplyList.Add(new ComplaintsReplyList
                             {   Id = Convert.ToInt32(dr["Id"]),
                                 ComplaintId = Convert.ToInt32(dr["ComplaintId"]),
                                 Description = Convert.ToString(dr["Description"]),
@@ -343,7 +345,7 @@ namespace BusinessLayer.RALVINEX.API
                 List<StaffComplaintsBO> objgetdetailofcalenderconfig = new List<StaffComplaintsBO>();
                 objgetdetailofcalenderconfig.Add(new StaffComplaintsBO
                 {
-                    ComplaintsReplyList = objComplaintsReplyList
+                    ComplaintsReplyList = complaintsReplyList
                 });
 
                 objResponseStaffComplaintsBO.responseCode = responseCode;
@@ -381,14 +383,15 @@ namespace BusinessLayer.RALVINEX.API
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseStaffComplaintsBO.responseMessage = responseMessage;
                 objResponseStaffComplaintsBO.responseCode = responseCode;
-                objStaffComplaintsList = new List<StaffComplaintsList>();
+                List<StaffComplaintsList> staffComplaintsList = new List<StaffComplaintsList>();
+                objStaffComplaintsList = staffComplaintsList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objStaffComplaintsList.Add(new StaffComplaintsList
+                            staffComplaintsList.Add(new StaffComplaintsList
                             {
                                 AuthorizeUserId = Convert.ToInt32(dr["StaffId"]),
                                 AuthorizeUserName = Convert.ToString(dr["StaffName"]),
@@ -409,7 +412,7 @@ namespace BusinessLayer.RALVINEX.API
                 List<StaffComplaintsBO> objgetdetailofcalenderconfig = new List<StaffComplaintsBO>();
                 objgetdetailofcalenderconfig.Add(new StaffComplaintsBO
                 {
-                    StaffComplaintsList = objStaffComplaintsList,
+                    StaffComplaintsList = staffComplaintsList,
 
                 });
 
