@@ -32,8 +32,8 @@ namespace BusinessLayer.RALVINEX.API
             }
         }
         /// <summary>
-        /// These lists live on the shared singleton and are replaced on every call. Two overlapping
-        /// requests can therefore swap lists before the response is assigned.
+        /// These lists live on the shared singleton. Each call builds its own local list, so
+        /// overlapping requests do not share rows.
         /// </summary>
         private List<StudentInfoBO> objStudentInfoList { get; set; }
         private List<AdmissionCountBO> objAdmissionCountBOList { get; set; }
@@ -65,7 +65,7 @@ namespace BusinessLayer.RALVINEX.API
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseStudentInfoBO.responseCode = responseCode;
                 objResponseStudentInfoBO.responseMessage = responseMessage;
-                objStudentInfoList = new List<StudentInfoBO>();
+                List<StudentInfoBO> objStudentInfoList = new List<StudentInfoBO>();
                 if (ds != null)
                 {
                     // ds.Tables[0] is read without checking the table count. If the procedure
@@ -149,7 +149,7 @@ namespace BusinessLayer.RALVINEX.API
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 objResponseAdmissionCountBO.responseCode = responseCode;
                 objResponseAdmissionCountBO.responseMessage = responseMessage;
-                objAdmissionCountBOList = new List<AdmissionCountBO>();
+                List<AdmissionCountBO> objAdmissionCountBOList = new List<AdmissionCountBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
