@@ -148,7 +148,7 @@ namespace BusinessLayer.RALVINEX.API
                 string retMsg = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 // The list is rebuilt on every call, so a student with no report gets an empty
                 // list rather than rows left over from an earlier call.
-                objStudentWeeklyReportList = new List<StudentWeeklyReportList>();
+                List<StudentWeeklyReportList> objStudentWeeklyReportList = new List<StudentWeeklyReportList>();
                 if (dsResult != null && dsResult.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow drow in dsResult.Tables[0].Rows)
