@@ -26,11 +26,12 @@ namespace BusinessLayer.RALVINEX.API
         /// caller of _getInstance gets the same object.
         /// </summary>
         static StudentLeaveReport stdLeaveReport = null;
+        private static readonly object reportLock = new object();
 
         /// <summary>
         /// The null check and assignment are not locked, so two first requests at the same moment
-        /// can each create an instance. The result lists are instance properties, so concurrent
-        /// requests through this shared object overwrite each other's results.
+        /// can each create an instance. The result lists are instance properties, so
+        /// GetStudentLeaveReport runs one call at a time.
         /// </summary>
         public static StudentLeaveReport _getInstance
         {
@@ -46,7 +47,7 @@ namespace BusinessLayer.RALVINEX.API
         }
         /// <summary>
         /// These are filled per call and then handed to the response. A list not rebuilt by the
-        /// current Action keeps whatever an earlier call on the same instance left in it.
+        /// current Action is null.
         /// </summary>
         public List<StudentleaveReportRecord> objstdLeaveReportRecord { get; set; }
         public List<StudentleaveReportRecordStudentWise> objstdLeaveReportRecordStudentWise { get; set; }
@@ -59,7 +60,11 @@ namespace BusinessLayer.RALVINEX.API
         /// </summary>
         public ResponseStudenLeaveReport GetStudentLeaveReport(StudentLeaveReportBO objStdLeaveReport)
         {
+            lock (reportLock)
+            {
             ResponseStudenLeaveReport response = new ResponseStudenLeaveReport();
+            objstdLeaveReportRecord = null;
+            objstdLeaveReportRecordStudentWise = null;
             try
             {
 
@@ -74,18 +79,28 @@ namespace BusinessLayer.RALVINEX.API
                 param.Add("@BranchId", DbType.Int32, objStdLeaveReport.BranchId, ParameterDirection.Input);
                 param.Add("@ClassId", DbType.Int32, objStdLeaveReport.ClassId, ParameterDirection.Input);
                 param.Add("@SectionId", DbType.Int32, objStdLeaveReport.SectionId, ParameterDirection.Input);
-                // This branch is taken whenever either date is given or Status is empty. It then
-                // parses both dates, so a request with only one date, or with an empty Status and
-                // no dates, throws in ParseExact and ends in the catch.
+                // This branch is taken whenever either date is given or Status is empty. A date
+                // that is not given is sent as a database null.
                 if (!string.IsNullOrEmpty(objStdLeaveReport.FromDate) || !string.IsNullOrEmpty(objStdLeaveReport.ToDate) || string.IsNullOrEmpty(objStdLeaveReport.Status))
                 {
                     // Input dates must be exactly dd-MM-yyyy and are passed on as yyyy-MM-dd text.
                     // For example, "05-03-2024" becomes "2024-03-05".
-                    DateTime dateFuture = DateTime.ParseExact(objStdLeaveReport.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
-                    param.Add("@FromDate", DbType.String, dateFuture.ToString("yyyy-MM-dd"), ParameterDirection.Input);
-                    dateFuture = DateTime.ParseExact(objStdLeaveReport.ToDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
-                    param.Add("@ToDate", DbType.String, dateFuture.ToString("yyyy-MM-dd"), ParameterDirection.Input);
-                    param.Add("@Status", DbType.String, objStdLeaveReport.Status, ParameterDirection.Input);
+                    DateTime dateFuture;
+                    if (!string.IsNullOrEmpty(objStdLeaveReport.FromDate))
+                    {
+                        dateFuture = DateTime.ParseExact(objStdLeaveReport.FromDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
+                        param.Add("@FromDate", DbType.String, dateFuture.ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                    }
+                    else
+                        param.Add("@FromDate", DbType.String, System.DBNull.Value, ParameterDirection.Input);
+                    if (!string.IsNullOrEmpty(objStdLeaveReport.ToDate))
+                    {
+                        dateFuture = DateTime.ParseExact(objStdLeaveReport.ToDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
+                        param.Add("@ToDate", DbType.String, dateFuture.ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                    }
+                    else
+                        param.Add("@ToDate", DbType.String, System.DBNull.Value, ParameterDirection.Input);
+                    param.Add("@Status", DbType.String, (object)objStdLeaveReport.Status ?? System.DBNull.Value, ParameterDirection.Input);
                     param.Add("@StaffId", DbType.Int32, objStdLeaveReport.StaffId, ParameterDirection.Input);
                     param.Add("@StudentId", DbType.Int32, objStdLeaveReport.StudentId, ParameterDirection.Input);
                 }
@@ -188,7 +203,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 List<StudentLeaveReportBO> objList = new List<StudentLeaveReportBO>();
                 // Both lists go into a single wrapper object. The list the current Action did not
-                // rebuild may be null or left over from an earlier call.
+                // rebuild is null.
                 objList.Add(new StudentLeaveReportBO()
                 {
                     stdLeaveReportRecord = objstdLeaveReportRecord,
@@ -210,6 +225,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
             return response;
+            }
         }
     }
 }
