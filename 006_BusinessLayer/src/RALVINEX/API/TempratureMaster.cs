@@ -84,7 +84,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList = new List<StudentTempratureList>();
+                var objStudentTempratureList = new List<StudentTempratureList>();
+                this.objStudentTempratureList = objStudentTempratureList;
 
                 if (dsResult != null)
                 {
@@ -185,7 +186,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objTempratureInGroup = new List<TempratureInGroup>();
+                var objTempratureInGroup = new List<TempratureInGroup>();
+                this.objTempratureInGroup = objTempratureInGroup;
 
                 if (dsResult != null)
                 {
@@ -264,7 +266,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList = new List<StudentTempratureList>();
+                var objStudentTempratureList = new List<StudentTempratureList>();
+                this.objStudentTempratureList = objStudentTempratureList;
 
                 if (dsResult != null)
                 {
@@ -361,7 +364,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList = new List<StudentTempratureList>();
+                var objStudentTempratureList = new List<StudentTempratureList>();
+                this.objStudentTempratureList = objStudentTempratureList;
 
                 if (dsResult != null)
                 {
@@ -448,8 +452,10 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objTempratureInGroupList = new List<TempratureInGroupList>();
-                objTempratureInGroupList1 = new List<TempratureInGroupList>();
+                var objTempratureInGroupList = new List<TempratureInGroupList>();
+                this.objTempratureInGroupList = objTempratureInGroupList;
+                var objTempratureInGroupList1 = new List<TempratureInGroupList>();
+                this.objTempratureInGroupList1 = objTempratureInGroupList1;
                 if (dsResult != null)
                 {
                     if (dsResult.Tables[0].Rows.Count > 0)
@@ -568,7 +574,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList2 = new List<StudentTempratureList2>();
+                var objStudentTempratureList2 = new List<StudentTempratureList2>();
+                this.objStudentTempratureList2 = objStudentTempratureList2;
 
                 if (dsResult != null)
                 {
@@ -653,7 +660,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList2 = new List<StudentTempratureList2>();
+                var objStudentTempratureList2 = new List<StudentTempratureList2>();
+                this.objStudentTempratureList2 = objStudentTempratureList2;
 
                 if (dsResult != null)
                 {
@@ -741,7 +749,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList2 = new List<StudentTempratureList2>();
+                var objStudentTempratureList2 = new List<StudentTempratureList2>();
+                this.objStudentTempratureList2 = objStudentTempratureList2;
 
                 if (dsResult != null)
                 {
@@ -822,7 +831,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTempratureList2 = new List<StudentTempratureList2>();
+                var objStudentTempratureList2 = new List<StudentTempratureList2>();
+                this.objStudentTempratureList2 = objStudentTempratureList2;
 
                 if (dsResult != null)
                 {
@@ -926,7 +936,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentTemparetureList = new List<StudentTemparetureList>();
+                var objStudentTemparetureList = new List<StudentTemparetureList>();
+                this.objStudentTemparetureList = objStudentTemparetureList;
 
                 if (dsResult != null)
                 {
@@ -1009,7 +1020,8 @@ namespace BusinessLayer.RALVINEX.API
                 string p_rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string p_rMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objNormalTemparetureSettingList = new List<NormalTemparetureSettingList>();
+                var objNormalTemparetureSettingList = new List<NormalTemparetureSettingList>();
+                this.objNormalTemparetureSettingList = objNormalTemparetureSettingList;
 
                 if (dsResult != null)
                 {
