@@ -24,7 +24,7 @@ namespace BusinessLayer.RALVINEX.API
                 dtStudentMarks.Columns.Add("TestType");
                 dtStudentMarks.Columns.Add("Subject");
                 dtStudentMarks.Columns.Add("Title");
-                dtStudentMarks.Columns.Add("TestDate");
+                dtStudentMarks.Columns.Add("TestDate", typeof(DateTime));
                 dtStudentMarks.Columns.Add("MaxMarks");
                 dtStudentMarks.Columns.Add("MarksObtain");
                 dtStudentMarks.Columns.Add("remarks");

@@ -226,7 +226,7 @@ namespace BusinessLayer.RALVINEX.API
                 dataTable.Columns.Add("TestType");
                 dataTable.Columns.Add("Subject");
                 dataTable.Columns.Add("Title");
-                dataTable.Columns.Add("TestDate");
+                dataTable.Columns.Add("TestDate", typeof(DateTime));
                 dataTable.Columns.Add("MaxMarks");
                 dataTable.Columns.Add("MarksObtain");
                 dataTable.Columns.Add("remarks");
