@@ -494,7 +494,7 @@ namespace BusinessLayer.RALVINEX.API
                 dtStudentId.Columns.Add("MonthName");
                 dtStudentId.Columns.Add("Subject");
                 dtStudentId.Columns.Add("SubjectId");
-                dtStudentId.Columns.Add("SentDate");
+                dtStudentId.Columns.Add("SentDate", typeof(DateTime));
                 dtStudentId.Columns.Add("TotalDays");
                 dtStudentId.Columns.Add("AttendancePractical");
                 dtStudentId.Columns.Add("AttendanceTheory");
