@@ -132,10 +132,11 @@ namespace BusinessLayer.RALVINEX.API
                         subjectList = objSubjectList
 
                     });
-                    // responseCode is taken from the procedure again here. A "0" set by an
-                    // empty-table branch therefore does not reach the caller, although that
-                    // branch's message does.
-                    obj.responseCode = outparamcode;
+                    // responseCode is taken from the procedure again here, unless an
+                    // empty-table branch set "0", which then reaches the caller with that
+                    // branch's message.
+                    if (obj.responseCode != "0")
+                        obj.responseCode = outparamcode;
                     // Table 0 is "Student Master", so RecordCount is the number of student rows,
                     // not subjects.
                     obj.RecordCount = ds.Tables[0].Rows.Count;
@@ -670,7 +671,8 @@ namespace BusinessLayer.RALVINEX.API
                         subjectList = objSubjectList
 
                     });
-                    obj.responseCode = outparamcode;
+                    if (obj.responseCode != "0")
+                        obj.responseCode = outparamcode;
                     // Table 0 is "Student Master", so RecordCount is the student row count.
                     obj.RecordCount = ds.Tables[0].Rows.Count;
                     obj.responseObject = obj1;
