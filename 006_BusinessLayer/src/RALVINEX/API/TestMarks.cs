@@ -11,6 +11,7 @@ namespace BusinessLayer.RALVINEX.API
 {
    public partial class TestMarks
     {
+        [ThreadStatic]
         private static TestMarks testMarks;
 
         /// <summary>
@@ -55,8 +56,8 @@ namespace BusinessLayer.RALVINEX.API
                 objResponseBO.responseMessage = commonretrunMessage;
                 objResponseBO.responseCode = commonretrunCode;
 
-                objStudentList = new List<BO.TestMarksStudentList>();
-                objSubjectList = new List<BO.SubjectList>();
+                var objStudentList = new List<BO.TestMarksStudentList>();
+                var objSubjectList = new List<BO.SubjectList>();
 
                 if (ds != null)
                 {
@@ -127,7 +128,8 @@ namespace BusinessLayer.RALVINEX.API
 
                 });
 
-                objResponseBO.responseCode = commonretrunCode;
+                if (objResponseBO.responseCode != "0")
+                    objResponseBO.responseCode = commonretrunCode;
                 objResponseBO.RecordCount = ds.Tables[0].Rows.Count;
                 objResponseBO.responseObject = responseObject;
             }
@@ -240,7 +242,8 @@ namespace BusinessLayer.RALVINEX.API
 
                 });
 
-                objResponseBO.responseCode = commonretrunCode;
+                if (objResponseBO.responseCode != "0")
+                    objResponseBO.responseCode = commonretrunCode;
                 objResponseBO.RecordCount = ds.Tables[0].Rows.Count;
                 objResponseBO.responseObject = responseObject;
             }
@@ -292,7 +295,7 @@ namespace BusinessLayer.RALVINEX.API
                         subjectMarksDetails.TestType,
                         subjectMarksDetails.Subject,
                         subjectMarksDetails.Title,
-                        DateTime.ParseExact(subjectMarksDetails.TestDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture),
+                        DateTime.ParseExact(subjectMarksDetails.TestDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture).ToString("yyyy-MM-dd"),
                         subjectMarksDetails.MaxMarks,
                         subjectMarksDetails.MarksObtains,
                         subjectMarksDetails.remarks
@@ -488,7 +491,7 @@ namespace BusinessLayer.RALVINEX.API
             }
             catch (Exception exp)
             {
-                ds = null;
+                throw;
             }
             return ds;
 
