@@ -69,7 +69,8 @@ namespace BusinessLayer.RALVINEX.API
                 objDbCommand.ExecuteDataSet(CommandType.StoredProcedure, "GetQuestionMasterByBranchId", dsAddress, strTableName, objSpParameter);
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
-                objQuestionList = new List<QuestionList>();
+                List<QuestionList> questionList = new List<QuestionList>();
+                objQuestionList = questionList;
                 if (dsAddress != null)
                 {
                     if (dsAddress.Tables[0].Rows.Count > 0)
@@ -79,7 +80,7 @@ namespace BusinessLayer.RALVINEX.API
                             // A question the student has not answered comes back with a DBNull
                             // AnswerId and is given 0. Question and Answer become empty strings
                             // when null.
-                            objQuestionList.Add(
+                            questionList.Add(
                                 new QuestionList()
                                 {
                                     QuestionId = Convert.ToInt32(dr["Id"]),
@@ -94,7 +95,7 @@ namespace BusinessLayer.RALVINEX.API
                 List<WeeklyReportBO> objWeeklyReportBO1 = new List<WeeklyReportBO>();
                 objWeeklyReportBO1.Add(new WeeklyReportBO()
                 {
-                    QuestionList = objQuestionList
+                    QuestionList = questionList
                 });
                 objResponse = new ResponseWeeklyReportBO();
                 objResponse.responseObject = objWeeklyReportBO1;
@@ -216,7 +217,8 @@ namespace BusinessLayer.RALVINEX.API
                 objDbCommand.ExecuteDataSet(CommandType.StoredProcedure, "GetWeeklyReportAnswerCount", dsAddress, strTableName, objSpParameter);
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
-                objAnswerCountList = new List<AnswerCountList>();
+                List<AnswerCountList> answerCountList = new List<AnswerCountList>();
+                objAnswerCountList = answerCountList;
                 if (dsAddress != null)
                 {
                     if (dsAddress.Tables[0].Rows.Count > 0)
@@ -230,7 +232,7 @@ namespace BusinessLayer.RALVINEX.API
                             // back. Convert.ToInt32 throws on a DBNull ClassId, SectionId or
                             // BranchId, and the whole call then falls into the catch. Text columns
                             // that are DBNull become empty strings.
-                            objAnswerCountList.Add(
+                            answerCountList.Add(
                                 new AnswerCountList()
                                 {
                                     ClassId = Convert.ToInt32(dr["ClassId"]),
@@ -251,7 +253,7 @@ namespace BusinessLayer.RALVINEX.API
                 List<WeeklyReportBO> objWeeklyReportBO1 = new List<WeeklyReportBO>();
                 objWeeklyReportBO1.Add(new WeeklyReportBO()
                 {
-                    AnswerCountList = objAnswerCountList
+                    AnswerCountList = answerCountList
                 });
                 objResponse = new ResponseWeeklyReportBO();
                 objResponse.responseObject = objWeeklyReportBO1;
@@ -306,7 +308,8 @@ namespace BusinessLayer.RALVINEX.API
                 objDbCommand.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentListMarkAndNotMarkAnswer", dsAddress, strTableName, objSpParameter);
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
-                objMarkAndNotMarkAnswerStudentList = new List<MarkAndNotMarkAnswerStudentList>();
+                List<MarkAndNotMarkAnswerStudentList> objMarkAndNotMarkAnswerStudentList = new List<MarkAndNotMarkAnswerStudentList>();
+                this.objMarkAndNotMarkAnswerStudentList = objMarkAndNotMarkAnswerStudentList;
                 if (dsAddress != null)
                 {
                     if (dsAddress.Tables[0].Rows.Count > 0)
@@ -392,7 +395,8 @@ namespace BusinessLayer.RALVINEX.API
                 // Besides filling the answer list, this resets objQuestionList on the shared
                 // instance to an empty list.
                 objQuestionList = new List<QuestionList>();
-                objStudentQuestionAnswerList = new List<StudentQuestionAnswerList>();
+                List<StudentQuestionAnswerList> objStudentQuestionAnswerList = new List<StudentQuestionAnswerList>();
+                this.objStudentQuestionAnswerList = objStudentQuestionAnswerList;
                 if (dsAddress != null)
                 {
                     if (dsAddress.Tables[0].Rows.Count > 0)
@@ -474,7 +478,8 @@ namespace BusinessLayer.RALVINEX.API
                 objDbCommand.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentWeeklyReportDate", dsAddress, strTableName, objSpParameter);
                 string Rcode = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
-                objReportUploadDateList = new List<ReportUploadDateList>();
+                List<ReportUploadDateList> objReportUploadDateList = new List<ReportUploadDateList>();
+                this.objReportUploadDateList = objReportUploadDateList;
                 if (dsAddress != null)
                 {
                     if (dsAddress.Tables[0].Rows.Count > 0)
