@@ -75,8 +75,10 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<StudentList>();
-                objBranchList = new List<BranchList>();
+                List<StudentList> objStudentList = new List<StudentList>();
+                List<BranchList> objBranchList = new List<BranchList>();
+                this.objStudentList = objStudentList;
+                this.objBranchList = objBranchList;
                 // With no student rows the method reports "Returning value is null", even if
                 // branch rows came back.
                 if (ds.Tables[0].Rows.Count > 0)
