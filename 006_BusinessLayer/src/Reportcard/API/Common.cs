@@ -65,7 +65,7 @@ namespace BusinessLayer.Reportcard.API
                 // rather than throwing.
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 
                 // Rows are mapped only when exactly one result table comes back. With zero tables
                 // or more than one, the response carries the procedure's code and message with an
@@ -135,7 +135,7 @@ namespace BusinessLayer.Reportcard.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStateList", ds, Tables, spParameters);
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 
                 if (ds != null && ds.Tables.Count == 1)
                 {
@@ -193,7 +193,7 @@ namespace BusinessLayer.Reportcard.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETCityList", ds, Tables, spParameters);
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 
                 if (ds != null && ds.Tables.Count == 1)
                 {
@@ -252,7 +252,7 @@ namespace BusinessLayer.Reportcard.API
 
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 // Runs without reading a result set, so the response object on success is always
                 // an empty list.
                 cmdExec.ExecuteDBQuery(CommandType.StoredProcedure, "SP_UpdateImage", spParameters);
@@ -295,7 +295,7 @@ namespace BusinessLayer.Reportcard.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETCityList", ds, Tables, spParameters);
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
@@ -353,7 +353,7 @@ namespace BusinessLayer.Reportcard.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETCommonDataList", ds, Tables, spParameters);
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BO.Common>();
+                List<BO.Common> objCommonList = new List<BO.Common>();
                 
                 if (ds != null && ds.Tables.Count == 1)
                 {
