@@ -148,7 +148,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objCoscholasticList = new List<CoscholasticList>();
+                List<CoscholasticList> objCoscholasticList = new List<CoscholasticList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -174,6 +174,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objCoscholasticList = objCoscholasticList;
 
                     // The rows are always wrapped in a single-element list of
                     // CoscholasticMasterBO, so clients read responseObject[0].CoscholasticList.
@@ -255,7 +256,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentsMarksList = new List<StudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -287,6 +288,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objStudentsMarksList = objStudentsMarksList;
 
                     // The same single-element wrapper as the other listings: clients read
                     // responseObject[0].StudentsMarksList.
@@ -429,7 +431,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentsMarksList = new List<StudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -460,6 +462,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objStudentsMarksList = objStudentsMarksList;
 
                     List<CoscholasticMasterBO> listName = new List<CoscholasticMasterBO>();
                     listName.Add(new CoscholasticMasterBO
@@ -528,7 +531,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objCoscholasticList = new List<CoscholasticList>();
+                List<CoscholasticList> objCoscholasticList = new List<CoscholasticList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -549,6 +552,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objCoscholasticList = objCoscholasticList;
 
                     List<CoscholasticMasterBO> listName = new List<CoscholasticMasterBO>();
                     listName.Add(new CoscholasticMasterBO
@@ -616,7 +620,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objCoscholasticList = new List<CoscholasticList>();
+                List<CoscholasticList> objCoscholasticList = new List<CoscholasticList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -633,6 +637,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objCoscholasticList = objCoscholasticList;
 
                     List<CoscholasticMasterBO> listName = new List<CoscholasticMasterBO>();
                     listName.Add(new CoscholasticMasterBO
@@ -701,7 +706,7 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objCoscholasticList = new List<CoscholasticList>();
+                List<CoscholasticList> objCoscholasticList = new List<CoscholasticList>();
                 if (dsReportBO != null)
                 {
                     if (dsReportBO.Tables[0].Rows.Count > 0)
@@ -718,6 +723,7 @@ namespace BusinessLayer.Reportcard.API
                         }
 
                     }
+                    this.objCoscholasticList = objCoscholasticList;
 
                     List<CoscholasticMasterBO> listName = new List<CoscholasticMasterBO>();
                     listName.Add(new CoscholasticMasterBO
