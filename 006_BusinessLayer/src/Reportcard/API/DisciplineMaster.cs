@@ -9,7 +9,7 @@ namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
     /// Exposes a single shared instance through _getInstance. The list properties on it are
-    /// reassigned on every Get call, so all callers share the same instance state.
+    /// reassigned on every Get call; each call fills and returns its own local list.
     /// </summary>
     public class DisciplineMaster
     {
@@ -159,7 +159,8 @@ namespace BusinessLayer.Reportcard.API
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objDisciplineList = new List<DisciplineList>();
+                List<DisciplineList> disciplineList = new List<DisciplineList>();
+                objDisciplineList = disciplineList;
 
                 if (dsInstallment != null)
                 {
@@ -171,7 +172,7 @@ namespace BusinessLayer.Reportcard.API
                         {
                             // Each column is converted directly. A DBNull in an Int32 column such
                             // as Id or ClassId throws, and the whole call fails with code "0".
-                            objDisciplineList.Add(new DisciplineList()
+                            disciplineList.Add(new DisciplineList()
                             {
                                 Id = Convert.ToInt32(row["Id"]),
                                 CommonMasterCode = Convert.ToInt32(row["CommonMasterCode"]),
@@ -195,7 +196,7 @@ namespace BusinessLayer.Reportcard.API
                     _disciplineList.Add(new DisciplineMasterBO()
                     {
 
-                        DisciplineList = objDisciplineList
+                        DisciplineList = disciplineList
 
 
                     });
@@ -285,7 +286,8 @@ namespace BusinessLayer.Reportcard.API
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentsMarksList = new List<StudentsMarksList>();
+                List<StudentsMarksList> studentsMarksList = new List<StudentsMarksList>();
+                objStudentsMarksList = studentsMarksList;
 
                 if (dsInstallment != null)
                 {
@@ -298,7 +300,7 @@ namespace BusinessLayer.Reportcard.API
                             // StudentId, ClassId, SectionId and both master codes must be non-null
                             // in every row, or Convert.ToInt32 throws. Marks is read as a string,
                             // so a null mark becomes an empty string.
-                            objStudentsMarksList.Add(new StudentsMarksList()
+                            studentsMarksList.Add(new StudentsMarksList()
                             {
                                 StudentId = Convert.ToInt32(row["StudentId"]),
                                 ClassId = Convert.ToInt32(row["ClassId"]),
@@ -328,7 +330,7 @@ namespace BusinessLayer.Reportcard.API
                     _disciplineList.Add(new DisciplineMasterBO()
                     {
 
-                        StudentsMarksList = objStudentsMarksList
+                        StudentsMarksList = studentsMarksList
 
 
                     });
