@@ -56,7 +56,8 @@ namespace BusinessLayer.Reportcard.API
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCommandExecute.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetFinalReportCard", dsGetSholesticResult, strTableNames, objSpParameters);
-                objSchoolDetails = new List<SchoolDetails>();
+                List<SchoolDetails> schoolDetailsList = new List<SchoolDetails>();
+                objSchoolDetails = schoolDetailsList;
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
@@ -82,12 +83,12 @@ namespace BusinessLayer.Reportcard.API
                     {
                         
                         // A new response list is built on every school row, so the last row's list
-                        // is the one returned. objSchoolDetails keeps accumulating, so that list
+                        // is the one returned. schoolDetailsList keeps accumulating, so that list
                         // carries every school row read.
                         foreach (DataRow rowitem in dsGetSholesticResult.Tables[0].Rows)
                         {
 
-                            objSchoolDetails.Add(new SchoolDetails()
+                            schoolDetailsList.Add(new SchoolDetails()
                             {
                                 BranchName = Convert.ToString(rowitem["BranchName"]),
                                 MobileNo1 = Convert.ToString(rowitem["MobileNo1"]),
@@ -108,7 +109,7 @@ namespace BusinessLayer.Reportcard.API
                             _objCouponList.Add(new GenrateReportCardBO()
                             {
                                 MarksDetails = salesJSONString,                                
-                                schoolDetails = objSchoolDetails
+                                schoolDetails = schoolDetailsList
 
                             });
                             // Rows.Count is read after the merge. An empty scholastic table gives
@@ -242,14 +243,15 @@ namespace BusinessLayer.Reportcard.API
                 objCommandExecute.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentReaapearExamList]", dsGetSholesticResult, strTableNames, objSpParameters);
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objExamListBoList = new List<ExamListBo>();
+                List<ExamListBo> examList = new List<ExamListBo>();
+                objExamListBoList = examList;
                 if (dsGetSholesticResult != null)
                 {
                     if (dsGetSholesticResult.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsGetSholesticResult.Tables[0].Rows)
                         {
-                            objExamListBoList.Add(new ExamListBo()
+                            examList.Add(new ExamListBo()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 ExamId = Convert.ToInt32(dr["ExamId"]),
@@ -274,7 +276,7 @@ namespace BusinessLayer.Reportcard.API
                             });
                         }
                         // responseObject and responseCode are set only when rows exist.
-                        objResponse.responseObject = objExamListBoList;
+                        objResponse.responseObject = examList;
                         objResponse.responseCode = responseCode;
                         objResponse.RecordCount = dsGetSholesticResult.Tables[0].Rows.Count;
                         objResponse.responseMessage = responseMessage;
