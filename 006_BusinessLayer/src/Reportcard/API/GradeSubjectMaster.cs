@@ -133,7 +133,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutorGradeGenerate.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetGradeSubjectClassAssignment", ds, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objGradeSubjectList = new List<GradeSubjectList>();
+                List<GradeSubjectList> gradeSubjectList = new List<GradeSubjectList>();
+                objGradeSubjectList = gradeSubjectList;
                 if (ds != null)
                 {
                     // Convert.ToInt32 throws on a DBNull in any of the integer columns, and the
@@ -143,7 +144,7 @@ namespace BusinessLayer.Reportcard.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objGradeSubjectList.Add(new GradeSubjectList
+                            gradeSubjectList.Add(new GradeSubjectList
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 CommonMasterCode = Convert.ToInt32(dr["CommonMasterCode"]),
@@ -161,7 +162,7 @@ namespace BusinessLayer.Reportcard.API
                     // list, so callers read responseObject[0].GradeSubjectList. That wrapper is
                     // present even when the list is empty.
                     List<GradeSubjectMasterBO> objList = new List<GradeSubjectMasterBO>();
-                    objList.Add(new GradeSubjectMasterBO { GradeSubjectList = objGradeSubjectList });
+                    objList.Add(new GradeSubjectMasterBO { GradeSubjectList = gradeSubjectList });
                     objResponse = new ResponseGradeSubjectMasterBO();
                     objResponse.responseObject = objList;
                     // Code "0" is used both for no rows and for an exception. RecordCount and a
@@ -231,7 +232,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutorGradeGenerate.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetGradeSubjectStudentMarks", ds, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objStudentsMarksList = new List<StudentsMarksList>();
+                List<StudentsMarksList> studentsMarksList = new List<StudentsMarksList>();
+                objStudentsMarksList = studentsMarksList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -240,7 +242,7 @@ namespace BusinessLayer.Reportcard.API
                         {
                             // Marks is read as a string, so a non-numeric grade such as a letter
                             // passes through without conversion.
-                            objStudentsMarksList.Add(new StudentsMarksList
+                            studentsMarksList.Add(new StudentsMarksList
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 ClassId = Convert.ToInt32(dr["ClassId"]),
@@ -263,7 +265,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
                     List<GradeSubjectMasterBO> objList = new List<GradeSubjectMasterBO>();
-                    objList.Add(new GradeSubjectMasterBO { StudentsMarksList = objStudentsMarksList });
+                    objList.Add(new GradeSubjectMasterBO { StudentsMarksList = studentsMarksList });
                     objResponse = new ResponseGradeSubjectMasterBO();
                     objResponse.responseObject = objList;
                     if (ds.Tables[0].Rows.Count > 0)
