@@ -99,7 +99,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutorGradeGenerate.ExecuteDataSet(CommandType.StoredProcedure, "dbo.ManageDatesheetRecord", ds, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                var objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                this.objManageDatesheetBOList = objManageDatesheetBOList;
                 // When no rows come back, responseCode is left unset and only the procedure's
                 // message and a RecordCount of 0 are filled in.
                 if (ds != null)
@@ -197,7 +198,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SaveOrUpdateExamSchedule]", ds, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                var objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                this.objManageDatesheetBOList = objManageDatesheetBOList;
                 if (ds != null)
                 {
                     // An empty result leaves responseCode unset and responseObject null. Only the
@@ -270,7 +272,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SubjectListForDatesheet]", ds, tableNames, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                var objManageDatesheetBOList = new List<ManageDatesheetBO>();
+                this.objManageDatesheetBOList = objManageDatesheetBOList;
                 if (ds != null)
                 {
                     // Every row needs non-null Id, BranchId, SubjectId and ExamId, or the
