@@ -65,10 +65,10 @@ namespace BusinessLayer.Reportcard.API
                 string responseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                // A new list is built on every call because the instance is shared through
-                // _getInstance; the response keeps a reference to that list, so a later call
-                // replaces the field and leaves an earlier response's list unchanged.
-                this.objReportcardStaffList = new List<BusinessLayer.Reportcard.BO.ReportcardStaff>();
+                // A new local list is built on every call because the instance is shared through
+                // _getInstance; each response keeps its own list, so concurrent calls never share
+                // one.
+                var staffList = new List<BusinessLayer.Reportcard.BO.ReportcardStaff>();
                 // Rows are mapped only when the procedure returns exactly one table; with none or
                 // several, the list stays empty but the code and message still go back.
                 if (dsStaff != null && dsStaff.Tables.Count == 1)
@@ -76,14 +76,14 @@ namespace BusinessLayer.Reportcard.API
                     foreach (DataRow dr in dsStaff.Tables[0].Rows)
                     {
                         // Columns that are checked for DBNull fall back to "" or 0; the rest are
-                        // converted directly, so a NULL in an Int32 or DateTime column such as
-                        // GenderId or JoiningDate throws and the whole call returns code "0".
-                        this.objReportcardStaffList.Add(new BusinessLayer.Reportcard.BO.ReportcardStaff()
+                        // converted directly, so a NULL in an Int32 column such as
+                        // GenderId throws and the whole call returns code "0".
+                        staffList.Add(new BusinessLayer.Reportcard.BO.ReportcardStaff()
                         {
                             ReportcardStaffId = Convert.ToInt32(dr["ReportcardStaffMasterId"]),
                             ReportcardStaffName = Convert.ToString(dr["ReportcardStaffName"]),
                             ReportcardStaffCode= Convert.ToString(dr["ReportcardStaffCode"]),
-                            JoiningDate = Convert.ToDateTime(dr["JoiningDate"]).ToString("dd-MM-yyyy"),
+                            JoiningDate = dr["JoiningDate"] is System.DBNull ? "" : Convert.ToDateTime(dr["JoiningDate"]).ToString("dd-MM-yyyy"),
                             ImagePath = Convert.ToString((dr["ImagePath"] is System.DBNull ? "" : dr["ImagePath"])),
                             AadharPath = Convert.ToString((dr["AAdharPath"] is System.DBNull ? "" : dr["AAdharPath"])),
                             OtherDocPath = Convert.ToString((dr["OtherDocPath"] is System.DBNull ? "" : dr["OtherDocPath"])),
@@ -119,7 +119,7 @@ namespace BusinessLayer.Reportcard.API
                 {
                     responseCode = responseCode,
                     responseMessage = responseMessage,
-                    responseObject = this.objReportcardStaffList
+                    responseObject = staffList
                 };
                 return response;
             }
@@ -206,7 +206,7 @@ namespace BusinessLayer.Reportcard.API
                 // no DataSet.
                 string ReportcardStaffId = Convert.ToString(objPara.GetOutputParamValue("@ReportcardStaffId"));
 
-                objReportcardStaffList = new List<BusinessLayer.Reportcard.BO.ReportcardStaff>();
+                List<BusinessLayer.Reportcard.BO.ReportcardStaff> objReportcardStaffList = new List<BusinessLayer.Reportcard.BO.ReportcardStaff>();
                 // Convert.ToInt32 throws if the returned id text is not a number; an empty
                 // returned value (a NULL id) also ends in the catch branch.
                 objReportcardStaffList.Add(new BusinessLayer.Reportcard.BO.ReportcardStaff { ReportcardStaffId = Convert.ToInt32(ReportcardStaffId) });
