@@ -34,8 +34,8 @@ namespace BusinessLayer.Reportcard.API
         }
 
         /// <summary>
-        /// These lists live on the shared instance, so they are rebuilt on every call and
-        /// overlapping requests can see each other's lists.
+        /// These lists live on the shared instance and are replaced on every call; each call
+        /// fills and returns its own local lists, so overlapping requests keep their rows apart.
         /// </summary>
         public List<StudentDetailsBO> objStudentDetailsBOList { get; set; }
         public List<ReAppearSubjectListBO> objReAppearSubjectListBOList { get; set; }
@@ -66,7 +66,8 @@ namespace BusinessLayer.Reportcard.API
                 idbCommandObj.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentwiseReappearSubjectList]", dataSet, tableNames, objpara);
                 string responseCode = Convert.ToString(objpara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objpara.GetOutputParamValue("@Rmessage"));
-                objStudentDetailsBOList = new List<StudentDetailsBO>();
+                List<StudentDetailsBO> objStudentDetailsBOList = new List<StudentDetailsBO>();
+                this.objStudentDetailsBOList = objStudentDetailsBOList;
                 // At least two result sets are required. With only one, the response keeps its
                 // defaults: a null code and message, and no rows.
                 if (dataSet != null && dataSet.Tables.Count > 1)
@@ -78,7 +79,8 @@ namespace BusinessLayer.Reportcard.API
                             
                             // Each student gets a fresh list, so subjects are never shared between
                             // students.
-                            objReAppearSubjectListBOList = new List<ReAppearSubjectListBO>();
+                            List<ReAppearSubjectListBO> objReAppearSubjectListBOList = new List<ReAppearSubjectListBO>();
+                            this.objReAppearSubjectListBOList = objReAppearSubjectListBOList;
 
                             if (dataSet.Tables[1].Rows.Count > 0)
                             {
