@@ -13,9 +13,8 @@ using System.Configuration;
 namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
-    /// A lazily created singleton. The getter is not locked, and the result list is an instance
-    /// property. Concurrent requests sharing _getInstance can create two instances or see each
-    /// other's objStudentCoScholasticMarksList.
+    /// A lazily created singleton. The getter is not locked, so concurrent requests sharing
+    /// _getInstance can create two instances. Each call fills and returns its own result list.
     /// </summary>
     public class UploadCoScholasticMarks
     {
@@ -84,7 +83,7 @@ namespace BusinessLayer.Reportcard.API
 
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.SaveGetTermSubbjectMarksDetails", dsLoanRequests, tablesArray, spParameters);
 
-                objStudentCoScholasticMarksList = new List<StudentCoScholasticMarksList>();
+                var objStudentCoScholasticMarksList = new List<StudentCoScholasticMarksList>();
 
                 Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -112,6 +111,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
 
+                    this.objStudentCoScholasticMarksList = objStudentCoScholasticMarksList;
                     List<UploadCoScholasticMarksBO> lstLoanDetailsList = new List<UploadCoScholasticMarksBO>();
                     lstLoanDetailsList.Add(new UploadCoScholasticMarksBO
                     {
