@@ -84,7 +84,8 @@ namespace BusinessLayer.Reportcard.API
                 _params.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 _params.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.SaveGetTermSubbjectMarksDetails", objDataSet, TableNames, _params);
-                objStudentCoScholasticMarksList = new List<StudentCoScholasticMarksList>();
+                List<StudentCoScholasticMarksList> coScholasticRows = new List<StudentCoScholasticMarksList>();
+                objStudentCoScholasticMarksList = coScholasticRows;
                 responseCode = Convert.ToString(_params.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(_params.GetOutputParamValue("@Rmessage"));
                 if (objDataSet != null)
@@ -98,7 +99,7 @@ namespace BusinessLayer.Reportcard.API
                             // Convert.ToString turns a DBNull column into an empty string.
                             // Convert.ToInt32 on a DBNull StudentId throws, and that fails the
                             // whole call.
-                            objStudentCoScholasticMarksList.Add(new StudentCoScholasticMarksList()
+                            coScholasticRows.Add(new StudentCoScholasticMarksList()
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -112,7 +113,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
                     List<UploadCoScholasticMarksBO> lstResponseData = new List<UploadCoScholasticMarksBO>();
-                    lstResponseData.Add(new UploadCoScholasticMarksBO { studentCoScholasticMarksList = objStudentCoScholasticMarksList });
+                    lstResponseData.Add(new UploadCoScholasticMarksBO { studentCoScholasticMarksList = coScholasticRows });
                     objResponseUploadCoScholasticMarksBO.responseCode = responseCode;
                     // This counts result rows, not distinct students. A student listed under three
                     // subjects adds 3.
@@ -176,7 +177,8 @@ namespace BusinessLayer.Reportcard.API
                 _params.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 _params.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetStudentListForUploadReportCardMarks", objDataSet, TableNames, _params);
-                objStudentMarksList = new List<StudentMarksList>();
+                List<StudentMarksList> studentMarksRows = new List<StudentMarksList>();
+                objStudentMarksList = studentMarksRows;
                 string responseCode = Convert.ToString(_params.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_params.GetOutputParamValue("@Rmessage"));
                 if (objDataSet != null)
@@ -188,7 +190,7 @@ namespace BusinessLayer.Reportcard.API
                             // Each row pairs one student with one subject, and each test column is
                             // kept as text, so a null mark becomes an empty string. A DBNull
                             // StudentId or SubjectMasterID throws and fails the call.
-                            objStudentMarksList.Add(new StudentMarksList()
+                            studentMarksRows.Add(new StudentMarksList()
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -210,7 +212,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
                     List<UploadStudentMarksBO> lstResponseData = new List<UploadStudentMarksBO>();
-                    lstResponseData.Add(new UploadStudentMarksBO { studentMarksList = objStudentMarksList });
+                    lstResponseData.Add(new UploadStudentMarksBO { studentMarksList = studentMarksRows });
                     objResponseUploadStudentMarksBO.responseCode = responseCode;
                     // The count is the number of student and subject rows. For example, 30
                     // students with 5 subjects each gives 150.
@@ -267,7 +269,8 @@ namespace BusinessLayer.Reportcard.API
                 // The result is mapped with the same columns as GetStudentMarksListForReportCard,
                 // so the procedure must return every one of them. A missing column throws when the
                 // row is read.
-                objStudentMarksList = new List<StudentMarksList>();
+                List<StudentMarksList> uploadedMarksRows = new List<StudentMarksList>();
+                objStudentMarksList = uploadedMarksRows;
                 string responseCode = Convert.ToString(_params.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_params.GetOutputParamValue("@Rmessage"));
                 if (objDataSet != null)
@@ -276,7 +279,7 @@ namespace BusinessLayer.Reportcard.API
                     {
                         foreach (DataRow dr in objDataSet.Tables[0].Rows)
                         {
-                            objStudentMarksList.Add(new StudentMarksList()
+                            uploadedMarksRows.Add(new StudentMarksList()
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -298,7 +301,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
                     List<UploadStudentMarksBO> lstResponseData = new List<UploadStudentMarksBO>();
-                    lstResponseData.Add(new UploadStudentMarksBO { studentMarksList = objStudentMarksList });
+                    lstResponseData.Add(new UploadStudentMarksBO { studentMarksList = uploadedMarksRows });
                     objResponseUploadStudentMarksBO.responseCode = responseCode;
                     objResponseUploadStudentMarksBO.RecordCount = objDataSet.Tables[0].Rows.Count;
                     objResponseUploadStudentMarksBO.responseObject = lstResponseData;
