@@ -13,8 +13,8 @@ using System.Configuration;
 namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
-    /// A lazily created singleton with no lock. objStudentMarksList is shared instance state, so
-    /// overlapping requests through _getInstance can overwrite each other's list.
+    /// A lazily created singleton with no lock. Each call builds its own marks list, so
+    /// overlapping requests through _getInstance do not overwrite each other's list.
     /// </summary>
     public  class UploadStudentMarks
     {
@@ -56,7 +56,7 @@ namespace BusinessLayer.Reportcard.API
 
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetStudentListForUploadReportCardMarks", dsLoanRequests, tablesArray, spParameters);
 
-                objStudentMarksList = new List<StudentMarksList>();
+                List<StudentMarksList> objStudentMarksList = new List<StudentMarksList>();
 
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
@@ -171,7 +171,7 @@ namespace BusinessLayer.Reportcard.API
 
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.UploadReportCardTestMarksDetails", dsLoanRequests, tablesArray, spParameters);
 
-                objStudentMarksList = new List<StudentMarksList>();
+                List<StudentMarksList> objStudentMarksList = new List<StudentMarksList>();
 
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
