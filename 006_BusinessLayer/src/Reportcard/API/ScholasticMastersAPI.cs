@@ -55,15 +55,15 @@ namespace BusinessLayer.Reportcard.API
                 cmdCommand.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetFinalReportCardReportXI", ds, Table, ObjSpParameters);
                 string vRcode = Convert.ToString(ObjSpParameters.GetOutputParamValue("@Rcode"));
                 string vRmessage = Convert.ToString(ObjSpParameters.GetOutputParamValue("@Rmessage"));
-                // These lists are fields on the partial class, and each call assigns them again.
-                // Two calls on the same instance therefore do not share results.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
+                // These lists are locals, and each call builds them again. Two calls on the same
+                // instance therefore do not share results.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
 
                 if (ds != null)
                 {
@@ -348,8 +348,8 @@ namespace BusinessLayer.Reportcard.API
                 cmdCommand.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetScholasticMarksEntryDetails", ds, Table, ObjSpParameters);
                 string vRcode = Convert.ToString(ObjSpParameters.GetOutputParamValue("@Rcode"));
                 string vRmessage = Convert.ToString(ObjSpParameters.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (ds != null)
                 {
@@ -487,6 +487,7 @@ namespace BusinessLayer.Reportcard.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
+                            List<SubjectList> ObjSubj = null;
 
                             // This check runs once per student row, so the whole subject table is
                             // scanned again for every student. With 40 student rows and 400
@@ -495,8 +496,8 @@ namespace BusinessLayer.Reportcard.API
                             {
 
                                 // A new subject list is created for each student row, so each
-                                // ScholasticStudentsMarksListApp gets its own list. The field
-                                // ObjSubj only ever holds the list that was built most recently.
+                                // ScholasticStudentsMarksListApp gets its own list. With no subject
+                                // rows, SubjectLists stays null.
                                 ObjSubj = new List<SubjectList>();
                                 foreach (DataRow dr3 in ds.Tables[1].Rows)
                                 {

@@ -46,10 +46,10 @@ namespace BusinessLayer.Reportcard.API
                 string srcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string srmesg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // This fills instance properties rather than locals, so each call replaces
-                // whatever an earlier call left on the same object.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // These are locals, so each call fills its own lists and never shares them with
+                // another call on the same object.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 // The else branch below runs only when ds is null. An empty DataSet with no tables
                 // does not reach it: it fails on Tables[0] and ends in the catch.
                 if (ds != null)
@@ -319,11 +319,10 @@ namespace BusinessLayer.Reportcard.API
                 string srcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string srmesg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // The top list reuses the same property that the pending-marks method fills, so
-                // both methods overwrite it.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
+                // The top, bottom and all-student lists are locals of this call.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -470,7 +469,7 @@ namespace BusinessLayer.Reportcard.API
                 string srcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string srmesg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
 
                 if (ds != null)
                 {
@@ -551,7 +550,7 @@ namespace BusinessLayer.Reportcard.API
                 string srcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string srmesg = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objGetStudentDetails = new List<GetStudentDetails>();
+                List<GetStudentDetails> objGetStudentDetails = new List<GetStudentDetails>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

@@ -14,8 +14,8 @@ namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
     /// Data access for report-card remark and result entry, per-student report-card data and the
-    /// compile sheet. Each call replaces the public list properties below with new lists. The
-    /// response object returned by that call refers to those same lists.
+    /// compile sheet. Each call builds its own local lists, and the response object returned by
+    /// that call refers to those lists; the public list properties below are not filled.
     /// </summary>
     public partial class scholasticMaster
     {
@@ -70,8 +70,8 @@ namespace BusinessLayer.Reportcard.API
                 string ReturnCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string ReturnMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (ds != null)
                 {
@@ -275,10 +275,10 @@ namespace BusinessLayer.Reportcard.API
                 string ReturnCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string ReturnMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objRemarksList = new List<RemarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
                 if (ds != null)
                 {
                     List<scholasticMasterBO> _objscholasticMasterBO;
@@ -477,8 +477,8 @@ namespace BusinessLayer.Reportcard.API
                 string ReturnCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string ReturnMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (ds != null)
                 {

@@ -22,7 +22,7 @@ namespace BusinessLayer.Reportcard.API
     {
         /// <summary>
         /// These four lists are instance state. AllCompileRecord and GetAttributesMarksEntry
-        /// replace them on every call, so one instance should not serve concurrent requests.
+        /// build local lists of the same names and do not fill them.
         /// </summary>
         public List<ScholasticStudentsMarksList> objScholasticStudentsMarksList { get; set; }
         public List<ScholasticAssignedToolsList> objScholasticAssignedToolsList { get; set; }
@@ -155,10 +155,10 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "examptc.AllCompileRecord", dataset, tables, sp);
                 string status = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                // The lists are reset before mapping, so results from an earlier call on this
-                // instance never leak into this response.
-                objAllCompilelist = new List<AllCompileList>();
-                objAllCompileToollist = new List<AllCompileToollist>();
+                // The lists are locals, so results from another call on this instance never
+                // leak into this response.
+                List<AllCompileList> objAllCompilelist = new List<AllCompileList>();
+                List<AllCompileToollist> objAllCompileToollist = new List<AllCompileToollist>();
 
                 // Under "eval6" no AssignExamToolId column is read and the second result set is
                 // not mapped. Every other Action expects that column in the first table.
@@ -360,10 +360,10 @@ namespace BusinessLayer.Reportcard.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetAttributesMarksEntry", dataset, tables, sp);
                 string status = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                // These lists are reset on every call but never filled here. After this method
-                // they are always empty.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // These local lists are built on every call but never filled here, so they are
+                // always empty.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (dataset != null)
                 {
                     if (dataset.Tables[0].Rows.Count > 0)

@@ -49,21 +49,20 @@ namespace BusinessLayer.Reportcard.API
                 execE.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetReportCard2024ZENRATIA", ds, dt, paramList);
                 string Rcode = Convert.ToString(paramList.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(paramList.GetOutputParamValue("@Rmessage"));
-                // These lists are fields of the partial class, not locals, so every call replaces
-                // them. Sharing one instance across concurrent requests would let one call's lists
-                // end up in another call's response.
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticHeaderList = new List<ScholasticHeaderList>();
-                objCoScholasticList = new List<CoscholasticList1>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
-                objRemarksList = new List<RemarksList>();
-                objResultList = new List<ResultList>();
+                // These lists are locals, so concurrent calls on the shared instance never put one
+                // call's lists into another call's response.
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticHeaderList> objScholasticHeaderList = new List<ScholasticHeaderList>();
+                List<CoscholasticList1> objCoScholasticList = new List<CoscholasticList1>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
+                List<ResultList> objResultList = new List<ResultList>();
 
                 // ds is created just above and is never reassigned, so this check always passes. A
                 // failed load shows up as an exception or as missing tables, not as a null
@@ -512,11 +511,10 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(paramList.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(paramList.GetOutputParamValue("@Rmessage"));
 
-                // These lists are also instance fields and are replaced on every call, which is
-                // the same sharing issue as in the report card method.
-                objCompileListMarksList = new List<CompileListMarksList>();
-                objCompileToollist = new List<CompileToollist>();
-                objCompilesubjectToolcount = new List<CompilesubjectToolcount>();
+                // These lists are also locals, as in the report card method.
+                List<CompileListMarksList> objCompileListMarksList = new List<CompileListMarksList>();
+                List<CompileToollist> objCompileToollist = new List<CompileToollist>();
+                List<CompilesubjectToolcount> objCompilesubjectToolcount = new List<CompilesubjectToolcount>();
                 // Tables 1 and 2 are read only when table 0 has rows. If there are no marks, the
                 // call returns "Returning value is null" with code "0", even if tool columns
                 // exist.

@@ -60,11 +60,10 @@ namespace BusinessLayer.Reportcard.API
                 // success path.
                 string RespCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string RespMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                // These lists are fields, not locals, so they are reset at the start of each call.
-                // Without the reset, rows from an earlier call on the same instance would be
-                // carried into this response.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // These lists are locals, so rows from another call on the same instance are
+                // never carried into this response.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
                    
@@ -183,7 +182,7 @@ namespace BusinessLayer.Reportcard.API
 
                 string RespCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string RespMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
 
@@ -265,8 +264,8 @@ namespace BusinessLayer.Reportcard.API
 
                 string RespCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string RespMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
                    
@@ -402,8 +401,8 @@ namespace BusinessLayer.Reportcard.API
 
                 string RespCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string RespMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
 
@@ -521,8 +520,7 @@ namespace BusinessLayer.Reportcard.API
 
                 string RespCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string RespMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                // This is a local list, so this method does not touch the shared list fields used
-                // by the other methods.
+                // This is a local list, like the lists of the other methods.
                 List<ScholasticAssignedToolsList> _lst = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {

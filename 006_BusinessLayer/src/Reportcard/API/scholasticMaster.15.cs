@@ -36,8 +36,8 @@ namespace BusinessLayer.Reportcard.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetOtherMarksEntryDetailsToolWise", dsExpense, dataSetTables, parmOut);
                 string responseCodespp = Convert.ToString(parmOut.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parmOut.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (dsExpense != null)
                 {
 
@@ -430,8 +430,8 @@ namespace BusinessLayer.Reportcard.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetScholasticDetailsForMarksEntryWithParticularExamTool", dsExpense, dataSetTables, parmOut);
                 string responseCodespp = Convert.ToString(parmOut.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parmOut.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (dsExpense != null)
                 {
 

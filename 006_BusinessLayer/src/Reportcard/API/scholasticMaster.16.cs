@@ -68,11 +68,10 @@ namespace BusinessLayer.Reportcard.API
                 obj_CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.SaveGetLockUnLockRecordUNI", ds, tables, objSpParameters);
                 var responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // These are instance fields of the partial class, not locals, so they are replaced
-                // on every call. A second call on the same instance overwrites the lists of the
-                // first.
-                objLockUnLockList = new List<LockUnLockList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                // These are locals, so a second call on the same instance never touches the lists
+                // of the first.
+                List<LockUnLockList> objLockUnLockList = new List<LockUnLockList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
              
                 if (ds != null)
                 {

@@ -171,16 +171,16 @@ namespace BusinessLayer.Reportcard.API
                 // method are set further down.
                 string resCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string resMsg = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // These lists are instance members of the partial class, not locals, so each call
-                // replaces whatever an earlier call on the same instance stored in them.
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticHeaderList = new List<ScholasticHeaderList>();
-                objCoScholasticList = new List<CoscholasticList1>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objRemarksList = new List<RemarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                // These lists are locals, so each call fills its own lists, whatever another call
+                // on the same instance does.
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticHeaderList> objScholasticHeaderList = new List<ScholasticHeaderList>();
+                List<CoscholasticList1> objCoScholasticList = new List<CoscholasticList1>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
 
                 // ds is created with new above, so this is always true and the else branch below
                 // never runs. An empty DataSet still fails first on Tables[0] and ends in the
@@ -222,10 +222,10 @@ namespace BusinessLayer.Reportcard.API
 
                         foreach (DataRow dr in ds.Tables[1].Rows)
                         {
-                            // Every Convert.ToInt32 or ToInt64 in this mapping throws
-                            // InvalidCastException on a DBNull column. One null in any row, for
-                            // example PermanentEducationNum, fails the whole report card, not just
-                            // that row.
+                            // Every Convert.ToInt32 in this mapping throws InvalidCastException
+                            // on a DBNull column. One null in any such column fails the whole
+                            // report card, not just that row; a null PermanentEducationNum maps
+                            // to 0.
                             objScholasticStudentsMarksList.Add(new ScholasticStudentsMarksList
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -264,7 +264,7 @@ namespace BusinessLayer.Reportcard.API
                                 AddressLine1 = Convert.ToString(dr["AddressLine1"]),
                                 SRNNo = Convert.ToString(dr["SRNNo"]),
                                 ApaarId = Convert.ToString(dr["ApaarId"]),
-                                PermanentEducationNum = Convert.ToInt64(dr["PermanentEducationNum"]),
+                                PermanentEducationNum = dr["PermanentEducationNum"] != DBNull.Value ? Convert.ToInt64(dr["PermanentEducationNum"]) : 0,
                             });
                         }
                     }

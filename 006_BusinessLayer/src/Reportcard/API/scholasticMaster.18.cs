@@ -204,10 +204,9 @@ namespace BusinessLayer.Reportcard.API
                 var returncode = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 var returnMessage = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
 
-                // These lists are members of the class, not locals, and each call replaces them
-                // before filling.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // These lists are locals, built new on each call before filling.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

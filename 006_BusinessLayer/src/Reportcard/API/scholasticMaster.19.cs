@@ -64,10 +64,10 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                // The lists are assigned to members of this partial class, not to locals.
-                // Concurrent calls on one shared instance would overwrite each other's lists.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // The lists are locals, so concurrent calls on one shared instance keep their own
+                // lists.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (dtResult != null)
                 {
                     // Tables[0] and Tables[1] are indexed directly. If the procedure returns fewer

@@ -110,8 +110,8 @@ namespace BusinessLayer.Reportcard.API
         }
 
         /// <summary>
-        /// This is instance state. Each locking call replaces it, so a shared instance would show
-        /// the list of the most recent call.
+        /// This is instance state. The locking calls build a local list of the same name and do
+        /// not fill it.
         /// </summary>
         public List<ScholasticEvaluationLockingList> objScholasticEvaluationLockingList { get; set; }
         /// <summary>
@@ -170,8 +170,8 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.SaveGetScholasticEvaluationLockingRecord", ds, strTable, parameters);
                 String Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objScholasticEvaluationLockingList = new List<ScholasticEvaluationLockingList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticEvaluationLockingList> objScholasticEvaluationLockingList = new List<ScholasticEvaluationLockingList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
 
@@ -302,8 +302,8 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.SaveGetScholasticEvaluationLockingRecordCommon", ds, strTable, parameters);
                 String Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objScholasticEvaluationLockingList = new List<ScholasticEvaluationLockingList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticEvaluationLockingList> objScholasticEvaluationLockingList = new List<ScholasticEvaluationLockingList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
 
@@ -415,10 +415,10 @@ namespace BusinessLayer.Reportcard.API
                 String Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
                 // Each list starts empty, so a result set with no rows still gives an empty list
                 // rather than null.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds !=null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

@@ -59,14 +59,13 @@ namespace BusinessLayer.Reportcard.API
                 string strRmessage = Convert.ToString(objspparam.GetOutputParamValue("@Rmessage"));
 
 
-                // These lists are members of the partial class. Each call builds new ones before
-                // filling them, so rows from an earlier call on the same instance are not carried
-                // into this result.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                // These lists are locals. Each call builds new ones before filling them, so rows
+                // from another call on the same instance are not carried into this result.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
 
@@ -323,8 +322,8 @@ namespace BusinessLayer.Reportcard.API
                 string strRmessage = Convert.ToString(objspparam.GetOutputParamValue("@Rmessage"));
 
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
 
@@ -456,11 +455,11 @@ namespace BusinessLayer.Reportcard.API
                 string strRmessage = Convert.ToString(objspparam.GetOutputParamValue("@Rmessage"));
 
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
 

@@ -78,8 +78,8 @@ namespace BusinessLayer.Reportcard.API
         }
 
         /// <summary>
-        /// Instance state: each call to SaveGetLockUnLockRecord replaces this list. The object
-        /// should not be shared across concurrent requests.
+        /// Instance state: SaveGetLockUnLockRecord builds a local list of the same name and does
+        /// not fill this one.
         /// </summary>
         public List<LockUnLockList> objLockUnLockList { get; set; }
 
@@ -135,8 +135,8 @@ namespace BusinessLayer.Reportcard.API
 
 
 
-                this.objLockUnLockList = new List<LockUnLockList>();
-                this.objSchoolMasterList = new List<SchoolMasterList>();
+                List<LockUnLockList> objLockUnLockList = new List<LockUnLockList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
 
                 if (ds != null)
                 {
@@ -146,7 +146,7 @@ namespace BusinessLayer.Reportcard.API
                         {
                             // A DBNull in BranchId, ExamId or IsLocked makes Convert throw, which
                             // ends in the catch branch. Null text columns become empty strings.
-                            this.objLockUnLockList.Add(new LockUnLockList
+                            objLockUnLockList.Add(new LockUnLockList
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 Session = Convert.ToString(dr["Session"]),
@@ -162,7 +162,7 @@ namespace BusinessLayer.Reportcard.API
                         }
                     }
                     List<scholasticMasterBO> result = new List<scholasticMasterBO>();
-                    result.Add(new scholasticMasterBO { LockUnLockList = this.objLockUnLockList });
+                    result.Add(new scholasticMasterBO { LockUnLockList = objLockUnLockList });
 
                     objResult = new ResponsescholasticMasterBO();
                     objResult.responseObject = result;
@@ -244,10 +244,9 @@ namespace BusinessLayer.Reportcard.API
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetCoScholasticDetailsForMarksEntry", ds, RefTableNames, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // These are instance fields shared by the co-scholastic and discipline readers.
-                // Each call resets them before filling.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                // These are locals of this call; the discipline reader builds its own.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (ds != null)
                 {
@@ -298,7 +297,7 @@ namespace BusinessLayer.Reportcard.API
                     }
 
                     List<scholasticMasterBO> result = new List<scholasticMasterBO>();
-                    result.Add(new scholasticMasterBO { ScholasticStudentsMarksList = this.objScholasticStudentsMarksList, ScholasticAssignedToolsList = this.objScholasticAssignedToolsList });
+                    result.Add(new scholasticMasterBO { ScholasticStudentsMarksList = objScholasticStudentsMarksList, ScholasticAssignedToolsList = objScholasticAssignedToolsList });
 
                     objResult = new ResponsescholasticMasterBO();
                     objResult.responseObject = result;
@@ -430,8 +429,8 @@ namespace BusinessLayer.Reportcard.API
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetDisciplineMarksEntryDetails", ds, RefTableNames, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (ds != null)
                 {
@@ -478,7 +477,7 @@ namespace BusinessLayer.Reportcard.API
                     }
 
                     List<scholasticMasterBO> result = new List<scholasticMasterBO>();
-                    result.Add(new scholasticMasterBO { ScholasticStudentsMarksList = this.objScholasticStudentsMarksList, ScholasticAssignedToolsList = this.objScholasticAssignedToolsList });
+                    result.Add(new scholasticMasterBO { ScholasticStudentsMarksList = objScholasticStudentsMarksList, ScholasticAssignedToolsList = objScholasticAssignedToolsList });
 
                     objResult = new ResponsescholasticMasterBO();
                     objResult.responseObject = result;
@@ -538,8 +537,7 @@ namespace BusinessLayer.Reportcard.API
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetDisciplaneToolsForDropDown", ds, RefTableNames, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // This is a local list, so this method leaves the shared instance fields
-                // untouched.
+                // This is a local list, like the lists of the other readers.
                 List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {

@@ -45,11 +45,10 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                // The lists are rebuilt on every call, so results from an earlier call on the same
-                // instance do not carry over. The same fields are reused by the other loaders
-                // below, so instances should not be shared across concurrent requests.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
+                // The lists are locals built on every call, so results from another call on the
+                // same instance do not carry over.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
 
                 // A new DataSet is never null, so this branch effectively always runs. A procedure
                 // that returns fewer tables than expected fails when indexing Tables and is
@@ -265,8 +264,8 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
 
                 if (objDataSet != null)
                 {
@@ -445,9 +444,9 @@ namespace BusinessLayer.Reportcard.API
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objSchoolMasterList = new List<SchoolMasterList>() { };
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>() { };
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>() { };
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>() { };
 
                 if (objDataSet != null)
                 {

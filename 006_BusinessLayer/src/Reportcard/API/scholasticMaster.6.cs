@@ -10,8 +10,8 @@ using System.Web;
 namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
-    /// Instance properties hold the lists built by the last call. Each call replaces them, so one
-    /// instance shared across concurrent requests would mix their results.
+    /// Each call builds its own local lists, so one instance shared across concurrent requests
+    /// keeps their results apart.
     /// </summary>
     public partial class scholasticMaster
     {
@@ -65,18 +65,18 @@ namespace BusinessLayer.Reportcard.API
 
                 // Every list is created before any table is read. This way a table with no rows
                 // still yields an empty list in the response, never a null one.
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticHeaderList = new List<ScholasticHeaderList>();
-                objCoScholasticList = new List<CoscholasticList1>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
-                objRemarksList = new List<RemarksList>();
-                objResultList = new List<ResultList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticHeaderList> objScholasticHeaderList = new List<ScholasticHeaderList>();
+                List<CoscholasticList1> objCoScholasticList = new List<CoscholasticList1>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
+                List<ResultList> objResultList = new List<ResultList>();
 
                 if (ds != null)
                 {
@@ -116,9 +116,9 @@ namespace BusinessLayer.Reportcard.API
                     {
                         foreach (DataRow dr in ds.Tables[1].Rows)
                         {
-                            // Convert.ToInt32 and Convert.ToInt64 throw on a DBNull column. A
-                            // single row with a null in any numeric column here fails the whole
-                            // call through the catch. The string columns do not fail this way.
+                            // Convert.ToInt32 throws on a DBNull column. A single row with a null
+                            // in any such column here fails the whole call through the catch. The
+                            // string columns and a null PermanentEducationNum (mapped to 0) do not.
                             objScholasticStudentsMarksList.Add(new ScholasticStudentsMarksList()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -163,7 +163,7 @@ namespace BusinessLayer.Reportcard.API
                                 RegistrationNoix = Convert.ToString(dr["RegistrationNoix"]),
                                 SRNNo = Convert.ToString(dr["SRNNo"]),
                                 ApaarId = Convert.ToString(dr["ApaarId"]),
-                                PermanentEducationNum = Convert.ToInt64(dr["PermanentEducationNum"]),
+                                PermanentEducationNum = dr["PermanentEducationNum"] != DBNull.Value ? Convert.ToInt64(dr["PermanentEducationNum"]) : 0,
                                 FatherJob = Convert.ToString(dr["FatherJob"]),
                                 MotherJob = Convert.ToString(dr["MotherJob"]),
                                 Guardian1Name = Convert.ToString(dr["Guardian1Name"]),

@@ -48,21 +48,20 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetConsolidateRecord", objDataset, strTables, SPP);
                 Convert.ToString(SPP.GetOutputParamValue("@Rcode"));
                 Convert.ToString(SPP.GetOutputParamValue("@Rmessage"));
-                // The lists are rebuilt on every call and stored on the instance. A single
-                // scholasticMaster shared by concurrent requests would let one call's lists
-                // overwrite another's.
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList = new List <ScholasticStudentsMarksList>();
-                objScholasticHeaderList =new List <ScholasticHeaderList>();
-                objCoScholasticList = new List<CoscholasticList1>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
-                objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
-                objRemarksList = new List<RemarksList>();
-                objResultList = new List<ResultList>();
+                // The lists are locals rebuilt on every call, so concurrent requests on the
+                // shared scholasticMaster keep their own lists.
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List <ScholasticStudentsMarksList>();
+                List<ScholasticHeaderList> objScholasticHeaderList =new List <ScholasticHeaderList>();
+                List<CoscholasticList1> objCoScholasticList = new List<CoscholasticList1>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList1 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList2 = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList3 = new List<ScholasticStudentsMarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
+                List<ResultList> objResultList = new List<ResultList>();
                 // objDataset is created locally just above, so this check only fails if something
                 // replaces the reference. The real guard against missing data is the catch block,
                 // which turns any read or conversion failure into code "0" with the exception

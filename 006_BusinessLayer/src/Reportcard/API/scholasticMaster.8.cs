@@ -60,17 +60,16 @@ namespace BusinessLayer.Reportcard.API
                 string returnMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
 
-                // These lists are fields of the partial class and are replaced on every call.
-                // Anything still holding the previous lists keeps the old data, and the new
-                // response never shares them.
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticHeaderList = new List<ScholasticHeaderList>();
-                objCoScholasticList = new List<CoscholasticList1>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objRemarksList = new List<RemarksList>();
-                objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
+                // These lists are locals built on every call, so the response never shares them
+                // with another call.
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticHeaderList> objScholasticHeaderList = new List<ScholasticHeaderList>();
+                List<CoscholasticList1> objCoScholasticList = new List<CoscholasticList1>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<RemarksList> objRemarksList = new List<RemarksList>();
+                List<GradeSubjectMarksList> objGradeSubjectMarksList = new List<GradeSubjectMarksList>();
 
 
                 if (set != null)
@@ -148,7 +147,7 @@ namespace BusinessLayer.Reportcard.API
                                 AddressLine1 = Convert.ToString(dataRow["AddressLine1"]),
                                 SRNNo = Convert.ToString(dataRow["SRNNo"]),
                                 ApaarId = Convert.ToString(dataRow["ApaarId"]),
-                                PermanentEducationNum = Convert.ToInt64(dataRow["PermanentEducationNum"])
+                                PermanentEducationNum = dataRow["PermanentEducationNum"] != DBNull.Value ? Convert.ToInt64(dataRow["PermanentEducationNum"]) : 0
                             });
                         }
                     }
@@ -353,8 +352,8 @@ namespace BusinessLayer.Reportcard.API
                 string returnCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
 
                 if (set != null)
                 {

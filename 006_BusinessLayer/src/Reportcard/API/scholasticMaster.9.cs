@@ -50,12 +50,11 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetSemiToolsForReportCardwithCoscholastic", ds, tables, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // The lists are stored on the instance and replaced on every call. After a call,
-                // the instance exposes that call's rows, so each concurrent request needs its own
-                // scholasticMaster.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                // The lists are locals built on every call, so concurrent requests on the shared
+                // scholasticMaster keep their own rows.
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -254,11 +253,11 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetSemiToolsForReportCard", ds, tables, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
-                // The remarks list is also stored on the instance and reset on each call.
-                objRemarksList = new List<RemarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                // The remarks list is also a local built on each call.
+                List<RemarksList> objRemarksList = new List<RemarksList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -466,9 +465,9 @@ namespace BusinessLayer.Reportcard.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.CompilelistForReportcard", ds, tables, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objCompileListMarksList = new List<CompileListMarksList>();
-                objCompileToollist = new List<CompileToollist>();
-                objCompilesubjectToolcount = new List<CompilesubjectToolcount>();
+                List<CompileListMarksList> objCompileListMarksList = new List<CompileListMarksList>();
+                List<CompileToollist> objCompileToollist = new List<CompileToollist>();
+                List<CompilesubjectToolcount> objCompilesubjectToolcount = new List<CompilesubjectToolcount>();
                 // Everything below, including the tool tables, is read only when the marks table
                 // has rows. An empty marks table goes to the else branch and returns "Returning
                 // value is null" with no lists at all.

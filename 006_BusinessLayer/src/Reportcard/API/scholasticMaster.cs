@@ -11,8 +11,8 @@ using System.Web;
 namespace BusinessLayer.Reportcard.API
 {
     /// <summary>
-    /// Each call to the two marks-entry methods replaces both list properties below, so an instance
-    /// holds only the result of its latest call.
+    /// Each call to the two marks-entry methods builds its own local lists; the list properties are
+    /// not filled by them.
     /// </summary>
     public partial class scholasticMaster
     {
@@ -60,8 +60,8 @@ namespace BusinessLayer.Reportcard.API
                 var Rcode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
 
@@ -356,8 +356,8 @@ namespace BusinessLayer.Reportcard.API
                 var Rcode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
 
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticAssignedToolsList> objScholasticAssignedToolsList = new List<ScholasticAssignedToolsList>();
                 if (ds != null)
                 {
 
