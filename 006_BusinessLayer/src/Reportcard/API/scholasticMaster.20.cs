@@ -15,7 +15,7 @@ namespace BusinessLayer.Reportcard.API
     {
         /// <summary>
         /// One lazily created instance is shared by every caller. The list properties below live on
-        /// this instance, and each call that fills them replaces what an earlier call left there.
+        /// this instance; the read methods build their lists locally and do not fill them.
         /// </summary>
         private static scholasticMaster objectscholasticMaster;
         public static scholasticMaster _getInstance
@@ -104,7 +104,7 @@ namespace BusinessLayer.Reportcard.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetScholasticStudentWithMarksCommon", ds, aListTableNames, objSPParam);
                 string rcode = Convert.ToString(objSPParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objSPParam.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
 
                 if (ds != null)
                 {
@@ -375,10 +375,10 @@ namespace BusinessLayer.Reportcard.API
                 string rMessage = Convert.ToString(objSPParam.GetOutputParamValue("@Rmessage"));
                 // All four lists are recreated on every call, so a report card never carries rows
                 // left from an earlier student.
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objStudentsMarksList = new List<StudentsMarksList>();
-                objDisciplineMarksList = new List<DisciplineMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
 
                 if (ds != null)
                 {
@@ -593,8 +593,10 @@ namespace BusinessLayer.Reportcard.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetAwardList", ds, aListTableNames, objSPParam);
                 string rcode = Convert.ToString(objSPParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objSPParam.GetOutputParamValue("@Rmessage"));
-                objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<ScholasticStudentsMarksList> objScholasticStudentsMarksList = new List<ScholasticStudentsMarksList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<StudentsMarksList> objStudentsMarksList = new List<StudentsMarksList>();
+                List<DisciplineMarksList> objDisciplineMarksList = new List<DisciplineMarksList>();
 
                 if (ds != null)
                 {
