@@ -13,10 +13,10 @@ namespace BusinessLayer.Reportcard.BO
         public int SectionId { get; set; }
         public string StudentName { get; set; }
         /// <summary>
-        /// This property has a getter only, so setters and object initializers cannot fill it and
-        /// it always reads as zero.
+        /// Student master id; settable, so object initializers and a deserialized request can
+        /// fill it.
         /// </summary>
-        public int StudentMasterId { get; }
+        public int StudentMasterId { get; set; }
 
 
 
@@ -42,9 +42,9 @@ namespace BusinessLayer.Reportcard.BO
     public class StudentList
     {
         /// <summary>
-        /// Getter only, like AwardListBriretecBO.StudentMasterId, so it always reads as zero.
+        /// Student master id; settable, so a row mapping or a deserialized request can fill it.
         /// </summary>
-        public int StudentMasterId { get; }
+        public int StudentMasterId { get; set; }
         public string ClassMasterName { get; set; }
         public string SectionName { get; set; }
         public int RollNo { get; set; }
