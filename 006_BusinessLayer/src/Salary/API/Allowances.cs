@@ -12,6 +12,7 @@ namespace BusinessLayer.Salary.API
 {
     public class Allowances
     {
+        [ThreadStatic]
         private static Allowances objAllowances;
         public static Allowances _getInstance
         {
@@ -771,6 +772,7 @@ namespace BusinessLayer.Salary.API
                 var responseCode = Convert.ToString(params1.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(params1.GetOutputParamValue("@Rmessage"));
                 objStaffForm16Report = new List<StaffForm16Report>();
+                objAllDetails = new List<AllDetails>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -1027,6 +1029,7 @@ namespace BusinessLayer.Salary.API
                 var responseCode = Convert.ToString(params1.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(params1.GetOutputParamValue("@Rmessage"));
                 objStaffForm16Report = new List<StaffForm16Report>();
+                objAllDetails = new List<AllDetails>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -1107,6 +1110,7 @@ namespace BusinessLayer.Salary.API
                 var responseCode = Convert.ToString(params1.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(params1.GetOutputParamValue("@Rmessage"));
                 objStaffForm16Report = new List<StaffForm16Report>();
+                objAllDetails = new List<AllDetails>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -1120,9 +1124,9 @@ namespace BusinessLayer.Salary.API
                             });
                         }
                     }
+                    objMonthWise = new List<MonthWiseList>();
                     if (objDataSet.Tables[1].Rows.Count > 0)
                     {
-                        objMonthWise = new List<MonthWiseList>();
                         foreach (DataRow dtrow1 in objDataSet.Tables[1].Rows)
                         {
                             objMonthWise.Add(new MonthWiseList()
@@ -1142,9 +1146,9 @@ namespace BusinessLayer.Salary.API
                         }
                     }
 
+                    objStaffDetail = new List<StaffDetailList>();
                     if (objDataSet.Tables[2].Rows.Count > 0)
                     {
-                        objStaffDetail = new List<StaffDetailList>();
                         foreach (DataRow dtrow1 in objDataSet.Tables[2].Rows)
                         {
                             objStaffDetail.Add(new StaffDetailList()
@@ -1207,11 +1211,12 @@ namespace BusinessLayer.Salary.API
                 var responseCode = Convert.ToString(params1.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(params1.GetOutputParamValue("@Rmessage"));
                 objStaffForm16Report = new List<StaffForm16Report>();
+                objAllDetails = new List<AllDetails>();
                 if (objDataSet != null)
                 {
+                    objMonthWise = new List<MonthWiseList>();
                     if (objDataSet.Tables[0].Rows.Count > 0)
                     {
-                        objMonthWise = new List<MonthWiseList>();
                         foreach (DataRow dtrow1 in objDataSet.Tables[0].Rows)
                         {
                             objMonthWise.Add(new MonthWiseList()
@@ -1276,11 +1281,12 @@ namespace BusinessLayer.Salary.API
                 var responseCode = Convert.ToString(params1.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(params1.GetOutputParamValue("@Rmessage"));
                 objStaffForm16Report = new List<StaffForm16Report>();
+                objAllDetails = new List<AllDetails>();
                 if (objDataSet != null)
                 {
+                    objMonthWise = new List<MonthWiseList>();
                     if (objDataSet.Tables[0].Rows.Count > 0)
                     {
-                        objMonthWise = new List<MonthWiseList>();
                         foreach (DataRow dtrow1 in objDataSet.Tables[0].Rows)
                         {
                             objMonthWise.Add(new MonthWiseList()
