@@ -158,8 +158,8 @@ namespace BusinessLayer.Salary.API
         #endregion
 
         /// <summary>
-        /// Instance state on a shared singleton. Concurrent requests overwrite each other's list
-        /// here, so read the list from the returned response instead.
+        /// Instance state on a shared singleton. The renewal method does not fill it, so read the
+        /// list from the returned response instead.
         /// </summary>
         public List<StaffContractList> objStaffContractList { get; set; }
        
@@ -238,7 +238,7 @@ namespace BusinessLayer.Salary.API
                 string rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffContractList = new List<StaffContractList>();
+                List<StaffContractList> objStaffContractList = new List<StaffContractList>();
 
                 // A new DataSet is never null, so the "Record not found" branch below does not
                 // run. When no result set comes back, Tables[0] throws and the call returns code
