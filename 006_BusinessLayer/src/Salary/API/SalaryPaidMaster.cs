@@ -128,7 +128,7 @@ namespace BusinessLayer.Salary.API
 
         /// <summary>
         /// These lists live on the shared singleton, so concurrent GetStaffSalary calls overwrite
-        /// them. The returned response holds the same lists for this call.
+        /// them. Each call fills its own lists, and its response holds those.
         /// </summary>
         public List<SalaryReport> objSalaryReport { get; set; }
         public List<EarningCpmponent> objEarningCpmponent { get; set; }
@@ -172,9 +172,12 @@ namespace BusinessLayer.Salary.API
                 string rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
 
-                objSalaryReport = new List<SalaryReport>();
-                objEarningCpmponent = new List<EarningCpmponent>();
-                objDeductionCpmponent = new List<DeductionCpmponent>();
+                var objSalaryReport = new List<SalaryReport>();
+                var objEarningCpmponent = new List<EarningCpmponent>();
+                var objDeductionCpmponent = new List<DeductionCpmponent>();
+                this.objSalaryReport = objSalaryReport;
+                this.objEarningCpmponent = objEarningCpmponent;
+                this.objDeductionCpmponent = objDeductionCpmponent;
                 // A new DataSet is never null, so the "No record exist" branch does not run.
                 if (dataSet != null)
 
