@@ -127,8 +127,8 @@ namespace BusinessLayer.Salary.API
 
         #region --- Staff Earning and Deduction Objects List--- - 
         /// <summary>
-        /// These lists live on the shared singleton and are replaced on every read. Concurrent
-        /// requests can overwrite each other's lists between fill and return.
+        /// These lists live on the shared singleton and are replaced after every read. Each read
+        /// fills its own lists, and its response holds those.
         /// </summary>
         public List<StaffEarningAllowancesList> objStaffEarningAllowancesList { get; set; }
         public List<StaffDeductionAllowancesList> objStaffDeductionAllowancesList { get; set; }
@@ -162,8 +162,8 @@ namespace BusinessLayer.Salary.API
                 string rCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStaffEarningAllowancesList = new List<StaffEarningAllowancesList>();
-                objStaffDeductionAllowancesList = new List<StaffDeductionAllowancesList>();
+                List<StaffEarningAllowancesList> objStaffEarningAllowancesList = new List<StaffEarningAllowancesList>();
+                List<StaffDeductionAllowancesList> objStaffDeductionAllowancesList = new List<StaffDeductionAllowancesList>();
                 if (resultDataSet != null)
                 {
                     if (resultDataSet.Tables.Count > 0)
@@ -202,6 +202,8 @@ namespace BusinessLayer.Salary.API
                     objResponse = new ResponseStaffMonthlyAllowanaceBO();
                     List<StaffMonthlyAllowanaceBO> responseObject = new List<StaffMonthlyAllowanaceBO>();
                     responseObject.Add(new StaffMonthlyAllowanaceBO() { StaffEarningAllowancesList = objStaffEarningAllowancesList, StaffDeductionAllowancesList = objStaffDeductionAllowancesList });
+                    this.objStaffEarningAllowancesList = objStaffEarningAllowancesList;
+                    this.objStaffDeductionAllowancesList = objStaffDeductionAllowancesList;
                     // The record count is the sum of both lists. For example, 3 earnings and 2
                     // deductions give a RecordCount of 5.
                     objResponse.RecordCount = (resultDataSet.Tables[0].Rows.Count + resultDataSet.Tables[1].Rows.Count);
