@@ -32,8 +32,8 @@ namespace BusinessLayer.School.API
         }
 
         /// <summary>
-        /// Instance state shared by every caller of the singleton; it is reassigned on each call,
-        /// so concurrent requests can overwrite each other's list.
+        /// Instance state shared by every caller of the singleton; the read method builds its
+        /// list in a local variable instead, so concurrent requests do not share it.
         /// </summary>
         List<NotificationSettingBO> objNotificationSettingBOList { get; set; }
         public ResponseNotificationSettingBO GetNotificationSettingByStaffId(NotificationSettingBO objNotificationSettingBO)
@@ -59,7 +59,7 @@ namespace BusinessLayer.School.API
                 ceSelect.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetNotificationSetting]", ds, tablenames, spPri);
                 string RCode = Convert.ToString(spPri.GetOutputParamValue("@rcode"));
                 string RMessage = Convert.ToString(spPri.GetOutputParamValue("@rmessage"));
-                objNotificationSettingBOList = new List<NotificationSettingBO>();
+                List<NotificationSettingBO> objNotificationSettingBOList = new List<NotificationSettingBO>();
                 if (ds != null)
                 {
                     // An empty first table is reported as "Record not exists" with code "0",
