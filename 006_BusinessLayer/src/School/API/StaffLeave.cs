@@ -152,7 +152,7 @@ namespace BusinessLayer.School.API
 
                 string response_code = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string response_msg = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
-                objStaffLeaveList = new List<StaffLeaveList>();
+                List<StaffLeaveList> objStaffLeaveList = new List<StaffLeaveList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -333,7 +333,7 @@ namespace BusinessLayer.School.API
 
                 string response_code = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string response_msg = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
-                objStaffLeaveList = new List<StaffLeaveList>();
+                List<StaffLeaveList> objStaffLeaveList = new List<StaffLeaveList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -545,7 +545,7 @@ namespace BusinessLayer.School.API
 
                 string response_code = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string response_msg = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
-                objStaffLeaveList = new List<StaffLeaveList>();
+                List<StaffLeaveList> objStaffLeaveList = new List<StaffLeaveList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
