@@ -70,7 +70,7 @@ namespace BusinessLayer.School.API
                 ExObj.ExecuteDataSet(CommandType.StoredProcedure, "[SchoolApp].[GetStaffLeavePermission]", ds, tableNames, ObjSqlParameter);
                 string responseCode = Convert.ToString(ObjSqlParameter.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(ObjSqlParameter.GetOutputParamValue("@Rmessage"));
-                objStaffLeavePermissionList = new List<StaffLeavePermissionList>();
+                List<StaffLeavePermissionList> staffList = objStaffLeavePermissionList = new List<StaffLeavePermissionList>();
                 // A DataSet created with new is never null, so in practice this check always
                 // passes; an empty result is handled by the row count below.
                 if (ds != null)
@@ -88,7 +88,7 @@ namespace BusinessLayer.School.API
                             // ModuleName maps to PermissionType and IsApproveOrCancel maps to
                             // IsApproved; a null in StaffId, IsView or IsApproveOrCancel makes
                             // Convert.ToInt32 throw.
-                            objStaffLeavePermissionList.Add(new StaffLeavePermissionList
+                            staffList.Add(new StaffLeavePermissionList
                             {
                                 StaffId = Convert.ToInt32(row["StaffId"]),
                                 StaffName = Convert.ToString(row["StaffName"]),
@@ -106,7 +106,7 @@ namespace BusinessLayer.School.API
                         List<StaffLeavePermissionBO>AttendanceList = new List<StaffLeavePermissionBO>();
                         AttendanceList.Add(new StaffLeavePermissionBO
                         {
-                            StaffLeavePermissionList = objStaffLeavePermissionList
+                            StaffLeavePermissionList = staffList
                         });
                         response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
@@ -193,7 +193,7 @@ namespace BusinessLayer.School.API
                 ExObj.ExecuteDataSet(CommandType.StoredProcedure, "[SchoolApp].[SaveUpdateStaffLeavePermission]", ds, tableNames, ObjSqlParameter);
                 string responseCode = Convert.ToString(ObjSqlParameter.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(ObjSqlParameter.GetOutputParamValue("@Rmessage"));
-                objStaffLeavePermissionList = new List<StaffLeavePermissionList>();
+                List<StaffLeavePermissionList> staffList = objStaffLeavePermissionList = new List<StaffLeavePermissionList>();
                 if (ds != null)
                 {
 
@@ -204,7 +204,7 @@ namespace BusinessLayer.School.API
                         foreach (DataRow row in ds.Tables[0].Rows)
                         {
 
-                            objStaffLeavePermissionList.Add(new StaffLeavePermissionList
+                            staffList.Add(new StaffLeavePermissionList
                             {
                                 Id = Convert.ToInt32(row["Id"]),
                                 StaffId = Convert.ToInt32(row["StaffId"]),
@@ -220,7 +220,7 @@ namespace BusinessLayer.School.API
                         List<StaffLeavePermissionBO> AttendanceList = new List<StaffLeavePermissionBO>();
                         AttendanceList.Add(new StaffLeavePermissionBO
                         {
-                            StaffLeavePermissionList = objStaffLeavePermissionList
+                            StaffLeavePermissionList = staffList
                         });
                         response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
