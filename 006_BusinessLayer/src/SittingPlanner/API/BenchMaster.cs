@@ -100,9 +100,8 @@ namespace BusinessLayer.SittingPlanner.API
                             roomFilledData = JsonConvert.SerializeObject(dataSet.Tables[1]);
                         }
                     }
-                    // This assumes at least one table came back; with zero tables it throws and
-                    // the call answers with code "0".
-                    objResponse.RecordCount = dataSet.Tables[0].Rows.Count;
+                    // With zero tables the record count is 0.
+                    objResponse.RecordCount = dataSet.Tables.Count > 0 ? dataSet.Tables[0].Rows.Count : 0;
                 }
                 else
                 {

@@ -64,9 +64,8 @@ namespace BusinessLayer.SittingPlanner.API
                     {
                         floorJSONData = JsonConvert.SerializeObject(dataSet.Tables[0]);
                     }
-                    // Throws when no table is returned, which sends the call to the catch branch
-                    // with code "0".
-                    objResponse.RecordCount = dataSet.Tables[0].Rows.Count;
+                    // With zero tables the record count is 0.
+                    objResponse.RecordCount = dataSet.Tables.Count > 0 ? dataSet.Tables[0].Rows.Count : 0;
                 }
                 else
                 {

@@ -86,9 +86,8 @@ namespace BusinessLayer.SittingPlanner.API
                         requiredJsonData = json;
 
                     }
-                    // This reads Tables[0] even when the count check above failed, so a result
-                    // with no tables throws and ends in the catch with responseCode "0".
-                    responseRequiredDataBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    // With zero tables the record count is 0.
+                    responseRequiredDataBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -162,7 +161,7 @@ namespace BusinessLayer.SittingPlanner.API
                     }
                     // RecordCount counts only the class and section table, not students or roll
                     // numbers.
-                    responseRequiredDataBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    responseRequiredDataBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -223,7 +222,7 @@ namespace BusinessLayer.SittingPlanner.API
                         requiredJsonClassandSectionData = json;
 
                     }
-                    responseRequiredDataBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    responseRequiredDataBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
