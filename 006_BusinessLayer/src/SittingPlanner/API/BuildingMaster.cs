@@ -58,9 +58,9 @@ namespace BusinessLayer.SittingPlanner.API
                     {
                         buildingJSONData = JsonConvert.SerializeObject(dataSet.Tables[0]);
                     }
-                    // Reads table 0 even when the count check above failed, so an empty data set
-                    // throws here and the call ends in the catch branch.
-                    objResponse.RecordCount = dataSet.Tables[0].Rows.Count;
+                    // Reads table 0 only when the data set has one, so an empty data set
+                    // gives a record count of zero.
+                    objResponse.RecordCount = dataSet.Tables.Count > 0 ? dataSet.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
