@@ -11,8 +11,8 @@ using System.Web;
 namespace BusinessLayer.SittingPlanner.API
 {
     /// <summary>
-    /// Shared single instance like RequiredData, but objRoomMasterBO is an instance property, so
-    /// concurrent calls on the same instance write the same field.
+    /// Shared single instance like RequiredData; the grouping methods build their result lists
+    /// locally, so concurrent calls do not share them.
     /// </summary>
     public class RoomMaster
     {
@@ -72,7 +72,7 @@ namespace BusinessLayer.SittingPlanner.API
                         roomJsonData = json;
 
                     }
-                    responseRoomMasterBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    responseRoomMasterBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -97,8 +97,8 @@ namespace BusinessLayer.SittingPlanner.API
         }
 
         /// <summary>
-        /// Reset at the start of each grouping method and returned as responseObject, so a later
-        /// call replaces the list a caller may still hold.
+        /// Reset by UpdateBenchAssignToStudentProc; the grouping methods build and return their
+        /// own local list.
         /// </summary>
         public List<RoomMasterBO> objRoomMasterBO { get; set; }
         /// <summary>
@@ -131,7 +131,7 @@ namespace BusinessLayer.SittingPlanner.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[SittingPlanner].[GetStudentSittingStructure]", dataset, tableName, spsGetMenu);
                 string responsecode = Convert.ToString(spsGetMenu.GetOutputParamValue("@Rcode"));
                 string responsemessage = Convert.ToString(spsGetMenu.GetOutputParamValue("@Rmessage"));
-                objRoomMasterBO = new List<RoomMasterBO>();
+                List<RoomMasterBO> objRoomMasterBO = new List<RoomMasterBO>();
                 if (dataset != null)
                 {
                     if (dataset.Tables.Count > 0)
@@ -152,6 +152,7 @@ namespace BusinessLayer.SittingPlanner.API
                         }
                         // Distinct keeps the first occurrence order, so rooms appear in the order
                         // the procedure first returns them.
+                        string[] rowKeys = tempstring;
                         tempstring = tempstring.Distinct().ToArray();
 
                         List<BO.SittingPlanner> listsittingplan1 = new List<BO.SittingPlanner>();
@@ -195,18 +196,18 @@ namespace BusinessLayer.SittingPlanner.API
                                 }
                             }
 
-                            // Fields are taken back from the key by position after splitting on
-                            // '_'; a name containing '_' shifts later parts, so BuildingMasterId
-                            // or FloorMasterId may fail to parse.
+                            // Fields are read from the first row that produced the key, so a name
+                            // containing '_' does not shift them.
+                            DataRow keyRow = dataset.Tables[0].Rows[Array.IndexOf(rowKeys, tempstring[k])];
                             listsittingplan1.Add(new BO.SittingPlanner()
                             {
-                                RoomMasterId = Convert.ToInt32(tempstring[k].Split('_')[0]),
-                                RoomName = Convert.ToString(tempstring[k].Split('_')[1]),
-                                BuildingMasterId = Convert.ToInt32(tempstring[k].Split('_')[2]),
-                                BuildingName = Convert.ToString(tempstring[k].Split('_')[3]),
-                                FloorMasterId = Convert.ToInt32(tempstring[k].Split('_')[4]),
-                                FloorName = Convert.ToString(tempstring[k].Split('_')[5]),
-                                SchoolName = Convert.ToString(tempstring[k].Split('_')[6]),
+                                RoomMasterId = Convert.ToInt32(keyRow["RoomId"]),
+                                RoomName = Convert.ToString(keyRow["RoomName"]),
+                                BuildingMasterId = Convert.ToInt32(keyRow["BuildingId"]),
+                                BuildingName = Convert.ToString(keyRow["BuildingName"]),
+                                FloorMasterId = Convert.ToInt32(keyRow["FloorId"]),
+                                FloorName = Convert.ToString(keyRow["FloorName"]),
+                                SchoolName = Convert.ToString(keyRow["SchoolName"]),
                                 SittingPlannerList = listsittingplan
                             });
                         }
@@ -215,7 +216,7 @@ namespace BusinessLayer.SittingPlanner.API
                         objRoomMasterBO.Add(new RoomMasterBO { SittingPlanner = listsittingplan1 });
                     }
                     // Counts raw seat rows, not rooms.
-                    responseRoomMasterBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    responseRoomMasterBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
@@ -266,7 +267,7 @@ namespace BusinessLayer.SittingPlanner.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[SittingPlanner].[GetSittingRecordForClass]", dataset, tableName, spsGetMenu);
                 string responsecode = Convert.ToString(spsGetMenu.GetOutputParamValue("@Rcode"));
                 string responsemessage = Convert.ToString(spsGetMenu.GetOutputParamValue("@Rmessage"));
-                objRoomMasterBO = new List<RoomMasterBO>();
+                List<RoomMasterBO> objRoomMasterBO = new List<RoomMasterBO>();
                 if (dataset != null)
                 {
                     if (dataset.Tables.Count > 0)
@@ -278,18 +279,20 @@ namespace BusinessLayer.SittingPlanner.API
                             // "3_Main_2_First" yields building 3, floor 2.
                             tempstring[j] = Convert.ToString(dataset.Tables[0].Rows[j]["BuildingId"]) + "_" + Convert.ToString(dataset.Tables[0].Rows[j]["BuildingName"]) + "_" + Convert.ToString(dataset.Tables[0].Rows[j]["FloorId"]) + "_" + Convert.ToString(dataset.Tables[0].Rows[j]["FloorName"]);
                         }
+                        string[] rowKeys = tempstring;
                         tempstring = tempstring.Distinct().ToArray();
 
                         List<BO.SittingPlanner> listsittingplan1 = new List<BO.SittingPlanner>();
                         for (int k = 0; k < tempstring.Length; k++)
                         {
                             List<SittingPlannerList> listsittingplan = new List<SittingPlannerList>();
+                            DataRow keyRow = dataset.Tables[0].Rows[Array.IndexOf(rowKeys, tempstring[k])];
                             for (int i = 0; i < dataset.Tables[0].Rows.Count; i++)
                             {
                                 // Matches on both BuildingId and FloorId, because a floor id alone
-                                // may repeat across buildings; FloorId is read from the third key
-                                // part.
-                                if (Convert.ToInt32(dataset.Tables[0].Rows[i]["BuildingId"]) == Convert.ToInt32(tempstring[k].Split('_')[0]) && Convert.ToInt32(dataset.Tables[0].Rows[i]["FloorId"]) == Convert.ToInt32(tempstring[k].Split('_')[2]))
+                                // may repeat across buildings; both are read from the key's first
+                                // row.
+                                if (Convert.ToInt32(dataset.Tables[0].Rows[i]["BuildingId"]) == Convert.ToInt32(keyRow["BuildingId"]) && Convert.ToInt32(dataset.Tables[0].Rows[i]["FloorId"]) == Convert.ToInt32(keyRow["FloorId"]))
                                 {
                                     listsittingplan.Add(new SittingPlannerList()
                                     {
@@ -310,20 +313,20 @@ namespace BusinessLayer.SittingPlanner.API
                                 }
                             }
 
-                            // The same '_' splitting applies, so an underscore in BuildingName
-                            // moves FloorId to the wrong index.
+                            // Fields are read from the key's first row, so an underscore in
+                            // BuildingName does not move FloorId.
                             listsittingplan1.Add(new BO.SittingPlanner()
                             {
-                                BuildingMasterId = Convert.ToInt32(tempstring[k].Split('_')[0]),
-                                BuildingName = Convert.ToString(tempstring[k].Split('_')[1]),
-                                FloorMasterId = Convert.ToInt32(tempstring[k].Split('_')[2]),
-                                FloorName = Convert.ToString(tempstring[k].Split('_')[3]),
+                                BuildingMasterId = Convert.ToInt32(keyRow["BuildingId"]),
+                                BuildingName = Convert.ToString(keyRow["BuildingName"]),
+                                FloorMasterId = Convert.ToInt32(keyRow["FloorId"]),
+                                FloorName = Convert.ToString(keyRow["FloorName"]),
                                 SittingPlannerList = listsittingplan
                             });
                         }
                         objRoomMasterBO.Add(new RoomMasterBO { SittingPlanner = listsittingplan1 });
                     }
-                    responseRoomMasterBO.RecordCount = dataset.Tables[0].Rows.Count;
+                    responseRoomMasterBO.RecordCount = dataset.Tables.Count > 0 ? dataset.Tables[0].Rows.Count : 0;
                 }
                 else
                 {
