@@ -30,8 +30,8 @@ namespace BusinessLayer.StockInventory.API
         }
         /// <summary>
         /// Instance-level holder for the category and asset-type lists. GetAssetCategory and
-        /// GetAssetType assign a new list to it before filling it, so no call returns rows from an
-        /// earlier call.
+        /// GetAssetType each fill a local list of the same name instead, so no call returns rows
+        /// from another call.
         /// </summary>
         private List<AssetMasterBO> objAssetMasterList { get; set; }
         /// <summary>
@@ -70,7 +70,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetMasterList = new List<AssetMasterBO>();
+                List<AssetMasterBO> objAssetMasterList = new List<AssetMasterBO>();
 
                 if (ds != null)
                 {
@@ -163,7 +163,7 @@ namespace BusinessLayer.StockInventory.API
         }
         /// <summary>
         /// Holder for the detail rows of every Get...Detail style method. Each of those methods
-        /// assigns a new list to it before reading rows.
+        /// fills a local list of the same name instead of this one.
         /// </summary>
         private List<AssetTypeDetail> objAssetTypeDetail { get; set; }
         /// <summary>
@@ -195,7 +195,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 // If ds were null the method would return a null response rather than an empty
                 // one, because the response is built only inside this block.
@@ -274,7 +274,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetMasterList = new List<AssetMasterBO>();
+                List<AssetMasterBO> objAssetMasterList = new List<AssetMasterBO>();
 
                 if (ds != null)
                 {
@@ -382,7 +382,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -455,7 +455,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -575,7 +575,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -651,7 +651,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -851,7 +851,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -940,7 +940,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -1076,7 +1076,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -1146,7 +1146,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
@@ -1232,7 +1232,7 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objAssetTypeDetail = new List<AssetTypeDetail>();
+                List<AssetTypeDetail> objAssetTypeDetail = new List<AssetTypeDetail>();
 
                 if (ds != null)
                 {
