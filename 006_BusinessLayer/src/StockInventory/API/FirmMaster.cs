@@ -33,8 +33,8 @@ namespace BusinessLayer.StockInventory.API
         #endregion ServiceInstantiationMethod
 
         /// <summary>
-        /// Instance state on a shared instance: each call replaces this list, so concurrent
-        /// requests overwrite each other's result here.
+        /// Instance state on a shared instance: each call points this at its own local list, from
+        /// which its response is built.
         /// </summary>
         public List<FirmList> objFirmList { get; set; }
 
@@ -166,7 +166,8 @@ namespace BusinessLayer.StockInventory.API
                 objcol.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddUpdateGetFirmMaster", dtout, tableNames, objcol);
 
-                objFirmList = new List<FirmList>();
+                List<FirmList> objFirmList = new List<FirmList>();
+                this.objFirmList = objFirmList;
                 RCode = Convert.ToString(objcol.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(objcol.GetOutputParamValue("@Rmessage"));
 
