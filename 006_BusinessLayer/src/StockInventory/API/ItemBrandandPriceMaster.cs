@@ -32,8 +32,8 @@ namespace BusinessLayer.StockInventory.API
         #endregion ServiceInstantiationMethod
 
         /// <summary>
-        /// Instance state on a shared instance, replaced on every call, so concurrent requests can
-        /// overwrite it.
+        /// Instance state on a shared instance; AddSaveGetItemBrandPriceMaster builds its rows in a
+        /// local list and does not set it.
         /// </summary>
         public List<ItemBrandandPriceMasterList> objItemBrandandPriceMasterList { get; set; }
 
@@ -120,9 +120,8 @@ namespace BusinessLayer.StockInventory.API
                 objcol.Add("@CreatedBy", DbType.Int32, objItemBrandandPriceMasterBO.CreatedBy, ParameterDirection.Input);
                 objcol.Add("@SizeId", DbType.Int32, SizeId, ParameterDirection.Input);
                 objcol.Add("@ColorId", DbType.Int32, ColorId, ParameterDirection.Input);
-                // Price is a double passed as Int32, so a fractional price such as 12.5 does not
-                // reach the procedure as 12.5.
-                objcol.Add("@Price", DbType.Int32, Price, ParameterDirection.Input);
+                // Price is a double and is passed as Double so its fraction is kept.
+                objcol.Add("@Price", DbType.Double, Price, ParameterDirection.Input);
                 objcol.Add("@WeightId", DbType.Int32, WeightId, ParameterDirection.Input);
                 objcol.Add("@ItemMasterId", DbType.Int32, ItemMasterId, ParameterDirection.Input);
                 objcol.Add("@BrandId", DbType.Int32, BrandId, ParameterDirection.Input);
@@ -145,7 +144,7 @@ namespace BusinessLayer.StockInventory.API
                 objcol.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddUpdateGetItemBrandandPriceMaster", dtout, tableNames, objcol);
 
-                objItemBrandandPriceMasterList = new List<ItemBrandandPriceMasterList>();
+                List<ItemBrandandPriceMasterList> objItemBrandandPriceMasterList = new List<ItemBrandandPriceMasterList>();
                 RCode = Convert.ToString(objcol.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(objcol.GetOutputParamValue("@Rmessage"));
 

@@ -9,9 +9,8 @@ using System.Web;
 namespace BusinessLayer.StockInventory.API
 {
     /// <summary>
-    /// One shared instance serves every caller, and the result lists below are fields on it, so two
-    /// requests running at once can overwrite each other's lists before they are copied into the
-    /// response.
+    /// One shared instance serves every caller; the calls build their result lists locally
+    /// instead of in the list fields below, so requests running at once keep their own lists.
     /// </summary>
     public class PurchaseOrder
     {
@@ -93,7 +92,7 @@ namespace BusinessLayer.StockInventory.API
                     DateTime date1 = DateTime.ParseExact(objPurchaseOrderBO.OrderRecieveDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     oSpParameters.Add("@OrderRecieveDate", DbType.String, date1.ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     oSpParameters.Add("@TotalItem", DbType.Int32, objPurchaseOrderBO.TotalItem, ParameterDirection.Input);
-                    oSpParameters.Add("@TotalAmount", DbType.Int32, objPurchaseOrderBO.TotalAmount, ParameterDirection.Input);
+                    oSpParameters.Add("@TotalAmount", DbType.Double, objPurchaseOrderBO.TotalAmount, ParameterDirection.Input);
                     oSpParameters.AddSQL("@ItemList", SqlDbType.Structured, tbl, ParameterDirection.Input);
                     oSpParameters.Add("@CancelRegion", DbType.String, DBNull.Value, ParameterDirection.Input);
                     // Only the exact string "1" means active; "true", "Y" or null all send false.
@@ -158,10 +157,9 @@ namespace BusinessLayer.StockInventory.API
                 // Result tables map in order: the first to "OrderMaster", the second to
                 // "OrderItemList".
                 _objCmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddUpdateGetPurchaseOrder", dsRes, tableName, oSpParameters);
-                // The lists are rebuilt on every call so an earlier call's rows are not carried
-                // over.
-                this.objOrderList = new List<OrderList>();
-                this.objOrderItemList = new List<OrderItemList>();
+                // The lists are local to each call so no other call's rows are carried over.
+                List<OrderList> objOrderList = new List<OrderList>();
+                List<OrderItemList> objOrderItemList = new List<OrderItemList>();
 
                 rcode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 respMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
@@ -174,7 +172,7 @@ namespace BusinessLayer.StockInventory.API
                     {
                         foreach (DataRow drow in dsRes.Tables[0].Rows)
                         {
-                            this.objOrderList.Add(new OrderList
+                            objOrderList.Add(new OrderList
                             {
                                 Id = Convert.ToInt32(drow["Id"]),
 
@@ -212,7 +210,7 @@ namespace BusinessLayer.StockInventory.API
                             foreach (DataRow drow in dsRes.Tables[1].Rows)
                             {
 
-                                this.objOrderItemList.Add(new OrderItemList
+                                objOrderItemList.Add(new OrderItemList
                                 {
                                     Id = Convert.ToInt32(drow["Id"]),
                                     PurchaseOrderId = Convert.ToInt32(drow["PurchaseOrderId"]),
@@ -324,7 +322,7 @@ namespace BusinessLayer.StockInventory.API
                 oSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                 _objCmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddPurchageOrderHisory", dsRes, tableName, oSpParameters);
-                this.objPurchageOrderHisory = new List<PurchageOrderHisory>();
+                List<PurchageOrderHisory> objPurchageOrderHisory = new List<PurchageOrderHisory>();
 
                 rcode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 respMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
@@ -335,7 +333,7 @@ namespace BusinessLayer.StockInventory.API
                     {
                         foreach (DataRow drow in dsRes.Tables[0].Rows)
                         {
-                            this.objPurchageOrderHisory.Add(new PurchageOrderHisory
+                            objPurchageOrderHisory.Add(new PurchageOrderHisory
                             {
                                 Id = Convert.ToInt32(drow["Id"]),
                                 PurchaseOrderId = Convert.ToInt32(drow["PurchaseOrderId"]),

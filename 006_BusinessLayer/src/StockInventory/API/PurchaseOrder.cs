@@ -9,8 +9,8 @@ using System.Data;
 namespace BusinessLayer.StockInventory.API
 {
     /// <summary>
-    /// Lazily created shared instance. Each call replaces the list properties on this one object,
-    /// so they hold whatever the most recent call loaded.
+    /// Lazily created shared instance. The calls build their result lists locally and leave the
+    /// list properties on this one object untouched.
     /// </summary>
     public class PurchaseOrder
     {
@@ -87,7 +87,7 @@ namespace BusinessLayer.StockInventory.API
                     System.DateTime Orderreceivedate = System.DateTime.ParseExact(objPurchaseOrderBO.OrderRecieveDate, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     oParam.Add("@OrderRecieveDate", DbType.String, Orderreceivedate.ToString("yyyy-MM-dd"), ParameterDirection.Input);
                     oParam.Add("@TotalItem", DbType.Int32, objPurchaseOrderBO.TotalItem, ParameterDirection.Input);
-                    oParam.Add("@TotalAmount", DbType.Int32, objPurchaseOrderBO.TotalAmount, ParameterDirection.Input);
+                    oParam.Add("@TotalAmount", DbType.Double, objPurchaseOrderBO.TotalAmount, ParameterDirection.Input);
                     oParam.AddSQL("@ItemList", SqlDbType.Structured, dt_item, ParameterDirection.Input);
                     oParam.Add("@CancelRegion", DbType.String, System.DBNull.Value, ParameterDirection.Input);
                     // Only the exact string "1" counts as active. Any other value, including null
@@ -153,9 +153,9 @@ namespace BusinessLayer.StockInventory.API
                 // mapping below reads them by index 0 and 1.
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddUpdateGetPurchaseOrder", result, strTableNames, oParam);
 
-                // Both lists are recreated on every call, even when the procedure returns no rows.
-                objOrderList = new List<OrderList>();
-                objOrderItemList = new List<OrderItemList>();
+                // Both lists are created per call, even when the procedure returns no rows.
+                List<OrderList> objOrderList = new List<OrderList>();
+                List<OrderItemList> objOrderItemList = new List<OrderItemList>();
 
                 Rcode = Convert.ToString(oParam.GetOutputParamValue("@Rcode"));
                 Message = Convert.ToString(oParam.GetOutputParamValue("@Rmessage"));
@@ -287,7 +287,7 @@ namespace BusinessLayer.StockInventory.API
 
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddPurchageOrderHisory", result, strTableNames, oParam);
 
-                objPurchageOrderHisory = new List<PurchageOrderHisory>();
+                List<PurchageOrderHisory> objPurchageOrderHisory = new List<PurchageOrderHisory>();
 
                 Rcode = Convert.ToString(oParam.GetOutputParamValue("@Rcode"));
                 Message = Convert.ToString(oParam.GetOutputParamValue("@Rmessage"));

@@ -131,9 +131,7 @@ namespace BusinessLayer.StockInventory.API
                 spParams.Add("@Balance", DbType.Double, balace, ParameterDirection.Input);
                 spParams.Add("@PaidMode", DbType.String, PaidMode, ParameterDirection.Input);
                 spParams.Add("@Remarks", DbType.String, Remarks, ParameterDirection.Input);
-                // PaidAmount is a double but is declared as Int32 here, so any fractional part
-                // depends on how the parameter converts it.
-                spParams.Add("@PaidAmount", DbType.Int32, PaidAmount, ParameterDirection.Input);
+                spParams.Add("@PaidAmount", DbType.Double, PaidAmount, ParameterDirection.Input);
                 spParams.AddSQL("@ItelList", SqlDbType.Structured, dt, ParameterDirection.Input);
 
                 spParams.Add("@Action", DbType.String, objStockMasterBO.Action, ParameterDirection.Input);
@@ -148,10 +146,10 @@ namespace BusinessLayer.StockInventory.API
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 
                 cmdSPExecute.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.SaveGetItemPurchageBillDetails", objDataSet, tableName, spParams);
-                // These are instance properties on the one shared instance, so every call replaces
-                // the lists that an earlier call left there.
-                objPurchageItemList = new List<PurchageItemList>();
-                objItemPurchaseOrderDetail = new List<ItemPurchaseOrderDetail>();
+                // These lists are local to each call, so calls on the one shared instance do not
+                // share them.
+                List<PurchageItemList> objPurchageItemList = new List<PurchageItemList>();
+                List<ItemPurchaseOrderDetail> objItemPurchaseOrderDetail = new List<ItemPurchaseOrderDetail>();
 
                 code = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 msg = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
