@@ -116,8 +116,10 @@ namespace BusinessLayer.StockInventory.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.SaveGetUpdateItemGroupMaster", ds, tables, oSpP);
 
 
-                objGroupMasterList = new List<GroupMasterList>();
-                objGroupItemList = new List<GroupItemList>();
+                List<GroupMasterList> objGroupMasterList = new List<GroupMasterList>();
+                List<GroupItemList> objGroupItemList = new List<GroupItemList>();
+                this.objGroupMasterList = objGroupMasterList;
+                this.objGroupItemList = objGroupItemList;
 
                 objRCode = Convert.ToString(oSpP.GetOutputParamValue("@Rcode"));
                 objRmessage = Convert.ToString(oSpP.GetOutputParamValue("@Rmessage"));
