@@ -56,7 +56,7 @@ namespace BusinessLayer.StockInventory.API
 
 
 
-                objCommonList = new List<ItemMasterBO>();
+                List<ItemMasterBO> objCommonList = new List<ItemMasterBO>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
@@ -181,7 +181,7 @@ namespace BusinessLayer.StockInventory.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.AddUpdateGetItemMaster", ds, tables, oSpP);
 
 
-                objItemMasterList = new List<ItemMasterList>();
+                List<ItemMasterList> objItemMasterList = new List<ItemMasterList>();
 
                 objRCode = Convert.ToString(oSpP.GetOutputParamValue("@Rcode"));
                 objRmessage = Convert.ToString(oSpP.GetOutputParamValue("@Rmessage"));
@@ -210,6 +210,7 @@ namespace BusinessLayer.StockInventory.API
 
                     }
 
+                    this.objItemMasterList = objItemMasterList;
                     var listObjects = new List<ItemMasterBO>();
                     listObjects.Add(new ItemMasterBO
                     {
@@ -258,7 +259,7 @@ namespace BusinessLayer.StockInventory.API
 
 
 
-                objCommonList = new List<ItemMasterBO>();
+                List<ItemMasterBO> objCommonList = new List<ItemMasterBO>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
