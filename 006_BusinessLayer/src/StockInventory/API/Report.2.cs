@@ -55,9 +55,9 @@ namespace BusinessLayer.StockInventory.API
 
                 string rcode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                // Rebuilt on every call, but this is shared state on the single instance, so calls
-                // running at once can replace each other's list.
-                this.objStockList = new List<StockList>();
+                // Built per call; the shared property only receives a reference to this call's list.
+                List<StockList> stockList = new List<StockList>();
+                this.objStockList = stockList;
 
                 if (dsRes != null)
                 {
@@ -65,7 +65,7 @@ namespace BusinessLayer.StockInventory.API
                     {
                         foreach (DataRow drow in dsRes.Tables[0].Rows)
                         {
-                            this.objStockList.Add(new StockList
+                            stockList.Add(new StockList
                             {
                                 ItemBrandMasterId = Convert.ToInt32(drow["ItemBrandMasterId"]),
                                 ItemMasterId = Convert.ToInt32(drow["ItemMasterId"]),
@@ -84,7 +84,7 @@ namespace BusinessLayer.StockInventory.API
                     List<ReportBO> objReportBOList = new List<ReportBO>();
                     objReportBOList.Add(new ReportBO
                     {
-                        StockList = objStockList
+                        StockList = stockList
 
                     });
 
