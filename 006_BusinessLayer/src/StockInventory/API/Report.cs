@@ -50,16 +50,16 @@ namespace BusinessLayer.StockInventory.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.GetItemStockList", result, strTableNames, oParam);
                 string Rcode = Convert.ToString(oParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(oParam.GetOutputParamValue("@Rmessage"));
-                // Recreated on every call, so the shared property always reflects the latest
-                // branch requested.
-                objStockList = new List<StockList>();
+                // Built fresh on every call; the shared property is set to it once filled, so it
+                // reflects the latest branch requested.
+                List<StockList> localStockList = new List<StockList>();
                 if (result != null)
                 {
                     if (result.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in result.Tables[0].Rows)
                         {
-                            objStockList.Add(new StockList
+                            localStockList.Add(new StockList
                             {
                                 ItemBrandMasterId = Convert.ToInt32(dr["ItemBrandMasterId"]),
                                 ItemMasterId = Convert.ToInt32(dr["ItemMasterId"]),
@@ -77,10 +77,11 @@ namespace BusinessLayer.StockInventory.API
                     }
                 }
 
+                objStockList = localStockList;
                 List<ReportBO> reportBO = new List<ReportBO>();
                 reportBO.Add(new ReportBO
                 {
-                    StockList = objStockList,
+                    StockList = localStockList,
                 });
                 objresbo = new ResponseReportBO();
                 objresbo.responseObject = reportBO;
