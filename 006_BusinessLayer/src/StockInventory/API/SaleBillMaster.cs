@@ -24,7 +24,7 @@ namespace BusinessLayer.StockInventory.API
         private static SaleBillMaster objectSaleBillMaster;
         /// <summary>
         /// The instance is created lazily on first access and shared afterwards. The list
-        /// properties below are reassigned by each call on that shared instance.
+        /// properties below are not written by the calls, which build their results locally.
         /// </summary>
         public static SaleBillMaster _getInstance
         {
@@ -101,8 +101,8 @@ namespace BusinessLayer.StockInventory.API
             return Convert.ToInt32(dr[columnName]);
         }
         /// <summary>
-        /// These lists are overwritten by the save and get methods on every call. They hold only
-        /// the result of the most recent call.
+        /// These lists are not written by the save and get methods, which use local lists for each
+        /// call.
         /// </summary>
         public List<BillMasterList> objBillMasterList { get; set; }
         public List<BillSaleItemList> objBillSaleItemList { get; set; }
@@ -273,8 +273,8 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode =   Convert.ToString(paramcoll.GetOutputParamValue("@Rcode"));
                 string responseMessage =  Convert.ToString(paramcoll.GetOutputParamValue("@Rmessage"));
 
-                objBillMasterList = new List<BillMasterList>();
-                objBillSaleItemList = new List<BillSaleItemList>();
+                List<BillMasterList> objBillMasterList = new List<BillMasterList>();
+                List<BillSaleItemList> objBillSaleItemList = new List<BillSaleItemList>();
 
                 if (ds != null)
                 {
@@ -405,8 +405,8 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(paramcoll.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(paramcoll.GetOutputParamValue("@Rmessage"));
 
-                objBillMasterList = new List<BillMasterList>();
-                objBillSaleItemList = new List<BillSaleItemList>();
+                List<BillMasterList> objBillMasterList = new List<BillMasterList>();
+                List<BillSaleItemList> objBillSaleItemList = new List<BillSaleItemList>();
 
                 if (ds != null)
                 {
@@ -507,8 +507,8 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(paramcoll.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(paramcoll.GetOutputParamValue("@Rmessage"));
 
-                objBillMasterList = new List<BillMasterList>();
-                objBillSaleItemList = new List<BillSaleItemList>();
+                List<BillMasterList> objBillMasterList = new List<BillMasterList>();
+                List<BillSaleItemList> objBillSaleItemList = new List<BillSaleItemList>();
 
                 if (ds != null)
                 {
@@ -734,8 +734,8 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode     = Convert.ToString(paramcoll.GetOutputParamValue("@Rcode"));
                 string responseMessage  = Convert.ToString(paramcoll.GetOutputParamValue("@Rmessage"));
                 
-                objBillMasterList       = new List<BillMasterList>();
-                objBillSaleItemList     = new List<BillSaleItemList>();
+                List<BillMasterList> objBillMasterList       = new List<BillMasterList>();
+                List<BillSaleItemList> objBillSaleItemList     = new List<BillSaleItemList>();
 
                 if (ds != null)
                 {
@@ -889,9 +889,7 @@ namespace BusinessLayer.StockInventory.API
                 paramcoll.Add("@BranchId",          DbType.Int32,    objSaleBillMasterBO.BranchId,                  ParameterDirection.Input);
                 paramcoll.Add("@ItemName",          DbType.String, objSaleBillMasterBO.ItemName,                    ParameterDirection.Input);
                 paramcoll.Add("@GroupId",           DbType.Int32,    objSaleBillMasterBO.GroupId,                   ParameterDirection.Input);
-                // SalePrice is sent as Int32, so any fractional part is lost before the value
-                // reaches the procedure.
-                paramcoll.Add("@SalePrice",         DbType.Int32,    objSaleBillMasterBO.SalePrice,                 ParameterDirection.Input);
+                paramcoll.Add("@SalePrice",         DbType.Decimal,  objSaleBillMasterBO.SalePrice,                 ParameterDirection.Input);
                 paramcoll.Add("@ClassSectionIds",   DbType.String, objSaleBillMasterBO.ClassSectionIds,            ParameterDirection.Input);
                 paramcoll.Add("@IpAddress",         DbType.String, CommonMethods.GetIPAddress(),                    ParameterDirection.Input);
                 paramcoll.Add("@FeeGroupId",        DbType.Int32,    objSaleBillMasterBO.FeeGroupId,                ParameterDirection.Input);
@@ -1866,8 +1864,8 @@ namespace BusinessLayer.StockInventory.API
                 string responseCode = Convert.ToString(paramcoll.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(paramcoll.GetOutputParamValue("@Rmessage"));
 
-                objBillMasterList = new List<BillMasterList>();
-                objBillSaleItemList = new List<BillSaleItemList>();
+                List<BillMasterList> objBillMasterList = new List<BillMasterList>();
+                List<BillSaleItemList> objBillSaleItemList = new List<BillSaleItemList>();
                 string jsonString1 = string.Empty;
                 string jsonString2 = string.Empty;
                 // The Tables.Count checks allow the procedure to return no result sets, or only
