@@ -63,9 +63,9 @@ namespace BusinessLayer.StockInventory.API
                 string rcode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string rmessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                // The list is a field on the shared instance, so it is replaced on every call and
-                // concurrent calls can overwrite each other's result.
-                objUploadItemDetailBOList = new List<UploadItemDetailBO>();
+                // The list is local to each call, so concurrent calls on the shared instance
+                // keep separate results.
+                List<UploadItemDetailBO> objUploadItemDetailBOList = new List<UploadItemDetailBO>();
                 // Rows are read only when exactly one table comes back; with none or several, the
                 // list stays empty but rcode and rmessage are still returned.
                 if (responseDataSet != null && responseDataSet.Tables.Count == 1)
