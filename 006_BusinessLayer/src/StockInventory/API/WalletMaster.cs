@@ -90,8 +90,8 @@ namespace BusinessLayer.StockInventory.API
 
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.GetwalletList", ds, _tablenames, sp);
 
-                objWalletUnAssignList = new List<WalletUnAssignList>();
-                objWalletAssignList = new List<WalletAssignList>();
+                List<WalletUnAssignList> objWalletUnAssignList = new List<WalletUnAssignList>();
+                List<WalletAssignList> objWalletAssignList = new List<WalletAssignList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -174,7 +174,7 @@ namespace BusinessLayer.StockInventory.API
 
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.GetWalletUserDetails", ds, _tablenames, sp);
 
-                objWalletUserList = new List<WalletUserList>();
+                List<WalletUserList> objWalletUserList = new List<WalletUserList>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -293,8 +293,8 @@ namespace BusinessLayer.StockInventory.API
                 string retCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _msg_no = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objWalletUserList = new List<WalletUserList>();
-                objStudentAndStaffListNotAssignWallet = new List<StudentAndStaffListNotAssignWallet>();
+                List<WalletUserList> objWalletUserList = new List<WalletUserList>();
+                List<StudentAndStaffListNotAssignWallet> objStudentAndStaffListNotAssignWallet = new List<StudentAndStaffListNotAssignWallet>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -484,8 +484,8 @@ namespace BusinessLayer.StockInventory.API
 
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StockInventory.GetWalletTransaction", ds, _tablenames, sp);
 
-                objWalletTransactionList = new List<WalletTransactionList>();
-                objWalletBalance = new List<WalletBalance>();
+                List<WalletTransactionList> objWalletTransactionList = new List<WalletTransactionList>();
+                List<WalletBalance> objWalletBalance = new List<WalletBalance>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -575,8 +575,8 @@ namespace BusinessLayer.StockInventory.API
                 string retCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _msg_no = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objWalletTransactionList = new List<WalletTransactionList>();
-                objWalletBalance = new List<WalletBalance>();
+                List<WalletTransactionList> objWalletTransactionList = new List<WalletTransactionList>();
+                List<WalletBalance> objWalletBalance = new List<WalletBalance>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -680,7 +680,7 @@ namespace BusinessLayer.StockInventory.API
 
 
 
-                objStudentWalletAmountBOList = new List<StudentWalletAmountBO>();
+                List<StudentWalletAmountBO> objStudentWalletAmountBOList = new List<StudentWalletAmountBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
