@@ -36,8 +36,7 @@ namespace BusinessLayer.SuperAdmin.API
         }
         #endregion
         /// <summary>
-        /// Public state on the shared instance, rebuilt on every call; concurrent requests
-        /// overwrite each other's list.
+        /// Public state on the shared instance; each call builds its own local list instead.
         /// </summary>
         public List<FileCategoryList> objFileCategoryList { get; set; }
         public ResponseAddFileCategoryBO SaveUpdateGetFileCategory(AddFileCategoryBO objAddFileCategoryBO)
@@ -155,7 +154,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objFileCategoryList = new List<FileCategoryList>();
+                List<FileCategoryList> objFileCategoryList = new List<FileCategoryList>();
                 if (ds != null)
                 {
                     // Tables[0] throws if the procedure returns no result set, and the call then
