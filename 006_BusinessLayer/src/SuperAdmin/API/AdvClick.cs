@@ -115,9 +115,9 @@ namespace BusinessLayer.SuperAdmin.API
 
 
 
-                // The result list is stored on the shared singleton, so concurrent requests
-                // overwrite each other's list; the response keeps its own reference to it.
-                objAdvClickBOList = new List<AdvClickBO>();
+                // The result list is local to this call, so concurrent requests each build
+                // their own list; the response keeps its own reference to it.
+                List<AdvClickBO> objAdvClickBOList = new List<AdvClickBO>();
                 if (dsOutput != null)
                 {
                     // Tables[0] assumes the procedure always returns at least one result set; if
