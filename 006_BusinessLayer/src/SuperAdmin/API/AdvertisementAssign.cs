@@ -114,9 +114,9 @@ namespace BusinessLayer.SuperAdmin.API
 
 
 
-                // The list is kept on the shared singleton and replaced per call, so parallel
-                // requests can see each other's list.
-                objAdvertisementAssignBOList = new List<AdvertisementAssignBO>();
+                // The list is built in a local variable per call, so parallel requests do not
+                // share it.
+                List<AdvertisementAssignBO> objAdvertisementAssignBOList = new List<AdvertisementAssignBO>();
                 if (dsOutput != null)
                 {
                     // Requires at least one result table; otherwise the index throws and the error
@@ -219,8 +219,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(objSPParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParam.GetOutputParamValue("@Rmessage"));
 
-                objAdvertisementAssignBOList = new List<AdvertisementAssignBO>();
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<AdvertisementAssignBO> objAdvertisementAssignBOList = new List<AdvertisementAssignBO>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
                 if (dsOutput != null)
                 {
                     if (dsOutput.Tables[0].Rows.Count > 0)
