@@ -132,8 +132,8 @@ namespace BusinessLayer.SuperAdmin.API
 
 
 
-                // The list lives on the shared singleton instance and is replaced on every call.
-                objAdvertisementMasterBOList = new List<AdvertisementMasterBO>();
+                // The list is built per call and only published to the shared instance once filled.
+                List<AdvertisementMasterBO> advertisementList = new List<AdvertisementMasterBO>();
                 if (dsOutput != null)
                 {
                     // Assumes the procedure returns a result set even for delete; with no table,
@@ -144,7 +144,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // AdvId, IsActive and CreatedBy must be non-null in every row or the
                             // conversion throws and the whole call fails.
-                            objAdvertisementMasterBOList.Add(new AdvertisementMasterBO
+                            advertisementList.Add(new AdvertisementMasterBO
                             {
                                 AdvId = Convert.ToInt32(dr["AdvId"]),
                                 AppAccessId = Convert.ToString(dr["AppAccessId"]),
@@ -160,7 +160,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                             });
                         }
-                        objResponse.responseObject = objAdvertisementMasterBOList;
+                        objAdvertisementMasterBOList = advertisementList;
+                        objResponse.responseObject = advertisementList;
                         objResponse.responseCode = responseCode; objResponse.RecordCount = dsOutput.Tables[0].Rows.Count; objResponse.responseMessage = responseMessage;
                     }
                     else
