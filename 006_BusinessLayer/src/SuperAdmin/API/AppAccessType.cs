@@ -99,7 +99,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objAppAccessTypeList = new List<AppAccessTypeList>();
+                List<AppAccessTypeList> rows = new List<AppAccessTypeList>();
+                objAppAccessTypeList = rows;
                 if (cds != null)
                 {
                     // The first result set is read by index, not by the name in tableNames. With
@@ -109,7 +110,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                         foreach (DataRow dr in cds.Tables[0].Rows)
                         {
-                            objAppAccessTypeList.Add(new AppAccessTypeList
+                            rows.Add(new AppAccessTypeList
                             {
                                 AppAccess = Convert.ToString(dr["AppAccess"]),
                                 AppAccessTypeId = Convert.ToInt32(dr["AppAccessTypeId"]),
@@ -119,7 +120,7 @@ namespace BusinessLayer.SuperAdmin.API
                             });
                         }
                         var _listforarray = new List<AppAccessTypeBO>();
-                        _listforarray.Add(new AppAccessTypeBO { appAccessTypeList = objAppAccessTypeList });
+                        _listforarray.Add(new AppAccessTypeBO { appAccessTypeList = rows });
                         response.responseCode = Rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = cds.Tables[0].Rows.Count;
