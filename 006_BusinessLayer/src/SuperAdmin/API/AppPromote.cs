@@ -46,7 +46,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
 
-                objAppPromoteList = new List<AppPromoteList>();
+                List<AppPromoteList> objAppPromoteList = new List<AppPromoteList>();
                 if (dsCondolenceCategoryDetail != null)
                 {
                     if (dsCondolenceCategoryDetail.Tables[0].Rows.Count > 0)
