@@ -191,7 +191,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objAppSettingList = new List<AppSettingList>();
+                List<AppSettingList> objAppSettingList = new List<AppSettingList>();
+                this.objAppSettingList = objAppSettingList;
                 if (cds != null)
                 {
                     // Without any result set, Tables[0] throws and the catch answers. With an
@@ -333,7 +334,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objAppSettingList = new List<AppSettingList>();
+                List<AppSettingList> objAppSettingList = new List<AppSettingList>();
+                this.objAppSettingList = objAppSettingList;
                 if (cds != null)
                 {
                     if (cds.Tables[0].Rows.Count > 0)
@@ -418,7 +420,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objAppSettingList = new List<AppSettingList>();
+                List<AppSettingList> objAppSettingList = new List<AppSettingList>();
+                this.objAppSettingList = objAppSettingList;
                 if (cds != null)
                 {
                     if (cds.Tables[0].Rows.Count > 0)
