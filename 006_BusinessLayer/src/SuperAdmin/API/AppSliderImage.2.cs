@@ -32,8 +32,7 @@ namespace BusinessLayer.SuperAdmin.API
             }
         }
         /// <summary>
-        /// Instance state on the shared object, so calls made at the same moment write to the same
-        /// list.
+        /// Instance state on the shared object; it holds the list built by the most recent call.
         /// </summary>
         public List<AppDashboardSliderImageBO> objAppSliderImageBOList { get; set; }
         /// <summary>
@@ -106,7 +105,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseCode = Convert.ToString(objSpParametersselctAll.GetOutputParamValue("@Rcode"));
                 String responseMessages = Convert.ToString(objSpParametersselctAll.GetOutputParamValue("@Rmessage"));
                 // Rebuilt on every call, so one call's rows never mix into the next call's result.
-                objAppSliderImageBOList = new List<AppDashboardSliderImageBO>();
+                List<AppDashboardSliderImageBO> sliderImageList = new List<AppDashboardSliderImageBO>();
+                objAppSliderImageBOList = sliderImageList;
 
                 if (ds != null)
                 {
@@ -118,7 +118,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // Convert.ToInt32 throws on DBNull, so a null SchoolId, ImageId, AppId
                             // or IsActive ends up in the catch block.
-                            this.objAppSliderImageBOList.Add(new AppDashboardSliderImageBO()
+                            sliderImageList.Add(new AppDashboardSliderImageBO()
                             {
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
                                 ImageId = Convert.ToInt32(dr["ImageId"]),
@@ -133,7 +133,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 UpdatedOn = Convert.ToString(dr["UpdatedOn"])
                             });
                         }
-                        objSuperAdminStatus.responseObject = objAppSliderImageBOList;
+                        objSuperAdminStatus.responseObject = sliderImageList;
                         objSuperAdminStatus.responseCode = responseCode;
                         objSuperAdminStatus.RecordCount = ds.Tables[0].Rows.Count;
                         objSuperAdminStatus.responseMessage = responseMessages;
