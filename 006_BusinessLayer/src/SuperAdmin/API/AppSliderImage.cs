@@ -123,7 +123,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // Replaced only after the procedure has run. If an exception is thrown before this
                 // point, the list from the previous call stays in place.
-                objAppSliderImageBOList = new List<AppDashboardSliderImageBO>();
+                List<AppDashboardSliderImageBO> objSliderImageList = new List<AppDashboardSliderImageBO>();
+                objAppSliderImageBOList = objSliderImageList;
 
                 if (dsResult != null)
                 {
@@ -136,7 +137,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Convert.ToInt32 throws on a DBNull integer column, so one null id or
                             // flag fails the whole call. Convert.ToString turns a DBNull text
                             // column into an empty string.
-                            objAppSliderImageBOList.Add(new AppDashboardSliderImageBO
+                            objSliderImageList.Add(new AppDashboardSliderImageBO
                             {
                                 SchoolId = Convert.ToInt32(dr1["SchoolId"]),
                                 ImageId= Convert.ToInt32(dr1["ImageId"]),
@@ -155,7 +156,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                             // Set again on every row. The values do not depend on the row, so
                             // after the loop RecordCount equals the total row count.
-                            objResponse.responseObject = objAppSliderImageBOList;
+                            objResponse.responseObject = objSliderImageList;
                             objResponse.responseCode = strResponseCode;
                             objResponse.RecordCount = dsResult.Tables[0].Rows.Count;
                             objResponse.responseMessage = strResponseMessage;
