@@ -34,8 +34,8 @@ namespace BusinessLayer.SuperAdmin.API
             }
         }
         /// <summary>
-        /// Holds the rows from the last call on the shared instance, so concurrent requests
-        /// overwrite each other's list.
+        /// Holds the rows from the last call on the shared instance; each call answers with its
+        /// own list.
         /// </summary>
         public List<AssignCompulsoryFieldBO> objAssignCompulsoryFieldBOList { get; set; }
         public List<AssignCompulsoryFieldBO> objAssignCompulsoryFieldImagesList { get; set; }
@@ -109,7 +109,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String ResMessage;
                 ResCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 ResMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objAssignCompulsoryFieldBOList = new List<AssignCompulsoryFieldBO>();
+                List<AssignCompulsoryFieldBO> objRows = new List<AssignCompulsoryFieldBO>();
+                objAssignCompulsoryFieldBOList = objRows;
                 if (dsInformation != null)
                 {
                     // Tables[0] must exist; a procedure that returns no result set throws here and
@@ -118,7 +119,7 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         foreach (DataRow dr in dsInformation.Tables[0].Rows)
                         {
-                            objAssignCompulsoryFieldBOList.Add(new AssignCompulsoryFieldBO
+                            objRows.Add(new AssignCompulsoryFieldBO
                             {
                                 AssignId = Convert.ToInt32(dr["AssignId"]),
                                 Id = Convert.ToInt32(dr["Id"]),
@@ -135,16 +136,17 @@ namespace BusinessLayer.SuperAdmin.API
 
                             });
                         }
-                        responseobj.responseObject = objAssignCompulsoryFieldBOList;
+                        responseobj.responseObject = objRows;
                         responseobj.responseCode = ResCode;
                         responseobj.RecordCount = dsInformation.Tables[0].Rows.Count;
                         responseobj.responseMessage = ResMessage;
                     }
                     else
                     {
-                        // When no rows come back, responseCode is left unset, so the procedure's
-                        // Rcode and Rmessage are dropped even after a successful save.
-                        responseobj.responseMessage = "Message Not Available";
+                        // When no rows come back, the procedure's Rcode and Rmessage are still
+                        // passed on to the caller.
+                        responseobj.responseCode = ResCode;
+                        responseobj.responseMessage = ResMessage;
                         responseobj.RecordCount = 0;
                     }
                 }
