@@ -143,7 +143,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string msg = Convert.ToString(objSpPrameter.GetOutputParamValue("@Rmessage"));
 
-                objAssignFrameMasterBOList = new List<AssignFrameMasterBO>();
+                List<AssignFrameMasterBO> objAssignFrameMasterBOList = new List<AssignFrameMasterBO>();
+                this.objAssignFrameMasterBOList = objAssignFrameMasterBOList;
 
 
 
