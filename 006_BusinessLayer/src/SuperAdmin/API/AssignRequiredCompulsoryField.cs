@@ -120,7 +120,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String ResMessage;
                 ResCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 ResMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objAssignRequiredCompulsoryFieldBOList = new List<AssignRequiredCompulsoryFieldBO>();
+                List<AssignRequiredCompulsoryFieldBO> resultList = new List<AssignRequiredCompulsoryFieldBO>();
+                objAssignRequiredCompulsoryFieldBOList = resultList;
                 // Reset on every call but never filled in this method.
                 objCompulsoryList = new List<CompulsoryList>();
                 if (dsInformation != null)
@@ -129,7 +130,7 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         foreach (DataRow dr in dsInformation.Tables[0].Rows)
                         {
-                            objAssignRequiredCompulsoryFieldBOList.Add(new AssignRequiredCompulsoryFieldBO
+                            resultList.Add(new AssignRequiredCompulsoryFieldBO
                             {
                                 AssignId = Convert.ToInt32(dr["AssignId"]),
                                 Id = Convert.ToInt32(dr["Id"]),
@@ -147,16 +148,17 @@ namespace BusinessLayer.SuperAdmin.API
 
                             });
                         }
-                        responseobj.responseObject = objAssignRequiredCompulsoryFieldBOList;
+                        responseobj.responseObject = resultList;
                         responseobj.responseCode = ResCode;
                         responseobj.RecordCount = dsInformation.Tables[0].Rows.Count;
                         responseobj.responseMessage = ResMessage;
                     }
                     else
                     {
-                        // No rows leaves responseCode unset and replaces the procedure message
-                        // with a fixed text.
-                        responseobj.responseMessage = "Message Not Available";
+                        // When no rows come back, the procedure's Rcode and Rmessage are still
+                        // passed on to the caller.
+                        responseobj.responseCode = ResCode;
+                        responseobj.responseMessage = ResMessage;
                         responseobj.RecordCount = 0;
                     }
                 }
