@@ -14,7 +14,7 @@ namespace BusinessLayer.SuperAdmin.API
     /// <summary>
     /// Builds the procedure parameters for the assigned and trending category actions, runs the
     /// procedure, and maps its two result sets into the response. The shared instance also holds
-    /// the list properties, so concurrent requests through _getInstance write to the same fields.
+    /// the list properties, but each call builds its response lists in local variables.
     /// </summary>
     public class AssignThoughtCategory
     {
@@ -60,7 +60,7 @@ namespace BusinessLayer.SuperAdmin.API
             ResponseAssignThoughtCategoryBO objResponseAssignThoughtCategoryBO = new ResponseAssignThoughtCategoryBO();
             try
             {
-                objAssignThoughtCategoryBOList = new List<AssignThoughtCategoryBO>();
+                List<AssignThoughtCategoryBO> objAssignThoughtCategoryBOList = new List<AssignThoughtCategoryBO>();
                 objThoughtCategoryList = new List<ThoughtCategoryList>();
                 Hashtable ht = new Hashtable();
 
@@ -152,7 +152,7 @@ namespace BusinessLayer.SuperAdmin.API
                 {
                     foreach (DataRow dr in dsAssignThoughtCategory.Tables[0].Rows)
                     {
-                        objFestivalImagesList = new List<FestivalImageBO>();
+                        List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
 
 
 
@@ -249,7 +249,7 @@ namespace BusinessLayer.SuperAdmin.API
             ResponseAssignThoughtCategoryBO objResponseAssignThoughtCategoryBO = new ResponseAssignThoughtCategoryBO();
             try
             {
-                objAssignThoughtCategoryBOList = new List<AssignThoughtCategoryBO>();
+                List<AssignThoughtCategoryBO> objAssignThoughtCategoryBOList = new List<AssignThoughtCategoryBO>();
                 objThoughtCategoryList = new List<ThoughtCategoryList>();
                 Hashtable ht = new Hashtable();
 
@@ -342,7 +342,7 @@ namespace BusinessLayer.SuperAdmin.API
                 {
                     foreach (DataRow dr in dsAssignThoughtCategory.Tables[0].Rows)
                     {
-                        objFestivalImagesList = new List<FestivalImageBO>();
+                        List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
 
 
 
