@@ -18,9 +18,8 @@ namespace BusinessLayer.SuperAdmin.API
     public class ChangeHomeworkStatus
     {
         /// <summary>
-        /// One instance is shared through _getInstance, so objHomeworkList is shared too. Two
-        /// concurrent requests can overwrite each other's list between filling it and wrapping it
-        /// in the response.
+        /// One instance is shared through _getInstance, so objHomeworkList is shared too. Each
+        /// call therefore fills and wraps its own local homework list.
         /// </summary>
         private static ChangeHomeworkStatus changeHomeworkStatus;
 
@@ -65,7 +64,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string RCode = Convert.ToString(resvar2.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(resvar2.GetOutputParamValue("@Rmessage"));
 
-                objHomeworkList = new List<HomeworkList>();
+                List<HomeworkList> homeworkList = new List<HomeworkList>();
                 // A failed call throws instead of leaving dsOutPut null. Tables[0] assumes the
                 // procedure returned at least one result set, and otherwise the catch below
                 // handles it.
@@ -78,7 +77,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Each row must carry these five columns. A null HomeworkId makes
                             // Convert.ToInt32 throw, which turns the whole call into a code "0"
                             // response.
-                            objHomeworkList.Add(new HomeworkList()
+                            homeworkList.Add(new HomeworkList()
                             {
                                 HomeworkId = Convert.ToInt32(dr["HomeworkId"]),
                                 HomeworkMessage = Convert.ToString(dr["HomeworkMessage"]),
@@ -93,7 +92,7 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         new ChangeHomeworkStatusBO()
                         {
-                          homeworkList = objHomeworkList
+                          homeworkList = homeworkList
                           
                         }
                     };
@@ -158,7 +157,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // After the update, the rows returned by the procedure are mapped into the
                 // response as the new homework list.
-                objHomeworkList = new List<HomeworkList>();
+                List<HomeworkList> objHomeworkList = new List<HomeworkList>();
                 if (dsOutPut != null)
                 {
                     if (dsOutPut.Tables[0].Rows.Count > 0)
