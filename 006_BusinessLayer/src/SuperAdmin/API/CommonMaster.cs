@@ -93,12 +93,13 @@ namespace BusinessLayer.SuperAdmin.API
                     string _commonMasterName = "";
                     int iCommonMasterCode = 0;
                     int iCommonMasterId = 0;
-                    // Only the last item's id, code and name are sent, as in the save branch.
+                    // Only the last item's id, code, name and status are sent, as in the save branch.
                     foreach (var item in objCommonMasterBO.commonMasterList)
                     {
                         iCommonMasterCode = item.CommonMasterCode;
                         _commonMasterName = item.CommonMasterName;
                         iCommonMasterId = item.CommonMasterId;
+                        strStatus = item.IsActive;
                     }
                     // Update sends the caller's CommonMasterId. Save sends DBNull for it instead.
                     spParameters.Add("@CommonMasterId", System.Data.DbType.Int32, iCommonMasterId, System.Data.ParameterDirection.Input);
@@ -165,7 +166,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // example, a return of 1 becomes "1".
                 String responceCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 String msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonMasterList = new List<CommonMasterList>();
+                List<CommonMasterList> _commonMasterRows = new List<CommonMasterList>();
+                objCommonMasterList = _commonMasterRows;
                 if (vObj_Dataset != null)
                 {
                     // This reads Tables[0] directly. If the procedure returns no result set, the
@@ -177,7 +179,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Convert.ToInt32 throws on a DBNull column, so a null id or code in
                             // any row fails the whole call. Convert.ToString turns DBNull into an
                             // empty string, so null names and statuses pass through as "".
-                            objCommonMasterList.Add(new CommonMasterList
+                            _commonMasterRows.Add(new CommonMasterList
                             {
                                 CommonMasterId = Convert.ToInt32(dr["CommonMasterId"]),
                                 CommonMasterCode = Convert.ToInt32(dr["CommonMasterCode"]),
@@ -190,7 +192,7 @@ namespace BusinessLayer.SuperAdmin.API
                         List<CommonMasterBO> _data = new List<CommonMasterBO>();
                         _data.Add(new CommonMasterBO
                         {
-                            commonMasterList = objCommonMasterList,
+                            commonMasterList = _commonMasterRows,
 
                         });
 
@@ -279,12 +281,13 @@ namespace BusinessLayer.SuperAdmin.API
                     string _commonMasterName = "";
                     int iCommonMasterCode = 0;
                     int iCommonMasterId = 0;
-                    // Only the last item's id, code and name are sent.
+                    // Only the last item's id, code, name and status are sent.
                     foreach (var item in objCommonMasterBO.commonMasterList)
                     {
                         iCommonMasterCode = item.CommonMasterCode;
                         _commonMasterName = item.CommonMasterName;
                         iCommonMasterId = item.CommonMasterId;
+                        strStatus = item.IsActive;
                     }
                     spParameters.Add("@CommonMasterId", System.Data.DbType.Int32, iCommonMasterId, System.Data.ParameterDirection.Input);
                     spParameters.Add("@CommonMasterCode", System.Data.DbType.Int32, iCommonMasterCode, System.Data.ParameterDirection.Input);
@@ -347,7 +350,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 String responceCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 String msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonMasterList = new List<CommonMasterList>();
+                List<CommonMasterList> objCommonMasterList = new List<CommonMasterList>();
+                this.objCommonMasterList = objCommonMasterList;
                 if (vObj_Dataset != null)
                 {
                     // A missing result set throws at Tables[0] and is reported through the catch.
@@ -555,7 +559,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 String responceCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 String msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonMasterValueList = new List<CommonMasterValueList>();
+                List<CommonMasterValueList> objCommonMasterValueList = new List<CommonMasterValueList>();
+                this.objCommonMasterValueList = objCommonMasterValueList;
                 if (vObj_Dataset != null)
                 {
                     if (vObj_Dataset.Tables[0].Rows.Count > 0)
@@ -757,7 +762,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 String responceCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 String msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objCommonMasterValueList = new List<CommonMasterValueList>();
+                List<CommonMasterValueList> objCommonMasterValueList = new List<CommonMasterValueList>();
+                this.objCommonMasterValueList = objCommonMasterValueList;
                 if (vObj_Dataset != null)
                 {
                     // A missing result set throws at Tables[0] and is reported through the catch.
