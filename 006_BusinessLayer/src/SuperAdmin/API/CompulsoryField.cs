@@ -43,14 +43,15 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
 
-                objCompulsoryFieldBOList = new List<CompulsoryFieldBO>();
+                List<CompulsoryFieldBO> objCompulsoryFieldList = new List<CompulsoryFieldBO>();
+                objCompulsoryFieldBOList = objCompulsoryFieldList;
                 if (dsCompulsoryFieldDetail != null)
                 {
                     if (dsCompulsoryFieldDetail.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsCompulsoryFieldDetail.Tables[0].Rows)
                         {
-                            objCompulsoryFieldBOList.Add(new CompulsoryFieldBO
+                            objCompulsoryFieldList.Add(new CompulsoryFieldBO
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 CompulsoryColumnName = Convert.ToString(dr["CompulsoryColumnName"]),
@@ -58,7 +59,7 @@ namespace BusinessLayer.SuperAdmin.API
                             });
                         }
 
-                        objResponseCompulsoryField.responseObject = objCompulsoryFieldBOList;
+                        objResponseCompulsoryField.responseObject = objCompulsoryFieldList;
                         objResponseCompulsoryField.responseCode = responseCode;
                         objResponseCompulsoryField.RecordCount = dsCompulsoryFieldDetail.Tables[0].Rows.Count;
                         objResponseCompulsoryField.responseMessage = responseMessage;
