@@ -147,7 +147,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
 
-                objCondolenceCategoryBOList = new List<CondolenceCategoryBO>();
+                List<CondolenceCategoryBO> objCondolenceCategoryBOList = new List<CondolenceCategoryBO>();
+                this.objCondolenceCategoryBOList = objCondolenceCategoryBOList;
                 if (dsCondolenceCategoryDetail != null)
                 {
                     if (dsCondolenceCategoryDetail.Tables[0].Rows.Count > 0)
