@@ -45,7 +45,7 @@ namespace BusinessLayer.SuperAdmin.API
                 dal.SpParameters objParam = new SpParameters(RdbmsType.SqlServer);
                 objParam.Add("@Action", DbType.String, objNewModule.Action, ParameterDirection.Input);
                 // Only "new", "update" and "get" add the detail parameters; any other action sends
-                // just Action and the outputs, so the procedure has to accept missing inputs.
+                // Action, MenuCategoryMasterId and the outputs, so the procedure has to accept missing inputs.
                 if(objNewModule.Action.ToLower() == "new")
                 {
                     objParam.Add("@MenuCategoryName", DbType.String, objNewModule.MenuCategoryName, ParameterDirection.Input);
@@ -77,6 +77,10 @@ namespace BusinessLayer.SuperAdmin.API
                     objParam.Add("@Priority", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     objParam.Add("@IsActive", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                 }
+                else
+                {
+                    objParam.Add("@MenuCategoryMasterId", DbType.Int32, objNewModule.MenuCategoryMasterId, ParameterDirection.Input);
+                }
                 objParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 int retVal;
@@ -89,14 +93,15 @@ namespace BusinessLayer.SuperAdmin.API
                 // before the rows are read, so they survive an empty result.
                 responseobj.responseMessage = ResMessage;
                 responseobj.responseCode = ResCode;
-                objNewModulelist = new List<WorkNewModule>();
+                List<WorkNewModule> newModulelist = new List<WorkNewModule>();
+                objNewModulelist = newModulelist;
                 if (dsNewModuleInfo != null)
                 {
                     if (dsNewModuleInfo.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsNewModuleInfo.Tables[0].Rows)
                         {
-                            objNewModulelist.Add(new WorkNewModule
+                            newModulelist.Add(new WorkNewModule
                             {
                                 MenuCategoryMasterId = dr["MenuCategoryMasterId"] == null || dr["MenuCategoryMasterId"] == DBNull.Value ? 0 : Convert.ToInt32(dr["MenuCategoryMasterId"].ToString()),
                                 BranchId = Convert.ToInt32(dr["Branchid"]),
@@ -110,7 +115,7 @@ namespace BusinessLayer.SuperAdmin.API
                         List<CreateNewModuleBO> objList = new List<CreateNewModuleBO>();
                         objList.Add(new CreateNewModuleBO
                         {
-                            NewModulelist = objNewModulelist,
+                            NewModulelist = newModulelist,
                             
 
                         });
