@@ -129,7 +129,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objCustomCardImageBOList = new List<CustomCardImageBO>();
+                List<CustomCardImageBO> loCustomCardImageBOList = new List<CustomCardImageBO>();
+                objCustomCardImageBOList = loCustomCardImageBOList;
                 if (ds != null)
                 {
                     // Assumes at least one table came back; a procedure that returns no result set
@@ -140,7 +141,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // Each column is looked up by name, so a missing column throws and the
                             // whole call reports failure; DBNull in an Int32 column also throws.
-                            objCustomCardImageBOList.Add(new CustomCardImageBO()
+                            loCustomCardImageBOList.Add(new CustomCardImageBO()
                             {
                                 DesignId = Convert.ToInt32(dr["DesignId"]),
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
@@ -160,19 +161,18 @@ namespace BusinessLayer.SuperAdmin.API
                                 CreatedBy = Convert.ToString(dr["CreatedBy"]),
                             });
                         }
-                        // The code and message from the procedure are passed on only when at least
-                        // one row was returned.
-                        loResponseCustomCardImageBO.responseObject = objCustomCardImageBOList;
+                        // The code and message from the procedure are passed on with the rows.
+                        loResponseCustomCardImageBO.responseObject = loCustomCardImageBOList;
                         loResponseCustomCardImageBO.responseCode = rCode;
                         loResponseCustomCardImageBO.RecordCount = ds.Tables[0].Rows.Count;
                         loResponseCustomCardImageBO.responseMessage = rMsg;
                     }
                     else
                     {
-                        // With zero rows the procedure's code and message are dropped, so a
-                        // successful save or delete that returns no rows looks like a miss to the
-                        // caller.
-                        loResponseCustomCardImageBO.responseMessage = "Message Not Available";
+                        // With zero rows the procedure's code and message are still passed on, so
+                        // a save or delete that returns no rows reports its outcome to the caller.
+                        loResponseCustomCardImageBO.responseCode = rCode;
+                        loResponseCustomCardImageBO.responseMessage = rMsg;
                         loResponseCustomCardImageBO.RecordCount = 0;
                     }
                 }

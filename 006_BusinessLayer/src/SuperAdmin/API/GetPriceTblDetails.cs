@@ -243,8 +243,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, only the message and a zero count are set. responseCode
-                        // and responseObject keep whatever the response object started with.
+                        // With no rows, the code, the message and a zero count are set;
+                        // responseObject keeps whatever the response object started with.
+                        response.responseCode = ResCode;
                         response.responseMessage = ResMsg;
                         response.RecordCount = 0;
                     }
@@ -460,6 +461,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        response.responseCode = ResCode;
                         response.responseMessage = ResMsg;
                         response.recordCount = 0;
                     }
@@ -1016,6 +1018,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        response.responseCode = ResCode;
                         response.responseMessage = ResMsg;
                         response.RecordCount = 0;
                     }
@@ -1260,6 +1263,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        response.responseCode = ResCode;
                         response.responseMessage = ResMsg;
                         response.RecordCount = 0;
                     }
@@ -1465,6 +1469,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        response.responseCode = ResCode;
                         response.responseMessage = ResMsg;
                         response.recordCount = 0;
                     }
