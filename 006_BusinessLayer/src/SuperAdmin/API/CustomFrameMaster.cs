@@ -96,7 +96,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objCustomFrameMasterBOList = new List<CustomFrameMasterBO>();
+                List<CustomFrameMasterBO> loFrameList = new List<CustomFrameMasterBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -105,7 +105,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // A column that is missing from the row, or DBNull in an Int32 column,
                             // throws and the whole response becomes a failure.
-                            objCustomFrameMasterBOList.Add(new CustomFrameMasterBO()
+                            loFrameList.Add(new CustomFrameMasterBO()
                             {
                                 FrameId = Convert.ToInt32(dr["FrameId"]),
                                 FrameImage = Convert.ToString(dr["FrameImage"]),
@@ -120,15 +120,15 @@ namespace BusinessLayer.SuperAdmin.API
                                 
                             });
                         }
-                        loResponseCustomFrameMasterBO.responseObject = objCustomFrameMasterBOList;
+                        loResponseCustomFrameMasterBO.responseObject = loFrameList;
                         loResponseCustomFrameMasterBO.responseCode = rCode;
                         loResponseCustomFrameMasterBO.RecordCount = ds.Tables[0].Rows.Count;
                         loResponseCustomFrameMasterBO.responseMessage = rMsg;
                     }
                     else
                     {
-                        // Unlike the card image class, an empty result keeps the procedure's code
-                        // and message, so a write that returns no rows still reports its outcome.
+                        // An empty result keeps the procedure's code and message, so a write that
+                        // returns no rows still reports its outcome.
                         loResponseCustomFrameMasterBO.responseCode = rCode;
                         loResponseCustomFrameMasterBO.responseMessage = rMsg;
                         loResponseCustomFrameMasterBO.RecordCount = 0;
