@@ -58,7 +58,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objCustomImageMasterBOList = new List<CustomImageMasterBO>();
+                List<CustomImageMasterBO> objCustomImageMasterBOList = new List<CustomImageMasterBO>();
+                this.objCustomImageMasterBOList = objCustomImageMasterBOList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
