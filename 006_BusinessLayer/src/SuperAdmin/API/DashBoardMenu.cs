@@ -50,7 +50,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string rMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objDashBoardMenuBOList = new List<DashBoardMenuBO>();
+                List<DashBoardMenuBO> loMenuList = new List<DashBoardMenuBO>();
+                objDashBoardMenuBOList = loMenuList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -59,7 +60,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // MenuId, OrderNo and IsActive must be non-null numbers, or the
                             // conversion throws and the whole menu load fails.
-                            objDashBoardMenuBOList.Add(new DashBoardMenuBO()
+                            loMenuList.Add(new DashBoardMenuBO()
                             {
                                 MenuId = Convert.ToInt32(dr["MenuId"]),
                                 MenuName = Convert.ToString(dr["MenuName"]),
@@ -68,7 +69,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 IsActive = Convert.ToInt32(dr["IsActive"])
                             });
                         }
-                        loResponseDashBoardMenuBO.responseObject = objDashBoardMenuBOList;
+                        loResponseDashBoardMenuBO.responseObject = loMenuList;
                         loResponseDashBoardMenuBO.responseCode = rCode;
                         loResponseDashBoardMenuBO.RecordCount = ds.Tables[0].Rows.Count;
                         loResponseDashBoardMenuBO.responseMessage = rMsg;
