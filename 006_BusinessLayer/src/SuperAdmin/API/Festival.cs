@@ -15,8 +15,8 @@ namespace BusinessLayer.SuperAdmin.API
 
         static Festival festival;
         /// <summary>
-        /// Built on first read and shared after that. objFestivalBOList and objFestivalImagesList
-        /// on this instance therefore hold whatever the most recent call left in them.
+        /// Built on first read and shared after that. AddUpdateGetFestival builds its lists per call
+        /// and does not set objFestivalBOList or objFestivalImagesList on this instance.
         /// </summary>
         public static Festival _getInstance
         {
@@ -93,7 +93,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string replyMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
-                objFestivalBOList = new List<FestivalBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
 
                 if (dsResult != null)
                 {
@@ -104,7 +104,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                             // A new list for each festival keeps the festivals from sharing one
                             // image list.
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
 
                             #region Festival Image Result
                             // Images are matched to festivals in memory by scanning every image
