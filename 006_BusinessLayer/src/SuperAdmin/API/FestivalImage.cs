@@ -127,7 +127,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string replyMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
-                objFestivalImageBOList = new List<FestivalImageBO>();
+                List<FestivalImageBO> festivalImageList = new List<FestivalImageBO>();
+                objFestivalImageBOList = festivalImageList;
 
                 if (dsResult != null)
                 {
@@ -138,7 +139,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Convert.ToInt32 throws on DBNull, so a null Id, FestivalId,
                             // IsActive, CreatedBy or ProfileId fails the whole list. Photo is
                             // mapped to PhotoPath.
-                            objFestivalImageBOList.Add(new FestivalImageBO
+                            festivalImageList.Add(new FestivalImageBO
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 FestivalId = Convert.ToInt32(dr["FestivalId"]),
@@ -161,7 +162,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 UploadDate = Convert.ToString(dr["UploadDate"]),
                             });
                         }
-                        objResponse.responseObject = objFestivalImageBOList;
+                        objResponse.responseObject = festivalImageList;
                         objResponse.responseCode = responseCode;
                         // The count is the number of image rows returned.
                         objResponse.RecordCount = dsResult.Tables[0].Rows.Count;
