@@ -132,8 +132,8 @@ namespace BusinessLayer.SuperAdmin.API
                 
                 // Both lists are rebuilt after the call, so a failed execute leaves the previous
                 // call's lists in place.
-                objBranchUnAssignFilecategory = new List<BranchUnAssignFilecategory>();
-                objBranchAssignFilecategory = new List<BranchAssignFilecategory>();
+                List<BranchUnAssignFilecategory> objBranchUnAssignFilecategory = new List<BranchUnAssignFilecategory>();
+                List<BranchAssignFilecategory> objBranchAssignFilecategory = new List<BranchAssignFilecategory>();
                 string responseCode = Convert.ToString(objCommand.GetOutputParamValue("@Rcode"));
                 string replyMessage = Convert.ToString(objCommand.GetOutputParamValue("@Rmessage"));
 
@@ -185,6 +185,8 @@ namespace BusinessLayer.SuperAdmin.API
                     objResponse.RecordCount = dsResult.Tables[0].Rows.Count + dsResult.Tables[1].Rows.Count;
                     objResponse.responseObject = objFileCategoryBranchAssignmentBOList;
                     objResponse.responseMessage = replyMessage;
+                    this.objBranchAssignFilecategory = objBranchAssignFilecategory;
+                    this.objBranchUnAssignFilecategory = objBranchUnAssignFilecategory;
                 }
             }
             catch (Exception ex)
