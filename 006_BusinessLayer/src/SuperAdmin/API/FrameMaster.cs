@@ -146,7 +146,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string returnMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // The list is rebuilt on every call, and the same instance is handed out as
                 // responseObject.
-                objFrameMasterBOList = new List<FrameMasterBO>();
+                List<FrameMasterBO> frameList = new List<FrameMasterBO>();
+                objFrameMasterBOList = frameList;
                 if (dataSet != null)
                 {
                     // This assumes the procedure always returns at least one result set. When it
@@ -160,7 +161,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Convert.ToInt32 on a DBNull FrameId or CategoryId throws, which
                             // sends the whole call to the catch and discards the rows already
                             // read.
-                            objFrameMasterBOList.Add(new FrameMasterBO
+                            frameList.Add(new FrameMasterBO
                             {
                                 FrameId = Convert.ToInt32(dr["FrameId"]),
                                 FrameImage = Convert.ToString(dr["FrameImage"]),
@@ -173,7 +174,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 IpAddress = Convert.ToString(dr["IpAddress"])
                             });
                         }
-                        objResponse.responseObject = objFrameMasterBOList;
+                        objResponse.responseObject = frameList;
                         objResponse.responseCode = returnCode;
                         // RecordCount equals the number of rows mapped into responseObject.
                         objResponse.RecordCount = dataSet.Tables[0].Rows.Count;
