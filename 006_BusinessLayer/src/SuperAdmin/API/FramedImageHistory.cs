@@ -106,7 +106,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string replyMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
-                objFramedImageHistoryBOList = new List<FramedImageHistoryBO>();
+                List<FramedImageHistoryBO> objFramedImageHistoryBOList = new List<FramedImageHistoryBO>();
 
                 if (dsResult != null)
                 {
@@ -137,12 +137,13 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // On an empty result only the message and a zero count are set.
-                        // responseCode keeps the default of the response type.
+                        // On an empty result the code, the message and a zero count are set.
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = replyMessage;
                         objResponse.RecordCount = 0;
                     }
                 }
+                this.objFramedImageHistoryBOList = objFramedImageHistoryBOList;
             }
             catch (Exception ex)
             {
