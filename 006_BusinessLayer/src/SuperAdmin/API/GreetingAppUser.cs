@@ -67,7 +67,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // The property is reset on every call, and because one shared instance serves all
                 // callers, it holds the last call's rows.
-                objGreetingAppUserBOList = new List<GreetingAppUserBO>();
+                List<GreetingAppUserBO> userList = new List<GreetingAppUserBO>();
+                objGreetingAppUserBOList = userList;
 
                 if (dataSet != null)
                 {
@@ -77,7 +78,7 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            objGreetingAppUserBOList.Add(new GreetingAppUserBO
+                            userList.Add(new GreetingAppUserBO
                             {
                                 StaffId = Convert.ToInt32(dr["StaffMasterId"]),
                                 StaffName = Convert.ToString(dr["StaffName"]),
@@ -86,7 +87,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 AppAccessId = Convert.ToString(dr["AppAccessId"])
                             });
                         }
-                        responseBO.responseObject = objGreetingAppUserBOList;
+                        responseBO.responseObject = userList;
                         responseBO.responseCode = responseCode;
                         responseBO.RecordCount = dataSet.Tables[0].Rows.Count;
                         responseBO.responseMessage = responseMessage;
