@@ -17,8 +17,8 @@ namespace BusinessLayer.SuperAdmin.API
     {
         private static GreetingDashboard greetingDashboard;
         /// <summary>
-        /// The instance is created on first read and reused afterwards. The list properties below
-        /// belong to that one instance.
+        /// The instance is created on first read and reused afterwards. The methods build their
+        /// lists in local variables and do not set the list properties below.
         /// </summary>
         public static GreetingDashboard _getInstance
         {
@@ -35,16 +35,12 @@ namespace BusinessLayer.SuperAdmin.API
         // People Category Properties
         public List<GreetingDashboardBO> objGreetingDashboardBOList { get; set; }
         /// <summary>
-        /// Each method assigns fresh lists to these properties before reading rows, so rows from an
-        /// earlier call are not carried into a new list.
+        /// Each method fills fresh local lists of the same names, so rows from an earlier or a
+        /// concurrent call are not carried into a new list.
         /// </summary>
         public List<ThoughtImageBO> objThoughtImageBOList { get; set; }
         public List<ThoughtCategoryBO> objThoughtCategoryBOList { get; set; }
         public List<FestivalBO> objFestivalBOList { get; set; }
-        /// <summary>
-        /// This is reassigned once per festival row, so after a call it refers only to the image
-        /// list of the last festival read.
-        /// </summary>
         public List<FestivalImageBO> objFestivalImagesList { get; set; }
         public List<SubCategoryMasterBO> objSubCategoryMasterBOList { get; set; }
         public List<SubCategoryMasterBO> objRamRamJiCategoryImageBoList { get; set; }
@@ -93,13 +89,13 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objGreetingDashboardBOList = new List<GreetingDashboardBO>();
-                objThoughtImageBOList = new List<ThoughtImageBO>();
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
-                objFestivalBOList = new List<FestivalBO>();
-                objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
-                objRamRamJiCategoryImageBoList = new List<SubCategoryMasterBO>();
-                objTrendngCategoryImageBoList = new List<SubCategoryMasterBO>();
+                List<GreetingDashboardBO> objGreetingDashboardBOList = new List<GreetingDashboardBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objRamRamJiCategoryImageBoList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objTrendngCategoryImageBoList = new List<SubCategoryMasterBO>();
                 if (objDataSet != null)
                 {
                     // Row rules for every table below: Convert.ToInt32 on a DBNull value throws
@@ -170,7 +166,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // A new list is made for each festival, so festivals never share one
                             // list. If a single list were reused, every festival would carry the
                             // images of all earlier festivals as well.
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> festivalImages = new List<FestivalImageBO>();
                             if (objDataSet.Tables[3].Rows.Count > 0)
                                 foreach (DataRow dr1 in objDataSet.Tables[3].Rows)
                                 {
@@ -181,7 +177,7 @@ namespace BusinessLayer.SuperAdmin.API
                                     if (Convert.ToInt32(dr["FestivalId"]) ==
                                         Convert.ToInt32(dr1["FestivalId"]))
                                     {
-                                        objFestivalImagesList.Add(new FestivalImageBO()
+                                        festivalImages.Add(new FestivalImageBO()
                                         {
                                             Id = Convert.ToInt32(dr1["Id"]),
                                             FestivalId = Convert.ToInt32(dr1["FestivalId"]),
@@ -207,7 +203,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 FestivalDate = Convert.ToString(dr["FestivalDate"]),
                                 IsActive = Convert.ToInt32(dr["IsActive"]),
                                 MonthName = Convert.ToString(dr["MName"]),
-                                FestivalImagesList = objFestivalImagesList
+                                FestivalImagesList = festivalImages
                             });
                         }
 
@@ -344,10 +340,10 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objGreetingDashboardBOList = new List<GreetingDashboardBO>();
-                objThoughtImageBOList = new List<ThoughtImageBO>();
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
-                objFestivalBOList = new List<FestivalBO>();
+                List<GreetingDashboardBO> objGreetingDashboardBOList = new List<GreetingDashboardBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
                 // Per-row rules as in AddUpdateGetGreetingDashboard: a NULL in an int column or a
                 // missing column fails the whole call through the catch.
                 if (objDataSet != null)
@@ -405,7 +401,7 @@ namespace BusinessLayer.SuperAdmin.API
                     if (objDataSet.Tables[2].Rows.Count > 0)
                         foreach (DataRow dr in objDataSet.Tables[2].Rows)
                         {
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
                             if (objDataSet.Tables[3].Rows.Count > 0)
                                 foreach (DataRow dr1 in objDataSet.Tables[3].Rows)
                                 {
@@ -504,11 +500,11 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objGreetingDashboardBOList = new List<GreetingDashboardBO>();
-                objThoughtImageBOList = new List<ThoughtImageBO>();
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
-                objFestivalBOList = new List<FestivalBO>();
-                objSubCategoryMasterBOList=new List<SubCategoryMasterBO>();
+                List<GreetingDashboardBO> objGreetingDashboardBOList = new List<GreetingDashboardBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -564,7 +560,7 @@ namespace BusinessLayer.SuperAdmin.API
                     if (objDataSet.Tables[2].Rows.Count > 0)
                         foreach (DataRow dr in objDataSet.Tables[2].Rows)
                         {
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
                             if (objDataSet.Tables[3].Rows.Count > 0)
                                 foreach (DataRow dr1 in objDataSet.Tables[3].Rows)
                                 {
@@ -684,11 +680,11 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objGreetingDashboardBOList = new List<GreetingDashboardBO>();
-                objThoughtImageBOList = new List<ThoughtImageBO>();
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
-                objFestivalBOList = new List<FestivalBO>();
-                objSubCategoryMasterBOList=new List<SubCategoryMasterBO>();
+                List<GreetingDashboardBO> objGreetingDashboardBOList = new List<GreetingDashboardBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -744,7 +740,7 @@ namespace BusinessLayer.SuperAdmin.API
                     if (objDataSet.Tables[2].Rows.Count > 0)
                         foreach (DataRow dr in objDataSet.Tables[2].Rows)
                         {
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
                             if (objDataSet.Tables[3].Rows.Count > 0)
                                 foreach (DataRow dr1 in objDataSet.Tables[3].Rows)
                                 {
@@ -864,13 +860,13 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objGreetingDashboardBOList = new List<GreetingDashboardBO>();
-                objThoughtImageBOList = new List<ThoughtImageBO>();
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
-                objFestivalBOList = new List<FestivalBO>();
-                objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
-                objRamRamJiCategoryImageBoList = new List<SubCategoryMasterBO>();
-                objTrendngCategoryImageBoList = new List<SubCategoryMasterBO>();
+                List<GreetingDashboardBO> objGreetingDashboardBOList = new List<GreetingDashboardBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<FestivalBO> objFestivalBOList = new List<FestivalBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objRamRamJiCategoryImageBoList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objTrendngCategoryImageBoList = new List<SubCategoryMasterBO>();
                 if (objDataSet != null)
                 {
                     // A NULL in an int column or a missing column fails the whole call through the
@@ -928,7 +924,7 @@ namespace BusinessLayer.SuperAdmin.API
                     if (objDataSet.Tables[2].Rows.Count > 0)
                         foreach (DataRow dr in objDataSet.Tables[2].Rows)
                         {
-                            objFestivalImagesList = new List<FestivalImageBO>();
+                            List<FestivalImageBO> objFestivalImagesList = new List<FestivalImageBO>();
                             if (objDataSet.Tables[3].Rows.Count > 0)
                                 foreach (DataRow dr1 in objDataSet.Tables[3].Rows)
                                 {
