@@ -79,7 +79,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // that never sets @Rcode leaves responseCode empty rather than null.
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objGreetingReferralCodeBOList = new List<GreetingReferralCodeBO>();
+                List<GreetingReferralCodeBO> objGreetingReferralCodeBOList = new List<GreetingReferralCodeBO>();
+                this.objGreetingReferralCodeBOList = objGreetingReferralCodeBOList;
                 if (dsEarly != null)
                 {
                     // Tables[0] is assumed to exist; if the procedure returns no result set this
@@ -218,7 +219,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objGreetingReferralCodeBOList = new List<GreetingReferralCodeBO>();
+                List<GreetingReferralCodeBO> objGreetingReferralCodeBOList = new List<GreetingReferralCodeBO>();
+                this.objGreetingReferralCodeBOList = objGreetingReferralCodeBOList;
                 if (dsEarly != null)
                 {
                     // Result rows must carry BranchName, IsActive and the audit columns as well; a
