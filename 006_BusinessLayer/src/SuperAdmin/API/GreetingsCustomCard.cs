@@ -40,8 +40,7 @@ namespace BusinessLayer.SuperAdmin.API
 
         /// <summary>
         /// Null or blank fields are sent for whatever the action does not use. Unlike the referral
-        /// code calls, this hides both the exception text and the procedure's message when no rows
-        /// are returned.
+        /// code calls, this hides the exception text.
         /// </summary>
         public ResponseGreetingsCustomCardBO AddUpdateGetGreetingsCustomCard(GreetingsCustomCardBO objGreetingsCustomCardBO)
         {
@@ -116,14 +115,15 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objGreetingsCustomCardBOList = new List<GreetingsCustomCardBO>();
+                List<GreetingsCustomCardBO> cardList = new List<GreetingsCustomCardBO>();
+                objGreetingsCustomCardBOList = cardList;
                 if (dsEarly != null)
                 {
                     if (dsEarly.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsEarly.Tables[0].Rows)
                         {
-                            objGreetingsCustomCardBOList.Add(new GreetingsCustomCardBO()
+                            cardList.Add(new GreetingsCustomCardBO()
                             {
                                 CustomCardId = Convert.ToInt32(dr["CustomCardId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -140,16 +140,17 @@ namespace BusinessLayer.SuperAdmin.API
                             });
 
                         }
-                        objResponse.responseObject = objGreetingsCustomCardBOList;
+                        objResponse.responseObject = cardList;
                         objResponse.responseCode = responseCode;
                         objResponse.RecordCount = dsEarly.Tables[0].Rows.Count;
                         objResponse.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // With no rows, responseCode stays at its default value and the
-                        // procedure's message is replaced by a fixed text.
-                        objResponse.responseMessage = "Message Not Available";
+                        // With no rows the procedure's code and message are still passed on, so
+                        // a save, update or delete that returns no rows reports its outcome.
+                        objResponse.responseCode = responseCode;
+                        objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
                 }
