@@ -111,14 +111,15 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objGroupMasterBOList = new List<GroupMasterBO>();
+                List<GroupMasterBO> groupList = new List<GroupMasterBO>();
+                objGroupMasterBOList = groupList;
                 if (dsEarly != null)
                 {
                     if (dsEarly.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsEarly.Tables[0].Rows)
                         {
-                            objGroupMasterBOList.Add(new GroupMasterBO()
+                            groupList.Add(new GroupMasterBO()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
@@ -133,15 +134,15 @@ namespace BusinessLayer.SuperAdmin.API
                             });
 
                         }
-                        objResponse.responseObject = objGroupMasterBOList;
+                        objResponse.responseObject = groupList;
                         objResponse.responseCode = responseCode;
                         objResponse.RecordCount = dsEarly.Tables[0].Rows.Count;
                         objResponse.responseMessage = responseMessage;
                     }
                     else
                     {
-                        // With no rows the procedure's message is kept but responseCode is left
-                        // unset.
+                        // With no rows the procedure's code and message are kept.
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
