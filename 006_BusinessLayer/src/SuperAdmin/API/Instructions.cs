@@ -20,8 +20,8 @@ namespace BusinessLayer.SuperAdmin.API
 
         /// <summary>
         /// This is a lazy singleton with no lock. Two requests arriving at the same time on a cold
-        /// start may each build an instance. Because the list properties are set on this shared
-        /// object, concurrent calls can overwrite each other's lists.
+        /// start may each build an instance. The method builds its lists in local variables, so
+        /// concurrent calls on this shared object do not overwrite each other's lists.
         /// </summary>
         public static Instructions _getInstance
         {
@@ -169,7 +169,7 @@ namespace BusinessLayer.SuperAdmin.API
                 objCmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.SaveUpdateGetInstructionsNew", ds, objTableName, objSpParameters);
                 string code = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objInstructionsBOList = new List<InstructionsBO>();
+                List<InstructionsBO> objInstructionsBOList = new List<InstructionsBO>();
 
                 if (ds != null)
                 {
@@ -183,7 +183,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Every instruction row gets its own list, but each list is filled
                             // from all rows in Tables[1]. With two instructions and three videos,
                             // each instruction carries all three videos.
-                            objVideoList = new List<VideoList>();
+                            List<VideoList> objVideoList = new List<VideoList>();
                             if (ds.Tables[1].Rows.Count > 0)
                             {
                                 foreach (DataRow drr in ds.Tables[1].Rows)
@@ -214,9 +214,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 VideoList = objVideoList
                             });
                         }
-                        // Code and message come from the procedure only when at least one row
-                        // returns. An empty result replaces them with a fixed message and code
-                        // "0", even after a successful save.
+                        // Code and message come from the procedure, with or without rows.
                         objResponseInstructionsBO.responseObject = objInstructionsBOList;
                         objResponseInstructionsBO.responseCode = code;
                         objResponseInstructionsBO.RecordCount = ds.Tables[0].Rows.Count;
@@ -225,9 +223,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        objResponseInstructionsBO.responseMessage = "Record not exist in database";
+                        objResponseInstructionsBO.responseMessage = message;
                         objResponseInstructionsBO.RecordCount = 0;
-                        objResponseInstructionsBO.responseCode = "0";
+                        objResponseInstructionsBO.responseCode = code;
                     }
                 }
                 else
