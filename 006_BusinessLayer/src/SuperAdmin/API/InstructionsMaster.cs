@@ -18,8 +18,8 @@ namespace BusinessLayer.SuperAdmin.API
         private static InstructionsMaster instructionsMaster;
 
         /// <summary>
-        /// This is a lazy singleton with no lock. The shared list property can be overwritten by
-        /// concurrent requests.
+        /// This is a lazy singleton with no lock. Each call builds its own result list rather than
+        /// filling the shared list property.
         /// </summary>
         public static InstructionsMaster _getInstance
         {
@@ -135,13 +135,12 @@ namespace BusinessLayer.SuperAdmin.API
                 objCmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.SaveUpdateGetInstructions", ds, objTableName, objSpParameters);
                 string code = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objInstructionsMasterBOList = new List<InstructionsMasterBO>();
+                List<InstructionsMasterBO> objInstructionsMasterBOList = new List<InstructionsMasterBO>();
 
                 if (ds != null)
                 {
-                    // An empty first result set overrides the procedure's own code and message
-                    // with code "0". Callers cannot tell a successful write that returns no rows
-                    // from a failure.
+                    // An empty first result set keeps the procedure's own code and message, so a
+                    // successful write that returns no rows still reports its outcome.
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
@@ -166,9 +165,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        objResponseInstructionsMasterBO.responseMessage = "Record not exist in database";
+                        objResponseInstructionsMasterBO.responseMessage = message;
                         objResponseInstructionsMasterBO.RecordCount = 0;
-                        objResponseInstructionsMasterBO.responseCode = "0";
+                        objResponseInstructionsMasterBO.responseCode = code;
                     }
                 }
                 else
