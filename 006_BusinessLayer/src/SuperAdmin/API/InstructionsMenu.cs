@@ -59,7 +59,8 @@ namespace BusinessLayer.SuperAdmin.API
                 objCmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.GetMenuForInstructions", ds, objTableName, objSpParameters);
                 string code = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objInstructionsMenuBOList = new List<InstructionsMenuBO>();
+                List<InstructionsMenuBO> objMenuList = new List<InstructionsMenuBO>();
+                objInstructionsMenuBOList = objMenuList;
 
                 if (ds != null)
                 {
@@ -69,7 +70,7 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objInstructionsMenuBOList.Add(new InstructionsMenuBO()
+                            objMenuList.Add(new InstructionsMenuBO()
                             {
                                 MenuId = Convert.ToInt32(dr["MenuId"]),
                                 MenuName = Convert.ToString(dr["MenuName"]),
@@ -77,7 +78,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 IsActive = Convert.ToString(dr["IsActive"])
                             });
                         }
-                        objResponseInstructionsMenuBO.responseObject = objInstructionsMenuBOList;
+                        objResponseInstructionsMenuBO.responseObject = objMenuList;
                         objResponseInstructionsMenuBO.responseCode = code;
                         objResponseInstructionsMenuBO.RecordCount = ds.Tables[0].Rows.Count;
                         objResponseInstructionsMenuBO.responseMessage = message;
