@@ -95,19 +95,20 @@ namespace BusinessLayer.SuperAdmin.API
                 string strResponseCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objLoginOTPBOList = new List<LoginOTPBO>();
+                List<LoginOTPBO> lstLoginOTPBO = new List<LoginOTPBO>();
+                objLoginOTPBOList = lstLoginOTPBO;
 
                 if (dsResult != null)
                 {
-                    // Zero rows counts as failure here, even after an update or changestatus. The
-                    // procedure's own code and message are then discarded.
+                    // With zero rows the procedure's own code and message are still returned, so
+                    // an update or changestatus that returns no rows reports its outcome.
                     if (dsResult.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in dsResult.Tables[0].Rows)
                         {
                             // A DBNull in any integer column throws, and the catch returns the
                             // exception message instead of the list.
-                            objLoginOTPBOList.Add(new LoginOTPBO
+                            lstLoginOTPBO.Add(new LoginOTPBO
                             {
                                SchoolId = Convert.ToInt32(dr["SchoolId"]),
                                SchoolName = Convert.ToString(dr["SchoolName"]),
@@ -123,7 +124,7 @@ namespace BusinessLayer.SuperAdmin.API
 
                             // Set again on every row. After the loop RecordCount equals the total
                             // row count.
-                            objResponse.responseObject = objLoginOTPBOList;
+                            objResponse.responseObject = lstLoginOTPBO;
                             objResponse.responseCode = strResponseCode;
                             objResponse.RecordCount = dsResult.Tables[0].Rows.Count;
                             objResponse.responseMessage = strResponseMessage;
@@ -131,9 +132,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        objResponse.responseMessage = "Record not exist in database";
+                        objResponse.responseMessage = strResponseMessage;
                         objResponse.RecordCount = 0;
-                        objResponse.responseCode = "0";
+                        objResponse.responseCode = strResponseCode;
                     }
                 }
                 else
