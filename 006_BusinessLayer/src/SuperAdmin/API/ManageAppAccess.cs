@@ -16,8 +16,8 @@ namespace BusinessLayer.SuperAdmin.API
     {
         private static ManageAppAccess manageAppAccess;
         /// <summary>
-        /// This is a lazy singleton with no lock. objNewAppAccessList lives on the shared instance,
-        /// so concurrent requests can overwrite it.
+        /// This is a lazy singleton with no lock. ManageAppAccessType builds its list in a local
+        /// variable, so concurrent requests do not share it.
         /// </summary>
         public static ManageAppAccess _getInstance
         {
@@ -80,7 +80,7 @@ namespace BusinessLayer.SuperAdmin.API
                 objResponseAppAccess.responseMessage = message;
                 objResponseAppAccess.responseCode = code;
 
-                objNewAppAccessList = new List<WorkAppAccess>();
+                List<WorkAppAccess> objNewAppAccessList = new List<WorkAppAccess>();
 
                 if (ds != null)
                 {
