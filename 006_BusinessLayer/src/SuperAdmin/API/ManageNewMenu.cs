@@ -113,7 +113,8 @@ namespace BusinessLayer.SuperAdmin.API
                 ResBO.responseMessage = respMessage;
                 ResBO.responseCode = respCode;
 
-                objNewMenulist = new List<WorkNewMenu>();
+                List<WorkNewMenu> menuList = new List<WorkNewMenu>();
+                objNewMenulist = menuList;
                 if (ds != null)
                 {
                     // If the procedure returns no result set, Tables[0] throws, and the catch
@@ -123,7 +124,7 @@ namespace BusinessLayer.SuperAdmin.API
                        
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objNewMenulist.Add(new WorkNewMenu()
+                            menuList.Add(new WorkNewMenu()
                             {
                                 Priority = dr["Priority"] == DBNull.Value || dr["Priority"] == null ? 0 : Convert.ToInt32(dr["Priority"].ToString()),
                                 MenuName = Convert.ToString(dr["MenuName"]),
@@ -142,7 +143,7 @@ namespace BusinessLayer.SuperAdmin.API
                         List<ManageNewMenuBO> NewMenuBOlist = new List<ManageNewMenuBO>();
                         NewMenuBOlist.Add(new ManageNewMenuBO()
                         {
-                            NewMenulist = objNewMenulist
+                            NewMenulist = menuList
                         });
 
                         ResBO.responseCode = respCode;
