@@ -152,7 +152,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // Lists are rebuilt after the call so that earlier results on the shared instance
                 // are not returned.
-                objMenuAssignToStaffBOList = new List<MenuAssignToStaffBO>();
+                List<MenuAssignToStaffBO> menuAssignToStaffBOList = new List<MenuAssignToStaffBO>();
+                objMenuAssignToStaffBOList = menuAssignToStaffBOList;
                 objDashBoardmenuList = new List<DashBoardmenuList>();
 
                 if (ds != null)
@@ -164,7 +165,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // StaffId, IsActive and the other integer columns must be non-null
                             // numbers. A DBNull or non-numeric value throws and the whole response
                             // becomes an error.
-                            objMenuAssignToStaffBOList.Add(new MenuAssignToStaffBO
+                            menuAssignToStaffBOList.Add(new MenuAssignToStaffBO
                             {
                                 MenuAssignId = Convert.ToInt32(dr["MenuAssignId"]),
                                 MenuId = Convert.ToInt32(dr["MenuId"]),
@@ -196,7 +197,7 @@ namespace BusinessLayer.SuperAdmin.API
                 }
                 obj.responseCode = status;
                 obj.responseMessage = msg;
-                obj.responseObject = objMenuAssignToStaffBOList;
+                obj.responseObject = menuAssignToStaffBOList;
                 return obj;
 
                 
