@@ -122,7 +122,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string respCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objMenuMasterCategoryList = new List<MenuMasterCategoryList>();
+                List<MenuMasterCategoryList> categoryList = new List<MenuMasterCategoryList>();
+                objMenuMasterCategoryList = categoryList;
                 if (dsMenuMasterCategory != null)
                 {
                     // Unlike the menu call, an empty result replaces the procedure's code and
@@ -133,7 +134,7 @@ namespace BusinessLayer.SuperAdmin.API
                         foreach (DataRow dr in dsMenuMasterCategory.Tables[0].Rows)
                         {
 
-                            objMenuMasterCategoryList.Add(new MenuMasterCategoryList()
+                            categoryList.Add(new MenuMasterCategoryList()
                             {
                                 MenuCategoryName = Convert.ToString(dr["MenuCategoryName"]),
                                 MenuCategoryMasterId = Convert.ToInt32(dr["MenuCategoryMasterId"]),
@@ -145,7 +146,7 @@ namespace BusinessLayer.SuperAdmin.API
                         List<MenuMasterCategoryBO> ActiveSchoollist = new List<MenuMasterCategoryBO>();
                         ActiveSchoollist.Add(new MenuMasterCategoryBO()
                         {
-                            menuMasterCategoryList = objMenuMasterCategoryList
+                            menuMasterCategoryList = categoryList
                         });
                         responseMenuMasterCategory.responseCode = respCode;
                         responseMenuMasterCategory.responseMessage = respMessage;
@@ -192,16 +193,17 @@ namespace BusinessLayer.SuperAdmin.API
                 string respCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                // Written to the shared instance property, so overlapping requests can overwrite
-                // it.
-                objMenuDescription = new List<MenuDescription>();
+                // Rows are collected in a local list; the shared instance property only receives
+                // a reference to it.
+                List<MenuDescription> descriptionList = new List<MenuDescription>();
+                objMenuDescription = descriptionList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objMenuDescription.Add(new MenuDescription()
+                            descriptionList.Add(new MenuDescription()
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 MenuName = Convert.ToString(dr["MenuName"]),
@@ -214,7 +216,7 @@ namespace BusinessLayer.SuperAdmin.API
                     List<MenuMasterCategoryBO> MenuMasterCategorylist = new List<MenuMasterCategoryBO>();
                     MenuMasterCategorylist.Add(new MenuMasterCategoryBO()
                     {
-                        menuDescription = objMenuDescription
+                        menuDescription = descriptionList
                     });
                     responseMenu = new ResponseMenuMasterCategoryBO();
                     responseMenu.responseObject = MenuMasterCategorylist;
