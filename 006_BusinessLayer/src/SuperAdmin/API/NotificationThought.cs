@@ -60,7 +60,7 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetNotificationThoughtImage]", ds, tableNames, parameters);
                 string respCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objNotificationThoughtBOList = new List<NotificationThoughtBO>();
+                List<NotificationThoughtBO> thoughtList = objNotificationThoughtBOList = new List<NotificationThoughtBO>();
                 if (ds != null)
                 {
                     // Reading Tables[0] throws if the procedure returns no result set, and the
@@ -71,7 +71,7 @@ namespace BusinessLayer.SuperAdmin.API
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
 
-                            objNotificationThoughtBOList.Add(new NotificationThoughtBO()
+                            thoughtList.Add(new NotificationThoughtBO()
                             {
                                 ThoughtId = Convert.ToInt32(dr["ThoughtId"]),
                                 ThoughtImage = Convert.ToString(dr["ThoughtImage"]),
@@ -84,7 +84,7 @@ namespace BusinessLayer.SuperAdmin.API
                             });
                         }
 
-                        responseGetIncomeVoucher.responseObject = objNotificationThoughtBOList;
+                        responseGetIncomeVoucher.responseObject = thoughtList;
                         responseGetIncomeVoucher.responseCode = respCode;
                         responseGetIncomeVoucher.RecordCount = ds.Tables[0].Rows.Count;
                         responseGetIncomeVoucher.responseMessage = respMessage;
@@ -134,7 +134,7 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetNotificationThoughtImageV2]", ds, tableNames, parameters);
                 string respCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objNotificationThoughtBOList = new List<NotificationThoughtBO>();
+                List<NotificationThoughtBO> thoughtList = objNotificationThoughtBOList = new List<NotificationThoughtBO>();
                 if (ds != null)
                 {
                     // Same empty-result handling as the V1 method: the procedure code is kept and
@@ -145,7 +145,7 @@ namespace BusinessLayer.SuperAdmin.API
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
 
-                            objNotificationThoughtBOList.Add(new NotificationThoughtBO()
+                            thoughtList.Add(new NotificationThoughtBO()
                             {
                                 ThoughtId = Convert.ToInt32(dr["ThoughtId"]),
                                 ThoughtImage = Convert.ToString(dr["ThoughtImage"]),
@@ -158,7 +158,7 @@ namespace BusinessLayer.SuperAdmin.API
                             });
                         }
 
-                        responseGetIncomeVoucher.responseObject = objNotificationThoughtBOList;
+                        responseGetIncomeVoucher.responseObject = thoughtList;
                         responseGetIncomeVoucher.responseCode = respCode;
                         responseGetIncomeVoucher.RecordCount = ds.Tables[0].Rows.Count;
                         responseGetIncomeVoucher.responseMessage = respMessage;
