@@ -50,7 +50,7 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[OpenAnniversaryNotificationScreen]", ds, tableNames, parameters);
                 string respCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objParentAppAnniversaryNotificationList = new List<ParentAppAnniversaryNotificationScreenBO>();
+                List<ParentAppAnniversaryNotificationScreenBO> objParentAppAnniversaryNotificationList = new List<ParentAppAnniversaryNotificationScreenBO>();
                 // The string comparison needs the output to be exactly "0". A NULL @Rcode becomes
                 // "", which counts as success here.
                 if (respCode != "0")
