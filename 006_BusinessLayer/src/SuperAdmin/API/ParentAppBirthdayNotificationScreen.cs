@@ -67,7 +67,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string strRecResult = Convert.ToString(_objSPParams.GetOutputParamValue("@Rcode"));
                 string strRecResultMessage = Convert.ToString(_objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objParentAppBirthdayNotificationList = new List<ParentAppBirthdayNotificationScreenBO>();
+                List<ParentAppBirthdayNotificationScreenBO> objParentAppBirthdayNotificationList = new List<ParentAppBirthdayNotificationScreenBO>();
+                this.objParentAppBirthdayNotificationList = objParentAppBirthdayNotificationList;
                 // A zero code skips the data set entirely, even if rows came back.
                 if (strRecResult != "0")
                 {
