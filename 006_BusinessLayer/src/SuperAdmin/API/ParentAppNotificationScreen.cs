@@ -17,8 +17,8 @@ namespace BusinessLayer.SuperAdmin.API
     {
         static ParentAppNotificationScreen parentAppNotificationScreen;
         /// <summary>
-        /// Lazily created shared instance without locking; objWishScreenList below is reassigned on
-        /// each call, so concurrent callers share that property.
+        /// Lazily created shared instance without locking; each call builds its own local wish
+        /// list, so concurrent callers do not share it.
         /// </summary>
         public static ParentAppNotificationScreen _getInstance
         {
@@ -63,7 +63,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string strRecResult = Convert.ToString(_objSPParams.GetOutputParamValue("@Rcode"));
                 string strRecResultMessage = Convert.ToString(_objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objWishScreenList = new List<WishScreenList>();
+                List<WishScreenList> objWishScreenList = new List<WishScreenList>();
                 // A status of "0" means no record and bypasses the data set regardless of its
                 // contents.
                 if (strRecResult != "0")
