@@ -19,8 +19,8 @@ namespace BusinessLayer.SuperAdmin.API
 
         static PaymentGatewaySetting paymentGatewaySetting;
         /// <summary>
-        /// Lazily created shared instance with no locking; objPGS is rebuilt on each call and
-        /// shared between callers.
+        /// Lazily created shared instance with no locking; each call builds its own result list
+        /// and does not share it between callers.
         /// </summary>
         public static PaymentGatewaySetting _getInstance
         {
@@ -63,7 +63,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string strRecResult = Convert.ToString(_objSPParams.GetOutputParamValue("@Rcode"));
                 string strRecResultMessage = Convert.ToString(_objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objPGS = new List<PaymentGatewaySettingBO>();
+                List<PaymentGatewaySettingBO> objPGS = new List<PaymentGatewaySettingBO>();
                 // Unlike the notification screens, the procedure's own @Rcode is not checked; the
                 // result depends only on whether rows came back.
                 if (ds != null)
