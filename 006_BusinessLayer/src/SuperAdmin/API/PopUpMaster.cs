@@ -133,7 +133,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objPopUpMasterBOList = new List<PopUpMasterBO>();
+                List<PopUpMasterBO> popUpList = new List<PopUpMasterBO>();
                 // If the procedure returns no result set, ds.Tables[0] throws, which lands in the
                 // catch and reports the same "Message Not Available" as an empty result.
                 if (ds != null)
@@ -150,7 +150,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // action's result set, or the indexer throws and the whole call fails.
                             if (objPopUpMasterBO.Action.ToLower() == "count")
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -174,7 +174,7 @@ namespace BusinessLayer.SuperAdmin.API
                             }
                             else
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -202,7 +202,7 @@ namespace BusinessLayer.SuperAdmin.API
                         // instance, so concurrent requests through _getInstance overwrite each
                         // other's copy; the returned response holds its own reference to this
                         // call's list.
-                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList;
+                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList = popUpList;
                         responsePopUpMasterBO.responseCode = responseCode;
                         // RecordCount is the number of rows in the first table, which for save or
                         // update is whatever the procedure chooses to return, not the number of
@@ -344,7 +344,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objPopUpMasterBOList = new List<PopUpMasterBO>();
+                List<PopUpMasterBO> popUpList = new List<PopUpMasterBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -355,7 +355,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // procedure must return those columns for every action.
                             if (objPopUpMasterBO.Action.ToLower() == "count")
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -381,7 +381,7 @@ namespace BusinessLayer.SuperAdmin.API
                             }
                             else
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -408,7 +408,7 @@ namespace BusinessLayer.SuperAdmin.API
                             }
 
                         }
-                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList;
+                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList = popUpList;
                         responsePopUpMasterBO.responseCode = responseCode;
                         responsePopUpMasterBO.RecordCount = ds.Tables[0].Rows.Count;
                         responsePopUpMasterBO.responseMessage = responseMessage;
@@ -558,7 +558,7 @@ namespace BusinessLayer.SuperAdmin.API
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objPopUpMasterBOList = new List<PopUpMasterBO>();
+                List<PopUpMasterBO> popUpList = new List<PopUpMasterBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -569,7 +569,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // procedure must return that column for every action.
                             if (objPopUpMasterBO.Action.ToLower() == "count")
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -596,7 +596,7 @@ namespace BusinessLayer.SuperAdmin.API
                             }
                             else
                             {
-                                objPopUpMasterBOList.Add(new PopUpMasterBO
+                                popUpList.Add(new PopUpMasterBO
                                 {
                                     PopUpId = Convert.ToInt32(dr["PopUpId"]),
                                     CompanyName = Convert.ToString(dr["CompanyName"]),
@@ -624,7 +624,7 @@ namespace BusinessLayer.SuperAdmin.API
                             }
 
                         }
-                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList;
+                        responsePopUpMasterBO.responseObject = objPopUpMasterBOList = popUpList;
                         responsePopUpMasterBO.responseCode = responseCode;
                         responsePopUpMasterBO.RecordCount = ds.Tables[0].Rows.Count;
                         responsePopUpMasterBO.responseMessage = responseMessage;
