@@ -172,7 +172,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
 
-                objQueryMasterBOList = new List<QueryMasterBO>();
+                List<QueryMasterBO> resultList = new List<QueryMasterBO>();
+                objQueryMasterBOList = resultList;
                 // Only the first table is read. If the procedure returns no result set at all,
                 // Tables[0] throws, and the call reports code "0".
                 if (dsResult != null)
@@ -184,7 +185,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Each named column must be in the result set, or the indexer throws.
                             // Convert.ToInt32 throws on DBNull, so a null in any int column fails
                             // the whole call. Convert.ToString turns DBNull into "".
-                            objQueryMasterBOList.Add(new QueryMasterBO()
+                            resultList.Add(new QueryMasterBO()
                             {
                                 QueryId = Convert.ToInt32(dr["QueryId"]),
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
@@ -202,7 +203,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 Reply = Convert.ToString(dr["Reply"])
                             });
                         }
-                        responseQueryMasterBO.responseObject = objQueryMasterBOList;
+                        responseQueryMasterBO.responseObject = resultList;
                         responseQueryMasterBO.responseCode = responseCode;
                         // RecordCount equals the number of rows mapped into responseObject.
                         responseQueryMasterBO.RecordCount = dsResult.Tables[0].Rows.Count;
@@ -376,7 +377,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
 
-                objQueryMasterBOList = new List<QueryMasterBO>();
+                List<QueryMasterBO> resultList = new List<QueryMasterBO>();
+                objQueryMasterBOList = resultList;
                 if (dsResult != null)
                 {
                     if (dsResult.Tables[0].Rows.Count > 0)
@@ -386,7 +388,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Includes every column of the older mapping plus AppType, BranchName,
                             // StudentName, Class and Section. The result set must supply all of
                             // them.
-                            objQueryMasterBOList.Add(new QueryMasterBO()
+                            resultList.Add(new QueryMasterBO()
                             {
                                 QueryId = Convert.ToInt32(dr["QueryId"]),
                                 SchoolId = Convert.ToInt32(dr["SchoolId"]),
@@ -409,7 +411,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 Section = Convert.ToString(dr["Section"])
                             });
                         }
-                        responseQueryMasterBO.responseObject = objQueryMasterBOList;
+                        responseQueryMasterBO.responseObject = resultList;
                         responseQueryMasterBO.responseCode = responseCode;
                         responseQueryMasterBO.RecordCount = dsResult.Tables[0].Rows.Count;
                         responseQueryMasterBO.responseMessage = responseMessage;
@@ -477,7 +479,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objQueryMasterBOList = new List<QueryMasterBO>();
+                List<QueryMasterBO> resultList = new List<QueryMasterBO>();
+                objQueryMasterBOList = resultList;
                 responseQueryMasterBO.responseMessage = responseMessage;
                 responseQueryMasterBO.responseCode = responseCode;
                 // Only "1" counts as success. Any other code is replaced with "0" and "No Record
@@ -488,12 +491,12 @@ namespace BusinessLayer.SuperAdmin.API
                     responseQueryMasterBO.RecordCount = 0;
                     // On success the response carries an empty list and RecordCount 0. No rows are
                     // returned.
-                    responseQueryMasterBO.responseObject = objQueryMasterBOList;
+                    responseQueryMasterBO.responseObject = resultList;
                     responseQueryMasterBO.responseMessage = responseMessage;
                 }
                 else
                 {
-                    responseQueryMasterBO.responseObject = objQueryMasterBOList;
+                    responseQueryMasterBO.responseObject = resultList;
                     responseQueryMasterBO.responseCode = "0";
                     responseQueryMasterBO.RecordCount = 0;
                     responseQueryMasterBO.responseMessage = "No Record Found!!!";
@@ -555,7 +558,8 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objQueryMasterBOList = new List<QueryMasterBO>();
+                List<QueryMasterBO> resultList = new List<QueryMasterBO>();
+                objQueryMasterBOList = resultList;
                 objResponseQueryMasterBO.responseMessage = responseMessage;
                 objResponseQueryMasterBO.responseCode = responseCode;
                 // Same rule as the common reply: anything but "1" is reported as "0" with "No
@@ -564,12 +568,12 @@ namespace BusinessLayer.SuperAdmin.API
                 {
                     objResponseQueryMasterBO.responseCode = responseCode;
                     objResponseQueryMasterBO.RecordCount = 0;
-                    objResponseQueryMasterBO.responseObject = objQueryMasterBOList;
+                    objResponseQueryMasterBO.responseObject = resultList;
                     objResponseQueryMasterBO.responseMessage = responseMessage;
                 }
                 else
                 {
-                    objResponseQueryMasterBO.responseObject = objQueryMasterBOList;
+                    objResponseQueryMasterBO.responseObject = resultList;
                     objResponseQueryMasterBO.responseCode = "0";
                     objResponseQueryMasterBO.RecordCount = 0;
                     objResponseQueryMasterBO.responseMessage = "No Record Found!!!";
