@@ -92,7 +92,7 @@ namespace BusinessLayer.SuperAdmin.API
                 //Getting the output parameter
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
+                List<BusinessLayer.SuperAdmin.BO.BranchMaster> objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
               
                 if (dsResult != null)
                 {
@@ -192,7 +192,7 @@ namespace BusinessLayer.SuperAdmin.API
                 //Getting the output parameter
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
+                List<BusinessLayer.SuperAdmin.BO.BranchMaster> objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
 
                 if (dsResult != null)
                 {
@@ -286,7 +286,7 @@ namespace BusinessLayer.SuperAdmin.API
                 //Getting the output parameter
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
+                List<BusinessLayer.SuperAdmin.BO.BranchMaster> objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
 
                 if (dsResult != null)
                 {
@@ -507,8 +507,8 @@ namespace BusinessLayer.SuperAdmin.API
                 //Getting the output parameter
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objBranchList2 = new List<BusinessLayer.SuperAdmin.BO.BranchList>();
-                objSessionList = new List<BusinessLayer.SuperAdmin.BO.SessionList>();
+                List<BusinessLayer.SuperAdmin.BO.BranchList> objBranchList2 = new List<BusinessLayer.SuperAdmin.BO.BranchList>();
+                List<BusinessLayer.SuperAdmin.BO.SessionList> objSessionList = new List<BusinessLayer.SuperAdmin.BO.SessionList>();
                 if (dsResult != null)
                 {
                     if (dsResult.Tables.Count == 1)
@@ -762,7 +762,7 @@ namespace BusinessLayer.SuperAdmin.API
                 //Getting the output parameter
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
+                List<BusinessLayer.SuperAdmin.BO.BranchMaster> objBranchList = new List<BusinessLayer.SuperAdmin.BO.BranchMaster>();
 
                 if (dsResult != null)
                 {

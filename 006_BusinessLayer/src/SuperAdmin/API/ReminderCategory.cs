@@ -118,7 +118,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objReminderDetailCategoryWiseBOList = new List<ReminderDetailCategoryWiseBO>();
+                List<ReminderDetailCategoryWiseBO> rowList = new List<ReminderDetailCategoryWiseBO>();
+                objReminderDetailCategoryWiseBOList = rowList;
                 if (dataSet != null)
                 {
                     // Only the first result table is read. Any further tables the procedure
@@ -130,7 +131,7 @@ namespace BusinessLayer.SuperAdmin.API
                             // Convert.ToInt32 throws on a DBNull column. One null Id, CategoryId,
                             // AppAccessId, BeforeDaysNotification or PhotoId fails the whole call,
                             // which then returns code "0".
-                            objReminderDetailCategoryWiseBOList.Add(new ReminderDetailCategoryWiseBO()
+                            rowList.Add(new ReminderDetailCategoryWiseBO()
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 CategoryId = Convert.ToInt32(dr["CategoryId"]),
@@ -152,7 +153,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             new ReminderCategoryBO
                                 {
-                               ReminderDetailCategoryWiseBO = objReminderDetailCategoryWiseBOList
+                               ReminderDetailCategoryWiseBO = rowList
                                 }
                         };
 
@@ -166,8 +167,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // When no rows come back, only the message and a zero count are set.
-                        // responseCode keeps whatever default ResponseReminderCategoryBO gives it.
+                        // When no rows come back, the code, the message and a zero count are set.
+                        response.responseCode = rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = 0;
                     }

@@ -110,7 +110,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string sCode = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
 
-                objShareFrameImageHistoryBOList = new List<ShareFrameImageHistoryBO>();
+                List<ShareFrameImageHistoryBO> objShareFrameImageHistoryBOList = new List<ShareFrameImageHistoryBO>();
+                this.objShareFrameImageHistoryBOList = objShareFrameImageHistoryBOList;
                 if (ds != null)
                 {
                     // Only the first result table is used; a result with no table ends in the
@@ -148,8 +149,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, the procedure's message is passed on, but responseCode
-                        // stays unset.
+                        // With no rows, the procedure's code and message are passed on.
+                        objResponseShareFrameImageHistoryBO.responseCode = sCode;
                         objResponseShareFrameImageHistoryBO.responseMessage = sMessage;
                         objResponseShareFrameImageHistoryBO.RecordCount = 0;
                     }

@@ -100,7 +100,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string sCode = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
 
-                objShareThoughtHistoyBOList = new List<ShareThoughtHistoyBO>();
+                List<ShareThoughtHistoyBO> objShareThoughtHistoyBOList = new List<ShareThoughtHistoyBO>();
+                this.objShareThoughtHistoyBOList = objShareThoughtHistoyBOList;
                 if (ds != null)
                 {
                     // Only the first result table is read; a result with no table lands in the
@@ -141,8 +142,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, responseCode is left unset and only the message is
-                        // returned.
+                        // With no rows, the code and the message are returned.
+                        objResponseShareThoughtHistoyBO.responseCode = sCode;
                         objResponseShareThoughtHistoyBO.responseMessage = sMessage;
                         objResponseShareThoughtHistoyBO.RecordCount = 0;
                     }

@@ -106,7 +106,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string sCode = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
 
-                objShareWishesHistoryBOList = new List<ShareWishesHistoryBO>();
+                List<ShareWishesHistoryBO> objShareWishesHistoryBOList = new List<ShareWishesHistoryBO>();
+                this.objShareWishesHistoryBOList = objShareWishesHistoryBOList;
                 if (ds != null)
                 {
                     // Only the first result table is read; a result with no table falls to the
@@ -138,8 +139,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, the procedure's message is kept but responseCode stays
-                        // unset.
+                        // With no rows, the procedure's code and message are kept.
+                        objResponseShareWishesHistoryBO.responseCode = sCode;
                         objResponseShareWishesHistoryBO.responseMessage = sMessage;
                         objResponseShareWishesHistoryBO.RecordCount = 0;
                     }

@@ -142,7 +142,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // The list is rebuilt on every call, so an empty result never leaves rows from an
                 // earlier call behind.
-                objSliderImageOffersBOList = new List<SliderImageOffersBO>();
+                List<SliderImageOffersBO> objSliderImageOffersBOList = new List<SliderImageOffersBO>();
+                this.objSliderImageOffersBOList = objSliderImageOffersBOList;
                 if (dataObj != null)
                 {
                     // Assumes the procedure always returns at least one result set. Every column
@@ -174,9 +175,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // When no rows come back, responseCode stays unset and only the message is
-                        // passed through. Callers of write actions therefore see the code only if
-                        // the procedure also returns rows.
+                        // When no rows come back, the code and the message are passed through.
+                        objResponseSliderImageOffersBO.responseCode = strdRcode;
                         objResponseSliderImageOffersBO.responseMessage = strdRmessage;
                         objResponseSliderImageOffersBO.RecordCount = 0;
                     }

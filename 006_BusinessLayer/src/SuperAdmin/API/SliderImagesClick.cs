@@ -116,7 +116,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // Each row becomes one click entry. TotalClicks and CreatedBy are kept as strings
                 // exactly as the procedure returns them.
-                objSliderImagesClickBOList = new List<SliderImagesClickBO>();
+                List<SliderImagesClickBO> objSliderImagesClickBOList = new List<SliderImagesClickBO>();
+                this.objSliderImagesClickBOList = objSliderImagesClickBOList;
                 if (dataObj != null)
                 {
                     if (dataObj.Tables[0].Rows.Count > 0)
@@ -141,6 +142,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        objResponseSliderImagesClickBO.responseCode = strdRcode;
                         objResponseSliderImagesClickBO.responseMessage = strdRmessage;
                         objResponseSliderImagesClickBO.RecordCount = 0;
                     }

@@ -137,12 +137,13 @@ namespace BusinessLayer.SuperAdmin.API
                
                 // The row mapping below expects BranchId and the other columns in the first result
                 // set for every action. Write actions that return no rows fall into the empty
-                // branch, where responseCode is not set.
+                // branch, which passes on the code and the message.
                 dbexeObj.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[getAddUpdateSliderImage]", dataObj, strTableNames, spParameters);
                 String strdRcode = Convert.ToString((object)spParameters.GetOutputParamValue("@Rcode"));
                 String strdRmessage = Convert.ToString((object)spParameters.GetOutputParamValue("@Rmessage"));
 
-                objSliderImagesMasterBOList = new List<SliderImagesMasterBO>();
+                List<SliderImagesMasterBO> objSliderImagesMasterBOList = new List<SliderImagesMasterBO>();
+                this.objSliderImagesMasterBOList = objSliderImagesMasterBOList;
                 if (dataObj != null)
                 {
                     if (dataObj.Tables[0].Rows.Count > 0)
@@ -169,6 +170,7 @@ namespace BusinessLayer.SuperAdmin.API
                         objResponseSliderImageBO.responseMessage = strdRmessage;
                     }
                     else {
+                        objResponseSliderImageBO.responseCode = strdRcode;
                         objResponseSliderImageBO.responseMessage = strdRmessage;
                         objResponseSliderImageBO.RecordCount = 0;
                     }

@@ -79,7 +79,8 @@ namespace BusinessLayer.SuperAdmin.API
                 var responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objSliderMasterBOList = new List<SliderMasterBO>();
+                List<SliderMasterBO> objSliderMasterBOList = new List<SliderMasterBO>();
+                this.objSliderMasterBOList = objSliderMasterBOList;
 
                 if (dataSet != null)
                 {
@@ -105,8 +106,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // An empty result leaves responseCode unset even when the procedure
-                        // succeeded; callers must rely on RecordCount and the message.
+                        // An empty result still carries the procedure's code and message.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }

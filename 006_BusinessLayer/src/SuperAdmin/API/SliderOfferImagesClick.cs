@@ -105,7 +105,8 @@ namespace BusinessLayer.SuperAdmin.API
                 var responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objSliderOfferImagesClickBOList = new List<SliderOfferImagesClickBO>();
+                List<SliderOfferImagesClickBO> objSliderOfferImagesClickBOList = new List<SliderOfferImagesClickBO>();
+                this.objSliderOfferImagesClickBOList = objSliderOfferImagesClickBOList;
 
                 if (dataSet != null)
                 {
@@ -130,8 +131,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
-                        // As in SliderMaster, no rows leaves responseCode unset.
                         response.RecordCount = 0;
                     }
                 }

@@ -57,7 +57,8 @@ namespace BusinessLayer.SuperAdmin.API
                 var responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAssignedMenusBOList = new List<StaffAssignedMenusBO>();
+                List<StaffAssignedMenusBO> objStaffAssignedMenusBOList = new List<StaffAssignedMenusBO>();
+                this.objStaffAssignedMenusBOList = objStaffAssignedMenusBOList;
 
                 if (dataSet != null)
                 {
@@ -81,7 +82,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // As elsewhere, no rows leaves responseCode unset.
+                        response.responseCode = responseCode;
                         response.responseMessage = responseMessage;
                         response.RecordCount = 0;
                     }

@@ -51,8 +51,10 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecuter.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffBirthday", dataSet, TableName, parameters);
                 var responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objStaffBirthdayList = new List<StaffBirthdayList>();
-                objStaffAnniversaryList = new List<StaffAnniversary>();
+                List<StaffBirthdayList> objStaffBirthdayList = new List<StaffBirthdayList>();
+                this.objStaffBirthdayList = objStaffBirthdayList;
+                List<StaffAnniversary> objStaffAnniversaryList = new List<StaffAnniversary>();
+                this.objStaffAnniversaryList = objStaffAnniversaryList;
                 if (dataSet != null)
                 {
                     // This guard only protects the loops. If fewer than two tables return, the

@@ -61,7 +61,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // are set once the procedure has run.
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffListForMenuAssignBOList = new List<StaffListForMenuAssignBO>();
+                List<StaffListForMenuAssignBO> objStaffListForMenuAssignBOList = new List<StaffListForMenuAssignBO>();
+                this.objStaffListForMenuAssignBOList = objStaffListForMenuAssignBOList;
                 if (dataSet != null)
                 {
                     // Tables[0] must exist; a procedure that returns no result set raises here and
@@ -97,8 +98,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, responseCode is left unset even though the procedure
-                        // returned one.
+                        // With no rows, the procedure's code is still returned.
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }

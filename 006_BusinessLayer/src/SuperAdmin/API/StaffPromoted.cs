@@ -58,7 +58,8 @@ namespace BusinessLayer.SuperAdmin.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Dbo.StaffPromoted", dataSet, tables, objSpParameters);
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffPromotedBOList = new List<StaffPromotedBO>();
+                List<StaffPromotedBO> objStaffPromotedBOList = new List<StaffPromotedBO>();
+                this.objStaffPromotedBOList = objStaffPromotedBOList;
                 if (dataSet != null)
                 {
                     // Only PromoteId, BranchId, CreatedOn and IsActive are mapped; other columns
@@ -84,8 +85,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // An empty result leaves responseCode unset and responseObject null, so
-                        // callers must check RecordCount.
+                        // An empty result carries the code and leaves responseObject null.
+                        objResponse.responseCode = responseCode;
                         objResponse.responseMessage = responseMessage;
                         objResponse.RecordCount = 0;
                     }
@@ -122,7 +123,8 @@ namespace BusinessLayer.SuperAdmin.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.AddStaffPromoted", dataSet, tables, objSpParameters);
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffPromotedBOList = new List<StaffPromotedBO>();
+                List<StaffPromotedBO> objStaffPromotedBOList = new List<StaffPromotedBO>();
+                this.objStaffPromotedBOList = objStaffPromotedBOList;
                 if (dataSet != null)
                 {
                     // The whole first result table is returned as a JSON array string in

@@ -71,7 +71,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentStrengthList = new List<StudentStrengthList>();
+                List<StudentStrengthList> objStudentStrengthList = new List<StudentStrengthList>();
+                this.objStudentStrengthList = objStudentStrengthList;
                 if (dataSet != null)
                 {
                     if (dataSet.Tables[0].Rows.Count > 0)

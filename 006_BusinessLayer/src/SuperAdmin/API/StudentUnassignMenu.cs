@@ -86,7 +86,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // the procedure produces no result table.
                 objNotAllMenu.responseMessage = responseMessage;
                 objNotAllMenu.responseCode = responseCode;
-                objStuMenu = new List<StudentUnassignMenuBO>();
+                List<StudentUnassignMenuBO> objStuMenu = new List<StudentUnassignMenuBO>();
+                this.objStuMenu = objStuMenu;
                 if (ds.Tables.Count > 0)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

@@ -110,12 +110,12 @@ namespace BusinessLayer.SuperAdmin.API
                 // compare codes as strings.
                 string rCode = Convert.ToString(_pm.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(_pm.GetOutputParamValue("@Rmessage"));
-                objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                this.objSubCategoryMasterBOList = objSubCategoryMasterBOList;
                 if (ds != null)
                 {
-                    // When the first table has no rows, only the message and a zero count are set.
-                    // responseCode and responseObject keep their defaults, so an empty result does
-                    // not carry the procedure's code.
+                    // When the first table has no rows, the code, the message and a zero count are
+                    // set; responseObject keeps its default.
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
@@ -146,6 +146,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        responseBranch.responseCode = rCode;
                         responseBranch.responseMessage = rMessage;
                         responseBranch.RecordCount = 0;
                     }
@@ -261,7 +262,8 @@ namespace BusinessLayer.SuperAdmin.API
                 _ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AddUpdateGetSubCategoryImage]", ds, strtablenames, _pm);
                 string rCode = Convert.ToString(_pm.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(_pm.GetOutputParamValue("@Rmessage"));
-                objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                this.objSubCategoryMasterBOList = objSubCategoryMasterBOList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -289,6 +291,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        responseBranch.responseCode = rCode;
                         responseBranch.responseMessage = rMessage;
                         responseBranch.RecordCount = 0;
                     }
@@ -387,7 +390,8 @@ namespace BusinessLayer.SuperAdmin.API
                 _ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AddUpdateGetSubCategoryImageV1]", ds, strtablenames, _pm);
                 string rCode = Convert.ToString(_pm.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(_pm.GetOutputParamValue("@Rmessage"));
-                objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                List<SubCategoryMasterBO> objSubCategoryMasterBOList = new List<SubCategoryMasterBO>();
+                this.objSubCategoryMasterBOList = objSubCategoryMasterBOList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -415,6 +419,7 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
+                        responseBranch.responseCode = rCode;
                         responseBranch.responseMessage = rMessage;
                         responseBranch.RecordCount = 0;
                     }

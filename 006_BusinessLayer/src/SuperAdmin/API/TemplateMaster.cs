@@ -161,7 +161,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // the procedure's code and message.
                 if (objTemplateMasterBO.Action.ToLower() == "get")
                 {
-                    objTemplateMasterList = new List<TemplateMasterList>();
+                    List<TemplateMasterList> objTemplateMasterList = new List<TemplateMasterList>();
+                    this.objTemplateMasterList = objTemplateMasterList;
                     if (value1 != null)
                     {
                         // Tables[0] exists only if the procedure returned at least one result set;

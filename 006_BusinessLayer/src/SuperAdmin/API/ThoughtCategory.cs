@@ -92,7 +92,8 @@ namespace BusinessLayer.SuperAdmin.API
 
                 // The result rows are mapped for every action, not only reads, so save and update
                 // also return whatever rows the procedure selects.
-                objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                List<ThoughtCategoryBO> objThoughtCategoryBOList = new List<ThoughtCategoryBO>();
+                this.objThoughtCategoryBOList = objThoughtCategoryBOList;
                 if (ds != null)
                 {
                     // Throws if the procedure returned no result set; the catch then reports
@@ -122,8 +123,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // responseCode is left unset when no rows come back, so the caller gets
-                        // only the procedure's message.
+                        // When no rows come back, the caller gets the procedure's code and message.
+                        objresponseThoughtCategoryBO.responseCode = strResponseCode;
                         objresponseThoughtCategoryBO.responseMessage = strResponseMessage;
                         objresponseThoughtCategoryBO.RecordCount = 0;
                     }

@@ -123,7 +123,8 @@ namespace BusinessLayer.SuperAdmin.API
                 var strResponseCode = Convert.ToString(spDetails.GetOutputParamValue("@Rcode"));
                 var strResponseMessage = Convert.ToString(spDetails.GetOutputParamValue("@Rmessage"));
 
-                objThoughtImageBOList = new List<ThoughtImageBO>();
+                List<ThoughtImageBO> objThoughtImageBOList = new List<ThoughtImageBO>();
+                this.objThoughtImageBOList = objThoughtImageBOList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -177,8 +178,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // responseCode is left unset when no rows come back; only the message and
-                        // a count of 0 are returned.
+                        // When no rows come back, the code, the message and a count of 0 are
+                        // returned.
+                        objresponseThoughtImageBO.responseCode = strResponseCode;
                         objresponseThoughtImageBO.responseMessage = strResponseMessage;
                         objresponseThoughtImageBO.RecordCount = 0;
                     }

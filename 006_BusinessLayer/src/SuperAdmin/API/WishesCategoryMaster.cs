@@ -109,7 +109,8 @@ namespace BusinessLayer.SuperAdmin.API
                 var strResponseCode = Convert.ToString(spDetails.GetOutputParamValue("@Rcode"));
                 var strResponseMessage = Convert.ToString(spDetails.GetOutputParamValue("@Rmessage"));
 
-                objWishesCategoryMasterBOList = new List<WishesCategoryMasterBO>();
+                List<WishesCategoryMasterBO> objWishesCategoryMasterBOList = new List<WishesCategoryMasterBO>();
+                this.objWishesCategoryMasterBOList = objWishesCategoryMasterBOList;
                 if (ds != null)
                 {
                     // Throws if no result set was returned; the catch then reports code "0".
@@ -139,8 +140,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // responseCode is left unset when there are no rows; the procedure's
-                        // message still goes back with a count of 0.
+                        // When there are no rows, the procedure's code and message still go back
+                        // with a count of 0.
+                        objresponseWishesCategoryMasterBO.responseCode = strResponseCode;
                         objresponseWishesCategoryMasterBO.responseMessage = strResponseMessage;
                         objresponseWishesCategoryMasterBO.RecordCount = 0;
                     }

@@ -211,7 +211,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string Rcode = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
 
-                objWishesMembersBOList = new List<WishesMembersBO>();
+                List<WishesMembersBO> objWishesMembersBOList = new List<WishesMembersBO>();
+                this.objWishesMembersBOList = objWishesMembersBOList;
 
                 // Mapping assumes the procedure returns at least one table. Reading Tables[0] with
                 // no table throws, and the catch reports that as code "0".
@@ -245,7 +246,6 @@ namespace BusinessLayer.SuperAdmin.API
 
                         }
 
-                        // responseCode is set from @Rcode only when rows came back.
                         response.responseObject = objWishesMembersBOList;
                         response.responseCode = Rcode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
@@ -253,10 +253,9 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, only the message and a zero count are set. responseCode
-                        // and responseObject keep their defaults from a new
-                        // ResponseWishesMembersBO, so a successful save or update returning no
-                        // rows does not carry @Rcode.
+                        // With no rows, the code, the message and a zero count are set;
+                        // responseObject keeps its default.
+                        response.responseCode = Rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = 0;
                     }
@@ -433,7 +432,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string Rcode = Convert.ToString(prms.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(prms.GetOutputParamValue("@Rmessage"));
 
-                objWishesMembersBOList = new List<WishesMembersBO>();
+                List<WishesMembersBO> objWishesMembersBOList = new List<WishesMembersBO>();
+                this.objWishesMembersBOList = objWishesMembersBOList;
 
                 if (ds != null)
                 {
@@ -467,7 +467,6 @@ namespace BusinessLayer.SuperAdmin.API
 
                         }
 
-                        // The procedure's code is returned only when rows exist.
                         response.responseObject = objWishesMembersBOList;
                         response.responseCode = Rcode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
@@ -475,8 +474,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, responseCode keeps its default and responseObject is not
-                        // set.
+                        // With no rows, responseObject is not set.
+                        response.responseCode = Rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = 0;
                     }
