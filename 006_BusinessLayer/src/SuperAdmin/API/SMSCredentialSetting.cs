@@ -167,7 +167,7 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecuter.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.prSaveUpdateGetSMSAPICredential", dataSet, TableName, parameters);
                 var responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
-                objSMSCredentialSettingList = new List<SMSCredentialSettingList>();
+                List<SMSCredentialSettingList> objSMSCredentialSettingList = new List<SMSCredentialSettingList>();
                 if (dataSet != null)
                 {
                     // As above, Tables[0] is read without checking Tables.Count.
