@@ -116,7 +116,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objSchoolFrameBOList = new List<SchoolFrameBO>();
+                List<SchoolFrameBO> frameList = new List<SchoolFrameBO>();
+                objSchoolFrameBOList = frameList;
                 if (dataSet != null)
                 {
                     // Only the first result table is read.
@@ -126,7 +127,7 @@ namespace BusinessLayer.SuperAdmin.API
                         {
                             // Any DBNull in an integer column makes Convert.ToInt32 throw. The
                             // whole call then returns code "0" instead of partial rows.
-                            objSchoolFrameBOList.Add(new SchoolFrameBO()
+                            frameList.Add(new SchoolFrameBO()
                             {
                                 FrameId = Convert.ToInt32(dr["FrameId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -140,7 +141,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 CreatedOn = Convert.ToString(dr["CreatedOn"])
                             });
                         }
-                        response.responseObject = objSchoolFrameBOList;
+                        response.responseObject = frameList;
                         response.responseCode = rcode;
                         // RecordCount equals the number of frame rows, which is also the length of
                         // responseObject.
@@ -149,8 +150,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // With no rows, only the message and a zero count are set. responseCode
-                        // keeps the default of ResponseSchoolFrameBO.
+                        // With no rows, the code, the message and a zero count are set.
+                        response.responseCode = rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = 0;
                     }
@@ -255,7 +256,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objSchoolFrameBOList = new List<SchoolFrameBO>();
+                List<SchoolFrameBO> frameList = new List<SchoolFrameBO>();
+                objSchoolFrameBOList = frameList;
                 if (dataSet != null)
                 {
                     if (dataSet.Tables[0].Rows.Count > 0)
@@ -264,7 +266,7 @@ namespace BusinessLayer.SuperAdmin.API
                         // MaxView, and a missing or null value fails the call with code "0".
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
-                            objSchoolFrameBOList.Add(new SchoolFrameBO()
+                            frameList.Add(new SchoolFrameBO()
                             {
                                 FrameId = Convert.ToInt32(dr["FrameId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -279,7 +281,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 CreatedOn = Convert.ToString(dr["CreatedOn"])
                             });
                         }
-                        response.responseObject = objSchoolFrameBOList;
+                        response.responseObject = frameList;
                         response.responseCode = rcode;
                         // RecordCount is the number of rows, the same as the list length.
                         response.RecordCount = dataSet.Tables[0].Rows.Count;
@@ -287,7 +289,8 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     else
                     {
-                        // No rows means only the message and a zero count are set.
+                        // No rows means the code, the message and a zero count are set.
+                        response.responseCode = rcode;
                         response.responseMessage = Rmessage;
                         response.RecordCount = 0;
                     }
