@@ -258,7 +258,7 @@ namespace BusinessLayer.SuperAdmin.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.AddUpdateGetCompanyMaster_TestingPurpose", ds, tablenname, sp);
                 String responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objSchoolMasterList = new List<SchoolMasterList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
 
 
                 if (ds != null)
