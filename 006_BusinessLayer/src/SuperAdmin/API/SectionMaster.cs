@@ -142,7 +142,7 @@ namespace BusinessLayer.SuperAdmin.API
                 String responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 if (objSectionMasterBO.Action.ToLower() == "get")
                 {
-                    objSectionMasterList = new List<SectionMasterList>();
+                    List<SectionMasterList> objSectionMasterList = new List<SectionMasterList>();
 
                     if (ds != null)
                     {
