@@ -123,7 +123,8 @@ namespace BusinessLayer.SuperAdmin.API
                 string sCode = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
 
-                objShareCustomCardDesignHistoyBOList = new List<ShareCustomCardDesignHistoyBO>();
+                List<ShareCustomCardDesignHistoyBO> objShareCustomCardDesignHistoyBOList = new List<ShareCustomCardDesignHistoyBO>();
+                this.objShareCustomCardDesignHistoyBOList = objShareCustomCardDesignHistoyBOList;
                 if (ds != null)
                 {
                     // Only the first result table is read. If the procedure returns no table,
