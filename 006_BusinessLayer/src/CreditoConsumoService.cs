@@ -54,7 +54,7 @@ namespace BusinessLayer
 
                 var creditoConsumoBase = await _creditoConsumoRepository.GetById(id);
 
-                if (creditoConsumoBase == null)
+                if (creditoConsumoBase == null || creditoConsumoBase.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
                 {
                     return (false, "Credito Consumo no encontrado.");
                 }
@@ -83,7 +83,7 @@ namespace BusinessLayer
             {
                 var creditoConsumoBase = await _creditoConsumoRepository.GetById(id);
 
-                if (creditoConsumoBase == null)
+                if (creditoConsumoBase == null || creditoConsumoBase.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
                 {
                     return (false, "Credito Consumo no encontrado.");
                 }

@@ -29,6 +29,8 @@ namespace BusinessLayer
         public async Task Update(Guid id, DeduccionLegalDTOEdit deduccionLegalDTOEdit, TokenInfo tokenInfo)
         {
             var model = await _deduccionLegalRepository.GetById(id);
+            if (model.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+                throw new UnauthorizedAccessException();
 
             var deduccionLegal = _mapper.Map(deduccionLegalDTOEdit, model);
             deduccionLegal.IdEmpresa = Guid.Parse(tokenInfo.IdEm);

@@ -119,6 +119,8 @@ public class SolicitudService : GenericService<Solicitud>, ISolicitudService
     public async Task Update(Guid id,SolicitudDTOEdit solicitudDTOEdit, TokenInfo TokenInfo)
     {
         Solicitud rol = await _solicitudRepository.GetById(id);
+        if (rol.IdEmpresa != Guid.Parse(TokenInfo.IdEm))
+            throw new UnauthorizedAccessException();
         Solicitud resulMap = _mapper.Map<SolicitudDTOEdit, Solicitud>(solicitudDTOEdit, rol);
         resulMap.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);
         resulMap.IdEmpresa = Guid.Parse(TokenInfo.IdEm);

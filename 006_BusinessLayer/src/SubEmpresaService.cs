@@ -32,6 +32,7 @@ public class SubEmpresaService : GenericService<SubEmpresa>, ISubEmpresaService
     {
         Task<SubEmpresa> subEmpresaResult = _subEmpresaRepository.GetById(id);
         if (subEmpresaResult.Result == null) throw new KeyNotFoundException();
+        if (subEmpresaResult.Result.IdEmpresa != Guid.Parse(TokenInfo.IdEm)) throw new UnauthorizedAccessException();
         SubEmpresa resulMap = _mapper.Map<SubEmpresaDTOEdit, SubEmpresa>(subEmpresaDTOEdit, subEmpresaResult.Result);
         resulMap.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);
         resulMap.IdEmpresa = Guid.Parse(TokenInfo.IdEm);

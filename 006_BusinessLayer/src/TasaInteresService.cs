@@ -29,6 +29,8 @@ namespace BusinessLayer
         public async Task Update(Guid id, TasaInteresDTOEdit tasaInteresDTOEdit, TokenInfo TokenInfo)
         {
             var tasaInteresEncontrado = await _tasaInteresRepository.GetById(id);
+            if (tasaInteresEncontrado.IdEmpresa != Guid.Parse(TokenInfo.IdEm))
+                throw new UnauthorizedAccessException();
             TasaInteres resulMap = _mapper.Map(tasaInteresDTOEdit, tasaInteresEncontrado);
             resulMap.IdEmpresa = Guid.Parse(TokenInfo.IdEm);
             resulMap.IdUsuarioModificacion = Guid.Parse(TokenInfo.IdUs);

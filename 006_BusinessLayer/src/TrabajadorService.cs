@@ -71,6 +71,7 @@ namespace BusinessLayer
         {
             var trabajadorEncontrado =_trabajadorRepository.GetById(id);
             if (trabajadorEncontrado.Result == null) throw new KeyNotFoundException();
+            if (trabajadorEncontrado.Result.IdEmpresa != Guid.Parse(TokenInfo.IdEm)) throw new UnauthorizedAccessException();
             Trabajador resulMap = _mapper.Map(trabajadorDTOEdit, trabajadorEncontrado.Result);
 
             
@@ -78,6 +79,7 @@ namespace BusinessLayer
             resulMap.IdEmpresa = Guid.Parse(TokenInfo.IdEm);
             var deduccion = await _deduccionLegalRepository.GetById(trabajadorDTOEdit.IdDeduccionLegal);
             var tipoContrato = await _tipoContratoRepository.GetById(trabajadorDTOEdit.IdTipoContrato);            
+            if (deduccion == null || tipoContrato == null) throw new KeyNotFoundException();
             if (tipoContrato.DeduccioneLegal == true)
             {
                 resulMap.Pension = resulMap.SalarioBase * (deduccion.PorcentajePension/100);
