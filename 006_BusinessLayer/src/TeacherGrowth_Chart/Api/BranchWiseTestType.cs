@@ -68,9 +68,9 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // Rebuilt on every call. The shared instance keeps the last call's rows in this
-                // field.
-                objBranchWiseTestTypeBOList = new List<BranchWiseTestTypeBO>();
+                // Rebuilt on every call. The list is local to this call, so concurrent calls do
+                // not share rows.
+                List<BranchWiseTestTypeBO> objBranchWiseTestTypeBOList = new List<BranchWiseTestTypeBO>();
                 // An empty first table yields an empty list with RecordCount 0.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
