@@ -102,7 +102,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objFeedBackRatingList = new List<FeedBackRatingBO>();
+                List<FeedBackRatingBO> objFeedBackRatingList = new List<FeedBackRatingBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
