@@ -33,8 +33,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
 
         }
         /// <summary>
-        /// Shared by every caller of the single instance and reassigned on each call, so concurrent
-        /// requests overwrite each other's reference before it is returned.
+        /// Not used by the methods below; each call builds and returns its own local list.
         /// </summary>
         private List<GetAllClassSectionRatingBO> objGetAllClassSectionRatingBOList { get; set; }
         /// <summary>
@@ -67,7 +66,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 // they still hold the seed values 0 and "".
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
+                List<GetAllClassSectionRatingBO> objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
                 // Tables[0] must exist; if the procedure returns no result set this index throws
                 // and the caller gets code "0" rather than an empty list.
                 if (dsRecords != null && dsRecords.Tables[0].Rows.Count > 0)
@@ -134,7 +133,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[ClassSectionWiseStaffAvgRatingForGrowthchart]", dsRecords, TableNames, spParams);
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
+                List<GetAllClassSectionRatingBO> objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
                 if (dsRecords != null && dsRecords.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in dsRecords.Tables[0].Rows)
@@ -202,7 +201,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[ClassSectionSubjectandStaffWiseStudentAvgRating]", dsRecords, TableNames, spParams);
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
+                List<GetAllClassSectionRatingBO> objGetAllClassSectionRatingBOList = new List<GetAllClassSectionRatingBO>();
                 if (dsRecords != null && dsRecords.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in dsRecords.Tables[0].Rows)
