@@ -72,9 +72,9 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // Rebuilt on every call. Because the instance is shared, this field holds the rows
-                // from the most recent call.
-                objGetBirthdayBOList = new List<GetBirthdayBO>();
+                // Rebuilt on every call. The list is local, so calls on the shared instance each
+                // keep their own rows.
+                var objGetBirthdayBOList = new List<GetBirthdayBO>();
                 // Rows are mapped only when the first table has any, so an empty result gives an
                 // empty list, not null.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
