@@ -77,9 +77,8 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                // Rebuilt on every call. The shared instance keeps the last call's rows in this
-                // field.
-                objStudentRatingFeedbackBOList = new List<StudentRatingFeedbackBO>();
+                // Rebuilt on every call. The list is local to this call.
+                var objStudentRatingFeedbackBOList = new List<StudentRatingFeedbackBO>();
                 // An empty first table yields an empty list, not null.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
