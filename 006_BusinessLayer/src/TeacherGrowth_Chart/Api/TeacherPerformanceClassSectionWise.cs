@@ -81,7 +81,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
+                List<TeacherPerformanceClassSectionWiseBO> objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
                 // Tables[0] is read unguarded, so a procedure that returns no result set throws
                 // here and the caller gets the catch response.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -105,9 +105,9 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                         });
                     }
                 }
-                // The list is assigned to an instance property of the shared object, so concurrent
-                // requests can overwrite it; the local reference returned here still points at
-                // this call's list.
+                // The list is held in a local variable, so concurrent requests on the shared
+                // object cannot overwrite it; the reference returned here points at this call's
+                // list.
                 return new ResponseTeacherPerformanceClassSectionWiseBO { responseCode = responseCode, responseMessage = responseMessage, responseObject = objTeacherPerformanceClassSectionWiseBOList, RecordCount = ds.Tables[0].Rows.Count };
             }
             catch (Exception ex)
@@ -154,7 +154,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
+                List<TeacherPerformanceClassSectionWiseBO> objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -217,7 +217,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
+                List<TeacherPerformanceClassSectionWiseBO> objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -277,7 +277,7 @@ namespace BusinessLayer.TeacherGrowth_Chart.Api
                 string responseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
+                List<TeacherPerformanceClassSectionWiseBO> objTeacherPerformanceClassSectionWiseBOList = new List<TeacherPerformanceClassSectionWiseBO>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
