@@ -83,9 +83,10 @@ namespace BusinessLayer.TimeTable.API
                 ex.ExecuteDataSet(CommandType.StoredProcedure, "[Timetable].[sp_TeacherNotForSubSee]", dsUser, tableNames, spParams);
                 string responseCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                // The shared list is replaced on every call. The instance is a single shared
-                // object, so callers running at the same time overwrite this property.
-                this.objTeacherNotForSubSeeList = new List<TeacherNotForSubSeeList>();
+                // The rows go into a list local to this call; the property only keeps a
+                // reference to the latest call's list and is not read back here.
+                List<TeacherNotForSubSeeList> teacherNotForSubSeeList = new List<TeacherNotForSubSeeList>();
+                this.objTeacherNotForSubSeeList = teacherNotForSubSeeList;
 
                 if (dsUser != null)
                 {
@@ -95,7 +96,7 @@ namespace BusinessLayer.TimeTable.API
                     {
                         foreach (DataRow dr in dsUser.Tables[0].Rows)
                         {
-                            this.objTeacherNotForSubSeeList.Add(new TeacherNotForSubSeeList()
+                            teacherNotForSubSeeList.Add(new TeacherNotForSubSeeList()
                             {
                                 StaffId = Convert.ToInt32(dr["staffmasterid"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -111,7 +112,7 @@ namespace BusinessLayer.TimeTable.API
                         List<TeacherNotForSubSeeBO> teacherNotForSubSeeBOList = new List<TeacherNotForSubSeeBO>();
                         teacherNotForSubSeeBOList.Add(new TeacherNotForSubSeeBO()
                         {
-                            TeacherNotForSubSeeList = objTeacherNotForSubSeeList
+                            TeacherNotForSubSeeList = teacherNotForSubSeeList
                         });
                         responseTeacherNotForSubSeeBO.responseObject = teacherNotForSubSeeBOList;
                         responseTeacherNotForSubSeeBO.responseCode = responseCode;
@@ -121,8 +122,9 @@ namespace BusinessLayer.TimeTable.API
                     }
                     else
                     {
-                        // With no rows, responseCode and responseObject stay null and only the
-                        // message and a zero count are set, even when a save or delete succeeded.
+                        // With no rows, responseObject stays null and only the code, the
+                        // message and a zero count are set.
+                        responseTeacherNotForSubSeeBO.responseCode = responseCode;
                         responseTeacherNotForSubSeeBO.responseMessage = responseMessage;
                         responseTeacherNotForSubSeeBO.RecordCount = 0;
                     }
