@@ -98,7 +98,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objlectureList = new List<LectureList>();
+                List<LectureList> objlectureList = new List<LectureList>();
+                this.objlectureList = objlectureList;
 
                 // Rows are mapped only from the first table. The column names below must match
                 // what the procedure returns, and Convert.ToInt32 throws on a DBNull value in any
@@ -235,7 +236,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
 
                 if (ds != null)
                 {
@@ -377,7 +379,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
 
                 if (ds != null)
                 {
@@ -507,7 +510,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objLectNotAvailList = new List<LectNotAvailList>();
+                List<LectNotAvailList> objLectNotAvailList = new List<LectNotAvailList>();
+                this.objLectNotAvailList = objLectNotAvailList;
 
                 if (ds != null)
                 {
@@ -631,7 +635,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objClassNotAvailList = new List<ClassNotAvailList>();
+                List<ClassNotAvailList> objClassNotAvailList = new List<ClassNotAvailList>();
+                this.objClassNotAvailList = objClassNotAvailList;
 
                 if (ds != null)
                 {
@@ -706,7 +711,8 @@ namespace BusinessLayer.TimeTable.API
                 string rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 objResponse.responseMessage = rmessage;
                 objResponse.responseCode = rcode;
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
 
                 if (ds != null)
                 {
