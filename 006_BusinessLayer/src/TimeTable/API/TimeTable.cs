@@ -102,7 +102,8 @@ namespace BusinessLayer.TimeTable.API
 
                 // The list is replaced on every call, so after an empty result it is empty rather
                 // than holding rows from an earlier call.
-                objlectureList = new List<LectureList>();
+                List<LectureList> lectureRows = new List<LectureList>();
+                objlectureList = lectureRows;
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -113,7 +114,7 @@ namespace BusinessLayer.TimeTable.API
                         // columns such as UpdatedBy become an empty string when NULL. The
                         // CreatedBy column lands in CreatedByName, while the @CreatedBy parameter
                         // above carries a numeric value.
-                        objlectureList.Add(new LectureList()
+                        lectureRows.Add(new LectureList()
                         {
                             BranchId = Convert.ToInt32(dr["BranchId"]),
                             lectureNo = Convert.ToInt32(dr["LectNo"]),
@@ -134,7 +135,7 @@ namespace BusinessLayer.TimeTable.API
                     {
                         objclickEventBOList.Add(new TimeTableBO()
                         {
-                            lectureList = objlectureList,
+                            lectureList = lectureRows,
                         });
                     }
 
@@ -217,7 +218,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseMessage = OutputMsg;
                 objResponseBO.responseCode = iResult;
 
-                objlectureList = new List<LectureList>();
+                List<LectureList> objlectureList = new List<LectureList>();
+                this.objlectureList = objlectureList;
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -330,7 +332,8 @@ namespace BusinessLayer.TimeTable.API
 
                 // The results overwrite objlectureList, replacing rows left there by any earlier
                 // lecture call.
-                objlectureList = new List<LectureList>();
+                List<LectureList> objlectureList = new List<LectureList>();
+                this.objlectureList = objlectureList;
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -480,7 +483,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseMessage = OutputMsg;
                 objResponseBO.responseCode = iResult;
 
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     // Only ds is checked here, not the table count. The procedure must return at
@@ -618,7 +622,8 @@ namespace BusinessLayer.TimeTable.API
 
                 // Each call replaces the shared objManageAllocationWorkList, which the allocation
                 // and substitution methods also use.
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     // The procedure must return at least one result set; with none, Tables[0]
@@ -814,7 +819,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseMessage = OutputMsg;
                 objResponseBO.responseCode = iResult;
 
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -972,7 +978,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseMessage = OutputMsg;
                 objResponseBO.responseCode = iResult;
 
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1130,7 +1137,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseCode = iResult;
 
 
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     // The procedure must return at least one result set, even for "update" and
@@ -1274,7 +1282,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseCode = iResult;
 
 
-                objLectNotAvailList = new List<LectNotAvailList>();
+                List<LectNotAvailList> objLectNotAvailList = new List<LectNotAvailList>();
+                this.objLectNotAvailList = objLectNotAvailList;
                 if (ds != null)
                 {
                     // The procedure must return a result set for every action; with none,
@@ -1415,7 +1424,8 @@ namespace BusinessLayer.TimeTable.API
 
                 // The results go into objClassNotAvailList, declared further down.
                 // ClassNotAvailNew and TeacherNotAvalProc reset the same property.
-                objClassNotAvailList = new List<ClassNotAvailList>();
+                List<ClassNotAvailList> objClassNotAvailList = new List<ClassNotAvailList>();
+                this.objClassNotAvailList = objClassNotAvailList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -1501,7 +1511,8 @@ namespace BusinessLayer.TimeTable.API
                 objResponseBO.responseMessage = OutputMsg;
                 objResponseBO.responseCode = iResult;
 
-                objManageAllocationWorkList = new List<ManageAllocationWork>();
+                List<ManageAllocationWork> objManageAllocationWorkList = new List<ManageAllocationWork>();
+                this.objManageAllocationWorkList = objManageAllocationWorkList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
