@@ -14,9 +14,8 @@ using Newtonsoft.Json;
 namespace BusinessLayer.Todo.API
 {
     /// <summary>
-    /// Lazily created single instance shared by every caller of _getInstance. The result lists
-    /// below are properties on this shared object, so each call overwrites what a previous call
-    /// left in them.
+    /// Lazily created single instance shared by every caller of _getInstance. Each call builds
+    /// its result lists in locals, so calls on the shared object do not share rows.
     /// </summary>
     public class Todo
     {
@@ -36,8 +35,7 @@ namespace BusinessLayer.Todo.API
             }
         }
         /// <summary>
-        /// These lists are reset at the start of each mapping step and filled from the current
-        /// result set. They hold only the most recent call's rows, not a running total.
+        /// Not filled by the methods below; each call maps its rows into its own local lists.
         /// </summary>
         public List<TodoWork> objTodoworklist { get; set; }
         public List<StaffAssignedTodoList> objStaffAssignedTodoList { get; set; }
@@ -117,7 +115,7 @@ namespace BusinessLayer.Todo.API
                 obj.responseMessage = Rmessage;
                 obj.responseCode = Rcode;
 
-                objTodoworklist = new List<TodoWork>();
+                List<TodoWork> objTodoworklist = new List<TodoWork>();
                 if (ds != null)
                 {
                     // Reading Tables[0] assumes the procedure always returns at least one result
@@ -245,7 +243,7 @@ namespace BusinessLayer.Todo.API
                 obj.responseMessage = Rmessage;
                 obj.responseCode = Rcode;
 
-                objStaffAssignedTodoList = new List<StaffAssignedTodoList>();
+                List<StaffAssignedTodoList> objStaffAssignedTodoList = new List<StaffAssignedTodoList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -376,8 +374,8 @@ namespace BusinessLayer.Todo.API
                 obj.responseMessage = Rmessage;
                 obj.responseCode = Rcode;
 
-                objAssignedWorkEntryList = new List<AssignworkEntry>();
-                objAssignedWorkEntry = new List<AssignworkEntry>();
+                List<AssignworkEntry> objAssignedWorkEntryList = new List<AssignworkEntry>();
+                List<AssignworkEntry> objAssignedWorkEntry = new List<AssignworkEntry>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -490,7 +488,7 @@ namespace BusinessLayer.Todo.API
                 string Rmessage = Convert.ToString(_opSpParameters.GetOutputParamValue("@Rmessage"));
 
 
-                objToDoReportDetail = new List<ToDoReportDetail>();
+                List<ToDoReportDetail> objToDoReportDetail = new List<ToDoReportDetail>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -578,8 +576,8 @@ namespace BusinessLayer.Todo.API
                 cmd.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[examptc].[ToDoWorkReportSingleStaff]", ds, lstTables, _opSpParameters);
                 string Rcode = Convert.ToString(_opSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(_opSpParameters.GetOutputParamValue("@Rmessage"));
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objToDoReportSingleStaff = new List<ToDoReportSingleStaff>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<ToDoReportSingleStaff> objToDoReportSingleStaff = new List<ToDoReportSingleStaff>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -719,7 +717,7 @@ namespace BusinessLayer.Todo.API
                 string Rcode = Convert.ToString(_opSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(_opSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objToDoReportSingleStaff = new List<ToDoReportSingleStaff>();
+                List<ToDoReportSingleStaff> objToDoReportSingleStaff = new List<ToDoReportSingleStaff>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
