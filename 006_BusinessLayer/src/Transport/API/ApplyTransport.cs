@@ -156,13 +156,13 @@ namespace BusinessLayer.Transport.API
                 string rCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objApplyTransportList = new List<ApplyTransportList>();
+                List<ApplyTransportList> objApplyTransportList = new List<ApplyTransportList>();
                 if (resultDataSet != null)
                 {
                     // Tables[0] is read without a count check. If the procedure returns no result
-                    // set, the exception here is reported through the catch block. For actions
-                    // like delete or status that return no rows, the response is "Record not exist
-                    // in database" with code "0", even when rCode reported success.
+                    // set, the exception here is reported through the catch block. For delete or
+                    // status with no rows, the procedure's code and message are returned; other
+                    // actions with no rows get "Record not exist in database" with code "0".
                     if (resultDataSet.Tables[0].Rows.Count > 0)
                     {
                         foreach (System.Data.DataRow dr in resultDataSet.Tables[0].Rows)
@@ -193,6 +193,12 @@ namespace BusinessLayer.Transport.API
                         objResponse.responseMessage = rMessage;
                         objResponse.RecordCount = resultDataSet.Tables[0].Rows.Count;
                         objResponse.responseObject = str;
+                    }
+                    else if (objApplyTransportBO.Action.ToLower() == "delete" || objApplyTransportBO.Action.ToLower() == "status")
+                    {
+                        objResponse.responseMessage = rMessage;
+                        objResponse.RecordCount = 0;
+                        objResponse.responseCode = rCode;
                     }
                     else
                     {
