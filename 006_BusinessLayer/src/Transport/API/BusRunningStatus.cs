@@ -74,15 +74,16 @@ namespace BusinessLayer.Transport.API
                 string rcode = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
-                this.objTransportListForAdmin = new List<TransportListForAdmin>();
+                List<TransportListForAdmin> transportList = new List<TransportListForAdmin>();
+                this.objTransportListForAdmin = transportList;
 
                 // A new DataSet never becomes null, so this test always passes. If the else branch
                 // below is skipped, the response keeps its default values.
                 if (ds != null)
                 {
-                    // Only the driver, route and status columns are null-guarded. A DBNull in an
-                    // integer or date column makes the conversion throw, and the whole list is
-                    // lost to the catch block.
+                    // Only the date, driver, route and status columns are null-guarded; a null
+                    // date goes out as "". A DBNull in an integer column makes the conversion
+                    // throw, and the whole list is lost to the catch block.
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
@@ -90,7 +91,7 @@ namespace BusinessLayer.Transport.API
                             // Dates are sent out as dd-MM-yyyy strings, for example 2021-03-05
                             // becomes "05-03-2021". They are formatted with the current culture's
                             // calendar.
-                            objTransportListForAdmin.Add(new TransportListForAdmin()
+                            transportList.Add(new TransportListForAdmin()
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 BranchName = Convert.ToString(dr["BranchName"]),
@@ -119,9 +120,9 @@ namespace BusinessLayer.Transport.API
                                 VehicalNeworOld = Convert.ToString(dr["VehicalNeworOld"]),
                                 TransportTypeId = Convert.ToInt32(dr["TransportTypeId"]),
                                 SeatingCapacity = Convert.ToString(dr["SeatingCapacity"]),
-                                PurchagingDate = Convert.ToDateTime(dr["PurchagingDate"]).ToString("dd-MM-yyyy"),
-                                ManufacturingDate = Convert.ToDateTime(dr["ManufacturingDate"]).ToString("dd-MM-yyyy"),
-                                FirstregistrationDate = Convert.ToDateTime(dr["FirstregistrationDate"]).ToString("dd-MM-yyyy"),
+                                PurchagingDate = dr["PurchagingDate"] is DBNull ? "" : Convert.ToDateTime(dr["PurchagingDate"]).ToString("dd-MM-yyyy"),
+                                ManufacturingDate = dr["ManufacturingDate"] is DBNull ? "" : Convert.ToDateTime(dr["ManufacturingDate"]).ToString("dd-MM-yyyy"),
+                                FirstregistrationDate = dr["FirstregistrationDate"] is DBNull ? "" : Convert.ToDateTime(dr["FirstregistrationDate"]).ToString("dd-MM-yyyy"),
                                 AssignedDriver = Convert.ToString(dr["AssignedDriver"] is DBNull? "" : dr["AssignedDriver"]),
                                 AssignedRoute = Convert.ToString(dr["AssignedRoute"] is DBNull ? "" : dr["AssignedRoute"]),
                                 CurrentStatus = Convert.ToString(dr["CurrentStatus"] is DBNull ? "" : dr["CurrentStatus"]),
@@ -131,7 +132,7 @@ namespace BusinessLayer.Transport.API
                         // The response wraps the list in a single-item list of BusRunningStatusBO.
                         // Callers expect this shape, so it should not be flattened.
                         List<BusRunningStatusBO> BOobject = new List<BusRunningStatusBO>();
-                        BOobject.Add(new BusRunningStatusBO() { transportListForAdmin = objTransportListForAdmin });
+                        BOobject.Add(new BusRunningStatusBO() { transportListForAdmin = transportList });
 
                         // On success, responseCode and the message come from the procedure's
                         // @Rcode and @Rmessage. On an empty result, the code sets "0" itself.
