@@ -306,7 +306,7 @@ namespace BusinessLayer.Transport.API
                 pr.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 pr.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveUpdateGetDeleteComplaintBox", ds, tableName, pr);
-                objComplaintBoxList = new List<ComplaintBoxList>();
+                List<ComplaintBoxList> objComplaintBoxList = new List<ComplaintBoxList>();
                 string resultCode = Convert.ToString(pr.GetOutputParamValue("@Rcode"));
                 string resultMessage = Convert.ToString(pr.GetOutputParamValue("@Rmessage"));
                 // A new DataSet is never null here. If the procedure returns no result set,
@@ -339,6 +339,7 @@ namespace BusinessLayer.Transport.API
                             });
                         }
                     }
+                    this.objComplaintBoxList = objComplaintBoxList;
                     // The rows are wrapped in a single ComplaintBoxBO, so responseObject always
                     // holds exactly one element. With no rows that element's list is empty.
                     List<ComplaintBoxBO> objComplaintBoxBOList = new List<ComplaintBoxBO>();
