@@ -50,7 +50,8 @@ namespace BusinessLayer.Transport.API
                 pr.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 pr.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "Transport.sp_GetTerminalListByStudentId", ds, tableName, pr);
-                objGetTerminalList = new List<ResponseGetTerminalListByStudentId>();
+                List<ResponseGetTerminalListByStudentId> objGetTerminalList = new List<ResponseGetTerminalListByStudentId>();
+                this.objGetTerminalList = objGetTerminalList;
                 string resultCode = Convert.ToString(pr.GetOutputParamValue("@Rcode"));
                 string resultMessage = Convert.ToString(pr.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
