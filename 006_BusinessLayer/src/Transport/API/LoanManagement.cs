@@ -315,9 +315,10 @@ namespace BusinessLayer.Transport.API
                 objParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
             objCmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AddUpdateGetTransportLoan", ds, TableNames, objParams);
-                // The list is reset before the rows are mapped. Since the instance is shared,
-                // concurrent calls can overwrite each other's list.
-                this.objLoanManagementList = new List<LoanManagementList>();
+                // Each call maps its rows into its own list. The shared property only points at
+                // the list of the most recent call.
+                List<LoanManagementList> loanRows = new List<LoanManagementList>();
+                this.objLoanManagementList = loanRows;
 
                 string rcode = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
@@ -332,7 +333,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objLoanManagementList.Add(new LoanManagementList()
+                            loanRows.Add(new LoanManagementList()
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -359,7 +360,7 @@ namespace BusinessLayer.Transport.API
                     // Unlike BusRunningStatus, an empty result still reports the procedure's own
                     // @Rcode and @Rmessage, with RecordCount 0 and an empty list.
                     List<LoanManagementBO> BOobject = new List<LoanManagementBO>();
-                    BOobject.Add(new LoanManagementBO() { loanManagementList = objLoanManagementList });
+                    BOobject.Add(new LoanManagementBO() { loanManagementList = loanRows });
 
                     objLoanManagementResponseBO.responseCode = rcode;
                     objLoanManagementResponseBO.RecordCount = ds.Tables[0].Rows.Count;
