@@ -15,8 +15,8 @@ namespace BusinessLayer.Transport.API
         private static RouteMaster objectRouteMaster = null;
 
         /// <summary>
-        /// Created lazily on first access and shared afterwards. Methods store objRouteMasterList
-        /// on this shared instance, so every call replaces it.
+        /// Created lazily on first access and shared afterwards. The read methods map their rows
+        /// into a list of their own per call, not into objRouteMasterList.
         /// </summary>
         public static RouteMaster _getInstance
         {
@@ -209,7 +209,7 @@ namespace BusinessLayer.Transport.API
                 parameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveUpdateGetRouteMaster", ds, TableName, parameter);
 
-                objRouteMasterList = new List<RouteMasterList>();
+                List<RouteMasterList> objRouteMasterList = new List<RouteMasterList>();
 
                 // The code is turned into a string, so a procedure result of 1 becomes "1". The
                 // literal "0" is also used here for both no rows and an exception.
@@ -394,7 +394,7 @@ namespace BusinessLayer.Transport.API
                 parameter.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[Transport].[SaveUpdateGetRouteMasterForJaldaNix]", ds, TableName, parameter);
 
-                objRouteMasterList = new List<RouteMasterList>();
+                List<RouteMasterList> objRouteMasterList = new List<RouteMasterList>();
 
                 string responseCode1 = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string responseMessage1 = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
