@@ -31,8 +31,8 @@ namespace BusinessLayer.Transport.API
         }
 
         /// <summary>
-        /// Filled by each call to SaveUpdateGetRouteTerminalAssignment and replaced on the next
-        /// one, so concurrent requests can overwrite each other's lists.
+        /// Not filled by SaveUpdateGetRouteTerminalAssignment, which builds its own lists for
+        /// each call.
         /// </summary>
         public System.Collections.Generic.List<RouteUnAssignTerminalList> objRouteUnAssignTerminalList { get; set; }
         public System.Collections.Generic.List<RouteAssignTerminalList> objRouteAssignTerminalList { get; set; }
@@ -137,8 +137,8 @@ namespace BusinessLayer.Transport.API
                 obj.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AssignUnAssignTerminalToRoute", objDataSet, dt, sp);
                 // Lists are recreated before reading so results from an earlier call never carry
                 // over.
-                objRouteUnAssignTerminalList = new System.Collections.Generic.List<RouteUnAssignTerminalList>();
-                objRouteAssignTerminalList = new System.Collections.Generic.List<RouteAssignTerminalList>();
+                var objRouteUnAssignTerminalList = new System.Collections.Generic.List<RouteUnAssignTerminalList>();
+                var objRouteAssignTerminalList = new System.Collections.Generic.List<RouteAssignTerminalList>();
 
                 string Rcode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmsg = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
