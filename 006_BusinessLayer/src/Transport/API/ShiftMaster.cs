@@ -163,7 +163,8 @@ namespace BusinessLayer.Transport.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveUpdateGetShiftMaster",
                 objData, TableNames, objSpParameters);
 
-                objShiftMasterList = new List<ShiftMasterList>();
+                List<ShiftMasterList> lstShiftMaster = new List<ShiftMasterList>();
+                objShiftMasterList = lstShiftMaster;
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (objData != null)
@@ -176,7 +177,7 @@ namespace BusinessLayer.Transport.API
                         {
                             // A null ShiftMasterId or BranchId in a row makes Convert.ToInt32
                             // throw, which fails the whole call through the catch.
-                            objShiftMasterList.Add(new ShiftMasterList
+                            lstShiftMaster.Add(new ShiftMasterList
                             {
                                 ShiftMasterId = Convert.ToInt32(dr["ShiftMasterId"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -189,7 +190,7 @@ namespace BusinessLayer.Transport.API
                         List<ShiftMasterBO> objShiftMasterBOList = new List<ShiftMasterBO>();
                         objShiftMasterBOList.Add(new ShiftMasterBO()
                         {
-                            shiftMasterList = objShiftMasterList,
+                            shiftMasterList = lstShiftMaster,
                         }); ;
                         objResponce.responseCode = strResponseCode;
                         objResponce.RecordCount = objData.Tables[0].Rows.Count;
