@@ -47,7 +47,8 @@ namespace BusinessLayer.Transport.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetStaffListbyCategory",
                 objData, TableNames, objSpParameters);
 
-                objStaffList = new List<StaffList>();
+                List<StaffList> objStaffList = new List<StaffList>();
+                this.objStaffList = objStaffList;
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (objData != null)
@@ -133,9 +134,10 @@ namespace BusinessLayer.Transport.API
 
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // Overwrites the shared property on every call, so a concurrent call on the same
-                // instance can replace it mid-use.
-                objStaffTransportDetails = new List<StaffTransportDetails>();
+                // Each call fills its own list and publishes it to the shared property; the
+                // response is built from the call's own list.
+                List<StaffTransportDetails> objStaffTransportDetails = new List<StaffTransportDetails>();
+                this.objStaffTransportDetails = objStaffTransportDetails;
                 if (objData != null)
                 {
                     if (objData.Tables[0].Rows.Count > 0)
@@ -216,9 +218,10 @@ namespace BusinessLayer.Transport.API
 
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // Reuses the same shared property that ReturnStaffTransportList fills, so the two
-                // calls overwrite each other's result.
-                objStaffTransportDetails = new List<StaffTransportDetails>();
+                // Publishes to the same shared property that ReturnStaffTransportList sets; the
+                // response is built from the call's own list.
+                List<StaffTransportDetails> objStaffTransportDetails = new List<StaffTransportDetails>();
+                this.objStaffTransportDetails = objStaffTransportDetails;
                 if (objData != null)
                 {
                     if (objData.Tables[0].Rows.Count > 0)
