@@ -9,8 +9,7 @@ using System.Web;
 namespace BusinessLayer.Transport.API
 {
     /// <summary>
-    /// One shared instance serves every request, and both methods overwrite the same list property
-    /// on it.
+    /// One shared instance serves every request, and each method builds its own list per call.
     /// </summary>
     public class StudentList
     {
@@ -49,7 +48,7 @@ namespace BusinessLayer.Transport.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetStudentByRouteId",
                 objData, TableNames, objSpParameters);
 
-                objTransportStudentList = new List<TransportStudentList>();
+                List<TransportStudentList> objTransportStudentList = new List<TransportStudentList>();
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (objData != null)
@@ -138,7 +137,7 @@ namespace BusinessLayer.Transport.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetStudentByRoundId",
                 objData, TableNames, objSpParameters);
 
-                objTransportStudentList = new List<TransportStudentList>();
+                List<TransportStudentList> objTransportStudentList = new List<TransportStudentList>();
                 String strResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String strResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (objData != null)
