@@ -182,9 +182,9 @@ namespace BusinessLayer.Transport.API
 				spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 				spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 				commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveUpdateGetTerminalBackup", dataSet, tables, spParameters);
-				// The list is replaced on every call, and this object is one shared instance, so
-				// concurrent requests can overwrite each other's list.
-				objTerminalMasterList = new List<TerminalMasterList>();
+				// The list is built per call, so concurrent requests on the shared instance each
+				// fill their own list.
+				List<TerminalMasterList> objTerminalMasterList = new List<TerminalMasterList>();
 				string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
 				string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 				if (dataSet != null)
