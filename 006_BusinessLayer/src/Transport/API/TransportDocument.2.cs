@@ -46,7 +46,8 @@ namespace BusinessLayer.Transport.API
 
                 int rslt = cmdExecMyProcedure.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTransportNameAndId", dsRegExm, strTableNames, Parameters);
 
-                objTransportNameIdList = new List<TransportNameIdList>();
+                List<TransportNameIdList> nameIdList = new List<TransportNameIdList>();
+                objTransportNameIdList = nameIdList;
                 // Return code and message come from the procedure's output parameters and are
                 // passed through only when rows come back; an empty result always reports code "0"
                 // and a fixed message.
@@ -61,7 +62,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow v in dsRegExm.Tables[0].Rows)
                         {
-                            objTransportNameIdList.Add(new TransportNameIdList
+                            nameIdList.Add(new TransportNameIdList
                             {
                                 TransportId = Convert.ToInt32(v["TransportId"]),
                                 TransportName = Convert.ToString(v["TransportName"])
@@ -74,7 +75,7 @@ namespace BusinessLayer.Transport.API
                         List<TransportDocumentBO> obj = new List<TransportDocumentBO>();
                         obj.Add(new TransportDocumentBO
                         {
-                            transportNameIdList = objTransportNameIdList
+                            transportNameIdList = nameIdList
                         });
                         _ResponseTransportDocumentBO.responseCode = code;
                         _ResponseTransportDocumentBO.RecordCount = dsRegExm.Tables[0].Rows.Count;
@@ -259,7 +260,8 @@ namespace BusinessLayer.Transport.API
                 // whatever result set it returns after the action, not a copy of the input.
                 int rslt = cmdExecMyProcedure.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AddUpdateGetTransportDocument", dsRegExm, strTableNames, Parameters);
 
-                objTransportDocumnetList = new List<TransportDocumnetList>();
+                List<TransportDocumnetList> objTransportDocumnetList = new List<TransportDocumnetList>();
+                this.objTransportDocumnetList = objTransportDocumnetList;
                 string code = Convert.ToString(Parameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(Parameters.GetOutputParamValue("@Rmessage"));
 
@@ -385,7 +387,8 @@ namespace BusinessLayer.Transport.API
                     Parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                     int rslt = cmdExecMyProcedure.ExecuteDataSet(CommandType.StoredProcedure, "[Transport].[TransportNotMonth]", dsRegExm, strTableNames, Parameters);
-                    objTransportNameIdList = new List<TransportNameIdList>(); ;
+                    List<TransportNameIdList> nameIdList = new List<TransportNameIdList>(); ;
+                    objTransportNameIdList = nameIdList;
                     string code = Convert.ToString(Parameters.GetOutputParamValue("@Rcode"));
                     string message = Convert.ToString(Parameters.GetOutputParamValue("@Rmessage"));
 
@@ -395,7 +398,7 @@ namespace BusinessLayer.Transport.API
                         {
                             foreach (DataRow v in dsRegExm.Tables[0].Rows)
                             {
-                                objTransportNameIdList.Add(new TransportNameIdList
+                                nameIdList.Add(new TransportNameIdList
                                 {
                                     MonthName = Convert.ToString(v["MonthName"]),
                                     className = Convert.ToString(v["ClassName"]),
@@ -407,7 +410,7 @@ namespace BusinessLayer.Transport.API
                             List<TransportDocumentBO> obj = new List<TransportDocumentBO>();
                             obj.Add(new TransportDocumentBO
                             {
-                                transportNameIdList = objTransportNameIdList
+                                transportNameIdList = nameIdList
                             });
                             _ResponseTransportDocumentBO.responseCode = code;
                             _ResponseTransportDocumentBO.RecordCount = dsRegExm.Tables[0].Rows.Count;
