@@ -305,7 +305,8 @@ namespace BusinessLayer.Transport.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objCmdExecute.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AddUpdateGetTransportExpenses", DS, targetTables, spParameters);
-                objExpensesList = new List<ExpensesList>();
+                List<ExpensesList> objExpensesList = new List<ExpensesList>();
+                this.objExpensesList = objExpensesList;
                 string code = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // Only the first result table is read; if the procedure returns no table at all,
