@@ -16,14 +16,10 @@ namespace BusinessLayer.Transport.API
     public class TransportLiveLocation
     {
 
-		string Latitude = "";
-		string LongLatitude = "";
 		private static TransportLiveLocation objectTransportLiveLocation;
-		private int Reached;
-		private int TrsRoute;
 		/// <summary>
-		/// Lazily creates one shared instance with no locking; all requests share its position and
-		/// route fields.
+		/// Lazily creates one shared instance with no locking; each call keeps its position and
+		/// route in locals.
 		/// </summary>
 		public static TransportLiveLocation _getInstance
 		{
@@ -47,6 +43,10 @@ namespace BusinessLayer.Transport.API
             string message = "";
             DataTable dt = new DataTable();
             ResponseTransportLiveLocationBO objResponseTransportLiveLocation = new ResponseTransportLiveLocationBO();
+            string Latitude = "";
+            string LongLatitude = "";
+            int Reached = 0;
+            int TrsRoute = 0;
             try
             {
                 Hashtable obj = new Hashtable();
@@ -57,7 +57,7 @@ namespace BusinessLayer.Transport.API
                 int TRSRoundId = 0;
                 string distance = "0";
                 // Only the last list item is used; with an empty list the route id is 0, the
-                // coordinates keep their previous values, and the distance is "0".
+                // coordinates are empty, and the distance is "0".
                 foreach (TransportLiveLocationList objExpense in objTransportLiveLocationBO.transportLiveLocationList)
                 {
                     TRSRoundId = objExpense.TransportShiftRouteRelationId;
@@ -80,7 +80,8 @@ namespace BusinessLayer.Transport.API
                 // next-stop notification should be sent.
                 spParameters.Add("@Reached", DbType.Int16, 0, ParameterDirection.Output);
                  objCmdExecute.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AddGetTransportLiveLocation", DS, targetTables, spParameters);
-				objTransportLiveLocationList = new List<TransportLiveLocationList>();
+				List<TransportLiveLocationList> objTransportLiveLocationList = new List<TransportLiveLocationList>();
+				this.objTransportLiveLocationList = objTransportLiveLocationList;
 				code = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 message = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 				Reached = Convert.ToInt16(spParameters.GetOutputParamValue("@Reached"));
