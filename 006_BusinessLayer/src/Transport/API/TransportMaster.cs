@@ -208,7 +208,8 @@ namespace BusinessLayer.Transport.API
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdObj.ExecuteDataSet(CommandType.StoredProcedure, "Transport.AddUpdateGetTransportMaster", ds, tablenames, param);
-                objTransportMasterList = new List<TransportMasterList>();
+                List<TransportMasterList> objTransportMasterList = new List<TransportMasterList>();
+                this.objTransportMasterList = objTransportMasterList;
                 // The output parameters are read after the call. Their values are copied into the
                 // response only when rows were returned. Otherwise the fixed "No Record exist"
                 // text and code "0" replace them.
@@ -252,9 +253,9 @@ namespace BusinessLayer.Transport.API
                                 VehicalNeworOld = Convert.ToString(dr["VehicalNeworOld"]),
                                 TransportTypeId = Convert.ToInt32(dr["TransportTypeId"]),
                                 SeatingCapacity = Convert.ToString(dr["SeatingCapacity"]),
-                                PurchagingDate = Convert.ToString(Convert.ToDateTime(dr["PurchagingDate"]).ToString("dd-MM-yyyy")),
-                                ManufacturingDate = Convert.ToString(Convert.ToDateTime(dr["ManufacturingDate"]).ToString("dd-MM-yyyy")),
-                                FirstregistrationDate = Convert.ToString(Convert.ToDateTime(dr["FirstregistrationDate"]).ToString("dd-MM-yyyy")),
+                                PurchagingDate = dr["PurchagingDate"] == DBNull.Value ? "" : Convert.ToString(Convert.ToDateTime(dr["PurchagingDate"]).ToString("dd-MM-yyyy")),
+                                ManufacturingDate = dr["ManufacturingDate"] == DBNull.Value ? "" : Convert.ToString(Convert.ToDateTime(dr["ManufacturingDate"]).ToString("dd-MM-yyyy")),
+                                FirstregistrationDate = dr["FirstregistrationDate"] == DBNull.Value ? "" : Convert.ToString(Convert.ToDateTime(dr["FirstregistrationDate"]).ToString("dd-MM-yyyy")),
                             });
                         }
                         // The rows are wrapped in a single TransportMasterBO inside a list.
@@ -314,7 +315,8 @@ namespace BusinessLayer.Transport.API
                 param.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdObj.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTerminalNameTransportWise", ds, tablenames, param);
-                objTransportMasterList = new List<TransportMasterList>();
+                List<TransportMasterList> objTransportMasterList = new List<TransportMasterList>();
+                this.objTransportMasterList = objTransportMasterList;
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -404,7 +406,8 @@ namespace BusinessLayer.Transport.API
                 param.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdObj.ExecuteDataSet(CommandType.StoredProcedure, "Fee.StudentTransportFeeSettingProc", ds, tablenames, param);
 
-                objTransportMasterList = new List<TransportMasterList>();
+                List<TransportMasterList> objTransportMasterList = new List<TransportMasterList>();
+                this.objTransportMasterList = objTransportMasterList;
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
