@@ -75,7 +75,8 @@ namespace BusinessLayer.Transport.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentTransportNotUseInMonthList = new List<StudentTransportNotUseInMonthList>();
+                List<StudentTransportNotUseInMonthList> studentList = new List<StudentTransportNotUseInMonthList>();
+                objStudentTransportNotUseInMonthList = studentList;
 
                 if (ds != null)
                 {
@@ -88,7 +89,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objStudentTransportNotUseInMonthList.Add(new StudentTransportNotUseInMonthList
+                            studentList.Add(new StudentTransportNotUseInMonthList
                             {
                                 StudentId = Convert.ToString(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -116,7 +117,7 @@ namespace BusinessLayer.Transport.API
                     // answers with the same responseObject shape, a list of one report object.
                     arr.Add(new TransportReportBO
                     {
-                        StudentTransportNotUseInMonthList = objStudentTransportNotUseInMonthList
+                        StudentTransportNotUseInMonthList = studentList
 
 
                     });
@@ -188,7 +189,8 @@ namespace BusinessLayer.Transport.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentRouteTerminalWiseWithPickupandDroptimeList = new List<StudentRouteTerminalWiseWithPickupandDroptimeList>();
+                List<StudentRouteTerminalWiseWithPickupandDroptimeList> routeStudentList = new List<StudentRouteTerminalWiseWithPickupandDroptimeList>();
+                objStudentRouteTerminalWiseWithPickupandDroptimeList = routeStudentList;
 
                 if (ds != null)
                 {
@@ -198,7 +200,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objStudentRouteTerminalWiseWithPickupandDroptimeList.Add(new StudentRouteTerminalWiseWithPickupandDroptimeList
+                            routeStudentList.Add(new StudentRouteTerminalWiseWithPickupandDroptimeList
                             {
                                 StudentName = Convert.ToString(dr["StudentName"]),
                                 FatherName = Convert.ToString(dr["FatherName"]),
@@ -229,7 +231,7 @@ namespace BusinessLayer.Transport.API
                     // response shape shared with the other reports.
                     arr.Add(new TransportReportBO
                     {
-                        StudentRouteTerminalWiseWithPickupandDroptimeList = objStudentRouteTerminalWiseWithPickupandDroptimeList
+                        StudentRouteTerminalWiseWithPickupandDroptimeList = routeStudentList
 
 
                     });
@@ -357,7 +359,8 @@ namespace BusinessLayer.Transport.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objTransportReportBOList = new List<TransportReportBO>();
+                List<TransportReportBO> driverList = new List<TransportReportBO>();
+                objTransportReportBOList = driverList;
                 if (ds != null)
                 {
 
@@ -365,7 +368,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objTransportReportBOList.Add(new TransportReportBO
+                            driverList.Add(new TransportReportBO
                             {
                                 StaffMasterId = Convert.ToInt32(dr["StaffMasterId"]),
                                 StaffCode = Convert.ToString(dr["StaffCode"]),
@@ -398,7 +401,7 @@ namespace BusinessLayer.Transport.API
                                 AssignedRoute = Convert.ToString(dr["AssignedRoute"] is DBNull ? "" : dr["AssignedRoute"])
                             });
                         }
-                        response.responseObject = objTransportReportBOList;
+                        response.responseObject = driverList;
                         response.responseCode = Rcode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
                         response.responseMessage = Rmessage;
@@ -503,14 +506,15 @@ namespace BusinessLayer.Transport.API
 
                 string Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objTotalTransportreportList = new List<TotalTransportreportList>();
+                List<TotalTransportreportList> totalList = new List<TotalTransportreportList>();
+                objTotalTransportreportList = totalList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objTotalTransportreportList.Add(new TotalTransportreportList
+                            totalList.Add(new TotalTransportreportList
                             {
                                 TotalTransport = Convert.ToString(dr["TotalTransport"]),
                                 ActiveTransport = Convert.ToString(dr["ActiveTransport"]),
@@ -524,7 +528,7 @@ namespace BusinessLayer.Transport.API
 
                         arr.Add(new TransportReportBO
                         {
-                            TotalTransportreportList = objTotalTransportreportList
+                            TotalTransportreportList = totalList
                         });
                         response.responseCode = Rcode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
@@ -589,14 +593,15 @@ namespace BusinessLayer.Transport.API
 
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objTransportAttendanceReportBOList = new List<TransportAttendanceBO>();
+                List<TransportAttendanceBO> attendanceList = new List<TransportAttendanceBO>();
+                objTransportAttendanceReportBOList = attendanceList;
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objTransportAttendanceReportBOList.Add(new TransportAttendanceBO
+                            attendanceList.Add(new TransportAttendanceBO
                             {
                                 SNo = Convert.ToInt32(dr["SNo"]),
                                 RouteId = Convert.ToInt32(dr["RouteId"]),
@@ -608,7 +613,7 @@ namespace BusinessLayer.Transport.API
                                 EveningAbsent = Convert.ToInt32(dr["EveningAbsent"])
                             });
                         }
-                        response.responseObject = objTransportAttendanceReportBOList;
+                        response.responseObject = attendanceList;
                         response.responseCode = responseCode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
@@ -656,7 +661,8 @@ namespace BusinessLayer.Transport.API
 
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objRouteCategoryBOList = new List<RouteCategoryBO>();
+                List<RouteCategoryBO> categoryList = new List<RouteCategoryBO>();
+                objRouteCategoryBOList = categoryList;
                 if (ds != null)
                 {
 
@@ -665,7 +671,7 @@ namespace BusinessLayer.Transport.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objRouteCategoryBOList.Add(new RouteCategoryBO
+                            categoryList.Add(new RouteCategoryBO
                             {
                                  RouteCategoryId = Convert.ToInt32(dr["RouteCategoryId"]),
                                 RouteCategoryName = Convert.ToString(dr["RouteCategoryName"]),
@@ -674,7 +680,7 @@ namespace BusinessLayer.Transport.API
                                 CreatedOn = Convert.ToString(dr["CreatedOn"])
                             });
                         }
-                        response.responseObject = objRouteCategoryBOList;
+                        response.responseObject = categoryList;
                         response.responseCode = responseCode;
                         response.RecordCount = ds.Tables[0].Rows.Count;
                         response.responseMessage = responseMessage;
