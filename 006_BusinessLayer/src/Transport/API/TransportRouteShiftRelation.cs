@@ -178,8 +178,8 @@ namespace BusinessLayer.Transport.API
 
                 _objExecute.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveActiveDeActiveTransportRouteShiftRelation", ds, tables, spCol);
 
-                objTransportRouteShiftRelationList = new List<TransportRouteShiftRelationList>();
-                objRouteList = new List<RouteList>();
+                var objTransportRouteShiftRelationList = new List<TransportRouteShiftRelationList>();
+                var objRouteList = new List<RouteList>();
                 string rcode = Convert.ToString(spCol.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(spCol.GetOutputParamValue("@Rmessage"));
                 // The DataSet is created above, so this check always passes; if the procedure
@@ -282,7 +282,7 @@ namespace BusinessLayer.Transport.API
 
                 _objExecute.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTransportShiftRouteWithRoundNo", ds, tables, spCol);
 
-                objTransportShiftRouteRoundNoList = new List<TransportShiftRouteRoundNoList>();
+                var objTransportShiftRouteRoundNoList = new List<TransportShiftRouteRoundNoList>();
                
                 string rcode = Convert.ToString(spCol.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(spCol.GetOutputParamValue("@Rmessage"));
