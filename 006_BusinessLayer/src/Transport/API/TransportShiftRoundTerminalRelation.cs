@@ -82,7 +82,7 @@ namespace BusinessLayer.Transport.API
 
                 _objExecute.ExecuteDataSet(CommandType.StoredProcedure, "Transport.sp_SaveTransportShiftRoundTerminalRelation", ds, tables, spCol);
 
-                objTransportShiftRoundTerminalList = new List<TransportShiftRoundTerminalResponse>();
+                List<TransportShiftRoundTerminalResponse> objTransportShiftRoundTerminalList = new List<TransportShiftRoundTerminalResponse>();
                 string rcode = Convert.ToString(spCol.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(spCol.GetOutputParamValue("@Rmessage"));
 
@@ -125,6 +125,7 @@ namespace BusinessLayer.Transport.API
                     objResponseTransportShiftRoundTerminalBO.RecordCount = ds.Tables[0].Rows.Count;
                     // The response carries the list directly, unlike the route relation class,
                     // which wraps its lists in a one-item business object list.
+                    this.objTransportShiftRoundTerminalList = objTransportShiftRoundTerminalList;
                     objResponseTransportShiftRoundTerminalBO.responseObject = objTransportShiftRoundTerminalList;
                     objResponseTransportShiftRoundTerminalBO.responseMessage = rmessage;
                 }
