@@ -105,7 +105,8 @@ namespace BusinessLayer.Transport.API
                 // This list lives on the shared singleton, so it is replaced on every call.
                 // Concurrent requests can see each other's list through this property, but the
                 // response holds a reference to the list built in this call.
-                objTransportShiftRouteStaffRelationList = new List<TransportShiftRouteStaffRelationList>();
+                List<TransportShiftRouteStaffRelationList> objTransportShiftRouteStaffRelationList = new List<TransportShiftRouteStaffRelationList>();
+                this.objTransportShiftRouteStaffRelationList = objTransportShiftRouteStaffRelationList;
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // A DataSet created with new is never null here, so an empty first table is the
@@ -190,7 +191,8 @@ namespace BusinessLayer.Transport.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdexecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTransportByStaffId", ds, table_name, spParameters); ;
-                objTransportShiftRouteList = new List<TransportShiftRouteList>();
+                List<TransportShiftRouteList> objTransportShiftRouteList = new List<TransportShiftRouteList>();
+                this.objTransportShiftRouteList = objTransportShiftRouteList;
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -263,7 +265,8 @@ namespace BusinessLayer.Transport.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdexecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GettransportWithRouteShiftByBranchId", ds, table_name, spParameters); ;
-                objTransportShiftRouteList = new List<TransportShiftRouteList>();
+                List<TransportShiftRouteList> objTransportShiftRouteList = new List<TransportShiftRouteList>();
+                this.objTransportShiftRouteList = objTransportShiftRouteList;
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -335,7 +338,8 @@ namespace BusinessLayer.Transport.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdexecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetTerminalsByrouteId", ds, table_name, spParameters); ;
-                objTerminalList = new List<TerminalList>();
+                List<TerminalList> objTerminalList = new List<TerminalList>();
+                this.objTerminalList = objTerminalList;
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -404,7 +408,8 @@ namespace BusinessLayer.Transport.API
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 cmdexecutor.ExecuteDataSet(CommandType.StoredProcedure, "Transport.UpdateTerminallatituteRecord", ds, table_name, spParameters); ;
-                objTerminalList = new List<TerminalList>();
+                List<TerminalList> objTerminalList = new List<TerminalList>();
+                this.objTerminalList = objTerminalList;
                 string responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
