@@ -34,8 +34,8 @@ namespace BusinessLayer.Transport.API
         }
         
         /// <summary>
-        /// These lists are instance fields on the shared object and are replaced on every call, so
-        /// requests running at once see each other's lists.
+        /// These lists are instance fields on the shared object; the methods below build their
+        /// results in local lists so requests running at once do not share them.
         /// </summary>
         public List<StudentTransportUnAssignList> objStudentTransportUnAssignList { get; set; }
         public List<StudentTransportAssignList> objStudentTransportAssignList { get; set; }
@@ -202,8 +202,8 @@ namespace BusinessLayer.Transport.API
                 // table 1 unassigned rows.
                 objDB.ExecuteDataSet(CommandType.StoredProcedure, "Transport.SaveAssignUnAssignTransportShiftRouteStudentRelation", ds, query, tSQLParameters);
 
-                objStudentTransportAssignList = new List<StudentTransportAssignList>();
-                objStudentTransportUnAssignList = new List<StudentTransportUnAssignList>();
+                List<StudentTransportAssignList> objStudentTransportAssignList = new List<StudentTransportAssignList>();
+                List<StudentTransportUnAssignList> objStudentTransportUnAssignList = new List<StudentTransportUnAssignList>();
 
                 string RCode = Convert.ToString(tSQLParameters.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(tSQLParameters.GetOutputParamValue("@Rmessage"));
@@ -333,9 +333,8 @@ namespace BusinessLayer.Transport.API
 
                 objDB.ExecuteDataSet(CommandType.StoredProcedure, "Transport.GetStudentListTerminalWise", ds, query, tSQLParameters);
 
-                // This resets the shared unassigned list field, the same one the assign method
-                // uses.
-                objStudentTransportUnAssignList = new List<StudentTransportUnAssignList>();
+                // This builds a local unassigned list for this call only.
+                List<StudentTransportUnAssignList> objStudentTransportUnAssignList = new List<StudentTransportUnAssignList>();
 
                 string RCode = Convert.ToString(tSQLParameters.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(tSQLParameters.GetOutputParamValue("@Rmessage"));
