@@ -203,10 +203,10 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(_spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_spParameters.GetOutputParamValue("@Rmessage"));
 
-                objAnnualConfidentialReport = new List<AnnualConfidentialReport>();
-                objAnnualConfidentialReport13 = new List<AnnualConfidentialReport13>();
-                objAnnualConfidentialReport22 = new List<AnnualConfidentialReport22>();
-                objACRQuestion_14_a = new List<ACRQuestion_14_a>();
+                List<AnnualConfidentialReport> objAnnualConfidentialReport = this.objAnnualConfidentialReport = new List<AnnualConfidentialReport>();
+                List<AnnualConfidentialReport13> objAnnualConfidentialReport13 = this.objAnnualConfidentialReport13 = new List<AnnualConfidentialReport13>();
+                List<AnnualConfidentialReport22> objAnnualConfidentialReport22 = this.objAnnualConfidentialReport22 = new List<AnnualConfidentialReport22>();
+                List<ACRQuestion_14_a> objACRQuestion_14_a = this.objACRQuestion_14_a = new List<ACRQuestion_14_a>();
                 if (ds != null)
                 {
                     // Only the main report table decides whether anything was found. If it has no
@@ -381,10 +381,10 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(_spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_spParameters.GetOutputParamValue("@Rmessage"));
 
-                objAnnualConfidentialReport = new List<AnnualConfidentialReport>();
-                objAnnualConfidentialReport13 = new List<AnnualConfidentialReport13>();
-                objAnnualConfidentialReport22 = new List<AnnualConfidentialReport22>();
-                objACRQuestion_14_a = new List<ACRQuestion_14_a>();
+                List<AnnualConfidentialReport> objAnnualConfidentialReport = this.objAnnualConfidentialReport = new List<AnnualConfidentialReport>();
+                List<AnnualConfidentialReport13> objAnnualConfidentialReport13 = this.objAnnualConfidentialReport13 = new List<AnnualConfidentialReport13>();
+                List<AnnualConfidentialReport22> objAnnualConfidentialReport22 = this.objAnnualConfidentialReport22 = new List<AnnualConfidentialReport22>();
+                List<ACRQuestion_14_a> objACRQuestion_14_a = this.objACRQuestion_14_a = new List<ACRQuestion_14_a>();
                 if (ds != null)
                 {
                     // As in the save method, an empty main table means "not found" even if the
@@ -556,7 +556,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(_spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_spParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
+                List<StaffACRSubmittedorNotSubmitRecord> objStaffACRSubmittedorNotSubmitRecord = this.objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
                 if (ds != null)
                 {
                     // An empty table gives code "0" with the "record not exist in database"
@@ -642,7 +642,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(_spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_spParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
+                List<StaffACRSubmittedorNotSubmitRecord> objStaffACRSubmittedorNotSubmitRecord = this.objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -727,7 +727,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(_spParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(_spParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
+                List<StaffACRSubmittedorNotSubmitRecord> objStaffACRSubmittedorNotSubmitRecord = this.objStaffACRSubmittedorNotSubmitRecord = new List<StaffACRSubmittedorNotSubmitRecord>();
                 if (ds != null)
                 {
                     // An empty result gives code "0" with the not-found message, and an exception
