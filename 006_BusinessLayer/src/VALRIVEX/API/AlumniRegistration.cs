@@ -54,7 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objAlumniRegistrationBOList = new List<AlumniRegistrationBO>();
+                List<AlumniRegistrationBO> objAlumniRegistrationBOList = new List<AlumniRegistrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -242,7 +242,7 @@ namespace BusinessLayer.VALRIVEX.API
                 responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objAlumniRegistrationBOList = new List<AlumniRegistrationBO>();
+                List<AlumniRegistrationBO> objAlumniRegistrationBOList = new List<AlumniRegistrationBO>();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
