@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string rcode = Convert.ToString(objsqlParam.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objsqlParam.GetOutputParamValue("@Rmessage"));
-                objAppSettingList = new List<EIAPPBO.AppSettingBO>();
+                var objAppSettingList = new List<EIAPPBO.AppSettingBO>();
 
                 if (dsData != null)
                 {
@@ -160,7 +160,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string rcode = Convert.ToString(objsqlParam.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objsqlParam.GetOutputParamValue("@Rmessage"));
-                objAppSettingList = new List<EIAPPBO.AppSettingBO>();
+                var objAppSettingList = new List<EIAPPBO.AppSettingBO>();
 
                 if (dsData != null)
                 {
