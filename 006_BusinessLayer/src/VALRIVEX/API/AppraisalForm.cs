@@ -123,9 +123,10 @@ namespace BusinessLayer.VALRIVEX.API
                 // the code and message strings are never null.
                 string strResposeCode = Convert.ToString(oSPattendance.GetOutputParamValue("@Rcode"));
                 string strResposeMesage = Convert.ToString(oSPattendance.GetOutputParamValue("@Rmessage"));
-                // The list lives on the shared instance and is replaced on every call. Each
+                // Each call builds its own list and then exposes it on the shared instance. Each
                 // response holds a reference to the list built during that call.
-                objAppraisalFormBOList = new List<AppraisalFormBO>();
+                List<AppraisalFormBO> objAppraisalFormBOList = new List<AppraisalFormBO>();
+                this.objAppraisalFormBOList = objAppraisalFormBOList;
                 if (dataSet != null)
                 {
                     // Tables[0] assumes the procedure returns at least one result set. If it
@@ -237,7 +238,8 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetAppraisalForm", dataSet, strTblName, oSPattendance);
                 string strResposeCode = Convert.ToString(oSPattendance.GetOutputParamValue("@Rcode"));
                 string strResposeMesage = Convert.ToString(oSPattendance.GetOutputParamValue("@Rmessage"));
-                objAppraisalFormBOList = new List<AppraisalFormBO>();
+                List<AppraisalFormBO> objAppraisalFormBOList = new List<AppraisalFormBO>();
+                this.objAppraisalFormBOList = objAppraisalFormBOList;
                 if (dataSet != null)
                 {
                     // As in the save path, a missing column or a DBNull in StaffId or BranchId
@@ -354,7 +356,8 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "examptc.AppraisalForm2023", dataSet, strTblName, oSPattendance);
                 string strResposeCode = Convert.ToString(oSPattendance.GetOutputParamValue("@Rcode"));
                 string strResposeMesage = Convert.ToString(oSPattendance.GetOutputParamValue("@Rmessage"));
-                objAppraisalFormBOList = new List<AppraisalFormBO>();
+                List<AppraisalFormBO> objAppraisalFormBOList = new List<AppraisalFormBO>();
+                this.objAppraisalFormBOList = objAppraisalFormBOList;
                 if (dataSet != null)
                 {
                     if (dataSet.Tables[0].Rows.Count > 0)
@@ -458,7 +461,8 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "examptc.AppraisalForm2024Model", dataSet, strTblName, oSPattendance);
                 string strResposeCode = Convert.ToString(oSPattendance.GetOutputParamValue("@Rcode"));
                 string strResposeMesage = Convert.ToString(oSPattendance.GetOutputParamValue("@Rmessage"));
-                objAppraisalFormBOList = new List<AppraisalFormBO>();
+                List<AppraisalFormBO> objAppraisalFormBOList = new List<AppraisalFormBO>();
+                this.objAppraisalFormBOList = objAppraisalFormBOList;
                 if (dataSet != null)
                 {
                     if (dataSet.Tables[0].Rows.Count > 0)
