@@ -76,7 +76,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string rcode = Convert.ToString(objsqlParam.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objsqlParam.GetOutputParamValue("@Rmessage"));
-                objAssignClassTwoList = new List<AssignClassTwo>();
+                List<AssignClassTwo> objAssignClassTwoList = new List<AssignClassTwo>();
                 if (dsData != null)
                 {
                     if (dsData.Tables.Count == 1)
