@@ -40,7 +40,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objsqlParam.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objsqlParam.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objcommand.ExecuteDataSet(CommandType.StoredProcedure, "dbo.sp_GetAutoLoginDetails", dsData, tables, objsqlParam);
-                objGetTerminalList = new List<AutoLoginBO>();
+                List<AutoLoginBO> lstTerminal = new List<AutoLoginBO>();
                 string rcode = Convert.ToString(objsqlParam.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objsqlParam.GetOutputParamValue("@Rmessage"));
                 if (dsData != null)
@@ -49,7 +49,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in dsData.Tables[0].Rows)
                         {
-                            objGetTerminalList.Add(new AutoLoginBO()
+                            lstTerminal.Add(new AutoLoginBO()
                             {
                                 DeviceId = Convert.ToString(dr["DeviceId"]),
                                 AccessId = Convert.ToString(dr["AccessId"]),
@@ -60,7 +60,8 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                         objResponse.responseCode = rcode;
                         objResponse.RecordCount = dsData.Tables[0].Rows.Count;
-                        objResponse.responseObject = objGetTerminalList;
+                        objGetTerminalList = lstTerminal;
+                        objResponse.responseObject = lstTerminal;
                         objResponse.responseMessage = rmessage;
                     }
                     else
