@@ -37,9 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
         #endregion
         #region Property
         /// <summary>
-        /// Shared by every caller of the singleton, so concurrent requests overwrite each other's
-        /// list; each method builds and returns its own list before another call can replace the
-        /// field, but the reference returned is this field.
+        /// Not used by the methods below; each builds its list in a local.
         /// </summary>
         private List<BusinessLayer.VALRIVEX.BO.BatchManagement> objBatchList { get; set; }
         #endregion
@@ -73,7 +71,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // text such as "1", and the catch path reuses "0".
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
+                List<BusinessLayer.VALRIVEX.BO.BatchManagement> objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
                 // With no result table the response still carries the procedure's code and an
                 // empty list, not null.
                 if (AssTopic != null && AssTopic.Tables.Count > 0 && AssTopic.Tables[0] != null)
@@ -139,7 +137,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // as the procedure left it; if it comes back empty, Convert.ToInt32 of "" throws
                 // and the catch reports "0".
                 string BatchMasterId = Convert.ToString(param.GetOutputParamValue("@BatchMasterId"));
-                objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
+                List<BusinessLayer.VALRIVEX.BO.BatchManagement> objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
                 objBatchList.Add(new BusinessLayer.VALRIVEX.BO.BatchManagement { BatchMasterId = Convert.ToInt32(BatchMasterId) });
                 obResponse = new ResponseBatchManagement();
                 obResponse.responseCode = responseCode;
@@ -191,7 +189,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage")); 
                 // Success returns an empty list, not null, so callers can tell success from the
                 // exception path by responseObject.
-                objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
+                List<BusinessLayer.VALRIVEX.BO.BatchManagement> objBatchList = new List<BusinessLayer.VALRIVEX.BO.BatchManagement>();
                  
                 obResponse = new ResponseBatchManagement();
                 obResponse.responseCode = responseCode;
