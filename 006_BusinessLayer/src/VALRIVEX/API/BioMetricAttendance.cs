@@ -110,7 +110,8 @@ namespace BusinessLayer.VALRIVEX.API
 
                 // The list is rebuilt on each call and kept on the shared instance, so the last
                 // caller's results replace the previous ones.
-                objSeasonMasterList = new List<SeasonMaster>();
+                List<SeasonMaster> seasonList = new List<SeasonMaster>();
+                objSeasonMasterList = seasonList;
 
                 if (dsResult != null)
                 {
@@ -118,7 +119,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow drList in dsResult.Tables[0].Rows)
                         {
-                            objSeasonMasterList.Add(new SeasonMaster()
+                            seasonList.Add(new SeasonMaster()
                             {
                                 Id = Convert.ToInt32(drList["Id"]),
                                 StaffcategoryId = Convert.ToInt32(drList["StaffcategoryId"]),
@@ -141,7 +142,7 @@ namespace BusinessLayer.VALRIVEX.API
                     List<BioMetricAttendanceBO> lstbiometricattendance = new List<BioMetricAttendanceBO>();
                     lstbiometricattendance.Add(new BioMetricAttendanceBO()
                     {
-                        SeasonMaster = objSeasonMasterList
+                        SeasonMaster = seasonList
                     });
 
                     objResponse = new ResponseBioMetricAttendanceBO();
@@ -213,14 +214,15 @@ namespace BusinessLayer.VALRIVEX.API
                 var retCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var retMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffInOutAttendanceRecord = new List<StaffInOutAttendanceRecord>();
+                List<StaffInOutAttendanceRecord> inOutList = new List<StaffInOutAttendanceRecord>();
+                objStaffInOutAttendanceRecord = inOutList;
                 // Rows are mapped only when the procedure returned at least one table; otherwise
                 // the list stays empty.
                 if (dsResult != null && dsResult.Tables.Count > 0)
                 {
                     foreach (DataRow drList in dsResult.Tables[0].Rows)
                     {
-                        objStaffInOutAttendanceRecord.Add(new StaffInOutAttendanceRecord()
+                        inOutList.Add(new StaffInOutAttendanceRecord()
                         {
                             StaffId = Convert.ToInt32(drList["StaffId"]),
                             StaffName = Convert.ToString(drList["StaffName"]),
@@ -264,7 +266,7 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BioMetricAttendanceBO> lstbiometricattendance = new List<BioMetricAttendanceBO>();
                 lstbiometricattendance.Add(new BioMetricAttendanceBO()
                 {
-                    StaffInOutAttendanceRecord = objStaffInOutAttendanceRecord
+                    StaffInOutAttendanceRecord = inOutList
                 });
 
 
@@ -397,14 +399,15 @@ namespace BusinessLayer.VALRIVEX.API
                 var retCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 var retMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffBiometricAttendanceRecordList = new List<StaffBiometricAttendanceRecordList>();
+                List<StaffBiometricAttendanceRecordList> biometricList = new List<StaffBiometricAttendanceRecordList>();
+                objStaffBiometricAttendanceRecordList = biometricList;
                 // Mapping runs only when the procedure returned a table; with none the list stays
                 // empty.
                 if (dsResult != null && dsResult.Tables.Count > 0)
                 {
                     foreach (DataRow drList in dsResult.Tables[0].Rows)
                     {
-                        objStaffBiometricAttendanceRecordList.Add(new StaffBiometricAttendanceRecordList()
+                        biometricList.Add(new StaffBiometricAttendanceRecordList()
                         {
                             StaffId = Convert.ToInt32(drList["StaffId"]),
                             StaffName = Convert.ToString(drList["StaffName"]),
@@ -442,7 +445,7 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BioMetricAttendanceBO> lstbiometricattendance = new List<BioMetricAttendanceBO>();
                 lstbiometricattendance.Add(new BioMetricAttendanceBO()
                 {
-                    StaffBiometricAttendanceRecordList = objStaffBiometricAttendanceRecordList
+                    StaffBiometricAttendanceRecordList = biometricList
                 });
 
 
