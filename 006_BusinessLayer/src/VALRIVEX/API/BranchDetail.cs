@@ -35,8 +35,8 @@ namespace BusinessLayer.VALRIVEX.API
         #endregion
 
         /// <summary>
-        /// Instance state on a shared singleton: concurrent calls overwrite each other's list. Each
-        /// method assigns a fresh list here before filling it.
+        /// Instance state on a shared singleton: concurrent calls overwrite each other's list. The
+        /// methods that return rows fill a list local to each call instead.
         /// </summary>
         List<BranchRecordNew> objBranchRecord
         {
@@ -80,6 +80,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
                 cmdObj.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetBranchDetail", dsResultList, tableList, spParameters);
+                List<BranchRecordNew> objBranchRecord;
 
                 #region Get Output Parameter
                 var responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
@@ -190,6 +191,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
                 cmdObj.ExecuteDataSet(CommandType.StoredProcedure, "dbo.BranchReportForSuperAdmin", dsResultList, tableList, spParameters);
+                List<BranchRecordNew> objBranchRecord;
 
                 #region Get Output Parameter
                 var responseCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
