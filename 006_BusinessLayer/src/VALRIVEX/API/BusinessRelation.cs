@@ -57,7 +57,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objBusinessRelationList = new List<BO.BusinessRelation>();
+                List<BO.BusinessRelation> objBusinessRelationList = new List<BO.BusinessRelation>();
                 // Rows are read only when exactly one table comes back; any other count yields an
                 // empty list, while the procedure's code and message are still returned.
                 if (dsBusinessRelation != null && dsBusinessRelation.Tables.Count == 1)
@@ -114,7 +114,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objBusinessRelationList = new List<BO.BusinessRelation>();
+                List<BO.BusinessRelation> objBusinessRelationList = new List<BO.BusinessRelation>();
                 if (dsBusinessRelation != null && dsBusinessRelation.Tables.Count == 1)
                 {
                     foreach (DataRow drBusinessRelation in dsBusinessRelation.Tables[0].Rows)
@@ -162,7 +162,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objBusinessRelationList = new List<BO.BusinessRelation>();
+                List<BO.BusinessRelation> objBusinessRelationList = new List<BO.BusinessRelation>();
                 if (dsBusinessRelation != null && dsBusinessRelation.Tables.Count == 1)
                 {
                     foreach (DataRow drBusinessRelation in dsBusinessRelation.Tables[0].Rows)
@@ -231,7 +231,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // update it echoes the id sent in.
                 string StrBRId = Convert.ToString(objSpParameters.GetOutputParamValue("@BRId"));
 
-                objBusinessRelationList = new List<BO.BusinessRelation>();
+                List<BO.BusinessRelation> objBusinessRelationList = new List<BO.BusinessRelation>();
                 objBusinessRelationList.Add(new BO.BusinessRelation
                 {
                     BRId = Convert.ToInt32(StrBRId)
