@@ -34,8 +34,8 @@ namespace BusinessLayer.VALRIVEX.API
         #endregion
 
         /// <summary>
-        /// Public instance state on the shared singleton; concurrent calls replace each other's
-        /// list.
+        /// Public instance state on the shared singleton; the query method builds its own list
+        /// and does not set it.
         /// </summary>
         public List<CareerVacancyBO> objCareerVacancyBOList
         {
@@ -88,7 +88,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 #endregion
 
-                objCareerVacancyBOList = new List<CareerVacancyBO>();
+                List<CareerVacancyBO> objCareerVacancyBOList = new List<CareerVacancyBO>();
                 #region  Appending at List
 
                 if (dsResultList != null)
