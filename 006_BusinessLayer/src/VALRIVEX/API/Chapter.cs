@@ -29,7 +29,7 @@ namespace BusinessLayer.VALRIVEX.API
             }
         }
         /// <summary>
-        /// A shared instance field. Each method replaces it with a new list before filling it.
+        /// A shared instance field. Each method builds its list in a local of the same name instead.
         /// </summary>
         private List<BusinessLayer.VALRIVEX.BO.Chapter> objChapterList { get; set; }
         public BusinessLayer.VALRIVEX.BO.ResponseChapter GetDelChapterList(BusinessLayer.VALRIVEX.BO.Chapter objChapter)
@@ -56,7 +56,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objChapterList = new List<BusinessLayer.VALRIVEX.BO.Chapter>();
+                List<BusinessLayer.VALRIVEX.BO.Chapter> objChapterList = new List<BusinessLayer.VALRIVEX.BO.Chapter>();
                 // Unlike the Common lookups, this accepts any number of tables and maps only the
                 // first one.
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null)
@@ -141,7 +141,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // string throws FormatException. That reaches the catch and turns a completed call
                 // into code "0".
                 string ChapterId = Convert.ToString(objSpparm.GetOutputParamValue("@ChapterId"));
-                objChapterList = new List<BusinessLayer.VALRIVEX.BO.Chapter>();
+                List<BusinessLayer.VALRIVEX.BO.Chapter> objChapterList = new List<BusinessLayer.VALRIVEX.BO.Chapter>();
                 // The response carries a single chapter holding only the id the procedure
                 // returned.
                 objChapterList.Add(new BusinessLayer.VALRIVEX.BO.Chapter
