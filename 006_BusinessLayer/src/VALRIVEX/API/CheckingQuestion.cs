@@ -32,8 +32,8 @@ namespace BusinessLayer.VALRIVEX.API
         #endregion
 
         /// <summary>
-        /// Per-call list stored on the shared singleton; overlapping requests can replace it
-        /// mid-build.
+        /// List stored on the shared singleton; each call builds its results in a local list
+        /// instead, so overlapping requests do not share it.
         /// </summary>
         List<VALRIVEX.BO.CheckingQuestion> objCheckingQuestionDetailList
         {
@@ -68,7 +68,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                 #endregion
-                objCheckingQuestionDetailList = new List<VALRIVEX.BO.CheckingQuestion>();
+                List<VALRIVEX.BO.CheckingQuestion> objCheckingQuestionDetailList = new List<VALRIVEX.BO.CheckingQuestion>();
 
                 if (dsResultList != null)
                 {
