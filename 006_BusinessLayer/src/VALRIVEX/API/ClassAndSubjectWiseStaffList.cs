@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdex.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AssignedClassandSubjectWiseTeacherListBackup2]", ds, tablenames, sp);
                 string _IResult = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _IResultMSG = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objClassAndSubjectWiseStaffListList = new List<BO.ClassAndSubjectWiseStaffList>();
+                List<BO.ClassAndSubjectWiseStaffList> objClassAndSubjectWiseStaffListList = new List<BO.ClassAndSubjectWiseStaffList>();
                 // Unlike the period listing, an empty or missing result table takes the else
                 // branch instead of throwing, so an empty list comes back with RecordCount 0.
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
