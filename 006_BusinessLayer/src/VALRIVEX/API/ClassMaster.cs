@@ -61,7 +61,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelClassList", AssTopic, strtablesName, param);
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
-                objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
+                var objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
                 // Rows are read only when exactly one table comes back; a second result set leaves
                 // the list empty even though RecordCount still counts the first table's rows.
                 if (AssTopic != null && AssTopic.Tables.Count == 1)
@@ -136,7 +136,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 string ClassId = Convert.ToString(param.GetOutputParamValue("@ClassId"));
-                objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
+                var objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
                 // A null or empty returned id converts to 0 for null but throws for "", and a
                 // throw becomes responseCode "0".
                 objClassList.Add(new BusinessLayer.VALRIVEX.BO.ClassMaster { ClassId = Convert.ToInt32(ClassId) });
@@ -202,7 +202,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
+                var objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
                 // The import returns no id, so the result code itself is stored as ClassId; a
                 // non-numeric code makes Convert.ToInt32 throw and the response becomes "0".
                 objClassList.Add(new BusinessLayer.VALRIVEX.BO.ClassMaster { ClassId = Convert.ToInt32(responseCode) });
@@ -262,7 +262,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Read back from the InputOutput parameter; the id the procedure assigned when
                 // saving a new class.
                 string ClassId = Convert.ToString(param.GetOutputParamValue("@ClassId"));
-                objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
+                var objClassList = new List<BusinessLayer.VALRIVEX.BO.ClassMaster>();
                 objClassList.Add(new BusinessLayer.VALRIVEX.BO.ClassMaster { ClassId = Convert.ToInt32(ClassId) });
                 obResponse = new ResponseClassMaster();
                 obResponse.responseCode = responseCode;
