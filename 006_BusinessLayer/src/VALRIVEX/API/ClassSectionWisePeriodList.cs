@@ -36,8 +36,8 @@ namespace BusinessLayer.VALRIVEX.API
         }
         #endregion Singleton
         /// <summary>
-        /// This list sits on the shared instance, so concurrent requests overwrite each other's
-        /// reference; each call reassigns it before filling and returns it directly.
+        /// This list sits on the shared instance, so the listing methods do not use it; each call
+        /// fills and returns its own local list.
         /// </summary>
         private List<BO.ClassSectionWisePeriodList> objClassSectionWisePeriodListList { get; set; }
 
@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdex.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[TimetableWisePeriod]", ds, tablenames, sp);
                 string _IResult = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _IResultMSG = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objClassSectionWisePeriodListList = new List<BO.ClassSectionWisePeriodList>();
+                List<BO.ClassSectionWisePeriodList> objClassSectionWisePeriodListList = new List<BO.ClassSectionWisePeriodList>();
                 // Rows are mapped only when exactly one result table comes back; with two or more
                 // tables the list stays empty, yet RecordCount below still counts the first table.
                 if (ds != null && ds.Tables.Count == 1)
@@ -148,7 +148,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdex.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[TimetableWisePeriodNew]", ds, tablenames, sp);
                 string _IResult = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _IResultMSG = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objClassSectionWisePeriodListList = new List<BO.ClassSectionWisePeriodList>();
+                List<BO.ClassSectionWisePeriodList> objClassSectionWisePeriodListList = new List<BO.ClassSectionWisePeriodList>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
