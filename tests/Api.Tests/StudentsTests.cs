@@ -79,7 +79,8 @@ namespace Api.Tests
             Assert.Equal("Kavya 1 Cash 300.00 0", registration["StudentName"] + " " + registration["RegistrationNo"] + " " + registration["TransactionType"] + " "
                 + registration["Amount"] + " " + registration["IsAdmission"]);
 
-            Api.Ok("ConvertToAdmission", "{\"objStudentRegistration\":{\"StudentEnquiryMasterId\":" + enquiry + ",\"AdmissionNo\":\"\",\"HouseName\":\"Red\"}," + User + "}");
+            JToken admission = Api.Ok("ConvertToAdmission", "{\"objStudentRegistration\":{\"StudentEnquiryMasterId\":" + enquiry + ",\"AdmissionNo\":\"\",\"HouseName\":\"Red\"}," + User + "}");
+            Assert.Equal(JTokenType.Null, admission["responseObject"].Type);
             JToken admitted = Api.Ok("GetDateWiseStudentAdmissionList", "{\"objStudent\":{\"BranchId\":" + branch + ",\"AdmissionDate\":\""
                 + DateTime.Today.ToString("dd-MM-yyyy") + "\"}}")["responseObject"].Single();
             Assert.Equal("Kavya 1 Red", admitted["StudentName"] + " " + admitted["AdmissionNo"] + " " + admitted["HouseName"]);

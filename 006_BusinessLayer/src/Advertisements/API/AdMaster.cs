@@ -23,10 +23,6 @@ namespace BusinessLayer.Advertisements.API
     /// </summary>
     public partial class AdMaster
     {
-        /// <summary>
-        /// Shared by every caller of _getInstance, so a list field below that a call reassigns
-        /// holds only the results of the most recent such call.
-        /// </summary>
         static AdMaster admaster;
         List<AdMasterBO> adMasterBOs;
         List<ClickCountOfAdDTO> clickCountofAdsBO;
@@ -541,7 +537,7 @@ namespace BusinessLayer.Advertisements.API
 
                 responseClass.responseMessage = rMsgParam;
                 responseClass.responseCode = rCodeParam;
-                messAttendanceRecordDTO = new List<MessAttendanceRecordDTO>();
+                List<MessAttendanceRecordDTO> messAttendanceRecordDTO = new List<MessAttendanceRecordDTO>();
                 // On success the response holds an empty list with recordCount 0, because this
                 // call returns no records.
                 if (responseClass.responseCode == "1")

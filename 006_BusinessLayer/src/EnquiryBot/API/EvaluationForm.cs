@@ -24,8 +24,7 @@ namespace BusinessLayer.EnquiryBot.API
 
         /// <summary>
         /// One shared instance per application domain, reached through _getInstance. Each method
-        /// replaces the matching public list property on it, so concurrent requests write over the
-        /// same fields.
+        /// builds its rows in a local list of its own and leaves the list properties above unset.
         /// </summary>
         private static EvaluationForm evaluationForm;
         /// <summary>
@@ -114,7 +113,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[AddUpdateGetEvaluationCriteriaMaster]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEvaluationFormBOList = new List<EvaluationFormBO>();
+                List<EvaluationFormBO> objEvaluationFormBOList = new List<EvaluationFormBO>();
                 if (dsEvaluationReport != null)
                 {
                     // With no rows, responseObject and responseCode stay unset and only the
@@ -224,7 +223,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[AddUpdateGetEvaluationGradeMaster]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEvaluationGradeBOList = new List<EvaluationGradeBO>();
+                List<EvaluationGradeBO> objEvaluationGradeBOList = new List<EvaluationGradeBO>();
                 if (dsEvaluationReport != null)
                 {
                     if (dsEvaluationReport.Tables[0].Rows.Count > 0)
@@ -293,7 +292,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[GetStaffListForEvaluaionForm]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffDetailsBOList = new List<StaffDetailsBO>();
+                List<StaffDetailsBO> objStaffDetailsBOList = new List<StaffDetailsBO>();
                 if (dsEvaluationReport != null)
                 {
                     if (dsEvaluationReport.Tables[0].Rows.Count > 0)
@@ -430,7 +429,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[SaveUpdateEvaluationWindow]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEvaluationWindowBOList = new List<EvaluationWindowBO>();
+                List<EvaluationWindowBO> objEvaluationWindowBOList = new List<EvaluationWindowBO>();
                 if (dsEvaluationReport != null)
                 {
                     if (dsEvaluationReport.Tables[0].Rows.Count > 0)
@@ -588,7 +587,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[BindStaffCriteriaDetails]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffDetailsBOList = new List<StaffDetailsBO>();
+                List<StaffDetailsBO> objStaffDetailsBOList = new List<StaffDetailsBO>();
                 if (dsEvaluationReport != null)
                 {
                     if (dsEvaluationReport.Tables[0].Rows.Count > 0)
@@ -692,7 +691,7 @@ namespace BusinessLayer.EnquiryBot.API
                 myExecutor.ExecuteDataSet(System.Data.CommandType.StoredProcedure, "[dbo].[AddUpdateGetEvaluationDecisionGrace]", dsEvaluationReport, tableNameList, objSpParameters);
                 string RCODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String RMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEvaluationDecisionBOList = new List<EvaluationDecisionBO>();
+                List<EvaluationDecisionBO> objEvaluationDecisionBOList = new List<EvaluationDecisionBO>();
                 if (dsEvaluationReport != null)
                 {
                     if (dsEvaluationReport.Tables[0].Rows.Count > 0)

@@ -16,8 +16,7 @@ namespace BusinessLayer.GALMEVIO.API
     public class GetBranchDetails
     {
         /// <summary>
-        /// Shared by every caller through _getInstance, so the instance property
-        /// objGetBranchDetailsList is shared too.
+        /// Shared by every caller through _getInstance.
         /// </summary>
         static GetBranchDetails getBranchDetails;
         public static GetBranchDetails _getInstance
@@ -36,8 +35,8 @@ namespace BusinessLayer.GALMEVIO.API
             }
         }
         /// <summary>
-        /// Reassigned on every call and handed out inside the response, so concurrent calls on the
-        /// shared instance can overwrite each other's list before it is wrapped.
+        /// The methods below build their rows in a local list of their own, so they leave this
+        /// property unset.
         /// </summary>
         public List<GetBranchDetailsList> objGetBranchDetailsList { get; set; }
         /// <summary>
@@ -72,7 +71,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 // A DataSet created with new is never null here, so the effective guard is the row
                 // count below; if the procedure returns no result set, Tables[0] throws and the
@@ -164,7 +163,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {
@@ -235,7 +234,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {
@@ -311,7 +310,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {
@@ -389,7 +388,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {
@@ -471,7 +470,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseCode = Convert.ToString(spParametersSP.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(spParametersSP.GetOutputParamValue("@Rmessage"));
 
-                objGetBranchDetailsList = new List<GetBranchDetailsList>();
+                List<GetBranchDetailsList> objGetBranchDetailsList = new List<GetBranchDetailsList>();
 
                 if (dsPurchaseSP != null)
                 {

@@ -106,10 +106,6 @@ namespace BusinessLayer.GALMEVIO.API
             return objRes;
         }
 
-        /// <summary>
-        /// Set again on each Getrank call and then wrapped in the response. The value on this
-        /// shared instance reflects the most recent call.
-        /// </summary>
         public List<StudentRankList> objStudentRankList { get; set; }
 
 
@@ -140,7 +136,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // below depend only on whether table 0 has rows.
                 string responseCode = Convert.ToString(SpParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(SpParams.GetOutputParamValue("@Rmessage"));
-                objStudentRankList = new List<StudentRankList>();
+                List<StudentRankList> objStudentRankList = new List<StudentRankList>();
 
                 if (ds != null)
                 {
@@ -508,8 +504,8 @@ namespace BusinessLayer.GALMEVIO.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[getStudentSubjectTotal]", ds, arr, SpParams);
                 string responseCode = Convert.ToString(SpParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(SpParams.GetOutputParamValue("@Rmessage"));
-                objSchoolMasterList = new List<SchoolMasterList>();
-                objSubjectTotalList = new List<SubjectTotalList>();
+                List<SchoolMasterList> objSchoolMasterList = new List<SchoolMasterList>();
+                List<SubjectTotalList> objSubjectTotalList = new List<SubjectTotalList>();
              
 
 

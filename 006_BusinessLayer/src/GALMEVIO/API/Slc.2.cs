@@ -434,7 +434,7 @@ namespace BusinessLayer.GALMEVIO.API
                 string responsecode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objSlcList = new List<SlcList>();
+                List<SlcList> objSlcList = new List<SlcList>();
                 if (dsOutput != null)
                 {
                     if (dsOutput.Tables[0].Rows.Count > 0)

@@ -77,9 +77,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                // The list is rebuilt on every call, which leaves objSlcList holding the rows from
-                // the most recent call only.
-                _objSlcList = new List<SlcList>();
+                List<SlcList> _objSlcList = new List<SlcList>();
                 if (ds != null)
                 {
                     // If the procedure returns no rows, its Rcode and Rmessage are ignored and
@@ -169,9 +167,7 @@ namespace BusinessLayer.GALMEVIO.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "Fee.AddUpdateGetSlcforWebsite", ds, tablenames, objSpParameters);
                 var Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                // This reset shares the same field as GetSlcReport, so whichever method ran last
-                // decides what objSlcList holds.
-                _objSlcList = new List<SlcList>();
+                List<SlcList> _objSlcList = new List<SlcList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

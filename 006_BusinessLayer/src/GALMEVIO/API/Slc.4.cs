@@ -507,7 +507,7 @@ namespace BusinessLayer.GALMEVIO.API
                 var Rmessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
                 // The list is rebuilt on every call, so records from an earlier call never appear
                 // in this response.
-                objSlcList = new List<SlcList>();
+                List<SlcList> lstSlc = new List<SlcList>();
                 if (resultDataSet != null)
                 {
                     // An empty result replaces the procedure's own code and message with "0" and a
@@ -527,7 +527,7 @@ namespace BusinessLayer.GALMEVIO.API
                             // empty. CreatedOn and UpdatedOn use a 12-hour clock, as in
                             // "05-03-2024 02:30 PM". The AM/PM text follows the current culture.
                             // IsActive is returned as the database value's text, not as "active".
-                            objSlcList.Add(new SlcList
+                            lstSlc.Add(new SlcList
                             {
                                 BranchId = Convert.ToInt32(row["BranchId"]),
                                 SlcId = Convert.ToInt32(row["SlcId"]),
@@ -586,7 +586,7 @@ namespace BusinessLayer.GALMEVIO.API
                         List<SlcBO> ObjList = new List<SlcBO>();
                         ObjList.Add(new SlcBO
                         {
-                            slcList = objSlcList
+                            slcList = lstSlc
                         });
                         objResponseSlcBO.responseCode = Rcode;
                         objResponseSlcBO.responseMessage = Rmessage;

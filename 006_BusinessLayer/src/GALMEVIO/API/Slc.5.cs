@@ -528,7 +528,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // It is copied into the response only when at least one row comes back.
                 Result = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 Message = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objSlcList = new List<SlcList>();
+                List<SlcList> objSlcList = new List<SlcList>();
                 // ds is always created above, so the real precondition is the next line. The
                 // procedure must return at least one result set, or Tables[0] throws and the catch
                 // reports the error.

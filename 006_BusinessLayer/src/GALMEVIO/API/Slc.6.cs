@@ -522,7 +522,7 @@ namespace BusinessLayer.GALMEVIO.API
                 // and Rmessage are never null here.
                 string Rcode = Convert.ToString(pList.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pList.GetOutputParamValue("@Rmessage"));
-                objSlcList = new List<SlcList>();
+                List<SlcList> objSlcList = new List<SlcList>();
                 // ds is created above and never reassigned, so this test always passes. An empty
                 // first table is what leads to the "Record not exist" reply.
                 if (ds != null)

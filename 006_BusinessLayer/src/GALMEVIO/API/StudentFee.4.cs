@@ -270,9 +270,8 @@ namespace BusinessLayer.GALMEVIO.API
                 var responseMsg = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (objStudentFeeBO.Action == "get")
                 {
-                // The shared list is reset before filling, so a lookup only returns this receipt's
-                // rows.
-                ObjFeeCancelReport = new List<FeeCanceDetail>();
+                // The list is local to this call, so a lookup only returns this receipt's rows.
+                List<FeeCanceDetail> ObjFeeCancelReport = new List<FeeCanceDetail>();
 
                 if (Ds != null)
                 {

@@ -237,7 +237,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.SP_GETDelAppointment", objDataset, tblNames, objSPParameter);
                 string rcode = Convert.ToString(objSPParameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPParameter.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 // Rows are read only when exactly one result table comes back. Otherwise the
                 // response holds an empty list alongside the procedure's code and message.
                 if (objDataset != null && objDataset.Tables.Count == 1)
@@ -316,7 +316,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDBQuery(CommandType.StoredProcedure, "GatePass.sp_UpdateAppointmentOutTime", objSPparameter);
                 string rcode = Convert.ToString(objSPparameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPparameter.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 objAppointmentList.Add(new BO.Appointment()
                 {
                     AppointmentID = 1
@@ -360,7 +360,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.sp_ValidateMobileNo", dsDataSet, tblNames, objSPparameter);
                 string rcode = Convert.ToString(objSPparameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPparameter.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 // If the result is not exactly one table, the list stays empty while rcode and
                 // rmessage are still returned.
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)
@@ -421,7 +421,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDBQuery(CommandType.StoredProcedure, "GatePass.sp_GenerateGatePass", objSPparameter);
                 string rcode = Convert.ToString(objSPparameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPparameter.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 objAppointmentList.Add(new BO.Appointment()
                 {
                     AppointmentID = 1
@@ -467,7 +467,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.sp_SearchStudentGuardian", objDataset, tblNames, objSPParameter);
                 string rcode = Convert.ToString(objSPParameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPParameter.GetOutputParamValue("@Rmessage"));
-                objStudentGuardianList = new List<BO.StudentGuardian>();
+                List<BO.StudentGuardian> objStudentGuardianList = new List<BO.StudentGuardian>();
                 
                 if (objDataset != null && objDataset.Tables.Count == 1)
                 {
@@ -547,7 +547,7 @@ namespace BusinessLayer.GATEPASS.API
                 objclsExecuteQuery.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.GatePassusp_BindGatePassDashboard", objDataset, tblNames, objSPParameter);
                 string rcode = Convert.ToString(objSPParameter.GetOutputParamValue("@Rcode"));
                 string rmessage = Convert.ToString(objSPParameter.GetOutputParamValue("@Rmessage"));
-                objAppointmentDashboardList = new List<BO.AppointmentDashboard>();
+                List<BO.AppointmentDashboard> objAppointmentDashboardList = new List<BO.AppointmentDashboard>();
                 // Counts are read only when exactly one table comes back. Otherwise an empty list
                 // is returned with the procedure's code and message.
                 if (objDataset != null && objDataset.Tables.Count == 1)

@@ -51,7 +51,7 @@ namespace BusinessLayer.GATEPASS.API
                 // responsecode can be "" rather than "0".
                 string responsecode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
+                List<BusinessLayer.GATEPASS.BO.Appointment> objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
                 if (ds != null)
                 {
 
@@ -152,7 +152,7 @@ namespace BusinessLayer.GATEPASS.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.GetAppointment_v2", ds, tableNames, objSpParameters);
                 string responsecode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
+                List<BusinessLayer.GATEPASS.BO.Appointment> objAppointmentList = new List<BusinessLayer.GATEPASS.BO.Appointment>();
                 if (ds != null)
                 {
 
@@ -489,7 +489,7 @@ namespace BusinessLayer.GATEPASS.API
             objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GatePass.SaveStaffAppointment", ds, tableNames, objSpParameters);
             string responsecode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
             string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffAppointment = new List<StaffAppointment>();
+                List<StaffAppointment> objStaffAppointment = new List<StaffAppointment>();
                 // Rows are mapped only when exactly one table came back. Zero or several result
                 // sets leave the list empty, with no error raised here.
                 if (ds != null && ds.Tables.Count == 1)

@@ -142,7 +142,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 // The list is rebuilt on every call, so a response never carries rows from a
                 // previous call.
-                objGatePassAppointment = new List<GatePass>();
+                List<GatePass> objGatePassAppointment = new List<GatePass>();
 
                 // Rows are mapped only when exactly one result table comes back. With two or more
                 // tables the list stays empty, while RecordCount below still counts the rows of
@@ -336,7 +336,7 @@ namespace BusinessLayer.GATEPASS.API
                 string rcode = (string)Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string rmessage = (string)Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objGatePassAppointment = new List<GatePass>();
+                List<GatePass> objGatePassAppointment = new List<GatePass>();
 
                 // Rows are mapped only when exactly one table returns. With any other table count
                 // the pass list is empty.

@@ -126,7 +126,7 @@ namespace BusinessLayer.GATEPASS.API
                 string rMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 // The list is rebuilt on every call. It is filled only when the procedure returns
                 // exactly one result set. With zero sets or with several, it stays empty.
-                objGatePassAppointment = new List<GatePass>();
+                List<GatePass> objGatePassAppointment = new List<GatePass>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -236,7 +236,7 @@ namespace BusinessLayer.GATEPASS.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[UniversityOrHostelGatePassReport]", ds, Tables, spParameters);
                 string rCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objGatePassAppointment = new List<GatePass>();
+                List<GatePass> objGatePassAppointment = new List<GatePass>();
                 // This mapping matches the one used by the hostel procedure, with two differences:
                 // it drops the warden times and reads HodAppAccessId. The report procedure must
                 // therefore return a HodAppAccessId column.
@@ -377,7 +377,7 @@ namespace BusinessLayer.GATEPASS.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[StudentInOutGatepassReport]", ds, Tables, spParameters);
                 string rCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objGatePassAppointment = new List<GatePass>();
+                List<GatePass> objGatePassAppointment = new List<GatePass>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -475,9 +475,9 @@ namespace BusinessLayer.GATEPASS.API
                 string rCode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 int recordCount = 0;
-                objAppointmentList2 = new List<Appointment2>();
-                objBlackList = new List<BlackListing>();
-                objVIPList = new List<VIPListing>();
+                List<Appointment2> objAppointmentList2 = new List<Appointment2>();
+                List<BlackListing> objBlackList = new List<BlackListing>();
+                List<VIPListing> objVIPList = new List<VIPListing>();
                 // Each table is indexed directly. The ds null check does not guard against a
                 // result set that is missing.
                 if (ds != null)

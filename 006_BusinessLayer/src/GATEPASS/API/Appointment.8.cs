@@ -79,12 +79,11 @@ namespace BusinessLayer.GATEPASS.API
                 sRcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 sRmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                // These lists are assigned, not declared, so they belong to the class instance.
-                // Each call replaces them, and the same lists are also placed in the response
-                // object.
-                objDashboardVisitorCount = new List<DashboardVisitorCount>();
-                objVisitorCount = new List<VisitorCount>();
-                objDetailedVisitor = new List<DetailedVisitor>();
+                // These lists are local to the call, and the same lists are placed in the
+                // response object.
+                List<DashboardVisitorCount> objDashboardVisitorCount = new List<DashboardVisitorCount>();
+                List<VisitorCount> objVisitorCount = new List<VisitorCount>();
+                List<DetailedVisitor> objDetailedVisitor = new List<DetailedVisitor>();
                 if (Ds != null)
                 {
                     // Table 0 holds per-branch totals, split into complete and incomplete counts.
@@ -234,8 +233,8 @@ namespace BusinessLayer.GATEPASS.API
                 // Here table 0 is the per-contact count and table 1 is the detail list. The
                 // indexes sit one position lower than in VisitorCount, even though the same name
                 // array is passed.
-                objVisitorCount = new List<VisitorCount>();
-                objDetailedVisitor = new List<DetailedVisitor>();
+                List<VisitorCount> objVisitorCount = new List<VisitorCount>();
+                List<DetailedVisitor> objDetailedVisitor = new List<DetailedVisitor>();
 
                 if (Ds != null)
                 {
@@ -342,8 +341,8 @@ namespace BusinessLayer.GATEPASS.API
 
                 // Both lists are reset on every call. Only the list that matches the action is
                 // ever filled.
-                objVIPList = new List<VIPListing>();
-                objBlackList = new List<BlackListing>();
+                List<VIPListing> objVIPList = new List<VIPListing>();
+                List<BlackListing> objBlackList = new List<BlackListing>();
                 if (Ds != null)
                 {
                     // VIP rows use the columns "VisitorName" and "VIPVisitorID", while
@@ -459,7 +458,7 @@ namespace BusinessLayer.GATEPASS.API
                 string sRcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string sRmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objDetailedVisitor = new List<DetailedVisitor>();
+                List<DetailedVisitor> objDetailedVisitor = new List<DetailedVisitor>();
 
                 // Every row from table 0 is mapped into the detailed list, including fields such
                 // as branch name, proposed times, companion and address.
@@ -565,7 +564,7 @@ namespace BusinessLayer.GATEPASS.API
                 string sRcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string sRmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objAppointmentList = new List<BO.Appointment>();
+                List<BO.Appointment> objAppointmentList = new List<BO.Appointment>();
                 if (ds != null)
                 {
                     // Rows are read only when exactly one table comes back. A second result set,

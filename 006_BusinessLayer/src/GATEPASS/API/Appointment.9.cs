@@ -31,7 +31,7 @@ namespace BusinessLayer.GATEPASS.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objAppointmentList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.Appointment>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.Appointment> objAppointmentList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.Appointment>();
                 if (objDataSet != null)
                 {
                     // Rows are read only when the procedure returns exactly one result set. Zero
@@ -97,7 +97,7 @@ namespace BusinessLayer.GATEPASS.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objVIPList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing> objVIPList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing>();
                 // The returned list always holds one entry whose VIPID is 1, whatever row the
                 // procedure inserted or updated. The result set in objDataSet is never read.
                 objVIPList.Add(new BusinessLayer.GATEPASS.BO.VIPListing { VIPID = 1 });
@@ -134,7 +134,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 // The returned list is always empty. Rows the procedure returns in objDataSet are
                 // not copied into it.
-                objVIPList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing> objVIPList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.VIPListing>();
 
                 return new BusinessLayer.GATEPASS.BO.ResponseVIPListing() { responseCode = responseCode, responseMessage = responseMessage, responseObject = objVIPList };
             }
@@ -169,7 +169,7 @@ namespace BusinessLayer.GATEPASS.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objBlackList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing> objBlackList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing>();
                 // As with the VIP call, the list always holds one entry whose BlackListID is 1,
                 // whatever the procedure stored.
                 objBlackList.Add(new BusinessLayer.GATEPASS.BO.BlackListing { BlackListID = 1 });
@@ -203,7 +203,7 @@ namespace BusinessLayer.GATEPASS.API
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
                 // The returned list is always empty. Any rows in objDataSet are ignored.
-                objBlackList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing> objBlackList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BlackListing>();
 
                 return new BusinessLayer.GATEPASS.BO.ResponseBlackListing() { responseCode = responseCode, responseMessage = responseMessage, responseObject = objBlackList };
             }
@@ -236,7 +236,7 @@ namespace BusinessLayer.GATEPASS.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentGuardianList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.StudentGuardian>();
+                System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.StudentGuardian> objStudentGuardianList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.StudentGuardian>();
                 System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BranchDetails> objBranchDetailsList = new System.Collections.Generic.List<BusinessLayer.GATEPASS.BO.BranchDetails>();
 
                 if (objDataSet != null)

@@ -27,8 +27,8 @@ namespace BusinessLayer.GATEPASS.API
         private static Appointment appointment;
         /// <summary>
         /// The lazy check is not locked, so two first requests can each create an instance. The
-        /// result lists are instance properties, so every request that uses this shared instance
-        /// reads and writes the same lists.
+        /// methods build the lists they return locally, so requests through this shared instance
+        /// do not share result rows.
         /// </summary>
         public static Appointment _getInstance
         {

@@ -30,10 +30,6 @@ namespace BusinessLayer.GATEPASS.API
                 return eventAttendance;
             }
         }
-        /// <summary>
-        /// This list sits on the shared instance and is replaced on every call, so concurrent
-        /// requests can see each other's results; read the returned response, not this property.
-        /// </summary>
         public List<EventAttendanceBO> objEventAttendanceBOList { get; set; }
 
         /// <summary>
@@ -90,7 +86,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEventAttendanceBOList = new List<EventAttendanceBO>();
+                List<EventAttendanceBO> objEventAttendanceBOList = new List<EventAttendanceBO>();
                 // A DataSet created above is never null, so this check always passes; a call that
                 // returns no table throws at Tables[0] and is reported through the catch.
                 if (ds != null)

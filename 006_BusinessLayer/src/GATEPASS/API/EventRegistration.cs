@@ -29,10 +29,6 @@ namespace BusinessLayer.GATEPASS.API
                 return eventRegistration;
             }
         }
-        /// <summary>
-        /// Shared across requests through the single instance and overwritten on every call; use
-        /// the returned response instead.
-        /// </summary>
         public List<EventRegistrationBO> objEventRegistrationBOList { get; set; }
 
         /// <summary>
@@ -61,7 +57,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objEventRegistrationBOList = new List<EventRegistrationBO>();
+                List<EventRegistrationBO> objEventRegistrationBOList = new List<EventRegistrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

@@ -53,7 +53,7 @@ namespace BusinessLayer.RALVINEX.API
                 rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -332,7 +332,7 @@ namespace BusinessLayer.RALVINEX.API
                 rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -429,7 +429,7 @@ namespace BusinessLayer.RALVINEX.API
                 rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

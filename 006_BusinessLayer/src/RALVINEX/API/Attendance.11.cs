@@ -561,8 +561,7 @@ namespace BusinessLayer.RALVINEX.API
 
         }
         /// <summary>
-        /// This list is instance state and is rebuilt by each app call. One Attendance object
-        /// shared across concurrent requests would share this list.
+        /// GetStudentAttendanceGroupMappingForApp fills a local list of its own, not this property.
         /// </summary>
         public List<GroupStudentAttendanceRecord> objGroupStudentAttendanceRecord { get; set; }
         /// <summary>
@@ -592,9 +591,7 @@ namespace BusinessLayer.RALVINEX.API
                 objCE.ExecuteDataSet(CommandType.StoredProcedure, "USP_GetStudentAttendanceGroupMapping", ds, arrTable, objParas);
                 String RCode = Convert.ToString(objParas.GetOutputParamValue("@Rcode"));
                 String RMeassage = Convert.ToString(objParas.GetOutputParamValue("@Rmessage"));
-                // The list is replaced before filling, so records from an earlier call on the same
-                // instance are not carried over.
-                objGroupStudentAttendanceRecord = new List<GroupStudentAttendanceRecord>();
+                List<GroupStudentAttendanceRecord> objGroupStudentAttendanceRecord = new List<GroupStudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

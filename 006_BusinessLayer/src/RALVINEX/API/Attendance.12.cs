@@ -44,9 +44,7 @@ namespace BusinessLayer.RALVINEX.API
                 string RCODE = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                // objGroupMasterRecord is a member of this partial class, so its contents are
-                // shared across calls on the same instance; it is reset here before filling.
-                objGroupMasterRecord = new List<BO.GroupMasterRecord>();
+                List<BO.GroupMasterRecord> objGroupMasterRecord = new List<BO.GroupMasterRecord>();
                 if ((dsAttendance != null))
                 {
                     // Only the first result set is read; any further tables the procedure returns
@@ -209,8 +207,7 @@ namespace BusinessLayer.RALVINEX.API
             return objResponse;
         }
         /// <summary>
-        /// Holds the report rows from the most recent GetStudentAttendanceReportForApp call on this
-        /// instance.
+        /// GetStudentAttendanceReportForApp fills a local list of its own, not this property.
         /// </summary>
         public List<BO.StudentAttendanceReport> objStudentAttendanceReport { get; set; }
         /// <summary>
@@ -253,7 +250,7 @@ namespace BusinessLayer.RALVINEX.API
                 string msg = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentAttendanceReport = new List<BO.StudentAttendanceReport>();
+                List<BO.StudentAttendanceReport> objStudentAttendanceReport = new List<BO.StudentAttendanceReport>();
                 if ((dsAttendance != null))
                 {
                     if (dsAttendance.Tables[0].Rows.Count > 0)

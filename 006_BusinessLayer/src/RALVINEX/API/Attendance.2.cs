@@ -49,7 +49,7 @@ namespace BusinessLayer.RALVINEX.API
                 string rCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
                 if (dataSet != null )
                 {
@@ -233,7 +233,7 @@ namespace BusinessLayer.RALVINEX.API
                 string rCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
                 if (dataSet != null)
                 {

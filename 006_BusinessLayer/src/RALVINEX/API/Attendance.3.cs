@@ -208,7 +208,7 @@ namespace BusinessLayer.RALVINEX.API
                 cmdTmp.ExecuteDataSet(CommandType.StoredProcedure, SPName, dsMaster, tableName, spParams);
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (dsMaster != null)
                 {
                     if (dsMaster.Tables[0].Rows.Count > 0)
@@ -458,7 +458,7 @@ namespace BusinessLayer.RALVINEX.API
                 cmdTmp.ExecuteDataSet(CommandType.StoredProcedure, SPName, dsMaster, tableName, spParams);
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (dsMaster != null)
                 {
                     if (dsMaster.Tables[0].Rows.Count > 0)

@@ -81,9 +81,7 @@ namespace BusinessLayer.RALVINEX.API
                 cmdExc.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.getstudentforAttendanceWithSubjectIdandPeriodId", ds, tbl, Sp);
                 string returnCode = Convert.ToString(Sp.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(Sp.GetOutputParamValue("@Rmessage"));
-                // The record list is a shared member that is replaced on each call. Each response
-                // gets its own list, but the member holds the latest call's rows.
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -409,7 +407,7 @@ namespace BusinessLayer.RALVINEX.API
                 cmdExc.ExecuteDataSet(CommandType.StoredProcedure, "RALVINEX.AddStudentAttendanceWithSubjectIdandPeriodId", ds, tbl, Sp);
                 string returnCode = Convert.ToString(Sp.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(Sp.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

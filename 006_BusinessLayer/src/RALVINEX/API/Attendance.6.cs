@@ -228,8 +228,7 @@ namespace BusinessLayer.RALVINEX.API
                 string rMessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
 
-                // The list field is replaced on every call, so it holds only this call's result.
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (dsAttendance != null)
                 {
                     // An empty result gives a fixed message and code "0" even when the save itself

@@ -235,9 +235,7 @@ namespace BusinessLayer.RALVINEX.API
                 string result_status_cd = Convert.ToString(pAttendance.GetOutputParamValue("@Rcode"));
                 string result_status_msg = Convert.ToString(pAttendance.GetOutputParamValue("@Rmessage"));
 
-                // This property is rebuilt on every call, so one instance holds only the latest
-                // result.
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (resultDataSetAttendance != null)
                 {
                     // Tables[0] must exist. If the procedure returns no result set, this line
@@ -386,7 +384,7 @@ namespace BusinessLayer.RALVINEX.API
 
                 string result_status_cd = Convert.ToString(p4.GetOutputParamValue("@Rcode"));
                 string result_status_msg = Convert.ToString(p4.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (usdate != null)
                 {
                     // Tables[0] is assumed to exist. If it is missing, the call throws and is

@@ -85,7 +85,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode, Rmessage;
                 Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (objDataSet != null)
                 {
                     // Tables[0] is the only table requested. An empty result skips the mapping and
@@ -308,7 +308,7 @@ namespace BusinessLayer.RALVINEX.API
                 Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
                 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -449,7 +449,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode, Rmessage;
                 Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -524,8 +524,7 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// Every absent-student call replaces this list with a fresh one, so it only holds the
-        /// result of the latest call.
+        /// GetStudentAbsendRecord fills a local list of its own, not this property.
         /// </summary>
         public List<AbsentStudentList> objAbsentStudentList { get; set; }
 
@@ -562,7 +561,7 @@ namespace BusinessLayer.RALVINEX.API
                 string Rcode, Rmessage;
                 Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objAbsentStudentList = new List<AbsentStudentList>();
+                List<AbsentStudentList> objAbsentStudentList = new List<AbsentStudentList>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)

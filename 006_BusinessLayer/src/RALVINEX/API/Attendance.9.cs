@@ -354,9 +354,7 @@ namespace BusinessLayer.RALVINEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[FeeBalanceSMSReportProc]", ds, tablename, objParams);
                 string code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                // This is a field, not a local, so it is replaced on every call. Concurrent calls
-                // on one instance would share it.
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
                 if (ds != null)
                 {
@@ -432,7 +430,7 @@ namespace BusinessLayer.RALVINEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[transport].[GetAllTransportNotifications]", ds, tablename, objParams);
                 string code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
                 if (ds != null)
                 {
@@ -497,7 +495,7 @@ namespace BusinessLayer.RALVINEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAllNotifications]", ds, tablename, objParams);
                 string code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
                 if (ds != null)
                 {
@@ -562,9 +560,7 @@ namespace BusinessLayer.RALVINEX.API
 				objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAllNotificationsForGreetingApp]", ds, tablename, objParams);
 				string code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
 				string message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-				// This is a field shared with GetAllNotificationReportOfStaff and reassigned on
-				// each call.
-				objStaffNotificationRecord = new List<StaffNotificationRecord>();
+				List<StaffNotificationRecord> objStaffNotificationRecord = new List<StaffNotificationRecord>();
 
 				if (ds != null)
 				{
@@ -659,7 +655,7 @@ namespace BusinessLayer.RALVINEX.API
 				objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAllNotificationsReportOfStaff]", ds, tablename, objParams);
 				string code = Convert.ToString(objParams.GetOutputParamValue("@Rcode"));
 				string message = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
-				objStaffNotificationRecord = new List<StaffNotificationRecord>();
+				List<StaffNotificationRecord> objStaffNotificationRecord = new List<StaffNotificationRecord>();
 
 				if (ds != null)
 				{

@@ -110,8 +110,8 @@ namespace BusinessLayer.RALVINEX.API
 
 
         /// <summary>
-        /// Each Get method below assigns a new list here before filling it, so the list holds the
-        /// rows of the most recent call on this instance.
+        /// The methods that return attendance records fill a local list of their own, not this
+        /// property.
         /// </summary>
         public List<StudentAttendanceRecord> objStudentAttendanceRecord
         {
@@ -172,7 +172,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strClsRmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
 
 
@@ -284,7 +284,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strClsRmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
 
 
@@ -398,7 +398,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strClsRmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
 
 
@@ -500,7 +500,7 @@ namespace BusinessLayer.RALVINEX.API
                 string strClsRmessage = Convert.ToString(spparam.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
+                List<StudentAttendanceRecord> objStudentAttendanceRecord = new List<StudentAttendanceRecord>();
 
 
 

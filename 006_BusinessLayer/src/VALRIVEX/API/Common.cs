@@ -29,8 +29,8 @@ namespace BusinessLayer.VALRIVEX.API
             }
         }
         /// <summary>
-        /// This list lives on the shared instance. Each method assigns a fresh list to it before
-        /// filling it, and the response holds that same list.
+        /// This list lives on the shared instance. Each method fills a local list of its own
+        /// instead, and the response holds that local list.
         /// </summary>
         private List<BusinessLayer.VALRIVEX.BO.Common> objCommonList { get; set; }
         /// <summary>
@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // responseCode is never null on the success path.
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 // Rows are mapped only when exactly one table comes back. With zero tables or
                 // several, the caller gets an empty list carrying the procedure's own code and
                 // message.
@@ -127,7 +127,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -186,7 +186,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -248,7 +248,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 objSpparm.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpparm.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
 
                 // ExecuteDBQuery reads no result set, so the ds and tableNames declared above are
                 // not used here.
@@ -297,7 +297,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -359,7 +359,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -433,7 +433,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(param17.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param17.GetOutputParamValue("@Rmessage"));
-                objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
+                List<BusinessLayer.VALRIVEX.BO.Common> objCommonList = new List<BusinessLayer.VALRIVEX.BO.Common>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)

@@ -47,10 +47,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                // This field is reset on each call and then handed out as responseObject. Because
-                // it is an instance field and not a local, two calls that share one Student
-                // instance at the same time would fill the same list.
-                objStaffSalaryDetails = new List<StaffSalaryDetails>();
+                List<StaffSalaryDetails> objStaffSalaryDetails = new List<StaffSalaryDetails>();
                 // With no tables at all, the procedure's own code and message are returned and
                 // responseObject stays unset. An empty table instead reports code "0" and a fixed
                 // message, so callers see two different shapes for "nothing found".
@@ -188,7 +185,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 // The list is returned empty so that callers which enumerate responseObject on
                 // success still get a non-null value. It is null only when the catch path runs.
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
 
                 objResponse = new ResponseStudent();
                 objResponse.responseCode = RCode;
@@ -233,7 +230,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 // Rows are read only when exactly one table comes back. Any other count, including
                 // a procedure that returns an extra result set, yields an empty list while RCode
                 // and Rmessage are still passed through.
@@ -296,7 +293,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -354,7 +351,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -419,7 +416,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -475,7 +472,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -531,7 +528,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -594,7 +591,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow dt in dsResult.Tables[0].Rows)
@@ -658,8 +655,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<VALRIVEX.BO.Student>();
-                objStudentSubjectList = new List<StudentSubjectList>();
+                List<VALRIVEX.BO.Student> objStudentList = new List<VALRIVEX.BO.Student>();
+                List<StudentSubjectList> objStudentSubjectList = new List<StudentSubjectList>();
 
                 if (dsResult != null && dsResult.Tables.Count > 0)
                 {

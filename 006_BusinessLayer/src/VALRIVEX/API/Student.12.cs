@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStudenAssigntGameList", ds, ar, @params);
                 string code = Convert.ToString(@params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(@params.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -103,7 +103,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "studentadmissiondetails", ds, ar, @params);
                 string code = Convert.ToString(@params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(@params.GetOutputParamValue("@RMessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -242,7 +242,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetHostelStudentDetailsForDashboard", ds, ar, @params);
                 string code = Convert.ToString(@params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(@params.GetOutputParamValue("@RMessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -347,7 +347,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetDetailsForIdentityCard", ds, ar, @params);
                 string code = Convert.ToString(@params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(@params.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -417,13 +417,13 @@ namespace BusinessLayer.VALRIVEX.API
                 objExecuter.ExecuteDBQuery(CommandType.StoredProcedure, "SP_AddStudentNewforgsm", sp);
                 string code = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student() { });
                 response = new ResponseStudent();
                 response.responseCode = code;
                 response.responseMessage = message;
-                response.responseObject = this.objStudentList;
+                response.responseObject = objStudentList;
             }
             catch (Exception ex)
             {
@@ -480,7 +480,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetAdmissionReport", ds, ar, @params);
                 string code = Convert.ToString(@params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(@params.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)

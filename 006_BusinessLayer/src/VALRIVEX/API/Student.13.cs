@@ -58,7 +58,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter3DateWise", dsResult, tablename, inputSpParams);
                 string loginStatus = Convert.ToString(inputSpParams.GetOutputParamValue("@Rcode"));
                 string statusDescription = Convert.ToString(inputSpParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (System.Data.DataRow dR in dsResult.Tables[0].Rows)
@@ -240,7 +240,7 @@ namespace BusinessLayer.VALRIVEX.API
 				string statusDescription = Convert.ToString(inputSpParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                     if (dsResult != null && dsResult.Tables[0].Rows.Count > 0)
                 {
                     json = Newtonsoft.Json.JsonConvert.SerializeObject(dsResult.Tables[0]);
@@ -279,7 +279,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListForVerification", dsResult, tablename, inputSpParams);
                 string loginStatus = Convert.ToString(inputSpParams.GetOutputParamValue("@Rcode"));
                 string statusDescription = Convert.ToString(inputSpParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (System.Data.DataRow dR in dsResult.Tables[0].Rows)
@@ -326,7 +326,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStaffListForVerification", dsResult, tablename, inputSpParams);
                 string loginStatus = Convert.ToString(inputSpParams.GetOutputParamValue("@Rcode"));
                 string statusDescription = Convert.ToString(inputSpParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (System.Data.DataRow dR in dsResult.Tables[0].Rows)
@@ -393,7 +393,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_GETDatewiseStudentAdmissionCountList]", dsResult, tablename, inputSpParams);
                 string lsResultCode = Convert.ToString(inputSpParams.GetOutputParamValue("@Rcode"));
                 string lsResultMessage = Convert.ToString(inputSpParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsResult != null)
                 {
                     if (dsResult.Tables[0].Rows.Count > 0)

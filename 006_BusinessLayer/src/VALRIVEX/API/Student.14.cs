@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                     tableNames, spParameters);
                 string code = Convert.ToString(spParameters.GetOutputParamValue("@Rcode")),
                        message = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (parDataSet != null)
                 {
                     if (parDataSet.Tables.Count == 1)
@@ -211,7 +211,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter4", parDataSet, tableNames, spParameters);
                 string code = Convert.ToString(spParameters.GetOutputParamValue("@Rcode")),
                        message = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (parDataSet != null && parDataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dataRow in parDataSet.Tables[0].Rows)

@@ -41,8 +41,8 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter3DateWisebyAdmissioNo", ds, counts, objSpParam);
                 string retCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string retMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
-                objAdmissionList = new List<BO.AdmissionList>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
+                List<BO.AdmissionList> objAdmissionList = new List<BO.AdmissionList>();
 
                 if (ds != null)
                 {
@@ -203,7 +203,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilterForSaleBill", ds, counts, objSpParam);
                 string retCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string retMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -303,7 +303,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetClassWiseSubjectForToolAssignment", ds, counts, objSpParam);
                 string retCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string retMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -352,7 +352,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentByAdmissionnoandClassid", ds, counts, objSpParam);
                 string retCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string retMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1 && ds.Tables[0].Rows.Count > 0)
@@ -428,7 +428,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStudentSubjectListwithDetails", ds, counts, objSpParam);
                 string retCode = Convert.ToString(objSpParam.GetOutputParamValue("@Rcode"));
                 string retMessage = Convert.ToString(objSpParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)

@@ -90,9 +90,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
 
-                // Assigns the inherited objStudentList on this instance, so each call replaces the
-                // list from the previous call on the same object.
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
@@ -291,9 +289,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
 
-                // Stored on the public objStudentList2 property of this instance as well as
-                // returned inside the response. A later call on the same object replaces it.
-                objStudentList2 = new List<BO.studentprofiledetails>();
+                List<BO.studentprofiledetails> objStudentList2 = new List<BO.studentprofiledetails>();
                
                 if (ds != null)
                 {

@@ -74,9 +74,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(oSpParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(oSpParam.GetOutputParamValue("@Rmessage"));
 
-                // objStudentList is a member field, not a local. Each call replaces it, so it
-                // holds the last call's result for this instance.
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Rows are mapped only when exactly one table comes back. If the procedure returns
                 // zero tables or more than one, the list stays empty, but the procedure's code and
                 // message are still returned.
@@ -191,7 +189,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(oSpParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(oSpParam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (dsRecord != null && dsRecord.Tables.Count == 1)
                 {
                     foreach (DataRow dr in dsRecord.Tables[0].Rows)
@@ -272,7 +270,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(oSpParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(oSpParam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList2 = new List<studentprofiledetails>();
+                List<studentprofiledetails> objStudentList2 = new List<studentprofiledetails>();
                 // If dsRecord is null, neither branch runs and the method returns null instead of
                 // a response object.
                 if (dsRecord != null)
@@ -380,8 +378,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(oSpParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(oSpParam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
-                objStudentSubjectList = new List<StudentSubjectList>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<StudentSubjectList> objStudentSubjectList = new List<StudentSubjectList>();
                 // The check only guarantees one table, yet Tables[1] is read next. With a single
                 // result set, the indexer throws and the call returns code "0".
                 if (dsRecord != null && dsRecord.Tables.Count > 0)
@@ -491,8 +489,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(oSpParam.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(oSpParam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
-                objStudentSubjectList = new List<StudentSubjectList>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<StudentSubjectList> objStudentSubjectList = new List<StudentSubjectList>();
                 if (dsRecord != null && dsRecord.Tables.Count > 0)
                 {
                    

@@ -138,7 +138,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSPParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParameters.GetOutputParamValue("@Rmessage"));
 
-                objMealList = new List<MealList>();
+                List<MealList> objMealList = new List<MealList>();
                 //post logic
                 if (objDS != null && objDS.Tables.Count == 1)
                 {
@@ -258,7 +258,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSPParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParameters.GetOutputParamValue("@Rmessage"));
 
-                objTransportList = new List<TransportList>();
+                List<TransportList> objTransportList = new List<TransportList>();
                 //post logic
                 if (objDS != null && objDS.Tables.Count == 1)
                 {
@@ -324,7 +324,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSPParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 //post logic
                 if (objDS != null && objDS.Tables.Count == 1)
                 {
@@ -423,7 +423,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSPParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 //post logic
                 if (objDS != null && objDS.Tables.Count == 1)
                 {
@@ -466,7 +466,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSPParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSPParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 //post logic
                 if (objDS != null && objDS.Tables.Count == 1)
                 {

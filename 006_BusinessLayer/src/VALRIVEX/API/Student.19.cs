@@ -82,7 +82,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[getStudentRequestWithDatewise]", objDataSet, strDBTableNames, objParameter);
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Rows are mapped only when the procedure returns exactly one result set. Zero or
                 // several sets give an empty list, not an error.
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
@@ -200,7 +200,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[getRequestActionwise]", objDataSet, strDBTableNames, objParameter);
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
                 {
                     // The column names must match those of getStudentRequestWithDatewise, because
@@ -270,7 +270,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStudentSubjectListwithRemarks", objDataSet, strDBTableNames, objParameter);
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dr in objDataSet.Tables[0].Rows)
@@ -415,7 +415,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[RALVINEX].[GetAllClassSchoolWise]", objDataSet, strDBTableNames, objParameter);
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
-                objClassSectionList = new List<BO.ClassSectionList>();
+                List<BO.ClassSectionList> objClassSectionList = new List<BO.ClassSectionList>();
                 // If the procedure returns no table, the Tables[0] access throws and the catch
                 // reports it.
                 if (objDataSet != null && objDataSet.Tables[0].Rows.Count > 0)
@@ -482,7 +482,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[RALVINEX].[GetAllClassSchoolWise3]", objDataSet, strDBTableNames, objParameter);
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
-                objClassSectionList = new List<BO.ClassSectionList>();
+                List<BO.ClassSectionList> objClassSectionList = new List<BO.ClassSectionList>();
                 if (objDataSet != null)
                 {
                     if (objDataSet.Tables[0].Rows.Count > 0)
@@ -768,7 +768,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strResponseCode = Convert.ToString(objParameter.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(objParameter.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     StudentId = Convert.ToInt32(strResponseCode)

@@ -35,7 +35,7 @@ namespace BusinessLayer.VALRIVEX.API
               
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
 
 
@@ -173,7 +173,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
 
 
@@ -392,7 +392,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
 
 

@@ -54,7 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // missing code shows up as "" and not as an exception.
                 string returnCode = Convert.ToString(sqlParams.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(sqlParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Tables[0] is read without checking the table count. A procedure that returns no
                 // result set throws here and ends up as a code "0" response.
                 if (dsResult!= null && dsResult.Tables[0].Rows.Count > 0)
@@ -135,7 +135,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CmdExec.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[UpdateStudentInBulkWithSelectedValue]", sqlParams);
                 string returnCode = Convert.ToString(sqlParams.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(sqlParams.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // The returned StudentId holds the parsed return code, not a student id.
                 // Convert.ToInt32 on an empty code gives 0 here, while text that is not a number
                 // throws into the catch.
@@ -314,7 +314,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string returnCode = Convert.ToString(sqlParams.GetOutputParamValue("@Rcode"));
                 string returnMessage = Convert.ToString(sqlParams.GetOutputParamValue("@Rmessage"));
                 string returnStudentId = Convert.ToString(sqlParams.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
                 {
                     StudentId = Convert.ToInt32(returnStudentId),
@@ -441,7 +441,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string returnMessage = Convert.ToString(sqlParams.GetOutputParamValue("@Rmessage"));
                 string returnStudentId = Convert.ToString(sqlParams.GetOutputParamValue("@StudentId"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
                 {
                     StudentId = Convert.ToInt32(returnStudentId),

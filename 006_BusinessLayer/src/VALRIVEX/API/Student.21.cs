@@ -39,7 +39,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dc.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilterWithSchoolid", ds, TableNames, sp);
 				var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
 				var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-				objStudentList = new List<BO.Student>();
+				List<BO.Student> objStudentList = new List<BO.Student>();
 				if (ds != null && ds.Tables.Count == 1)
 				{
 
@@ -170,7 +170,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dc.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentByStudentIdandClassid", ds, TableNames, sp);
 				var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
 				var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-				objStudentList = new List<BO.Student>();
+				List<BO.Student> objStudentList = new List<BO.Student>();
 				if (ds != null )
 				{
 					if (ds.Tables.Count == 1 && ds.Tables[0].Rows.Count > 0)
@@ -269,7 +269,7 @@ namespace BusinessLayer.VALRIVEX.API
 					
 							obj.responseCode = responseCode;
 							obj.responseMessage = responseMessage;
-							obj.responseObject = objStudentList;
+							obj.responseObject = null;
 									
 				
 
@@ -470,7 +470,7 @@ namespace BusinessLayer.VALRIVEX.API
 				dc.ExecuteDataSet(CommandType.StoredProcedure, "SP_getHouseNameID", ds, TableNames, sp);
 				var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
 				var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-				objStudentList = new List<BO.Student>();
+				List<BO.Student> objStudentList = new List<BO.Student>();
 				if (ds != null && ds.Tables.Count == 1)
 				{
 

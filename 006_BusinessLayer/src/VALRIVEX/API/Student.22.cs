@@ -172,7 +172,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
                 String StudentId = Convert.ToString(param.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     StudentId = Convert.ToInt32(StudentId)
@@ -244,7 +244,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow oDR in ds.Tables[0].Rows)
@@ -407,7 +407,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String Rcode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 String Rmessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow oDR in ds.Tables[0].Rows)

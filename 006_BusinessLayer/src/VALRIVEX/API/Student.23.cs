@@ -38,7 +38,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseMessage = Convert.ToString(sqlparam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsHostelList != null)
                 {
                     if (dsHostelList.Tables.Count == 1)
@@ -312,7 +312,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseMessage = Convert.ToString(sqlparam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsStudentList != null)
                 {
                     if (dsStudentList.Tables.Count == 1)
@@ -440,7 +440,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseMessage = Convert.ToString(sqlparam.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsStudentList != null)
                 {
                     if (dsStudentList.Tables.Count == 1)

@@ -114,7 +114,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string msg = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 if (ds != null && ds.Tables.Count == 1)
                 {
@@ -231,7 +231,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string msg = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 if (ds != null && ds.Tables.Count == 1)
                 {

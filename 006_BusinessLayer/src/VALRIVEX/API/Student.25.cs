@@ -185,9 +185,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // with code "0".
                 string StudentId = Convert.ToString(sp.GetOutputParamValue("@StudentId"));
 
-                // objStudentList is a member of the class rather than a local, so it is replaced
-                // on every call to any of these methods.
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     StudentId = Convert.ToInt32(StudentId)
@@ -355,7 +353,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // With no rows, dtasstring stays an empty string; the list still holds exactly one
                 // BO.Student.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -413,7 +411,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string RCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

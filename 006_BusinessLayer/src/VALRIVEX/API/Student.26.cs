@@ -43,9 +43,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AppDownloadORnotDownloadList]", dsReturn, arrSpResultTableNames, oSpParameters);
                 string strResponseCode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
-                // This replaces the shared objStudentList field on each call, so its contents
-                // reflect only the latest request on this instance.
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsReturn != null)
                 {
                     // If there are fewer than seven tables, indexing throws, and the catch turns
@@ -321,7 +319,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Convert.ToInt32 throws. The catch then reports responseCode "0", even though the
                 // procedure may already have written the data.
                 string strStudentId= Convert.ToString(oSpParameters.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Only the id is returned. Every other field of the saved student is left at its
                 // default.
                 objStudentList.Add(new BO.Student()

@@ -57,7 +57,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter_7June2024", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -254,7 +254,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SeachStudentAdmWise", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
@@ -375,7 +375,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AddGetNotificationTemplate]", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
@@ -436,7 +436,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
                 {
                     StudentId = Convert.ToInt32(r_code),
@@ -480,7 +480,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetSaveLetterNo", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -525,7 +525,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentofMultipleBranch]", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
 
@@ -569,7 +569,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[BranchAppListCount]", ds, arrTableName, spParmsIn);
                 string r_code = Convert.ToString(spParmsIn.GetOutputParamValue("@Rcode"));
                 string r_message = Convert.ToString(spParmsIn.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

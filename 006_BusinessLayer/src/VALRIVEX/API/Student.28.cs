@@ -40,7 +40,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dr in objDataSet.Tables[0].Rows)
@@ -182,7 +182,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (objDataSet != null)
                 {
                     list = Newtonsoft.Json.JsonConvert.SerializeObject(objDataSet.Tables[0]);
@@ -522,7 +522,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dr in objDataSet.Tables[0].Rows)

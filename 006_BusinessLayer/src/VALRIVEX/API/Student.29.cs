@@ -140,7 +140,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ceExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SalaryDeshboard]", ds, StudentmasterMember, spParam);
                 string strRcode = System.Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string strRmessage = System.Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -301,7 +301,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ceExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelStudentListWithDeactiveDate", ds, StudentmasterMember, spParam);
                 string strRcode = System.Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string strRmessage = System.Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -404,7 +404,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ceExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListForInstitution", ds, StudentmasterMember, spParam);
                 string strRcode = System.Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 string strRmessage = System.Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)

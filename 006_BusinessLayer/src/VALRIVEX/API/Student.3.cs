@@ -123,7 +123,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // since Convert.ToString of DBNull gives an empty string; the catch then reports
                 // "0" although the procedure has already run.
                 string StudentId = Convert.ToString(Parameters.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     StudentId = Convert.ToInt32(StudentId)
@@ -250,7 +250,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // As in SaveUpdateStudent, a NULL id from the procedure makes Convert.ToInt32
                 // throw after the save has run.
                 string StudentId = Convert.ToString(Parameters.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     StudentId = Convert.ToInt32(StudentId)
@@ -398,7 +398,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "sp_ImportStudent", Parameters);
                 string responseCode = Convert.ToString(Parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(Parameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // The import's response code is reused as the StudentId of the single returned
                 // item, so Convert.ToInt32 throws if the procedure returns a non-numeric code, and
                 // the catch then reports "0" even though the import may already have run.
@@ -442,7 +442,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETClasswiseStudentList", objDs, lstTables, Parameters);
                 string responseCode = Convert.ToString(Parameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(Parameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (objDs != null)
                 {
                     // Rows are read only when exactly one table comes back; any other count
@@ -517,7 +517,7 @@ namespace BusinessLayer.VALRIVEX.API
                         RollNoList = obj.RollNo + "," + RollNoList;
                     }
                 }
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
                     RollNoList = Convert.ToString(RollNoList)

@@ -206,18 +206,16 @@ namespace BusinessLayer.VALRIVEX.API
                 // becomes "" here, and Convert.ToInt32 on "" throws, which ends in the catch with
                 // code "0".
                 string spResponseId = Convert.ToString(objSpParameters.GetOutputParamValue("@StudentId"));
-                // The list is stored in an instance field of the class, so the response refers to
-                // the same list the object holds.
-                this.objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
                 // The response list carries a single Student whose only populated field is the id
                 // returned by the procedure.
-                this.objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student { StudentId = Convert.ToInt32(spResponseId) });
+                objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student { StudentId = Convert.ToInt32(spResponseId) });
 
                 objResponse = new ResponseStudent();
                 objResponse.responseCode = spResponseCode;
                 objResponse.responseMessage = spResponseMessage;
-                objResponse.responseObject = this.objStudentList;
+                objResponse.responseObject = objStudentList;
             }
             catch (Exception ex)
             {
@@ -328,7 +326,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string spResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string spResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds1 != null)
                 {
                     // The procedure is expected to return three result sets in the order named in
@@ -341,13 +339,13 @@ namespace BusinessLayer.VALRIVEX.API
                     // All three JSON strings travel in a single Student object, in dtasstring,
                     // dtasstring1 and dtasstring3. Callers read them by those property names
                     // rather than as a list of students.
-                    this.objStudentList.Add(new BO.Student { dtasstring = strXMLData, dtasstring1 = strXMLData1, dtasstring3 = strXMLData3 });
+                    objStudentList.Add(new BO.Student { dtasstring = strXMLData, dtasstring1 = strXMLData1, dtasstring3 = strXMLData3 });
                 }
                 objResponse = new ResponseStudent
                 {
                     responseCode = spResponseCode,
                     responseMessage = spResponseMessage,
-                    responseObject = this.objStudentList
+                    responseObject = objStudentList
                 };
                 return objResponse;
             }
@@ -475,7 +473,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string spResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string spResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                this.objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (ds1 != null)
                 {
 
@@ -489,7 +487,7 @@ namespace BusinessLayer.VALRIVEX.API
                             // missing column throws an ArgumentException, and a NULL StudentId
                             // throws in Convert.ToInt32, and either one makes the whole call fail
                             // with code "0".
-                            this.objStudentList.Add(new BO.Student
+                            objStudentList.Add(new BO.Student
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -509,7 +507,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = spResponseCode,
                     responseMessage = spResponseMessage,
-                    responseObject = this.objStudentList
+                    responseObject = objStudentList
                 };
                 return objResponse;
             }
@@ -552,7 +550,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStudentSubjectListwithDetailsUNI", ds1, tblList, objSpParameters);
                 string spResponseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string spResponseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
                 if (ds1 != null)
                 {
@@ -562,7 +560,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds1.Tables[0].Rows)
                         {
-                            this.objStudentList.Add(new BO.Student
+                            objStudentList.Add(new BO.Student
                             {
                                 StudentId = Convert.ToInt32(dr["StudentId"]),
                                 StudentName = Convert.ToString(dr["StudentName"]),
@@ -585,7 +583,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = spResponseCode,
                     responseMessage = spResponseMessage,
-                    responseObject = this.objStudentList,
+                    responseObject = objStudentList,
                     RecordCount = ds1.Tables[0].Rows.Count
                 };
                 return objResponse;

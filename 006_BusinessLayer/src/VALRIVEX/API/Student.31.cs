@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SeachStudentAdmWiseForLables", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Results are taken only when exactly one table comes back; otherwise
                 // objStudentList stays empty and the procedure's code and message are still
                 // returned.
@@ -266,7 +266,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetClassSectionWiseSubjectForToolAssignment", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Both the null check and the single-table check must pass before rows are mapped;
                 // in any other case an empty list goes back with the procedure's code.
                 if (dsStudent != null && dsStudent.Tables.Count == 1)
@@ -371,7 +371,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetNew_ADM_ENR_SRN_BranchWiseINS", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Results are read only when exactly one table comes back; otherwise the response
                 // carries the procedure's code and message with an empty list.
                 if (dsStudent != null && dsStudent.Tables.Count == 1)
@@ -427,7 +427,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetReStudentsAndSubjectsINS", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (dsStudent != null)
                 {
                     // These three reads assume the procedure always returns at least three result
@@ -551,9 +551,8 @@ namespace BusinessLayer.VALRIVEX.API
                 rs = new ResponseStudent();
                 rs.responseCode = pRcode;
                 rs.responseMessage = pRmessage;
-                // objStudentList is the inherited field and is not filled by this method, so it
-                // holds whatever an earlier call on this instance left in it.
-                rs.responseObject = objStudentList;                
+                // This call produces no rows, so responseObject is null.
+                rs.responseObject = null;                
             }
             catch (Exception ex)
             {
@@ -588,7 +587,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStudentListUNI", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (dsStudent != null && dsStudent.Tables.Count == 1)
                 {
                     foreach (DataRow dr in dsStudent.Tables[0].Rows)
@@ -658,7 +657,7 @@ namespace BusinessLayer.VALRIVEX.API
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "examptc.GetAllStudentsIdandName2", dsStudent, tableName, spars);
                 string pRcode = Convert.ToString(spars.GetOutputParamValue("@Rcode"));
                 string pRmessage = Convert.ToString(spars.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 if (dsStudent != null && dsStudent.Tables.Count == 1)
                 {
                     foreach (DataRow dr in dsStudent.Tables[0].Rows)

@@ -458,7 +458,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(spmParam.GetOutputParamValue("@Rmessage"));
                 // objStudentList is reset on each call, so results never accumulate across calls
                 // on the same instance.
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Rows are mapped only when exactly one table comes back. With any other count the
                 // list stays empty.
                 if (dsExamFetch != null && dsExamFetch.Tables.Count == 1)

@@ -469,9 +469,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                // This has no local declaration, so it assigns the instance's objStudentList and
-                // replaces any list left by an earlier call.
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Rows are read only when the procedure returns exactly one result set. With none
                 // or several, the list stays empty but the procedure's code and message are still
                 // returned.

@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDBQuery(CommandType.StoredProcedure, "SP_AssignSection", objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objresponsedata = new ResponseStudent();
                 objresponsedata.responseCode = responseCode;
                 objresponsedata.responseMessage = responseMessage;
@@ -70,9 +70,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         }
         /// <summary>
-        /// This is filled by GetSaveDeleteStudentDocument, and each call replaces it. Because it
-        /// lives on the instance, concurrent calls on one Student object would overwrite each
-        /// other's list.
+        /// GetSaveDeleteStudentDocument builds its own list and does not set this.
         /// </summary>
         public List<BO.StudentDocumentList> objStudentDocumentList { get; set; }
         /// <summary>
@@ -158,7 +156,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "PrGetSaveDeleteStudentDocument", objResponse, tableNames, objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentDocumentList = new List<BO.StudentDocumentList>();
+                List<BO.StudentDocumentList> objStudentDocumentList = new List<BO.StudentDocumentList>();
                 // The document rows are wrapped in a single BO.Student whose only populated member
                 // is StudentDocumentList. RecordCount is the number of document rows, not the
                 // number of students.
@@ -228,7 +226,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "usdormeno1.GetMaxACIDFromStudentMaster", objResponse, tableNames, objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Tables[0] is indexed without checking the table count. A result with no table
                 // throws and returns responseCode "0".
                 if (objResponse != null)
@@ -318,7 +316,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDBQuery(CommandType.StoredProcedure, "prDeleteStudentParmanentally", objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objresponsedata = new ResponseStudent();
                 objresponsedata.responseCode = responseCode;
                 objresponsedata.responseMessage = responseMessage;
@@ -420,7 +418,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDBQuery(CommandType.StoredProcedure, "UpdateStudentInBulk", objSpParameters);
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
                 // responseCode is parsed as an Int32 and stored as StudentId. A code that is empty
                 // or not numeric throws at this point, and the caller receives responseCode "0"
@@ -477,7 +475,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDBQuery(CommandType.StoredProcedure, "SP_CreateRemoveSibling", objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objresponsedata = new ResponseStudent();
                 objresponsedata.responseCode = responseCode;
                 objresponsedata.responseMessage = responseMessage;
@@ -547,7 +545,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetDeActiveStudentList", objResponse, tableNames, objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Rows are read only when exactly one table comes back. Zero tables, or more than
                 // one, yield an empty list while still passing through the procedure's Rcode and
                 // Rmessage.
@@ -668,7 +666,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommand.ExecuteDataSet(CommandType.StoredProcedure, "valbefen.GetStudentIdandName", objResponse, tableNames, objSpParameters);
                 responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // As in GetDeActiveStudentList, rows are read only when exactly one table is
                 // returned. Otherwise the list is empty.
                 if (objResponse != null && objResponse.Tables.Count == 1)

@@ -43,9 +43,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Code and message are read before the rows are mapped. They reach the caller even
                 // when no rows are returned.
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage")); 
-                // objStudentList is instance state that is replaced on every call. Two calls on
-                // the same Student object overwrite each other's list.
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Rows are mapped only when the procedure returns exactly one result set. With
                 // zero or several sets the caller gets an empty list, not an error.
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)
@@ -107,7 +105,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "examptc.GetClassWiseSubject", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // As with the student list, only a single result set is mapped. Any other count
                 // yields an empty list.
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)
@@ -138,8 +136,8 @@ namespace BusinessLayer.VALRIVEX.API
             }
         }
         /// <summary>
-        /// Holds the subjects of the last certificate lookup. Every student built in that call
-        /// points at this same list instance.
+        /// Not used by the certificate lookups, which build their own subject list; every student
+        /// built in one call points at that same list instance.
         /// </summary>
         private List<BO.StudentSubjectList> objStudentSubjectList { get; set; }
         /// <summary>
@@ -166,8 +164,8 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentDetailForSLC", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
-                objStudentSubjectList = new List<BO.StudentSubjectList>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
+                List<BO.StudentSubjectList> objStudentSubjectList = new List<BO.StudentSubjectList>();
                 // The guard checks only for at least one table, yet Tables[1] is read next. Both
                 // result sets must be present, or the catch returns code "0".
                 if (dsDataSet != null && dsDataSet.Tables.Count > 0)
@@ -283,7 +281,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStudentDetailSubjectCertificate", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentSubjectList = new List<BO.StudentSubjectList>();
                 // Only the first table is read, so one result set is enough for this method.
                 if (dsDataSet != null && dsDataSet.Tables.Count > 0)
@@ -383,8 +381,8 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStudentDetailTransferCertificate", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
-                objStudentSubjectList = new List<BO.StudentSubjectList>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
+                List<BO.StudentSubjectList> objStudentSubjectList = new List<BO.StudentSubjectList>();
                 // As in the leaving-certificate method, two result sets are required even though
                 // the guard checks for one.
                 if (dsDataSet != null && dsDataSet.Tables.Count > 0)
@@ -488,7 +486,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "examptc.GetStudentIdandNameSessionWise", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 // Exactly one result set is mapped. Anything else gives an empty list.
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)
                 {
@@ -540,7 +538,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "examptc.GetStudentIdandNameSessionWiseActive", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)
                 {
                     foreach (DataRow dr in dsDataSet.Tables[0].Rows)
@@ -592,7 +590,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "UpdateStudentImage", dsDataSet, updatedTable, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 ResponseStudent res = new ResponseStudent();
                 // The image rows are mapped only when exactly one result set comes back.
                 if (dsDataSet != null && dsDataSet.Tables.Count == 1)

@@ -56,7 +56,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string code = Convert.ToString(_Params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(_Params.GetOutputParamValue("@Rmessage"));
 
-                objStudentMedicalDetails = new List<BO.StudentMedicalDetails>();
+                List<BO.StudentMedicalDetails> objStudentMedicalDetails = new List<BO.StudentMedicalDetails>();
 
                 if (ds != null)
                 {
@@ -216,7 +216,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string code = Convert.ToString(_Params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(_Params.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();                
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();                
                 objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
                 {
                     StudentId = Convert.ToInt32(code),                      
@@ -267,7 +267,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string code = Convert.ToString(_Params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(_Params.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 if (ds != null && ds.Tables.Count == 1)
                 {
@@ -406,7 +406,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string code = Convert.ToString(_Params.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(_Params.GetOutputParamValue("@Rmessage"));
 
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 if (ds != null && ds.Tables.Count == 1)
                 {

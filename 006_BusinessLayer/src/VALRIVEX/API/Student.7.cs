@@ -41,7 +41,7 @@ namespace BusinessLayer.VALRIVEX.API
 				string strRcode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
 				string strRmessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-				objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+				List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
 				// Rows are read only when exactly one table comes back. If the procedure returns
 				// no tables or more than one, the response still carries Rcode and Rmessage but an
@@ -133,7 +133,7 @@ namespace BusinessLayer.VALRIVEX.API
 				string strRcode = Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
 				string strRmessage = Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-				objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+				List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
 				// Only a single returned table is mapped. Any other count yields an empty list
 				// together with the procedure's code and message.
@@ -430,7 +430,7 @@ namespace BusinessLayer.VALRIVEX.API
 				// Convert.ToString gives an empty string and Convert.ToInt32 below throws, which
 				// lands in the catch with response code "0".
 				string strStudentId = Convert.ToString(oSpParameters.GetOutputParamValue("@StudentId"));
-				objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+				List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 				objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
 				{
 					StudentId = Convert.ToInt32(strStudentId)

@@ -133,7 +133,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 var StudentId = Convert.ToString(objSpParameters.GetOutputParamValue("@StudentId"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objStudentList.Add(new BO.Student
                 {
 
@@ -169,7 +169,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentIdandAdmissionNoByBranchid", dsReport, strTableNames, objSpParameters);
                 var rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
                 if (dsReport != null && dsReport.Tables.Count == 1)
                 {
@@ -234,7 +234,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "SP_SaveStudentRegistrationForWebsite", objSpParameters);
                 var rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 objResponse = new BO.ResponseStudent();
                 objResponse.responseCode = rcode;
                 objResponse.responseMessage = rmessage;
@@ -265,7 +265,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStudentBasicDetails", dsReport, strTableNames, objSpParameters);
                 var rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 var rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
 
                 if (dsReport != null && dsReport.Tables.Count == 1)
                 {

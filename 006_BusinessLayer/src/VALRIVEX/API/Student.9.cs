@@ -55,7 +55,7 @@ namespace BusinessLayer.VALRIVEX.API
                 responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Message"));
                
-                objStudentList = new List<BO.Student>();
+                List<BO.Student> objStudentList = new List<BO.Student>();
                 if (objDataSet != null && objDataSet.Tables.Count == 1)
                 {
 

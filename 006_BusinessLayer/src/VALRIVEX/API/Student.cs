@@ -172,7 +172,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // becomes "".
                 var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Rows are mapped only when exactly one table came back. With zero tables or
                 // several, the list stays empty, but the procedure's code and message are still
                 // returned.
@@ -272,7 +272,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CMDE.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter2", ds, TableName, sp);
                 var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Rows are mapped only when exactly one result table is returned. Otherwise the
                 // list is empty but the code and message are kept.
                 if (ds != null && ds.Tables.Count == 1)
@@ -421,7 +421,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CMDE.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithFilter2WithAllStudents", ds, TableName, sp);
                 var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // The single-table rule applies here too: with zero or several tables, the list is
                 // empty and the code and message are unchanged.
                 if (ds != null && ds.Tables.Count == 1)
@@ -553,7 +553,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CMDE.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GETStudentListForCommonQuery]", ds, TableName, sp);
                 var responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // The list is filled only when exactly one result table is returned.
                 if (ds != null && ds.Tables.Count == 1)
                 {

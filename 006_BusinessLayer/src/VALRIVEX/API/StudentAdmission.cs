@@ -28,8 +28,7 @@ namespace BusinessLayer.VALRIVEX.API
         static StudentAdmission studentadmission;
         /// <summary>
         /// Lazily creates one shared instance on first access, and all callers reuse it afterwards.
-        /// The list properties below belong to that shared instance, and each method call replaces
-        /// them.
+        /// Each method call builds its own lists rather than the list properties below.
         /// </summary>
         public static StudentAdmission _getInstance
         {
@@ -82,7 +81,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelStudentADMISSIONList", objDataSet, TableNames, objSpParameters);
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
+                List<BusinessLayer.VALRIVEX.BO.StudentAdmission> objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
                 // The list stays empty, but non-null, when the procedure returns anything other
                 // than exactly one table. The response still carries the procedure's code and
                 // message.
@@ -253,7 +252,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // the procedure has already run.
                 string StudentEnquiryMasterId = Convert.ToString(objSpParameters.GetOutputParamValue("@StudentEnquiryMasterId"));
 
-                objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
+                List<BusinessLayer.VALRIVEX.BO.StudentAdmission> objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
                 // The response always holds a single-item list carrying only the id. No other
                 // field of the saved enquiry is returned.
                 objStudentAdmissionList.Add(new BusinessLayer.VALRIVEX.BO.StudentAdmission
@@ -358,7 +357,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
+                List<BusinessLayer.VALRIVEX.BO.StudentAdmission> objStudentAdmissionList = new List<BusinessLayer.VALRIVEX.BO.StudentAdmission>();
                 // The import returns @Rcode as the id field. A non-numeric code makes
                 // Convert.ToInt32 throw, and the caller then sees code "0" after the import has
                 // already run.
@@ -547,8 +546,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Holds the last list built by getStudentSessionPromote on the shared instance. The
-        /// response wraps this same list object.
+        /// getStudentSessionPromote builds its own list and does not set this.
         /// </summary>
         public List<BusinessLayer.VALRIVEX.BO.StudentDetailPromote> objStudentDetailPromoteList { get; set; }
         /// <summary>
@@ -575,7 +573,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStudentDetailPromoteList = new List<BusinessLayer.VALRIVEX.BO.StudentDetailPromote>();
+                List<BusinessLayer.VALRIVEX.BO.StudentDetailPromote> objStudentDetailPromoteList = new List<BusinessLayer.VALRIVEX.BO.StudentDetailPromote>();
                 if (objDataSet != null)
                 {
                     // The response is built only when exactly one table comes back. With none or

@@ -28,8 +28,8 @@ namespace BusinessLayer.VALRIVEX.API
         #region Intialization
         private static StudentEnquiry studentenquiry;
         /// <summary>
-        /// Lazily created single instance shared by all callers. The list properties below live on
-        /// this shared object, and each method assigns a new list to them before filling it.
+        /// Lazily created single instance shared by all callers. Each method builds its own lists
+        /// rather than the list properties below.
         /// </summary>
         public static StudentEnquiry _getInstance
         {
@@ -136,7 +136,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelStudentEnquiryList", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 // Rows are mapped only when the procedure returns exactly one table. Zero tables
                 // or several tables give an empty list that still carries the procedure's Rcode
                 // and Rmessage.
@@ -149,7 +149,7 @@ namespace BusinessLayer.VALRIVEX.API
                         // Convert.ToInt32 throws InvalidCastException. Either one makes the whole
                         // call return responseCode "0". Only the dates, the class ids and names,
                         // and Course are guarded against NULL.
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             BranchId = Convert.ToInt32(dr["BranchId"]),
                             BranchName = Convert.ToString(dr["BranchName"]),
@@ -225,7 +225,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = Rcode,
                     responseMessage = Rmessage,
-                    responseObject = this.objStudentEnquiryList
+                    responseObject = objStudentEnquiryList
                 };
             }
             catch (Exception ex)
@@ -297,12 +297,12 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelStudentEnquiryList_BackUp_27_July_2026", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             BranchId = Convert.ToInt32(dr["BranchId"]),
                             BranchName = Convert.ToString(dr["BranchName"]),
@@ -380,7 +380,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = Rcode,
                     responseMessage = Rmessage,
-                    responseObject = this.objStudentEnquiryList
+                    responseObject = objStudentEnquiryList
                 };
             }
             catch (Exception ex)
@@ -422,12 +422,12 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_GETDelStudentEnquiryListForuniversity]", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             BranchId = Convert.ToInt32(dr["BranchId"]),
                             BranchName = Convert.ToString(dr["BranchName"]),
@@ -493,7 +493,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = Rcode,
                     responseMessage = Rmessage,
-                    responseObject = this.objStudentEnquiryList
+                    responseObject = objStudentEnquiryList
                 };
             }
             catch (Exception ex)
@@ -537,7 +537,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 // ds is always non-null because it is created above. This branch is reached only
                 // if a table comes back. Tables[0] throws, and is caught, when the procedure
@@ -551,7 +551,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                            objStudentEnquiryList.Add(new BO.StudentEnquiry
                             {
                                 EnquiryDate = Convert.ToString(dr["EnquiryDate"]),
                                 Total = Convert.ToString(dr["Total"])
@@ -560,7 +560,7 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                         responseSEObject.responseCode = Rcode;
                         responseSEObject.responseMessage = Rmessage;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                         // RecordCount is the number of rows in the first table, so it equals the
                         // list length.
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
@@ -569,7 +569,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         responseSEObject.responseCode = "0";
                         responseSEObject.responseMessage = "Data Not Found !!!";
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                         responseSEObject.RecordCount = 0;
                     }
                 }
@@ -577,7 +577,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseSEObject.responseCode = "0";
                     responseSEObject.responseMessage = "Data Not Found !!!";
-                    responseSEObject.responseObject = this.objStudentEnquiryList;
+                    responseSEObject.responseObject = objStudentEnquiryList;
                     responseSEObject.RecordCount = 0;
                 }
                 return responseSEObject;
@@ -618,7 +618,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 // ds is always non-null, and only the first table is read. The empty and missing
                 // cases give code "0" in the same way as the count list above.
@@ -628,7 +628,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                            objStudentEnquiryList.Add(new BO.StudentEnquiry
                             {
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
                                 BranchName = Convert.ToString(dr["BranchName"]),
@@ -690,14 +690,14 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                         responseSEObject.responseCode = Rcode;
                         responseSEObject.responseMessage = Rmessage;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
                     }
                     else
                     {
                         responseSEObject.responseCode = "0";
                         responseSEObject.responseMessage = "Data Not Found !!!";
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                         responseSEObject.RecordCount = 0;
                     }
                 }
@@ -705,7 +705,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseSEObject.responseCode = "0";
                     responseSEObject.responseMessage = "Data Not Found !!!";
-                    responseSEObject.responseObject = this.objStudentEnquiryList;
+                    responseSEObject.responseObject = objStudentEnquiryList;
                     responseSEObject.RecordCount = 0;
                 }
                 return responseSEObject;
@@ -856,15 +856,15 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryNo = Convert.ToString(spParameters.GetOutputParamValue("@StudentEnquiryMasterId"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 // Convert.ToInt32 of the returned id throws if the output is empty or not numeric.
                 // That exception is caught below as code "0", even if the procedure already wrote
                 // the row.
-                this.objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryNo) });
+                objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryNo) });
                 responseSEObject = new ResponseStudentEnquiry();
                 responseSEObject.responseCode = Rcode;
                 responseSEObject.responseMessage = Rmessage;
-                responseSEObject.responseObject = this.objStudentEnquiryList;
+                responseSEObject.responseObject = objStudentEnquiryList;
             }
             catch (Exception ex)
             {
@@ -1037,15 +1037,15 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "sp_ImportStudentEnquiry", spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 // Rcode is parsed as an integer and stored as StudentEnquiryMasterId in the
                 // result. Whatever the procedure returns in Rcode is therefore reported there. A
                 // non-numeric Rcode throws and gives code "0".
-                this.objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(Rcode) });
+                objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(Rcode) });
                 responseSEObject = new ResponseStudentEnquiry();
                 responseSEObject.responseCode = Rcode;
                 responseSEObject.responseMessage = Rmessage;
-                responseSEObject.responseObject = this.objStudentEnquiryList;
+                responseSEObject.responseObject = objStudentEnquiryList;
             }
             catch (Exception ex)
             {
@@ -1165,12 +1165,12 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "sp_ImportStudentEnquiry_2", spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
-                this.objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(Rcode) });
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                objStudentEnquiryList.Add(new BO.StudentEnquiry { StudentEnquiryMasterId = Convert.ToInt32(Rcode) });
                 responseSEObject = new ResponseStudentEnquiry();
                 responseSEObject.responseCode = Rcode;
                 responseSEObject.responseMessage = Rmessage;
-                responseSEObject.responseObject = this.objStudentEnquiryList;
+                responseSEObject.responseObject = objStudentEnquiryList;
             }
             catch (Exception ex)
             {
@@ -1268,7 +1268,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SaveGetFollowUp", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 // ds is always non-null. If the first table is missing, Tables[0] throws and the
                 // call gives code "0".
@@ -1279,7 +1279,7 @@ namespace BusinessLayer.VALRIVEX.API
                         // The first table is serialized with Json.NET as an array of row objects
                         // keyed by column name. Callers parse JsonData rather than typed fields.
                         Student = JsonConvert.SerializeObject(ds.Tables[0]);
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             JsonData = Student
                         });
@@ -1288,7 +1288,7 @@ namespace BusinessLayer.VALRIVEX.API
                         // no rows.
                         responseSEObject.responseCode = "1";
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                     }
                     else
                     {
@@ -1337,14 +1337,14 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SaveAssignLeadToStaff", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         Student = JsonConvert.SerializeObject(ds.Tables[0]);
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             JsonData = Student
                         });
@@ -1353,7 +1353,7 @@ namespace BusinessLayer.VALRIVEX.API
                         responseSEObject.responseMessage = Rmessage;
                         responseSEObject.responseCode = Rcode;
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                     }
                     else
                     {
@@ -1418,11 +1418,11 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "AssignLeadToStaffList", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 // This runs even for an empty table, which serializes to "[]". A missing table
                 // throws and gives code "0".
                 StudentEnquiryList = JsonConvert.SerializeObject(ds.Tables[0]);
-                this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                objStudentEnquiryList.Add(new BO.StudentEnquiry
                 {
                     JsonData = StudentEnquiryList
                 });
@@ -1430,7 +1430,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = Rcode,
                     responseMessage = Rmessage,
-                    responseObject = this.objStudentEnquiryList
+                    responseObject = objStudentEnquiryList
                 };
             }
             catch (Exception ex)
@@ -1479,20 +1479,20 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SaveGetFollowUp", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         Student = JsonConvert.SerializeObject(ds.Tables[0]);
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             JsonData = Student
                         });
                         responseSEObject.responseCode = "1";
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                     }
                     else
                     {
@@ -1539,20 +1539,20 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetFilterFollowUpReport", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         Student = JsonConvert.SerializeObject(ds.Tables[0]);
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             JsonData = Student
                         });
                         responseSEObject.responseCode = "1";
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                     }
                     else
                     {
@@ -1612,20 +1612,20 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetDayWiseLeadsReport", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         Student = JsonConvert.SerializeObject(ds.Tables[0]);
-                        this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                        objStudentEnquiryList.Add(new BO.StudentEnquiry
                         {
                             JsonData = Student
                         });
                         responseSEObject.responseCode = "1";
                         responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                        responseSEObject.responseObject = this.objStudentEnquiryList;
+                        responseSEObject.responseObject = objStudentEnquiryList;
                     }
                     else
                     {
@@ -1686,7 +1686,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetDayWiseLeadsReportApp", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 List<DayWisecount> objdaywisecount = new List<DayWisecount>();
                 List<DayWisecountDetails> objdaywisecountdetails = new List<DayWisecountDetails>();
                 // ds is always non-null, so this branch always runs. Tables[1] throws, and is
@@ -1737,7 +1737,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                     }
                     // One wrapper item always carries both lists, even when both are empty.
-                    this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                    objStudentEnquiryList.Add(new BO.StudentEnquiry
                     {
                         DayWisecount = objdaywisecount,
                         DayWisecountDetails = objdaywisecountdetails,
@@ -1746,7 +1746,7 @@ namespace BusinessLayer.VALRIVEX.API
                     // RecordCount counts only the first table, the per-day rows, not the detail
                     // rows.
                     responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                    responseSEObject.responseObject = this.objStudentEnquiryList;
+                    responseSEObject.responseObject = objStudentEnquiryList;
                 }
                 else
                 {
@@ -1787,7 +1787,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetDayWiseLeadsReportTotal", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
 
                 List<DayWisecount> objdaywisecount = new List<DayWisecount>();
                 List<DayWisecountDetails> objdaywisecountdetails = new List<DayWisecountDetails>();
@@ -1839,7 +1839,7 @@ namespace BusinessLayer.VALRIVEX.API
                         }
 
                     }
-                    this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                    objStudentEnquiryList.Add(new BO.StudentEnquiry
                     {
                         DayWisecount = objdaywisecount,
                         DayWisecountDetails = objdaywisecountdetails,
@@ -1847,7 +1847,7 @@ namespace BusinessLayer.VALRIVEX.API
                     responseSEObject.responseCode = "1";
                     // RecordCount again counts only the first table.
                     responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                    responseSEObject.responseObject = this.objStudentEnquiryList;
+                    responseSEObject.responseObject = objStudentEnquiryList;
                 }
                 else
                 {
@@ -1891,7 +1891,7 @@ namespace BusinessLayer.VALRIVEX.API
                 commandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "dbo.SaveGetFollowUpApp", ds, tables, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                this.objStudentEnquiryList = new List<BO.StudentEnquiry>();
+                List<BO.StudentEnquiry> objStudentEnquiryList = new List<BO.StudentEnquiry>();
                 List<FollowUp> objFollowUp = new List<FollowUp>();
                 if (ds != null)
                 {
@@ -1916,13 +1916,13 @@ namespace BusinessLayer.VALRIVEX.API
                     }
                     // A wrapper item is added even when there are no rows, so callers always get
                     // one item, possibly with an empty FollowUp list, together with code "1".
-                    this.objStudentEnquiryList.Add(new BO.StudentEnquiry
+                    objStudentEnquiryList.Add(new BO.StudentEnquiry
                     {
                         FollowUp = objFollowUp
                     });
                     responseSEObject.responseCode = "1";
                     responseSEObject.RecordCount = ds.Tables[0].Rows.Count;
-                    responseSEObject.responseObject = this.objStudentEnquiryList;
+                    responseSEObject.responseObject = objStudentEnquiryList;
                 }
                 else
                 {

@@ -33,7 +33,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         #region objStudentExamModulewiseDetailList
         /// <summary>
-        /// Shared across requests through the single instance and replaced on each listing call.
+        /// Not used by the listing call, which builds its own list.
         /// </summary>
         List<BusinessLayer.VALRIVEX.BO.StudentExamModulewise> objStudentExamModulewiseDetailList
         {
@@ -58,7 +58,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStudentListExamModuleWiseForChecking", dsResult, tablenames, objSpPara);
                 string strRCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objStudentExamModulewiseDetailList = new List<BusinessLayer.VALRIVEX.BO.StudentExamModulewise>();
+                List<BusinessLayer.VALRIVEX.BO.StudentExamModulewise> objStudentExamModulewiseDetailList = new List<BusinessLayer.VALRIVEX.BO.StudentExamModulewise>();
                 // Rows are read only when exactly one table comes back; any other count gives an
                 // empty list, yet the procedure's own code and message are still returned.
                 if (dsResult != null && dsResult.Tables.Count == 1)

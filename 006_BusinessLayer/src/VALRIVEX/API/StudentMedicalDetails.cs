@@ -22,8 +22,8 @@ namespace BusinessLayer.VALRIVEX.API
 
         /// <summary>
         /// Lazily creates the single shared instance on first access. Callers reach the service
-        /// through this property. The list properties below live on that one instance, so each call
-        /// replaces what the previous call left in them.
+        /// through this property. Each call builds its own lists rather than the list properties
+        /// below.
         /// </summary>
         public static StudentMedicalDetails _getInstance
         {
@@ -39,8 +39,7 @@ namespace BusinessLayer.VALRIVEX.API
         #endregion
 
         /// <summary>
-        /// Holds the rows mapped by the most recent SaveUpdateGetStudentMedicalDetail call. A new
-        /// list is assigned on every call, so readers see only the latest call's results.
+        /// SaveUpdateGetStudentMedicalDetail builds its own list and does not set this.
         /// </summary>
         public List<StudentMedicalDetailList> objstudentMedicalDetailList { get; set; }
 
@@ -122,7 +121,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objstudentMedicalDetailList = new List<StudentMedicalDetailList>();
+                List<StudentMedicalDetailList> objstudentMedicalDetailList = new List<StudentMedicalDetailList>();
                 // When no rows come back, the response always carries code "0" and the fixed
                 // "Record not exist" text, even after a successful save. The procedure's Rcode and
                 // Rmessage are ignored here, and responseObject stays null. A DataSet with no
@@ -190,8 +189,8 @@ namespace BusinessLayer.VALRIVEX.API
 
 
         /// <summary>
-        /// Shared by SaveGetStudentHistory and SaveGetStudentHistoryNew. Whichever of them ran last
-        /// replaces the list.
+        /// SaveGetStudentHistory and SaveGetStudentHistoryNew build their own lists and do not set
+        /// this.
         /// </summary>
         public List<StudentMedicalHistoryList> objStudentMedicalHistoryList { get; set; }
 
@@ -238,7 +237,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objStudentMedicalHistoryList = new List<StudentMedicalHistoryList>();
+                List<StudentMedicalHistoryList> objStudentMedicalHistoryList = new List<StudentMedicalHistoryList>();
                 // An empty first table always yields code "0" and "Record not exist", regardless
                 // of the procedure's output.
                 if (_StudentMedicalDetailsBO is null || _StudentMedicalDetailsBO.Tables[0].Rows.Count <= 0)
@@ -363,7 +362,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objStudentMedicalHistoryList = new List<StudentMedicalHistoryList>();
+                List<StudentMedicalHistoryList> objStudentMedicalHistoryList = new List<StudentMedicalHistoryList>();
                 // A successful save that returns no rows still reports code "0" and "Record not
                 // exist".
                 if (_StudentMedicalDetailsBO is null || _StudentMedicalDetailsBO.Tables[0].Rows.Count <= 0)
@@ -417,8 +416,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
         /// <summary>
-        /// Holds the rows from the most recent GetStudentHistoryNew2 call. A new list is assigned
-        /// on every call.
+        /// GetStudentHistoryNew2 builds its own list and does not set this.
         /// </summary>
         public List<StudentMedicalHistoryListNew2> objStudentMedicalHistoryListNew { get; set; }
 
@@ -455,7 +453,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objStudentMedicalHistoryListNew = new List<StudentMedicalHistoryListNew2>();
+                List<StudentMedicalHistoryListNew2> objStudentMedicalHistoryListNew = new List<StudentMedicalHistoryListNew2>();
                 // No rows always yields code "0" and "Record not exist", with a null
                 // responseObject.
                 if (_StudentMedicalDetailsBO is null || _StudentMedicalDetailsBO.Tables[0].Rows.Count <= 0)
@@ -516,7 +514,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
         /// <summary>
-        /// Holds the rows from the most recent SaveUpdateGetStaffMedicalDetail call.
+        /// SaveUpdateGetStaffMedicalDetail builds its own list and does not set this.
         /// </summary>
         public List<StaffMedicalDetailList> objstaffMedicalDetailList { get; set; }
         /// <summary>
@@ -577,7 +575,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objstaffMedicalDetailList = new List<StaffMedicalDetailList>();
+                List<StaffMedicalDetailList> objstaffMedicalDetailList = new List<StaffMedicalDetailList>();
                 // An empty first table always returns code "0" and "Record not exist".
                 if (_StaffMedicalDetailsBO is null || _StaffMedicalDetailsBO.Tables[0].Rows.Count <= 0)
                 {
@@ -634,7 +632,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
         /// <summary>
-        /// Holds the rows from the most recent SaveGetStaffHistory call.
+        /// SaveGetStaffHistory builds its own list and does not set this.
         /// </summary>
         public List<StaffMedicalHistoryList> objStaffMedicalHistoryList { get; set; }
 
@@ -679,7 +677,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string _message = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 string _rCode = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
 
-                objStaffMedicalHistoryList = new List<StaffMedicalHistoryList>();
+                List<StaffMedicalHistoryList> objStaffMedicalHistoryList = new List<StaffMedicalHistoryList>();
                 // An empty first table always returns code "0" and "Record not exist", ignoring
                 // Rcode.
                 if (_StaffMedicalDetailsBO is null || _StaffMedicalDetailsBO.Tables[0].Rows.Count <= 0)

@@ -16,8 +16,7 @@ namespace BusinessLayer.VALRIVEX.API
     public class StudentMigration
     {
         /// <summary>
-        /// One lazily created instance backs _getInstance. Because every caller shares this object,
-        /// they also share objStudentMigrationList below.
+        /// One lazily created instance backs _getInstance, shared by every caller.
         /// </summary>
         private static StudentMigration objStudentMigration;
         /// <summary>
@@ -100,9 +99,8 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Each list method replaces this property with a new list and hands the same list out as
-        /// responseObject. After a call, it holds the rows of the most recent list call made on the
-        /// shared instance.
+        /// Each list method builds its own list and hands it out as responseObject; this property
+        /// is not set.
         /// </summary>
         public List<StudentMigrationBO> objStudentMigrationList { get; set; }
         /// <summary>
@@ -137,7 +135,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 // The list is rebuilt on every call, so rows from an earlier call never carry
                 // over.
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -213,7 +211,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseBO.responseMessage = Rmessage;
                 objResponseBO.responseCode = Rcode;
 
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -306,7 +304,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseBO.responseMessage = Rmessage;
                 objResponseBO.responseCode = Rcode;
 
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -395,7 +393,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseBO.responseMessage = Rmessage;
                 objResponseBO.responseCode = Rcode;
 
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -464,7 +462,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseBO.responseMessage = Rmessage;
                 objResponseBO.responseCode = Rcode;
 
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -554,7 +552,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseBO.responseMessage = Rmessage;
                 objResponseBO.responseCode = Rcode;
 
-                objStudentMigrationList = new List<StudentMigrationBO>();
+                List<StudentMigrationBO> objStudentMigrationList = new List<StudentMigrationBO>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)

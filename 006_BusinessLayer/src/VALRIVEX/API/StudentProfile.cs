@@ -14,8 +14,8 @@ namespace BusinessLayer.VALRIVEX.API
     public class StudentProfile
     {
         /// <summary>
-        /// One instance is shared by every caller, so the list properties below belong to that
-        /// shared object and not to a single request.
+        /// One instance is shared by every caller; each request builds its own lists rather than
+        /// the list properties below.
         /// </summary>
         private static StudentProfile objectStudentProfile;
 
@@ -75,9 +75,8 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// These lists are properties of the shared instance. Each profile method either replaces
-        /// them or, in GetStudentProfileNew, replaces them only when the matching result set has
-        /// rows.
+        /// These lists are properties of the shared instance. The profile methods do not use them;
+        /// each call builds its own lists.
         /// </summary>
         public List<StudentProfileList> objStudentProfileList { get; set; }
         public List<StudentDocuments> objStudentDocuments { get; set; }
@@ -119,17 +118,17 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithStudentId", ds, table, spparamerter);
 
-                objStudentProfileList = new List<StudentProfileList>();
+                List<StudentProfileList> objStudentProfileList = new List<StudentProfileList>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
                 // All lists are recreated before the sets are read, so an empty set gives an empty
                 // list in the response, never a list left from an earlier call.
-                objSiblingList = new List<SiblingList>();
-                objStudentDocuments = new List<StudentDocuments>();
-                objEventList = new List<EventList>();
-                objStudentTransport = new List<StudentTransport>();
-                objStudentFeeList = new List<StudentFeeList>();
+                List<SiblingList> objSiblingList = new List<SiblingList>();
+                List<StudentDocuments> objStudentDocuments = new List<StudentDocuments>();
+                List<EventList> objEventList = new List<EventList>();
+                List<StudentTransport> objStudentTransport = new List<StudentTransport>();
+                List<StudentFeeList> objStudentFeeList = new List<StudentFeeList>();
 
                 if (ds != null)
                 {
@@ -373,7 +372,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithStudentId", ds, table, spparamerter);
 
-                objStudentProfileList = new List<StudentProfileList>();
+                List<StudentProfileList> objStudentProfileList = new List<StudentProfileList>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -442,9 +441,13 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                     }
 
-                    // Each list is recreated only when its set has rows. When a set is empty, the
-                    // response carries whatever the shared instance property holds at that moment.
-                    // That can be null, or a list filled by an earlier call.
+                    // Each list is created only when its set has rows. When a set is empty, the
+                    // response carries null for that list.
+                    List<EventList> objEventList = null;
+                    List<SiblingList> objSiblingList = null;
+                    List<StudentDocuments> objStudentDocuments = null;
+                    List<StudentTransport> objStudentTransport = null;
+                    List<StudentFeeList> objStudentFeeList = null;
                     if (ds.Tables[1].Rows.Count > 0)
                     {
 
@@ -606,7 +609,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "GetAutoCompleteStudentNameandId", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -694,7 +697,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "GetAutoCompleteStudentNameandIdHostelNo", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -777,7 +780,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "[hostel].[GetAutoCompleteHostelStudentNameandId]", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -860,7 +863,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "GetAnotherAutoCompleteStudentNameandId", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -950,7 +953,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "GetAutoCompleteAllNameandId", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -1035,7 +1038,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "GetAutoCompleteStudentNameandACId", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
@@ -1119,15 +1122,15 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListWithStudentId2", ds, table, spparamerter);
 
-                objStudentProfileList = new List<StudentProfileList>();
+                List<StudentProfileList> objStudentProfileList = new List<StudentProfileList>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 
-                objSiblingList = new List<SiblingList>();
-                objStudentDocuments = new List<StudentDocuments>();
-                objEventList = new List<EventList>();
-                objStudentTransport = new List<StudentTransport>();
-                objStudentFeeList = new List<StudentFeeList>();
+                List<SiblingList> objSiblingList = new List<SiblingList>();
+                List<StudentDocuments> objStudentDocuments = new List<StudentDocuments>();
+                List<EventList> objEventList = new List<EventList>();
+                List<StudentTransport> objStudentTransport = new List<StudentTransport>();
+                List<StudentFeeList> objStudentFeeList = new List<StudentFeeList>();
 
                 // A local list, not an instance property, so query rows never persist between
                 // calls.
@@ -1372,7 +1375,7 @@ namespace BusinessLayer.VALRIVEX.API
                 spparamerter.Add("@Rcode", DbType.String, "", ParameterDirection.Output);
                 executor.ExecuteDataSet(CommandType.StoredProcedure, "SearchStudentsForGrid", ds, table, spparamerter);
 
-                objStudentNameandId = new List<StudentNameandId>();
+                List<StudentNameandId> objStudentNameandId = new List<StudentNameandId>();
                 status = Convert.ToString(spparamerter.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spparamerter.GetOutputParamValue("@Rmessage"));
 

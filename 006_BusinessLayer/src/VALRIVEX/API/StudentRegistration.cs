@@ -25,8 +25,7 @@ namespace BusinessLayer.VALRIVEX.API
     public class StudentRegistration : Common
     {
         /// <summary>
-        /// The single shared instance handed out by _getInstance. Every method on it writes the
-        /// same objStudentRegistrationList field.
+        /// The single shared instance handed out by _getInstance.
         /// </summary>
         private static StudentRegistration studentRegistration;
 
@@ -109,8 +108,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
         /// <summary>
-        /// Result buffer that each method replaces before filling. Because the class is used
-        /// through one shared instance, this list is shared by all callers of that instance.
+        /// Not used by the methods; each builds its own list.
         /// </summary>
         private List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList
         {
@@ -173,7 +171,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 // Rows are read only when exactly one result set comes back. If there are zero or
                 // several, the list stays empty while the procedure's code and message are still
@@ -335,7 +333,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 if (dsStudentDetails != null && dsStudentDetails.Tables.Count == 1)
                 {
@@ -473,7 +471,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 // Unlike the other list methods, the number of tables is not checked. If the
                 // DataSet has no table, Tables[0] throws and the catch answers with code "0" and
@@ -711,7 +709,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // throws. The save is then reported as code "0" even though the procedure has
                 // already run.
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -866,7 +864,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -998,7 +996,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -1072,9 +1070,8 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponse.responseCode = sCode;
                 objResponse.responseMessage = sMessage;
                 objResponse.responseLoginInfo = sLoginInfo;
-                // No list is built here. responseObject is whatever objStudentRegistrationList
-                // holds from the last method run on this instance, or null if none has run.
-                objResponse.responseObject = objStudentRegistrationList;
+                // No list is built here, so responseObject is null.
+                objResponse.responseObject = null;
             }
             catch (Exception ex)
             {
@@ -1168,7 +1165,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 // The numeric @Rcode is also stored as StudentEnquiryMasterId. A NULL code gives
                 // "" and fails the Int32 conversion, so the caller sees code "0" after the import
                 // has already run.
@@ -1274,7 +1271,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(sCode)
@@ -1317,7 +1314,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 // None of the fields below guard against NULL. Convert.ToString turns DBNull into
                 // "", but Convert.ToInt32 and Convert.ToDateTime throw, so StudentEnquiryMasterId,
@@ -1501,7 +1498,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -1572,7 +1569,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 if (dsStudentDetails != null && dsStudentDetails.Tables.Count == 1)
                 {
@@ -1699,9 +1696,8 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponse = new ResponseStudentRegistration();
                 objResponse.responseCode = sCode;
                 objResponse.responseMessage = sMessage;
-                // This returns the shared list as it was left by the previous call on this
-                // instance. Nothing is loaded here.
-                objResponse.responseObject = objStudentRegistrationList;
+                // Nothing is loaded here, so responseObject is null.
+                objResponse.responseObject = null;
             }
             catch (Exception ex)
             {
@@ -1736,7 +1732,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 if (dsStudentDetails != null && dsStudentDetails.Tables.Count == 1)
                 {
@@ -1962,7 +1958,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -2102,7 +2098,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)
@@ -2227,7 +2223,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
 
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
 
                 if (dsStudentDetails != null && dsStudentDetails.Tables.Count == 1)
                 {
@@ -2445,7 +2441,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string sCode = Convert.ToString(cmdParms.GetOutputParamValue("@Rcode"));
                 string sMessage = Convert.ToString(cmdParms.GetOutputParamValue("@Rmessage"));
                 string StudentEnquiryMasterId = Convert.ToString(cmdParms.GetOutputParamValue("@StudentEnquiryMasterId"));
-                objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
+                List<BusinessLayer.VALRIVEX.BO.StudentRegistration> objStudentRegistrationList = new List<BusinessLayer.VALRIVEX.BO.StudentRegistration>();
                 objStudentRegistrationList.Add(new BusinessLayer.VALRIVEX.BO.StudentRegistration()
                 {
                     StudentEnquiryMasterId = Convert.ToInt32(StudentEnquiryMasterId)

@@ -33,8 +33,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         #region objStudentRegistrationCountList
         /// <summary>
-        /// Reassigned on every call on the shared instance, so concurrent requests can overwrite
-        /// each other's list; each response keeps a reference to the list built for it.
+        /// Not used by the listing call, which builds its own list.
         /// </summary>
         List<StudentRegistrationCountBO> objStudentRegistrationCountList
         {
@@ -83,7 +82,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_GETDatewiseStudentRegisterCountList]", dsResult, tablenames, objSpPara);
                 string strRCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objStudentRegistrationCountList = new List<StudentRegistrationCountBO>();
+                List<StudentRegistrationCountBO> objStudentRegistrationCountList = new List<StudentRegistrationCountBO>();
 
                 if (dsResult != null)
                 {

@@ -43,7 +43,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[BranchwiseUserList]", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
 
                 // When the first table has no rows, Str stays empty and the caller still gets a
@@ -96,7 +96,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[lastEnteredAdmissionNo]", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
 
                 // Same pattern as BranchwiseUserList: an empty table yields one item with an empty
@@ -143,7 +143,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetLastEnteredStaffCode]", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
 
                 // Same pattern: an empty table yields one item with an empty dtasstring, and the
@@ -194,7 +194,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetSaveLetterNo_TuitionFeeSOLROTIA", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // Rows are mapped only when exactly one result set comes back. Any other count
                 // gives an empty list but still returns the procedure's code and message.
                 if (ds != null && ds.Tables.Count == 1)
@@ -631,7 +631,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "[Fee].[StudentDetailList]", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
 
                 // Only a non-empty table adds an entry, so callers must handle a list with zero
                 // items.
@@ -681,7 +681,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmd.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetSaveLetterNo_CharacterCertificateSOLROTIA]", ds, TableNames, objParam);
                 string Rcode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
+                List<BusinessLayer.VALRIVEX.BO.Student> objStudentList = new List<BusinessLayer.VALRIVEX.BO.Student>();
                 // As in the tuition-fee version, rows are mapped only when exactly one result set
                 // is returned.
                 if (ds != null && ds.Tables.Count == 1)

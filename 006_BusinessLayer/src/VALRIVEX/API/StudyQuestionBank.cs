@@ -32,9 +32,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Instance field reassigned at the start of each method's result building. Since the
-        /// instance is shared, concurrent requests write to the same field; each method returns the
-        /// list it just built rather than reading the field back later.
+        /// Instance field on the shared instance; each method builds and returns a list of its own.
         /// </summary>
         private List<BO.StudyQuestionBank> objStudyQuestionBankList { get; set; }
 
@@ -67,7 +65,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 // Tables.Count > 0 guards the index; without it Tables[0] throws. The null check
                 // after it never triggers for an index that exists.
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
@@ -151,7 +149,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Convert.ToInt32("") throws FormatException, so the call reports "0" even if the
                 // write itself went through.
                 string StudyQuestionBankId = Convert.ToString(sp.GetOutputParamValue("@StudyQuestionBankId"));
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 objStudyQuestionBankList.Add(new BO.StudyQuestionBank()
                 {
                     StudyQuestionBankId = Convert.ToInt32(StudyQuestionBankId),
@@ -199,7 +197,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.Subject> objSubjectList = new List<BO.Subject>();
                 List<BO.ClassMaster> objClassList = new List<BO.ClassMaster>();
                 // Tables[1] is indexed directly; if the procedure returns only one result set,
@@ -296,7 +294,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.Chapter> objChapterList = new List<BO.Chapter>();
                 List<BO.Topic> objTopicList = new List<BO.Topic>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
@@ -390,7 +388,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
                     foreach (DataRow row in DS.Tables[0].Rows)
@@ -443,7 +441,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
                     foreach (DataRow row in DS.Tables[0].Rows)
@@ -507,7 +505,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Same rule as in SaveUpdateStudyQuestion: a DBNull id becomes "" and
                 // Convert.ToInt32 throws, so the caller sees "0".
                 string StudyQuestionBankId = Convert.ToString(sp.GetOutputParamValue("@TopicStudentwiseStudyId"));
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 objStudyQuestionBankList.Add(new BO.StudyQuestionBank()
                 {
                     TopicStudentwiseStudyId = Convert.ToInt32(StudyQuestionBankId),
@@ -578,7 +576,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 // The procedure's return code is copied into ClassId, so callers reading
                 // responseObject[0].ClassId get the same number as responseCode. If @Rcode comes
                 // back DBNull, Convert.ToString gives "" and Convert.ToInt32("") throws, which the
@@ -633,7 +631,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.ClassMaster> objClassList = new List<BO.ClassMaster>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
@@ -701,7 +699,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.Subject> objSubjectList = new List<BO.Subject>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null && DS.Tables[0] != null)
                 {
@@ -771,7 +769,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.Chapter> objChapterList = new List<BO.Chapter>();
                 if (DS != null && DS.Tables.Count > 0)
                 {
@@ -854,7 +852,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 List<BO.Topic> objTopicList = new List<BO.Topic>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
@@ -927,7 +925,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string ResponseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
+                List<BO.StudyQuestionBank> objStudyQuestionBankList = new List<BO.StudyQuestionBank>();
                 if (DS != null && DS.Tables.Count > 0 && DS.Tables[0] != null)
                 {
                     foreach (DataRow rowQuestion in DS.Tables[0].Rows)

@@ -33,8 +33,8 @@ namespace BusinessLayer.VALRIVEX.API
             }
         }
         /// <summary>
-        /// Each method assigns a new list to this field before filling it and then returns that
-        /// list. The response therefore holds the list built by that call.
+        /// Not used by the methods; each builds its own list and returns it, so the response holds
+        /// the list built by that call.
         /// </summary>
         private List<BO.Subject> objSubjectList { get; set; }
 
@@ -70,7 +70,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 // Rows are mapped only when exactly one table came back. With zero or several
                 // tables, the response carries the procedure's code and message with an empty
@@ -138,7 +138,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // even when the procedure itself already ran.
                 string SubjectMasterId = Convert.ToString(parms.GetOutputParamValue("@SubjectMasterId"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
                 // The returned list holds one subject that carries only the resulting id. Every
                 // other field keeps its default value.
                 objSubjectList.Add(new BO.Subject
@@ -195,7 +195,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
                 string SubjectMasterId = Convert.ToString(parms.GetOutputParamValue("@SubjectMasterId"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
                 objSubjectList.Add(new BO.Subject
                 {
                     SubjectId = Convert.ToInt32(SubjectMasterId)
@@ -239,7 +239,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -297,7 +297,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -412,7 +412,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -509,7 +509,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -565,7 +565,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
@@ -614,7 +614,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string rCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string rMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objSubjectList = new List<BO.Subject>();
+                List<BO.Subject> objSubjectList = new List<BO.Subject>();
 
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {

@@ -100,7 +100,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-                objTeacherFeedBackWindowList = new List<BO.TeacherFeedBackWindow>();
+                List<BO.TeacherFeedBackWindow> objTeacherFeedBackWindowList = new List<BO.TeacherFeedBackWindow>();
 
                 if (ds != null && ds.Tables.Count == 1 )
                 {

@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGettb_Tender", ds, TableName, objParam);
                 String responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objTenderBOList = new List<TenderBO>();
+                List<TenderBO> objTenderBOList = new List<TenderBO>();
 
                 if (ds != null)
                 {
@@ -188,8 +188,8 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "gettb_Tender_AppliedCompany", ds, TableName, objParam);
                 String responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objTenderListWithAppliedandCompanyDetails = new List<TenderListWithAppliedandCompanyDetails>();
-                objTenderListanother = new List<TenderListanother>();
+                List<TenderListWithAppliedandCompanyDetails> objTenderListWithAppliedandCompanyDetails = new List<TenderListWithAppliedandCompanyDetails>();
+                List<TenderListanother> objTenderListanother = new List<TenderListanother>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -346,7 +346,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "SaveUpdateGetTender_News", ds, TableName, objParam);
                 String responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objTenderNewsList = new List<TenderNews>();
+                List<TenderNews> objTenderNewsList = new List<TenderNews>();
 
                 if (ds != null)
                 {

@@ -60,23 +60,20 @@ namespace BusinessLayer.VALRIVEX.API
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelTerminalList", dsInfo, tableNames, pCollection);
                 Rcode = Convert.ToString(pCollection.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(pCollection.GetOutputParamValue("@Rmessage"));
-                // The list is stored on the shared instance, so two requests running at once can
-                // replace each other's list before it is wrapped in the response.
-                this.objTerminalList = new List<BO.Terminal>();
+                List<BO.Terminal> objTerminalList = new List<BO.Terminal>();
 
                 // With no result table the response still carries an empty list rather than null.
                 if (dsInfo != null && dsInfo.Tables.Count > 0 && dsInfo.Tables[0] != null)
                 {
                     foreach (DataRow dr in dsInfo.Tables[0].Rows)
                     {
-                        this.objTerminalList.Add(new BO.Terminal
+                        objTerminalList.Add(new BO.Terminal
                         {
                             TerminalId = Convert.ToInt32(dr["TerminalId"]),
                             TerminalName = Convert.ToString(dr["TerminalName"])
                         });
                     }
                 }
-                // The response holds the shared list itself, not a copy.
                 Response = new ResponseTerminal { responseCode = Rcode, responseMessage = Rmessage, responseObject=objTerminalList };
 
 

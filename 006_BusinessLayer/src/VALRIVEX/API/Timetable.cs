@@ -27,7 +27,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Held on the shared instance, so concurrent calls write to the same property.
+        /// Held on the shared instance; the methods build their own lists instead.
         /// </summary>
         public List<TimetableBOList> objTimetableBOList { get; set; }
 
@@ -55,7 +55,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "spGetStaffTimetable", dsInfo, tableNames, pCollection);
                 string Rcode = Convert.ToString(pCollection.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pCollection.GetOutputParamValue("@Rmessage"));
-                this.objTimetableBOList = new List<TimetableBOList>();
+                List<TimetableBOList> objTimetableBOList = new List<TimetableBOList>();
 
                 // Tables[0] is read without checking Tables.Count, so a procedure that returns no
                 // result set throws here and ends in the catch with code "0".
@@ -137,7 +137,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "spGetTimetableDetail", dsInfo, tableNames, pCollection);
                 string Rcode = Convert.ToString(pCollection.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(pCollection.GetOutputParamValue("@Rmessage"));
-                this.objStaffPeriodDayList = new List<BO.StaffPeriodDayList>();
+                List<BO.StaffPeriodDayList> objStaffPeriodDayList = new List<BO.StaffPeriodDayList>();
 
                 // As in GetStaffTimetableAPI, Tables[0] is read unchecked, so an absent result set
                 // goes to the catch.

@@ -66,7 +66,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCE.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelTopicList", objDS, objSplitTableNames, objSp_parms);
                 string responseCode = Convert.ToString(objSp_parms.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(objSp_parms.GetOutputParamValue("@Rmessage"));
-                this.objTopicList = new List<BusinessLayer.VALRIVEX.BO.Topic>();
+                List<BusinessLayer.VALRIVEX.BO.Topic> objTopicList = new List<BusinessLayer.VALRIVEX.BO.Topic>();
                 // When no table comes back, the response still carries an empty list rather than
                 // null.
                 if (objDS != null)
@@ -80,7 +80,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 // Every listed column must exist in the row. A DBNull in an
                                 // integer column makes Convert.ToInt32 throw, so the whole call
                                 // becomes a "0" response with no list.
-                                this.objTopicList.Add(new BusinessLayer.VALRIVEX.BO.Topic
+                                objTopicList.Add(new BusinessLayer.VALRIVEX.BO.Topic
                                 {
                                     TopicId = Convert.ToInt32(dr["TopicMasterId"]),
                                     TopicName = Convert.ToString(dr["TopicName"]),
@@ -107,7 +107,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = responseCode,
                     responseMessage = responseMsg,
-                    responseObject = this.objTopicList
+                    responseObject = objTopicList
                 };
             }
             catch (Exception ex)
@@ -164,10 +164,10 @@ namespace BusinessLayer.VALRIVEX.API
                 string topicId = Convert.ToString(objSp_parms.GetOutputParamValue("@TopicId"));
 
 
-                this.objTopicList = new List<BusinessLayer.VALRIVEX.BO.Topic>();
+                List<BusinessLayer.VALRIVEX.BO.Topic> objTopicList = new List<BusinessLayer.VALRIVEX.BO.Topic>();
                 // The response object is a one-element list holding only the id. The other topic
                 // fields keep their defaults.
-                this.objTopicList.Add(new BusinessLayer.VALRIVEX.BO.Topic
+                objTopicList.Add(new BusinessLayer.VALRIVEX.BO.Topic
                 {
                     TopicId = Convert.ToInt32(topicId)
 
@@ -176,7 +176,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseObj = new ResponseTopic();
                 objResponseObj.responseCode = responseCode;
                 objResponseObj.responseMessage = responseMsg;
-                objResponseObj.responseObject = this.objTopicList;
+                objResponseObj.responseObject = objTopicList;
 
             }
             catch (Exception ex)

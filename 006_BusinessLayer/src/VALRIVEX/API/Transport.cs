@@ -58,16 +58,14 @@ namespace BusinessLayer.VALRIVEX.API
                 Executor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelTransportList", dsInfo, tableNames, pCollection);
                 Rcode = Convert.ToString(pCollection.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(pCollection.GetOutputParamValue("@Rmessage"));
-                // Stored on the shared instance, so simultaneous requests can overwrite each
-                // other's list.
-                this.objTransportList = new List<BO.Transport>();
+                List<BO.Transport> objTransportList = new List<BO.Transport>();
 
                 // A missing result set gives an empty list rather than an error.
                 if (dsInfo != null && dsInfo.Tables.Count > 0 && dsInfo.Tables[0] != null)
                 {
                     foreach (DataRow dr in dsInfo.Tables[0].Rows)
                     {
-                        this.objTransportList.Add(new BO.Transport
+                        objTransportList.Add(new BO.Transport
                         {
                             TransportId = Convert.ToInt32(dr["TransportId"]),
                             TransportName = Convert.ToString(dr["TransportName"])

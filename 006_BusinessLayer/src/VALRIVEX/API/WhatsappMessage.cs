@@ -34,9 +34,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// This list is a field on the shared instance, so every request reuses it. Each call swaps
-        /// in a new list, and a response holds a reference to whatever list was current when it was
-        /// built.
+        /// Not used by the methods below: each call fills a local list of its own.
         /// </summary>
         public List<Whatsapp> objWhatsappList = new List<Whatsapp>();
 
@@ -139,7 +137,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strResponseCode = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objWhatsappList = new List<Whatsapp>();
+                List<Whatsapp> objWhatsappList = new List<Whatsapp>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result table comes back. Zero tables,
@@ -235,7 +233,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strResponseCode = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objWhatsappList = new List<Whatsapp>();
+                List<Whatsapp> objWhatsappList = new List<Whatsapp>();
                 if (ds != null)
                 {
                     // Needs exactly one result table, and that table must have the same columns as

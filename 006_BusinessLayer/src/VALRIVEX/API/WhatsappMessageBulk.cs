@@ -30,7 +30,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// The list field lives on the shared instance and is replaced on every call.
+        /// Not used by the method below: each call fills a local list of its own.
         /// </summary>
         public List<WhatsappBulk> objWhatsappBulkList = new List<WhatsappBulk>();
 
@@ -100,7 +100,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strResponseCode = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objWhatsappBulkList = new List<WhatsappBulk>();
+                List<WhatsappBulk> objWhatsappBulkList = new List<WhatsappBulk>();
                 if (ds != null)
                 {
                     // Exactly one result table is required. Any other count gives RecordCount 0

@@ -30,7 +30,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Replaced on every call. Earlier responses keep the list they referenced.
+        /// Not used by the method below: each call fills a local list of its own.
         /// </summary>
         public List<WhatsappStudent> objWhatsappStudentList = new List<WhatsappStudent>();
 
@@ -76,7 +76,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strResponseCode = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rcode"));
                 string strResponseMessage = System.Convert.ToString(oSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objWhatsappStudentList = new List<WhatsappStudent>();
+                List<WhatsappStudent> objWhatsappStudentList = new List<WhatsappStudent>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)

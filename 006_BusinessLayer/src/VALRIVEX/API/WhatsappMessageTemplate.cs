@@ -17,8 +17,8 @@ namespace BusinessLayer.VALRIVEX.API
         private static WhatsappMessageTemplate objectWhatsappMessageTemplate;
         /// <summary>
         /// Lazily created single instance. The null check is not locked, so two concurrent first
-        /// requests can each build an instance, and the public list field is shared by every
-        /// caller.
+        /// requests can each build an instance. The public list field is not used: each call fills
+        /// a local list of its own.
         /// </summary>
         public static WhatsappMessageTemplate _getInstance
         {
@@ -93,9 +93,7 @@ namespace BusinessLayer.VALRIVEX.API
                 
                 string strRCode = Convert.ToString(p.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(p.GetOutputParamValue("@Rmessage"));
-                // The list is rebuilt on every call because this object is a shared singleton, so
-                // a previous request's rows must not leak into this response.
-                objWhatsappTemplateList = new List<WhatsappTemplate>();
+                List<WhatsappTemplate> objWhatsappTemplateList = new List<WhatsappTemplate>();
                 if (DsMessageTemplate != null)
                 {
                     // Rows are read only when the procedure returns exactly one result set; with
