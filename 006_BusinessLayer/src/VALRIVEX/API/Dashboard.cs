@@ -20,8 +20,7 @@ namespace BusinessLayer.VALRIVEX.API
         private static Dashboard dashboard;
         /// <summary>
         /// Creates the instance lazily on first read, with no lock. The list fields below live on
-        /// this one instance, so every caller reached through this property works on the same
-        /// fields.
+        /// this one instance; each method builds its own local lists and returns those.
         /// </summary>
         public static Dashboard _getInstance
         {
@@ -70,10 +69,10 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objDashboardList = new List<BO.Dashboard>();
+                List<BO.Dashboard> objDashboardList = new List<BO.Dashboard>();
 
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 // The Count > 0 check does not guard against a missing set. Reading Tables[2] when
                 // fewer than three sets came back throws, and the catch block returns code "0".
                 if (ds != null)
@@ -187,10 +186,10 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objDashboardList = new List<BO.Dashboard>();
+                List<BO.Dashboard> objDashboardList = new List<BO.Dashboard>();
 
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -306,11 +305,10 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Menu> objMenuDashList = new List<BO.Menu>();
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
                 List<BO.Menu> objTopMenu = new List<BO.Menu>();
-                // The exam fields are reset here even though this method never reads them
-                // afterwards. Because the fields are shared, this clears whatever a dashboard call
-                // last left in them.
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                // The exam lists are created here even though this method never reads them
+                // afterwards. They are local, so the instance fields are left untouched.
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -482,8 +480,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Menu> objMenuDashList = new List<BO.Menu>();
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
                 List<BO.Menu> objTopMenu = new List<BO.Menu>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -594,8 +592,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
                 List<BO.Menu> objTopMenu = new List<BO.Menu>();
                 List<BO.AdvertisementList> objTopAdvList = new List<BO.AdvertisementList>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -725,8 +723,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
                 List<BO.Menu> objTopMenu = new List<BO.Menu>();
                 List<BO.AdvertisementList> objTopAdvList = new List<BO.AdvertisementList>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -915,8 +913,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Menu> objMenuDashboardList = new List<BO.Menu>();
                 List<BO.Menu> objMenuDashList = new List<BO.Menu>();
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1025,7 +1023,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objDashboardList = new List<BO.Dashboard>();
+                List<BO.Dashboard> objDashboardList = new List<BO.Dashboard>();
 
                 if (ds != null)
                 {
@@ -1091,10 +1089,10 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
+                List<BO.Dashboard> objDashboardList = new List<BO.Dashboard>();
                 objDashboardList = new List<BO.Dashboard>();
-                objDashboardList = new List<BO.Dashboard>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1180,8 +1178,8 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// These fields are shared by both counter methods and the director dashboard. Each call
-        /// replaces them.
+        /// The counter methods and the director dashboard each build local lists with these
+        /// names, so a call does not replace these fields.
         /// </summary>
         private List<BO.DashBoardCountRecord> objDashBoardCountRecord { get; set; }
         private List<BO.CircularList> objCircularList { get; set; }
@@ -1210,11 +1208,11 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
-                objCircularList = new List<BO.CircularList>();
-                // The chart fields are reset here because the count rows below reference them.
-                objFeeChart = new List<BO.FeeChart>();
-                objSalaryChart = new List<BO.SalaryChart>();
+                List<BO.DashBoardCountRecord> objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
+                List<BO.CircularList> objCircularList = new List<BO.CircularList>();
+                // The chart lists are created here because the count rows below reference them.
+                List<BO.FeeChart> objFeeChart = new List<BO.FeeChart>();
+                List<BO.SalaryChart> objSalaryChart = new List<BO.SalaryChart>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1445,11 +1443,11 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objTodayHomeworkStatus = new List<BO.TodayHomeworkStatus>();
-                objTodayCircularStatus = new List<BO.TodayCircularStatus>();
-                objTodayAttendanceStatus = new List<BO.TodayAttendanceStatus>();
-                objTodayStudentBirthdayList = new List<BO.TodayStudentBirthdayList>();
-                objTodayStaffBirthdayList = new List<BO.TodayStaffBirthdayList>();
+                List<BO.TodayHomeworkStatus> objTodayHomeworkStatus = new List<BO.TodayHomeworkStatus>();
+                List<BO.TodayCircularStatus> objTodayCircularStatus = new List<BO.TodayCircularStatus>();
+                List<BO.TodayAttendanceStatus> objTodayAttendanceStatus = new List<BO.TodayAttendanceStatus>();
+                List<BO.TodayStudentBirthdayList> objTodayStudentBirthdayList = new List<BO.TodayStudentBirthdayList>();
+                List<BO.TodayStaffBirthdayList> objTodayStaffBirthdayList = new List<BO.TodayStaffBirthdayList>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1606,10 +1604,10 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objTodayHomeworkStatus = new List<BO.TodayHomeworkStatus>();
-                objTodayAttendanceStatus = new List<BO.TodayAttendanceStatus>();
-                objTodayStudentBirthdayList = new List<BO.TodayStudentBirthdayList>();
-                objTodayStaffBirthdayList = new List<BO.TodayStaffBirthdayList>();
+                List<BO.TodayHomeworkStatus> objTodayHomeworkStatus = new List<BO.TodayHomeworkStatus>();
+                List<BO.TodayAttendanceStatus> objTodayAttendanceStatus = new List<BO.TodayAttendanceStatus>();
+                List<BO.TodayStudentBirthdayList> objTodayStudentBirthdayList = new List<BO.TodayStudentBirthdayList>();
+                List<BO.TodayStaffBirthdayList> objTodayStaffBirthdayList = new List<BO.TodayStaffBirthdayList>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1736,9 +1734,9 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
-                objCircularList = new List<BO.CircularList>();
-                objFeeChart = new List<BO.FeeChart>();
+                List<BO.DashBoardCountRecord> objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
+                List<BO.CircularList> objCircularList = new List<BO.CircularList>();
+                List<BO.FeeChart> objFeeChart = new List<BO.FeeChart>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -1878,7 +1876,8 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objNewsMsgList = new List<BO.NewsMsgList>();
+                List<BO.NewsMsgList> objNewsMsgList = new List<BO.NewsMsgList>();
+                this.objNewsMsgList = objNewsMsgList;
                 if (ds != null)
                 {
                     // If the procedure returns no rows, the response reports code "0" and "record
@@ -1969,7 +1968,8 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objNewsMsgList = new List<BO.NewsMsgList>();
+                List<BO.NewsMsgList> objNewsMsgList = new List<BO.NewsMsgList>();
+                this.objNewsMsgList = objNewsMsgList;
                 if (ds != null)
                 {
                     // Reads Tables[0] without checking that a set exists. A missing set throws,
@@ -2046,7 +2046,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(oSpPara.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(oSpPara.GetOutputParamValue("@Rmessage"));
 
-                objFeeChart = new List<BO.FeeChart>();
+                List<BO.FeeChart> objFeeChart = new List<BO.FeeChart>();
                 // Rows are mapped only when the first set has at least one row. Otherwise FeeChart
                 // is an empty list.
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0)
@@ -2122,8 +2122,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Menu> objMenuDashboardList = new List<BO.Menu>();
                 List<BO.Menu> objMenuDashList = new List<BO.Menu>();
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -2219,8 +2219,8 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BO.Menu> objMenuDashboardList = new List<BO.Menu>();
                 List<BO.Menu> objMenuDashList = new List<BO.Menu>();
                 List<BO.Category> ObjCategoryMenu = new List<BO.Category>();
-                objExamList = new List<BO.Exam>();
-                objExamExpiredList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamExpiredList = new List<BO.Exam>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -2313,13 +2313,13 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-                objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
+                List<BO.DashBoardCountRecord> objDashBoardCountRecord = new List<BO.DashBoardCountRecord>();
 
-                objCircularList = new List<BO.CircularList>();
+                List<BO.CircularList> objCircularList = new List<BO.CircularList>();
 
-                objFeeChart = new List<BO.FeeChart>();
+                List<BO.FeeChart> objFeeChart = new List<BO.FeeChart>();
 
-                objSalaryChart = new List<BO.SalaryChart>();
+                List<BO.SalaryChart> objSalaryChart = new List<BO.SalaryChart>();
 
                 if (ds != null)
                 {
