@@ -34,7 +34,7 @@ namespace BusinessLayer.VALRIVEX.API
 		}
 		/// <summary>
 		/// Result rows from the last get or getbycategory call. The instance is shared, so
-		/// concurrent requests overwrite each other's list.
+		/// concurrent requests overwrite it; each response holds the list its own call built.
 		/// </summary>
 		public List<DesignationMasterList> objDesignationMasterList { get; set; }
 		public ResponseDesignationMasterBO SaveUpdateGetDesignationMaster(DesignationMasterBO objDesignationMasterBO)
@@ -232,7 +232,8 @@ namespace BusinessLayer.VALRIVEX.API
 				// procedure's code and message.
 				if (objDesignationMasterBO.Action.ToLower() == "get" || objDesignationMasterBO.Action.ToLower()== "getbycategory")
 				{
-					objDesignationMasterList = new List<DesignationMasterList>();
+					var objDesignationMasterList = new List<DesignationMasterList>();
+					this.objDesignationMasterList = objDesignationMasterList;
 					if (objDataSet != null)
 					{
 						// Tables[0] throws if the procedure returned no result set, and that
