@@ -29,7 +29,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         /// <summary>
         /// Shared instance handed out by _getInstance; the list properties below are instance
-        /// fields, so callers using the shared instance share them too.
+        /// fields, but each method builds and returns its own local lists.
         /// </summary>
         private static Exam exam;
         #region GETInstance
@@ -94,7 +94,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 // Rows are mapped only when exactly one table comes back; any other table count
                 // leaves an empty list while still returning the procedure's code and message.
                 if (Ds != null)
@@ -182,7 +182,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -344,7 +344,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 string ExamId = Convert.ToString(sp.GetOutputParamValue("@ExamId"));
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 // A null @ExamId output becomes an empty string, and Convert.ToInt32("") throws,
                 // so a failure inside the procedure that leaves the id unset ends in the catch.
                 objExamList.Add(new BO.Exam() { ExamId = Convert.ToInt32(ExamId) });
@@ -450,7 +450,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 string ExamId = Convert.ToString(sp.GetOutputParamValue("@ExamId"));
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 objExamList.Add(new BO.Exam() { ExamId = Convert.ToInt32(ExamId) });
                 objResponse = new BO.ResponseExam();
                 objResponse.responseCode = responseCode;
@@ -502,7 +502,7 @@ namespace BusinessLayer.VALRIVEX.API
                 int dataCount = Convert.ToInt32(sp.GetOutputParamValue("@DataCount"));
 
                 // Fills objExamList as a side effect; only the count is returned.
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 objExamList.Add(new BO.Exam() { DataCount = Convert.ToInt32(dataCount) });
                 return dataCount;
             }
@@ -541,7 +541,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -656,7 +656,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -779,7 +779,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // example 03/05/2024 02:07:09.123 PM; a null output throws in Convert.ToDateTime.
                 string MyTrackingTime = Convert.ToDateTime(sp.GetOutputParamValue("@DateTime")).ToString("MM/dd/yyyy hh:mm:ss.fff tt");
 
-                objQuestionList = new List<BO.Questionare>();
+                List<BO.Questionare> objQuestionList = new List<BO.Questionare>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                     {
@@ -984,7 +984,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1048,7 +1048,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
 
 
                 if (Ds != null)
@@ -1125,7 +1125,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objMCQ = new List<BO.ModuleCurrentQuestion>();
+                List<BO.ModuleCurrentQuestion> objMCQ = new List<BO.ModuleCurrentQuestion>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1228,7 +1228,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1311,7 +1311,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 int sameTimeExamResult = Convert.ToInt32(sp.GetOutputParamValue("@SameTimeExamResult"));
 
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
                 objModuleList.Add(new BO.Module()
                 {
                     ModuleId = Convert.ToInt32(objModule.ModuleId),
@@ -1360,7 +1360,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
 
 
                 if (Ds != null)
@@ -1430,7 +1430,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1504,7 +1504,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1561,7 +1561,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
 
 
                 if (Ds != null)
@@ -1685,7 +1685,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
 
 
                 if (Ds != null)
@@ -1754,7 +1754,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -1826,7 +1826,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                objExamList = new List<BO.Exam>();
+                List<BO.Exam> objExamList = new List<BO.Exam>();
 
 
                 if (Ds != null)
@@ -1982,9 +1982,9 @@ namespace BusinessLayer.VALRIVEX.API
                             {
                                 ExamListNested = objExamList1,
                                 ExamId = Convert.ToInt32((strList[k].Split('_'))[0]),
-                                ExamName = Convert.ToString((strList[k].Split('_'))[1]),
-                                QualifyingPercentage = Convert.ToInt32((strList[k].Split('_'))[2]),
-                                ExamDate = Convert.ToString((strList[k].Split('_'))[3])
+                                ExamName = string.Join("_", strList[k].Split('_').Skip(1).Take(strList[k].Split('_').Length - 3)),
+                                QualifyingPercentage = Convert.ToInt32(strList[k].Split('_')[strList[k].Split('_').Length - 2]),
+                                ExamDate = Convert.ToString(strList[k].Split('_')[strList[k].Split('_').Length - 1])
                             });
 
                         }
@@ -2099,9 +2099,9 @@ namespace BusinessLayer.VALRIVEX.API
                             {
                                 WinnerListNested = objExamList1,
                                 ExamId = Convert.ToInt32((strList[k].Split('_'))[0]),
-                                ExamName = Convert.ToString((strList[k].Split('_'))[2]),
+                                ExamName = string.Join("_", strList[k].Split('_').Skip(2).Take(strList[k].Split('_').Length - 3)),
                                 QualifyingPercentage = Convert.ToInt32((strList[k].Split('_'))[1]),
-                                ResultDate = Convert.ToString((strList[k].Split('_'))[3])
+                                ResultDate = Convert.ToString(strList[k].Split('_')[strList[k].Split('_').Length - 1])
                             });
                         }
                     }
@@ -2245,7 +2245,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[Quiz].[IsAboutTermsAccepted]", Ds, table, sp);
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objIsAboutTerms = new List<BO.IsAboutTerms>();
+                List<BO.IsAboutTerms> objIsAboutTerms = new List<BO.IsAboutTerms>();
                 if (Ds != null)
                     if (Ds.Tables.Count == 1)
                         foreach (DataRow dr in Ds.Tables[0].Rows)
@@ -2384,9 +2384,9 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                ObjQuizReportDashboard = new List<BO.QuizReportDashboard>();
-                ObjQuizReportDateWise = new List<BO.QuizReportDateWise>();
-                ObjQuizReportList = new List<BO.QuizReportList>();
+                List<BO.QuizReportDashboard> ObjQuizReportDashboard = new List<BO.QuizReportDashboard>();
+                List<BO.QuizReportDateWise> ObjQuizReportDateWise = new List<BO.QuizReportDateWise>();
+                List<BO.QuizReportList> ObjQuizReportList = new List<BO.QuizReportList>();
                 if (Ds != null)
                 {
                     // This assumes at least two result tables; with fewer, Tables[1] throws and
@@ -2489,9 +2489,9 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                ObjQuizReportDashboard = new List<BO.QuizReportDashboard>();
-                ObjQuizReportDateWise = new List<BO.QuizReportDateWise>();
-                ObjQuizReportBranchWise = new List<BO.QuizReportBranchWise>();
+                List<BO.QuizReportDashboard> ObjQuizReportDashboard = new List<BO.QuizReportDashboard>();
+                List<BO.QuizReportDateWise> ObjQuizReportDateWise = new List<BO.QuizReportDateWise>();
+                List<BO.QuizReportBranchWise> ObjQuizReportBranchWise = new List<BO.QuizReportBranchWise>();
                 if (Ds != null)
                 {
                     if (Ds.Tables[0].Rows.Count > 0)
@@ -2616,7 +2616,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerSchoolWises = new List<BO.QuizWinnerSchoolWise>();
+                List<BO.QuizWinnerSchoolWise> _quizWinnerSchoolWises = new List<BO.QuizWinnerSchoolWise>();
+                BO.QuizWinnerDashboard _quizWinnerDashboard = null;
 
                 if (Ds != null)
                 {
@@ -2706,7 +2707,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
+                List<BO.QuizWinnerStudents> _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
 
                 // If no tables come back, Tables[0] throws in this check.
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
@@ -2781,7 +2782,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
+                List<BO.QuizWinnerStudents> _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
 
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
                 {
@@ -2856,7 +2857,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerSchoolWises = new List<BO.QuizWinnerSchoolWise>();
+                List<BO.QuizWinnerSchoolWise> _quizWinnerSchoolWises = new List<BO.QuizWinnerSchoolWise>();
+                BO.QuizWinnerDashboard _quizWinnerDashboard = null;
 
                 if (Ds != null)
                 {
@@ -2945,7 +2947,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
+                List<BO.QuizWinnerStudents> _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
 
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
                 {
@@ -3016,7 +3018,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _examList = new List<BO.ExamListForResult>();
+                List<BO.ExamListForResult> _examList = new List<BO.ExamListForResult>();
 
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
                 {
@@ -3084,7 +3086,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
                 int isResultDeclared = Convert.ToInt16(sp.GetOutputParamValue("@IsResultDeclared"));
 
-                _quizStudentsLists = new List<BO.QuizStudentsList>();
+                List<BO.QuizStudentsList> _quizStudentsLists = new List<BO.QuizStudentsList>();
 
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
                 {
@@ -3160,7 +3162,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
 
-                _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
+                List<BO.QuizWinnerStudents> _quizWinnerStudents = new List<BO.QuizWinnerStudents>();
 
                 if (Ds != null && Ds.Tables[0].Rows.Count > 0)
                 {
