@@ -33,7 +33,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         #region objExamMarksResultList
         /// <summary>
-        /// Shared by both methods on the single instance and replaced on each call.
+        /// Not used by either method; each call builds and returns its own list.
         /// </summary>
         List<BusinessLayer.VALRIVEX.BO.ExamMarksResult> objExamMarksResultList
         {
@@ -61,7 +61,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_ExamwiseResultForTeacher", dsResult, tablenames, objSpPara);
                 string strRCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objExamMarksResultList = new List<BusinessLayer.VALRIVEX.BO.ExamMarksResult>();
+                List<BusinessLayer.VALRIVEX.BO.ExamMarksResult> objExamMarksResultList = new List<BusinessLayer.VALRIVEX.BO.ExamMarksResult>();
                 if (dsResult != null && dsResult.Tables.Count == 1)
                 {
                     foreach (DataRow drModuleList in dsResult.Tables[0].Rows)
@@ -121,7 +121,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_ModulewiseResultForTeacher", dsResult, tablenames, objSpPara);
                 string strRCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objExamMarksResultList = new List<BusinessLayer.VALRIVEX.BO.ExamMarksResult>();
+                List<BusinessLayer.VALRIVEX.BO.ExamMarksResult> objExamMarksResultList = new List<BusinessLayer.VALRIVEX.BO.ExamMarksResult>();
                 // Any table count other than one gives an empty list but still returns the
                 // procedure's code and message.
                 if (dsResult != null && dsResult.Tables.Count == 1)
