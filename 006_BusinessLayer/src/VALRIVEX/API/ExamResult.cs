@@ -63,7 +63,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strresponseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string strresponseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                objExamResultList = new List<BO.ExamResult>();
+                List<BO.ExamResult> objExamResultList = new List<BO.ExamResult>();
                 if (Objds != null && Objds.Tables.Count == 1)
                 {                   
 
@@ -125,7 +125,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strresponseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string strresponseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                objExamResultList = new List<BO.ExamResult>();
+                List<BO.ExamResult> objExamResultList = new List<BO.ExamResult>();
                 if (Objds != null && Objds.Tables.Count == 1)
                 {
 
