@@ -64,7 +64,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strresponseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string strresponseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                objExamResultDetailList = new List<BO.ExamResultDetail>();
+                List<BO.ExamResultDetail> objExamResultDetailList = new List<BO.ExamResultDetail>();
                 if (Objds != null && Objds.Tables.Count == 1)
                 {                   
 
@@ -129,7 +129,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strresponseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string strresponseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                objExamResultDetailList = new List<BO.ExamResultDetail>();
+                List<BO.ExamResultDetail> objExamResultDetailList = new List<BO.ExamResultDetail>();
                 if (Objds != null && Objds.Tables.Count == 1)
                 {
 
@@ -194,7 +194,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strresponseCode = Convert.ToString(objPara.GetOutputParamValue("@Rcode"));
                 string strresponseMessage = Convert.ToString(objPara.GetOutputParamValue("@Rmessage"));
 
-                objExamResultDetailList = new List<BO.ExamResultDetail>();
+                List<BO.ExamResultDetail> objExamResultDetailList = new List<BO.ExamResultDetail>();
                 if (Objds != null && Objds.Tables.Count == 1)
                 {
 
