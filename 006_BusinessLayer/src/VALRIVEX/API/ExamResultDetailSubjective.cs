@@ -62,7 +62,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExec.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetModuleResultDetailStudentWiseSubjective", dsResult, tablenames, objSpPara);
                 string strRCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objExamResultDetailSubjectiveList = new List<BusinessLayer.VALRIVEX.BO.ExamResultDetailSubjective>();
+                List<BusinessLayer.VALRIVEX.BO.ExamResultDetailSubjective> objExamResultDetailSubjectiveList = new List<BusinessLayer.VALRIVEX.BO.ExamResultDetailSubjective>();
                 // Exactly one result table is expected; otherwise an empty list comes back
                 // alongside the procedure's code.
                 if (dsResult != null && dsResult.Tables.Count == 1)
