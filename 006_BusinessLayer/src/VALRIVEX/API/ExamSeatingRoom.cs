@@ -32,7 +32,7 @@ namespace BusinessLayer.VALRIVEX.API
 		}
 
 		/// <summary>
-		/// Last listed rooms. This field is shared across requests because the instance is shared.
+		/// Not filled by the list call, which builds and returns its own list.
 		/// </summary>
 		public List<ExamSeatingRoomBO> objExamSeatingRoomBOList = new List<ExamSeatingRoomBO>();
 
@@ -95,7 +95,7 @@ namespace BusinessLayer.VALRIVEX.API
 				string returnValue = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rcode"));
 				string returnMessage = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rmessage"));
 
-				objExamSeatingRoomBOList = new List<ExamSeatingRoomBO>();
+				var objExamSeatingRoomBOList = new List<ExamSeatingRoomBO>();
 				if (objDataSet != null)
 				{
 					// A list is built only when exactly one result table comes back. When none
@@ -228,7 +228,7 @@ namespace BusinessLayer.VALRIVEX.API
 				string returnMessage = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rmessage"));
 
 
-				objExamSeatingRoomAllocationList = new List<ExamSeatingRoomAllocationList>();
+				var objExamSeatingRoomAllocationList = new List<ExamSeatingRoomAllocationList>();
 				if (objDataSet != null)
 				{
 					// As with the room list, rows are read only when exactly one table is
