@@ -101,7 +101,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdex.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[AddUpdateGetFeedbackMaster]", ds, tablenames, sp);
                 string _IResult = Convert.ToString(sp.GetOutputParamValue("@Rcode"));
                 string _IResultMSG = Convert.ToString(sp.GetOutputParamValue("@Rmessage"));
-                objFeedBackList = new List<FeedBackBO>();
+                List<FeedBackBO> objFeedBackList = new List<FeedBackBO>();
                 // This only checks ds for null, not the table count; if no table comes back,
                 // Tables[0] throws and the catch returns code "0".
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                             CreatedBy = Convert.ToString(dr["CreatedBy"]),
                             CreatedOn = Convert.ToString(dr["CreatedOn"]),
                             UpdatedBy = Convert.ToString(dr["UpdatedBy"]),
-                            UpdatedOn = Convert.ToString(dr["IsActive"]),
+                            UpdatedOn = Convert.ToString(dr["UpdatedOn"]),
                             IpAddress = Convert.ToString(dr["IpAddress"])
                         }); 
                     }
