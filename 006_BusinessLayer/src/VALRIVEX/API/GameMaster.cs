@@ -71,9 +71,9 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@RMessage"));
 
-                // objGameList is instance state on the shared instance. Each call replaces it, and
-                // the response holds that same list object.
-                objGameList = new List<GameList>();
+                // objGameList is a local list for this call, and the response holds that same list
+                // object.
+                List<GameList> objGameList = new List<GameList>();
                 if (dstData != null)
                 {
                     // Rows are read only when exactly one table comes back. No table, or more than
@@ -159,7 +159,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string strRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@RMessage"));
 
-                objGameList = new List<GameList>();
+                List<GameList> objGameList = new List<GameList>();
                 if (dstData != null)
                 {
                     if (dstData.Tables.Count == 1)
@@ -327,7 +327,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-                objGameList = new List<GameList>();
+                List<GameList> objGameList = new List<GameList>();
                 if (dstData != null)
                 {
                     // Any number of tables above zero is accepted, and only the first is read.
