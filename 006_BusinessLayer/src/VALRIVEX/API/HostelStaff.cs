@@ -20,8 +20,8 @@ namespace BusinessLayer.VALRIVEX.API
     {
         private static HostelStaff hostelStaff;
         /// <summary>
-        /// Lazily created shared instance. The list properties below are reassigned on every call,
-        /// so between calls they hold the results of the most recent call.
+        /// Lazily created shared instance. Each call returns lists it builds itself; the list
+        /// properties below are not what a response holds.
         /// </summary>
         public static HostelStaff _getInstance
         {
@@ -65,7 +65,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // returned to the caller unchanged.
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objHostelStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord> objHostelStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
                 // When there is no result set, the wrapper still carries an empty list rather than
                 // null.
                 if (ds != null && ds.Tables.Count > 0)
@@ -223,7 +223,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
-                objHostelStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord> objHostelStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
 
                 if (dsResult != null)
                 {
@@ -336,16 +336,18 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecuter.ExecuteDataSet(CommandType.StoredProcedure, "GetHighestAbsentPresentStudent", ds, tableName, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                objHostelStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
-                objHostelStaffHighestAbsent = new List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestAbsent>();
-                objHostelStaffHighestLeave = new List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestLeave>();
+                List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord> presentList = new List<BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestAbsent> absentList = new List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestAbsent>();
+                List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestLeave> leaveList = new List<BusinessLayer.VALRIVEX.BO.HostelStaffHighestLeave>();
+                objHostelStaffHighestAbsent = absentList;
+                objHostelStaffHighestLeave = leaveList;
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     // Table 0 holds the present list and is mapped into the attendance record
                     // type, whose Present field carries the count.
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        objHostelStaffAttendanceRecord.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord
+                        presentList.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffAttendanceRecord
                         {
                             Studentmasterid = Convert.ToInt32(dr["Studentmasterid"]),
                             StudentName = Convert.ToString(dr["StudentName"]),
@@ -364,7 +366,7 @@ namespace BusinessLayer.VALRIVEX.API
                     // or the index throws and the catch returns code "0".
                     foreach (DataRow dr in ds.Tables[1].Rows)
                     {
-                        objHostelStaffHighestAbsent.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffHighestAbsent
+                        absentList.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffHighestAbsent
                         {
                             Studentmasterid = Convert.ToInt32(dr["Studentmasterid"]),
                             StudentName = Convert.ToString(dr["StudentName"]),
@@ -379,7 +381,7 @@ namespace BusinessLayer.VALRIVEX.API
                     }
                     foreach (DataRow dr in ds.Tables[2].Rows)
                     {
-                        objHostelStaffHighestLeave.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffHighestLeave
+                        leaveList.Add(new BusinessLayer.VALRIVEX.BO.HostelStaffHighestLeave
                         {
                             Studentmasterid = Convert.ToInt32(dr["Studentmasterid"]),
                             StudentName = Convert.ToString(dr["StudentName"]),
@@ -397,9 +399,9 @@ namespace BusinessLayer.VALRIVEX.API
                 List<BusinessLayer.VALRIVEX.BO.HostelStaff> objList = new List<BusinessLayer.VALRIVEX.BO.HostelStaff>();
                 objList.Add(new BusinessLayer.VALRIVEX.BO.HostelStaff
                 {
-                    HostelStaffAttendanceList = objHostelStaffAttendanceRecord,
-                    HostelStaffHighestAbsent = objHostelStaffHighestAbsent,
-                    HostelStaffHighestLeave = objHostelStaffHighestLeave,
+                    HostelStaffAttendanceList = presentList,
+                    HostelStaffHighestAbsent = absentList,
+                    HostelStaffHighestLeave = leaveList,
 
                 }) ;
                 // RecordCount is the total row count across all three lists. For example, 5
@@ -438,7 +440,8 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecuter.ExecuteDataSet(CommandType.StoredProcedure, "Hostel.GetSchoolWiseStaff", ds, tableName, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                schoolWiseStaffs = new List<SchoolWiseStaff>();
+                List<SchoolWiseStaff> staffList = new List<SchoolWiseStaff>();
+                schoolWiseStaffs = staffList;
                 // A result with no tables returns "Record not found" with code "0". A result with
                 // a table but no rows returns the procedure's code and an empty list.
                 if (ds != null)
@@ -447,7 +450,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            schoolWiseStaffs.Add(new SchoolWiseStaff
+                            staffList.Add(new SchoolWiseStaff
                             {
                                 StaffId=Convert.ToInt32(dr["StaffMasterId"]),
                                 StaffName=Convert.ToString(dr["StaffName"]),
@@ -456,7 +459,7 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                     }
                     if (ds.Tables.Count > 0)
-                        return new ResponseClass<SchoolWiseStaff>(Rmessage, Rcode, ds.Tables[0].Rows.Count, schoolWiseStaffs);
+                        return new ResponseClass<SchoolWiseStaff>(Rmessage, Rcode, ds.Tables[0].Rows.Count, staffList);
                     else
                         return new ResponseClass<SchoolWiseStaff>("Record not found", "0", 0, null);
 
@@ -473,7 +476,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         /// <summary>
         /// Same mapping and response rules as GetSchoolWiseStaff, but reads from a different
-        /// procedure. Both overwrite the shared schoolWiseStaffs property.
+        /// procedure.
         /// </summary>
         public ResponseClass<SchoolWiseStaff> GetAllStaffModel(BusinessLayer.VALRIVEX.BO.HostelStaff objHostelStaff)
         {
@@ -493,7 +496,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecuter.ExecuteDataSet(CommandType.StoredProcedure, "Fee.GetAllStaffModel", ds, tableName, spParameters);
                 string Rcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
-                schoolWiseStaffs = new List<SchoolWiseStaff>();
+                List<SchoolWiseStaff> schoolWiseStaffs = new List<SchoolWiseStaff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
