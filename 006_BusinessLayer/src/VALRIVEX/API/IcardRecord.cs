@@ -20,9 +20,8 @@ namespace BusinessLayer.VALRIVEX.API
         private static ICardRecord objectICardRecord;
         /// <summary>
         /// Lazily creates one shared instance with no locking, so two first calls at once can each
-        /// build their own object. The shared instance also holds the objBranchRecord and
-        /// objStudentRecord properties, which every method overwrites, so concurrent requests on it
-        /// write to the same two properties.
+        /// build their own object. The objBranchRecord and objStudentRecord properties, which every
+        /// method overwrites, are kept per thread, so concurrent requests on it do not share them.
         /// </summary>
         public static ICardRecord _getInstance
         {
@@ -95,12 +94,18 @@ namespace BusinessLayer.VALRIVEX.API
             return Convert.ToInt32(dr[columnName]);
         }
         /// <summary>
-        /// Shared state on the singleton; each method replaces these lists before filling them, and
-        /// the same list objects are then returned to the caller.
+        /// Per-thread state; each method replaces these lists before filling them, and the same
+        /// list objects are then returned to the caller.
         /// </summary>
-        private List<BranchRecord> objBranchRecord { get; set; }
+        private List<BranchRecord> objBranchRecord { get { return threadBranchRecord; } set { threadBranchRecord = value; } }
 
-        private List<StudentRecord> objStudentRecord { get; set; }
+        private List<StudentRecord> objStudentRecord { get { return threadStudentRecord; } set { threadStudentRecord = value; } }
+
+        [ThreadStatic]
+        private static List<BranchRecord> threadBranchRecord;
+
+        [ThreadStatic]
+        private static List<StudentRecord> threadStudentRecord;
         /// <summary>
         /// Fetches the branch header and all students for one branch, class and section for the ID
         /// card layout.
