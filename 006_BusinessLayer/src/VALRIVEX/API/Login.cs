@@ -510,7 +510,7 @@ namespace BusinessLayer.VALRIVEX.API
                         {
                             AppAccessSessiondata.Add(new AppAccessSession
                             {
-                                Key = BusinessLayer.CommonClass.Token.GenerateToken(objUser.UserId.ToString(), objUser.Password.ToString(), ""),
+                                Key = BusinessLayer.CommonClass.Token.GenerateToken(Convert.ToString(objSpParameters.GetOutputParamValue("@UserId")), objUser.Password.ToString(), ""),
                                 AppAccessId = Convert.ToString(AppAccessSessiondata1["AppAccessId"]),
                                 AppAccessDisplayName = Convert.ToString(AppAccessSessiondata1["AppAccessDisplayName"]),
                                 AppAccessTypeID = Convert.ToInt32(AppAccessSessiondata1["AppAccessType"]),
