@@ -19,7 +19,7 @@ namespace BusinessLayer.VALRIVEX.API
     {
         /// <summary>
         /// Shared by every caller through _getInstance; the list properties below live on this one
-        /// object, so concurrent requests overwrite each other's lists.
+        /// object, but the save and read calls build and return their own lists.
         /// </summary>
         static MeetingMaster objectMeetingMaster;
 
@@ -119,9 +119,9 @@ namespace BusinessLayer.VALRIVEX.API
                 // The names are mapped to result sets by position, so the procedure must return
                 // meetings, staff and agenda in that order.
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SpAddMeetingMaster", ds, sqlTablesNames, objSpParameters);
-                objMeetingAgendaList = new List<MeetingAgendaList>();
-                objMeetingStaffList = new List<MeetingStaffList>();
-                objMeetingMasterList = new List<MeetingMasterList>();
+                var objMeetingAgendaList = new List<MeetingAgendaList>();
+                var objMeetingStaffList = new List<MeetingStaffList>();
+                var objMeetingMasterList = new List<MeetingMasterList>();
                 Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
@@ -257,9 +257,9 @@ namespace BusinessLayer.VALRIVEX.API
                 // Returns the same three result sets, in the same order, as the save call, and
                 // they are read the same way.
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "Sp_GetMeetingMaster", ds, sqlTablesNames, objSpParameters);
-                objMeetingAgendaList = new List<MeetingAgendaList>();
-                objMeetingStaffList = new List<MeetingStaffList>();
-                objMeetingMasterList = new List<MeetingMasterList>();
+                var objMeetingAgendaList = new List<MeetingAgendaList>();
+                var objMeetingStaffList = new List<MeetingStaffList>();
+                var objMeetingMasterList = new List<MeetingMasterList>();
                 Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
                 if (ds != null)
