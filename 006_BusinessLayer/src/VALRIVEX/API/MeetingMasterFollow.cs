@@ -18,7 +18,7 @@ namespace BusinessLayer.VALRIVEX.API
     {
         /// <summary>
         /// Shared instance; objMeetingMasterFollowBOList is overwritten on every call from any
-        /// thread.
+        /// thread, but each response holds the list its own call built.
         /// </summary>
         static MeetingMasterFollow meetingMasterFollow;
 
@@ -93,7 +93,8 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SaveGetAgendaFollowUp", ds, sqlTablesNames, objSpParameters);
                 Rcode1 = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 Rmessage1 = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objMeetingMasterFollowBOList = new List<MeetingMasterFollowBO>();
+                List<MeetingMasterFollowBO> localFollowList = new List<MeetingMasterFollowBO>();
+                objMeetingMasterFollowBOList = localFollowList;
                 if (ds != null)
                 {
                     // When no rows come back, responseCode stays unset and only the message and
@@ -102,7 +103,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            objMeetingMasterFollowBOList.Add(new MeetingMasterFollowBO()
+                            localFollowList.Add(new MeetingMasterFollowBO()
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 BranchId = Convert.ToInt32(dr["BranchId"]),
@@ -117,7 +118,7 @@ namespace BusinessLayer.VALRIVEX.API
                             );
 
                         }
-                        resMeetingMasterFollowBO.responseObject = objMeetingMasterFollowBOList;
+                        resMeetingMasterFollowBO.responseObject = localFollowList;
                         resMeetingMasterFollowBO.responseCode = Rcode1;
                         resMeetingMasterFollowBO.RecordCount = ds.Tables[0].Rows.Count;
                         resMeetingMasterFollowBO.responseMessage = Rmessage1;
