@@ -12,7 +12,7 @@ namespace BusinessLayer.VALRIVEX.API
 {
     /// <summary>
     /// Exam module service with the same singleton and error-to-response pattern as QuestionBank.
-    /// Its only state, objModuleList, is shared by all callers.
+    /// Its only state, objModuleList, is left unused; each call builds its own list.
     /// </summary>
     public class Module : Common
     {
@@ -56,7 +56,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DBGetDataSet.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelExamwiseModuleListNew", ds, arrtableName, par);
                 string responseCode = Convert.ToString(par.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(par.GetOutputParamValue("@Rmessage"));
-                objModuleList = new List<BO.Module>();
+                List<BO.Module> objModuleList = new List<BO.Module>();
 
                 // Rows are mapped only when exactly one table comes back. Otherwise the list stays
                 // empty.
