@@ -17,7 +17,7 @@ namespace BusinessLayer.VALRIVEX.API
     public class OnlineTransaction
     {
         /// <summary>
-        /// Shared instance; the private transaction list is rebuilt on every call.
+        /// Shared instance; each call builds its own transaction list.
         /// </summary>
         static OnlineTransaction onlineTransaction;
         public static OnlineTransaction _getInstance
@@ -60,7 +60,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "GetOnlinetransactionReport", ds, sqlTablesNames, objSpParameters);
                 string Rcode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objTransactionList = new List<TransactionList>();
+                var objTransactionList = new List<TransactionList>();
                 ResponseOnlineTransaction objRes;
                 if (ds != null)
                 {
