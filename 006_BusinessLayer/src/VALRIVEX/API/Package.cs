@@ -46,7 +46,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 if (queryResult != null && queryResult.Tables.Count == 1)
                 {
                     foreach (DataRow dr in queryResult.Tables[0].Rows)
@@ -104,7 +104,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strQRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strQRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
                 string strQRPackageId = Convert.ToString(spParams.GetOutputParamValue("@PackageMasterId"));
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 objPackageList.Add(new BO.Package() { PackageId = Convert.ToInt32(strQRPackageId) });
 
                 response = new ResponsePackage();
@@ -186,7 +186,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 if (queryResult != null && queryResult.Tables.Count == 1)
                 {
                     foreach (DataRow dr in queryResult.Tables[0].Rows)
@@ -228,7 +228,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 if (queryResult != null && queryResult.Tables.Count == 1)
                 {
                     foreach (DataRow dr in queryResult.Tables[0].Rows)
@@ -276,7 +276,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 if (queryResult != null && queryResult.Tables.Count == 1)
                 {
                     foreach (DataRow dr in queryResult.Tables[0].Rows)
@@ -326,7 +326,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string strRcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string strRmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objPackageList = new List<BO.Package>();
+                List<BO.Package> objPackageList = new List<BO.Package>();
                 if (queryResult != null && queryResult.Tables.Count == 1)
                 {
                     foreach (DataRow dr in queryResult.Tables[0].Rows)
