@@ -21,7 +21,7 @@ namespace BusinessLayer.VALRIVEX.API
         static Period objectPeriod;
         /// <summary>
         /// The instance is created lazily without locking, so two first requests at once can each
-        /// build one; the list it holds is shared by every caller afterwards.
+        /// build one; every caller afterwards shares it.
         /// </summary>
         public static Period _getInstance
         {
@@ -36,8 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Reassigned on every GetPeriodAPI call, so concurrent requests on the shared instance can
-        /// overwrite each other's list.
+        /// Not set by GetPeriodAPI, which builds its list in a local variable for each request.
         /// </summary>
         public List<PeriodBOList> objPeriodBOList { get; set; }
         public ResponsePeriodBO GetPeriodAPI(PeriodBO objPeriodBO)
@@ -61,7 +60,7 @@ namespace BusinessLayer.VALRIVEX.API
                  string responseCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                  string responseMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
 
-                 objPeriodBOList = new List<PeriodBOList>();
+                 List<PeriodBOList> objPeriodBOList = new List<PeriodBOList>();
                  if (ds != null)
                  {
                      // Tables[0] is read without checking Tables.Count, so a procedure that
