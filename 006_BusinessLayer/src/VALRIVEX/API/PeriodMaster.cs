@@ -19,8 +19,7 @@ namespace BusinessLayer.VALRIVEX.API
     {
         static PeriodMaster periodmaster;
         /// <summary>
-        /// Lazily created without locking; every request shares this one instance and its list
-        /// field.
+        /// Lazily created without locking; every request shares this one instance.
         /// </summary>
         public static PeriodMaster _getInstance
         {
@@ -35,8 +34,8 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// Instance state on a shared object: a concurrent call can replace the list between
-        /// filling it and returning it.
+        /// Instance state on a shared object; the methods below build their lists in locals so
+        /// concurrent calls do not share them.
         /// </summary>
         List<BusinessLayer.VALRIVEX.BO.PeriodMaster> objPeriodMasterList { get; set; }
         /// <summary>
@@ -64,7 +63,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
 
-                objPeriodMasterList = new List<BusinessLayer.VALRIVEX.BO.PeriodMaster>();
+                List<BusinessLayer.VALRIVEX.BO.PeriodMaster> periodMasterList = new List<BusinessLayer.VALRIVEX.BO.PeriodMaster>();
                 // Checking Tables.Count keeps a call that returns no result set, such as a delete,
                 // from throwing here; it then returns an empty list with the procedure's code.
                 if (ds != null && ds.Tables.Count > 0)
@@ -73,7 +72,7 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         // Each column is read by name, so a missing column throws and the whole
                         // call reports code "0" with that message.
-                        objPeriodMasterList.Add(new BusinessLayer.VALRIVEX.BO.PeriodMaster
+                        periodMasterList.Add(new BusinessLayer.VALRIVEX.BO.PeriodMaster
                         {
                             PeriodId = Convert.ToInt32(objInDrs["PeriodId"]),
                             PeriodName = Convert.ToString(objInDrs["PeriodName"]),
@@ -91,7 +90,7 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     responseCode = responseCode,
                     responseMessage = responseMessage,
-                    responseObject = objPeriodMasterList
+                    responseObject = periodMasterList
                 };
                 return objResponse;
             }
@@ -137,13 +136,13 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
 
-                objPeriodMasterList = new List<BusinessLayer.VALRIVEX.BO.PeriodMaster>();
+                List<BusinessLayer.VALRIVEX.BO.PeriodMaster> periodMasterList = new List<BusinessLayer.VALRIVEX.BO.PeriodMaster>();
                 objResponsePeriodMasteresponse = new ResponsePeriodMaster();
 
                 objResponsePeriodMasteresponse.responseCode = responseCode;
                 objResponsePeriodMasteresponse.responseMessage = responseMessage;
 
-                objResponsePeriodMasteresponse.responseObject = objPeriodMasterList;
+                objResponsePeriodMasteresponse.responseObject = periodMasterList;
             }
             catch (Exception e)
             {
