@@ -56,7 +56,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objComm.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[TimetableandPeriodWiseSubject]", ds, TableName, objParam);
                 String responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objPeriodWiseSubjectList = new List<BusinessLayer.VALRIVEX.BO.PeriodWiseSubject>();
+                List<BusinessLayer.VALRIVEX.BO.PeriodWiseSubject> objPeriodWiseSubjectList = new List<BusinessLayer.VALRIVEX.BO.PeriodWiseSubject>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
