@@ -19,9 +19,9 @@ namespace BusinessLayer.VALRIVEX.API
     {
         private static QuestionBank questionbank;
         /// <summary>
-        /// Lazy singleton with no lock. Two first requests at once can each build an instance. The
-        /// only state is objQuestionBankList, and it is shared by every caller of the single
-        /// instance.
+        /// Lazy singleton with no lock. Two first requests at once can each build an instance. Each
+        /// method builds its list in a local, so callers of the single instance share no per-call
+        /// state.
         /// </summary>
         public static QuestionBank _getInstance
         {
@@ -78,7 +78,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMsg = Convert.ToString(par.GetOutputParamValue("@Rmessage"));
                 // The single entry carries the numeric @Rcode as QuestionBankId. A non-numeric or
                 // empty code throws in Convert.ToInt32 and falls to the catch, giving code "0".
-                objQuestionBankList = new List<BO.QuestionBank>();
+                List<BO.QuestionBank> objQuestionBankList = new List<BO.QuestionBank>();
 
                 objQuestionBankList.Add(new BO.QuestionBank()
                 {
@@ -152,7 +152,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DBGetDataSet.ExecuteDBQuery(CommandType.StoredProcedure, "sp_ImportQuestionBank", par);
                 string responseCode = Convert.ToString(par.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(par.GetOutputParamValue("@Rmessage"));
-                objQuestionBankList = new List<BO.QuestionBank>();
+                List<BO.QuestionBank> objQuestionBankList = new List<BO.QuestionBank>();
 
                 objQuestionBankList.Add(new BO.QuestionBank()
                 {
@@ -199,7 +199,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DBGetDataSet.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelQuestionListFromBank", ds, arrtableName, par);
                 string responseCode = Convert.ToString(par.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(par.GetOutputParamValue("@Rmessage"));
-                objQuestionBankList = new List<BO.QuestionBank>();
+                List<BO.QuestionBank> objQuestionBankList = new List<BO.QuestionBank>();
 
                 // Any other table count, including none after a delete, yields an empty list with
                 // the procedure's own code and message.
@@ -276,7 +276,7 @@ namespace BusinessLayer.VALRIVEX.API
                 DBGetDataSet.ExecuteDBQuery(CommandType.StoredProcedure, "SP_ImportFromQuestionBank", par);
                 string responseCode = Convert.ToString(par.GetOutputParamValue("@Rcode"));
                 string responseMsg = Convert.ToString(par.GetOutputParamValue("@Rmessage"));
-                objQuestionBankList = new List<BO.QuestionBank>();
+                List<BO.QuestionBank> objQuestionBankList = new List<BO.QuestionBank>();
 
                 objQuestionBankList.Add(new BO.QuestionBank()
                 {
