@@ -11,9 +11,8 @@ namespace BusinessLayer.VALRIVEX.API
    public class QuestionPaper
     {
         /// <summary>
-        /// Lazily created and shared across requests without locking. Methods assign the shared
-        /// objQuestionPaperList field, so concurrent requests can overwrite each other's list
-        /// before it is returned.
+        /// Lazily created and shared across requests without locking. Each method builds its
+        /// own local result list, so concurrent requests do not share a list.
         /// </summary>
         private static QuestionPaper questionpaper;
         public static QuestionPaper _getInstance
@@ -54,7 +53,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
-                objQuestionPaperList = new List<BO.QuestionPaper>();
+                List<BO.QuestionPaper> objQuestionPaperList = new List<BO.QuestionPaper>();
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -117,7 +116,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // parent key.
                 int QuestionPaperHeaderId = Convert.ToInt32(parameters.GetOutputParamValue("@QuestionPaperHeaderId"));
 
-                objQuestionPaperList = new List<BO.QuestionPaper>();
+                List<BO.QuestionPaper> objQuestionPaperList = new List<BO.QuestionPaper>();
                 objQuestionPaperList.Add(new BO.QuestionPaper
                 {
                     QuestionPaperId = Convert.ToInt32(QuestionPaperHeaderId),
@@ -240,7 +239,7 @@ namespace BusinessLayer.VALRIVEX.API
                 
                 
                 List<BO.QuestionPaperDocument> objQuestionDocList = new List<BO.QuestionPaperDocument>();
-                objQuestionPaperList = new List<BO.QuestionPaper>();
+                List<BO.QuestionPaper> objQuestionPaperList = new List<BO.QuestionPaper>();
                 // Expects two result sets in the order papers, documents; fewer than two makes
                 // Tables[1] throw and the catch returns code "0".
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[1] != null)
