@@ -28,17 +28,23 @@ namespace BusinessLayer.VALRIVEX.API
         /// Each method below replaces this list with a new one on every call. It is then handed out
         /// as the responseObject.
         /// </summary>
+        [ThreadStatic]
+        private static List<BusinessLayer.VALRIVEX.BO.Questionare> threadQuestionareList;
+
+        [ThreadStatic]
+        private static List<BusinessLayer.VALRIVEX.BO.QuestionareSubjective> threadQuestionareSubjectiveList;
+
         private List<BusinessLayer.VALRIVEX.BO.Questionare> objQuestionareList
         {
-            get;
-            set;
+            get { return threadQuestionareList; }
+            set { threadQuestionareList = value; }
 
         }
         
         private List<BusinessLayer.VALRIVEX.BO.QuestionareSubjective> objQuestionareSubjectiveList
         {
-            get;
-            set;
+            get { return threadQuestionareSubjectiveList; }
+            set { threadQuestionareSubjectiveList = value; }
 
         }
         /// <summary>
