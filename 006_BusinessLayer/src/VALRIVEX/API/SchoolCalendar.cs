@@ -18,8 +18,8 @@ namespace BusinessLayer.VALRIVEX.API
     {
         private static SchoolCalendar objSchoolCalendar;
         /// <summary>
-        /// Public and shared through the single instance: every GetSchoolCalander call replaces it,
-        /// so concurrent callers can see each other's rows.
+        /// Public and shared through the single instance; GetSchoolCalander builds its own list
+        /// per call and does not fill it.
         /// </summary>
         public List<Calendarlist> objCalendarlist = new List<Calendarlist>();
 
@@ -143,7 +143,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "GetSchoolCalander", ds, TableName, objSpPara);
                 string responseCode = Convert.ToString(objSpPara.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objSpPara.GetOutputParamValue("@Rmessage"));
-                objCalendarlist = new List<Calendarlist>();
+                List<Calendarlist> objCalendarlist = new List<Calendarlist>();
                 if (ds != null)
                 {
                     // Rows are mapped only when exactly one result set comes back; any other count
