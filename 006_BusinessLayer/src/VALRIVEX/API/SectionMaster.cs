@@ -34,8 +34,8 @@ namespace BusinessLayer.VALRIVEX.API
 
         /// <summary>
         /// Shared fields on the singleton, so every request reads and writes the same two lists;
-        /// each method rebuilds them before filling, and the lists handed back are those same
-        /// instances.
+        /// some methods still reset them, but the lists handed back are built per call in local
+        /// variables.
         /// </summary>
         private List<BusinessLayer.VALRIVEX.BO.SectionMaster> objSectionMasterAssignList { get; set; }
         private List<BusinessLayer.VALRIVEX.BO.SectionMaster> objSectionMasterUnAssignList { get; set; }
@@ -71,8 +71,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objSectionMasterUnAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
-                objSectionMasterAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
+                var objSectionMasterUnAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
+                var objSectionMasterAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
 
                 // When no table comes back, both lists stay empty rather than null, so the caller
                 // still gets a valid response with the procedure's code and message.
@@ -201,7 +201,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // The unassigned list is cleared here but never filled or returned, so any list an
                 // earlier call left in the shared field is dropped.
                 objSectionMasterUnAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
-                objSectionMasterAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
+                var objSectionMasterAssignList = new List<BusinessLayer.VALRIVEX.BO.SectionMaster>();
 
                 if (dsResult != null && dsResult.Tables.Count > 0)
                 {
