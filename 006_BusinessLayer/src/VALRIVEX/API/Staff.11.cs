@@ -209,9 +209,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string outputCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                // This assigns a field on the instance rather than a local. The list is rebuilt on
-                // every call and then handed to the response.
-                objProfileTableList = new List<ProfileTableList>();
+                // The list is built for this call only and then handed to the response.
+                List<ProfileTableList> objProfileTableList = new List<ProfileTableList>();
                 // The list is filled only when a result table came back. Without one, the list
                 // stays empty.
                 if (ds != null && ds.Tables.Count > 0)
@@ -250,7 +249,7 @@ namespace BusinessLayer.VALRIVEX.API
                 data.Add(new BusinessLayer.VALRIVEX.BO.Profile { ProfileTableList = objProfileTableList });
                 return new ResponseProfile
                 {
-                    RecordCount = ds.Tables[0].Rows.Count,
+                    RecordCount = objProfileTableList.Count,
                     responseCode = outputCode,
                     responseMessage = outputMessage,
                     responseObject = data
@@ -329,7 +328,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outputCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                     // Tables[0] is read without checking the table count. If the procedure returns
@@ -418,9 +417,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string outputCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                // This is an instance field, shared with the other attendance methods and rebuilt
-                // on each call.
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                // The list is built for this call only.
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 // Unlike the save method, an empty result here gives a successful response with an
                 // empty list, not a fixed message.
                 if (ds != null && ds.Tables.Count > 0)
@@ -513,7 +511,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outputCode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string outputMessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 // An empty result gives an empty list with the procedure's own code and message.
                 if (ds != null && ds.Tables.Count > 0)
                 {
