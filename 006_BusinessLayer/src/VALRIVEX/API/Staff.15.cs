@@ -42,7 +42,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = (System.Convert.ToString(spParam.GetOutputParamValue("@Rcode")));
                 string Rmessage = (System.Convert.ToString(spParam.GetOutputParamValue("@Rmessage")));
 
-                objList = new List<BusinessLayer.VALRIVEX.BO.StaffListNew>();
+                List<BusinessLayer.VALRIVEX.BO.StaffListNew> objList = new List<BusinessLayer.VALRIVEX.BO.StaffListNew>();
 
                 if (dsDS != null && dsDS.Tables[0].Rows.Count > 0)
                 {
@@ -52,7 +52,7 @@ namespace BusinessLayer.VALRIVEX.API
                         {
                             StaffId = Convert.ToInt32(dr["StaffId"]),
                             StaffName = Convert.ToString(dr["StaffName"]),
-                            MobileNo1=Convert.ToString(dr["StaffName"]),
+                            MobileNo1=Convert.ToString(dr["MobileNo1"] is DBNull ? "" : dr["MobileNo1"]),
                             AppAccessType=Convert.ToInt32(dr["AppAccessType"]),
                             AppAccessId = Convert.ToInt32(dr["AppAccessId"])
 

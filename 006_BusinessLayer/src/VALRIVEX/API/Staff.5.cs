@@ -54,9 +54,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string outMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                // objStaffList is a member of the class, not a local. Each call replaces it, and
-                // the response refers to that same list.
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -255,7 +253,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string outMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -463,7 +461,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string outMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 // Tables[0] to Tables[2] are indexed directly, so the procedure must return all
                 // three sets. An empty set leaves its string as "" rather than "[]", and callers
                 // must accept both.
@@ -576,7 +574,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string outMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 // Tables[0] must exist. With no rows, dtasstring stays "" instead of an empty JSON
                 // array.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -618,9 +616,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outCode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string outMessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
                 
-                // objList is a class member like objStaffList, so each call replaces it and the
-                // response holds that list.
-                objList = new List<StaffListNew>();
+                List<StaffListNew> objList = new List<StaffListNew>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -631,7 +627,7 @@ namespace BusinessLayer.VALRIVEX.API
                         {
                             StaffId = Convert.ToInt32(dr["StaffId"]),
                             StaffName = Convert.ToString(dr["StaffName"]),
-                            MobileNo1 = Convert.ToString(dr["StaffName"]),
+                            MobileNo1 = Convert.ToString(dr["MobileNo1"] is DBNull ? "" : dr["MobileNo1"]),
                             AppAccessType = Convert.ToInt32(dr["AppAccessType"]),
                             AppAccessId = Convert.ToInt32(dr["AppAccessId"])
                         });
