@@ -77,7 +77,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Rcode comes back as "" and not as "0".
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 // Only the first result table is read. No tables leaves an empty attendance list,
                 // not null.
                 if (dsStaff != null && dsStaff.Tables.Count > 0)
@@ -151,7 +151,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage;
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (dsStaff != null && dsStaff.Tables.Count > 0)
                 {
                     foreach (DataRow dr in dsStaff.Tables[0].Rows)
@@ -250,7 +250,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage;
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (dsStaff != null && dsStaff.Tables.Count > 0)
                 {
                     foreach (DataRow dr in dsStaff.Tables[0].Rows)
@@ -299,7 +299,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage;
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 // Rows are mapped only when exactly one table comes back. If the procedure returns
                 // extra result sets, the list stays empty even though data exists.
                 if (dsStaff != null && dsStaff.Tables.Count == 1)
@@ -355,9 +355,8 @@ namespace BusinessLayer.VALRIVEX.API
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
                 Teacherassignmentobj = new List<BusinessLayer.VALRIVEX.BO.Teacherassignment>();
-                // responseObject holds whatever objStaffList already contains on this instance,
-                // such as the result of an earlier list call, not data produced by the delete.
-                return new ResponseStaff { responseCode = responseCode, responseMessage = responseMessage, responseObject = objStaffList };
+                // The delete produces no rows, so responseObject is null.
+                return new ResponseStaff { responseCode = responseCode, responseMessage = responseMessage, responseObject = null };
             }
             catch (Exception ex)
             {
@@ -397,7 +396,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage;
                 responseCode = Convert.ToString(parameter.GetOutputParamValue("@Rcode"));
                 responseMessage = Convert.ToString(parameter.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (dsStaff != null && dsStaff.Tables.Count > 0)
                 {
                     foreach (DataRow dr in dsStaff.Tables[0].Rows)

@@ -114,7 +114,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string jsonResponse_1 = Convert.ToString(objSpParameter.GetOutputParamValue("@Rcode"));
                 string jsonResponse_2 = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -303,7 +303,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string jsonResponse_2 = Convert.ToString(objSpParameter.GetOutputParamValue("@Rmessage"));
                 string jsonResponse_3 = Convert.ToString(objSpParameter.GetOutputParamValue("@StaffId"));
 
-                objStaffList = new List<global::BusinessLayer.VALRIVEX.BO.Staff>();
+                List<global::BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<global::BusinessLayer.VALRIVEX.BO.Staff>();
                 objStaffList.Add(new global::BusinessLayer.VALRIVEX.BO.Staff()
                 {
                     StaffId = Convert.ToInt32(jsonResponse_3),

@@ -49,7 +49,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null)
                 {
                     // This checks only that one table exists, but the loop reads Tables[1] and
@@ -235,7 +235,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -456,7 +456,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null)
                 {
                     // Tables[0] to Tables[2] are indexed directly, so the procedure must always
@@ -567,7 +567,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(param.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(param.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null)
                 {
                     // Tables[0] is indexed directly. An empty result set leaves dtasstring as "".

@@ -108,7 +108,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
 
                 if (ds != null)
                 {
@@ -359,7 +359,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(objSqlParameters.GetOutputParamValue("@Rmessage"));
                 string StaffId = Convert.ToString(objSqlParameters.GetOutputParamValue("@StaffId"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
 
                 objStaffList.Add(new BusinessLayer.VALRIVEX.BO.Staff
                 {
@@ -505,7 +505,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string StaffId = Convert.ToString(objSqlParameters.GetOutputParamValue("@StaffId"));
                 int AppAccessID = Convert.ToInt32(objSqlParameters.GetOutputParamValue("@AppAccessID"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
 
                 objStaffList.Add(new BusinessLayer.VALRIVEX.BO.Staff
                 {

@@ -42,7 +42,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (objData != null && objData.Tables.Count == 1)
                 {
                     foreach (DataRow drStaff in objData.Tables[0].Rows)
@@ -100,7 +100,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
                 string AppaccessId = Convert.ToString(spParams.GetOutputParamValue("@AppaccessId"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 objStaffList.Add(new BusinessLayer.VALRIVEX.BO.Staff()
                 {
                     AppAccessID = Convert.ToInt32(AppaccessId)
@@ -141,7 +141,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (objData != null && objData.Tables.Count > 0)
                 {
                     foreach (DataRow dr in objData.Tables[0].Rows)
@@ -219,7 +219,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (objData != null && objData.Tables.Count > 0)
                 {
                     foreach (DataRow dr in objData.Tables[0].Rows)
@@ -309,7 +309,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffAttendanceTotalCountreport", objData, arrTables, spParams);
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (objData != null && objData.Tables.Count > 0)
                 {
                     foreach (DataRow dr in objData.Tables[0].Rows)
@@ -379,7 +379,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffAttendanceByAttendanceStatus", objData, arrTables, spParams);
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (objData != null && objData.Tables.Count > 0)
                 {
                     foreach (DataRow dr in objData.Tables[0].Rows)
@@ -478,7 +478,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (objData != null && objData.Tables.Count > 0)
                 {
                     foreach (DataRow dr in objData.Tables[0].Rows)

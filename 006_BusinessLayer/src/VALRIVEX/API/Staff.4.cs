@@ -146,9 +146,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(parms.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage")); 
-                // objStaffAttendanceRecord is declared outside this method. It is reassigned on
-                // every call, so the instance keeps only the rows from the latest call.
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                   
@@ -404,9 +402,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rmessage = Convert.ToString(parms.GetOutputParamValue("@Rmessage"));
                 string StaffId = Convert.ToString(parms.GetOutputParamValue("@StaffId"));
 
-                // objStaffList is also declared outside this method and is replaced on every
-                // successful call.
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 // Convert.ToString turns a null or DBNull output into "", and Convert.ToInt32("")
                 // throws. So if @StaffId comes back null, the catch reports code "0" even though
                 // the procedure has already run.

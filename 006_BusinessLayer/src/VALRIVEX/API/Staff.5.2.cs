@@ -163,7 +163,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String rcode = Convert.ToString(obSpParameters.GetOutputParamValue("@Rcode"));
                 String rmessage = Convert.ToString(obSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (objDataSet != null)
                 {
@@ -341,7 +341,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String rcode = Convert.ToString(obSpParameters.GetOutputParamValue("@Rcode"));
                 String rmessage = Convert.ToString(obSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (objDataSet != null)
                 {
@@ -510,7 +510,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String rcode = Convert.ToString(obSpParameters.GetOutputParamValue("@Rcode"));
                 String rmessage = Convert.ToString(obSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (objDataSet != null)
                 {
@@ -627,7 +627,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecFill.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffWiseTotalCount", objDataSet, strTableName, obSpParameters);
                 String rcode = Convert.ToString(obSpParameters.GetOutputParamValue("@Rcode"));
                 String rmessage = Convert.ToString(obSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 // This guard prevents a missing result set from throwing in the loop. An empty
                 // table simply gives an empty list.

@@ -45,7 +45,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsData != null)
                 {
@@ -131,7 +131,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsData != null)
                 {
@@ -237,7 +237,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsData != null)
                 {
@@ -372,7 +372,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
                 objResponse = new ResponseStaff();
-                objImportStaffExcell = new List<ImportStaffExcell>();
+                List<ImportStaffExcell> objImportStaffExcell = new List<ImportStaffExcell>();
                 objResponse.responseCode = responseCode;
                 objResponse.responseMessage = responseMessage;
 
@@ -455,7 +455,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
 
                 if (dsData != null)
                 {
@@ -520,7 +520,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = System.Convert.ToString(spParams.GetOutputParamValue("@Rcode"));
                 string responseMessage = System.Convert.ToString(spParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
 
                 if (dsData != null)
                 {

@@ -55,9 +55,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string final = Convert.ToString(spp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spp.GetOutputParamValue("@Rmessage"));
 
-                // objStaffList is a member of the partial class, so each call replaces it with a
-                // new list. The response holds that same list instance.
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 // A DataSet with no tables gives an empty list, not an error, and the procedure's
                 // code and message are still returned.
                 if (ds != null && ds.Tables.Count > 0)
@@ -139,7 +137,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string final = Convert.ToString(spp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spp.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)
@@ -286,7 +284,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string final = Convert.ToString(spp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spp.GetOutputParamValue("@Rmessage"));
                
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)
@@ -389,7 +387,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string final = Convert.ToString(spp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spp.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)
@@ -588,7 +586,7 @@ namespace BusinessLayer.VALRIVEX.API
                 response = new ResponseStaff();
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
 
                 // Records and the procedure's own code and message are copied into the response
                 // only when the first result table has rows. With no rows the response gets a
@@ -687,7 +685,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string final = Convert.ToString(spp.GetOutputParamValue("@Rcode"));
                 string message = Convert.ToString(spp.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)

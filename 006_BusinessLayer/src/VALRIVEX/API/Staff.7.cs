@@ -47,7 +47,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 // With no rows, dtasstring stays an empty string rather than "[]".
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {

@@ -51,7 +51,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // are set by the procedure. Rcode is passed to the caller as text.
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 if (!ReferenceEquals(ds, null) && ds.Tables.Count > 0)
                 {
                     List<BranchMaster> objBranchList = null;
@@ -220,7 +220,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStaffOnCategory]", ds, tables, spParam);
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 if (!ReferenceEquals(ds, null) && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -272,7 +272,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffloginProfile", ds, tables, spParam);
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 if (!ReferenceEquals(ds, null) && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -347,7 +347,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffloginProfileforApp", ds, tables, spParam);
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 if (!ReferenceEquals(ds, null) && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -467,7 +467,7 @@ namespace BusinessLayer.VALRIVEX.API
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
 
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 if (!ReferenceEquals(ds, null))
                 {
 
@@ -534,7 +534,7 @@ namespace BusinessLayer.VALRIVEX.API
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "examptc.ViewClassTeacher", ds, tables, spParam);
                 Rcode = Convert.ToString(spParam.GetOutputParamValue("@Rcode"));
                 Rmessage = Convert.ToString(spParam.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>() { };
                 // Rows are read only when exactly one result set comes back. Any other count
                 // yields an empty list, while the procedure's code and message are still returned.
                 if (!ReferenceEquals(ds, null) && ds.Tables.Count == 1)

@@ -41,9 +41,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAllStaffbyBranchidandStaffcategoryId]", ds, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // This is assigned to the instance member, not a local, so the instance holds the
-                // last list built until the next call replaces it.
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 // ds is created above and is never null here. A null response would only come back
                 // if that changed.
                 if (ds != null)
@@ -109,8 +107,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffloginProfileWeb", ds, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // This is the shared member list again. It is rebuilt on every call.
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 // The guard covers only the mapping loop.
                 if (ds != null && ds.Tables.Count > 0)
                 {
@@ -179,9 +176,8 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentAttendanceTotalCountreport", ds, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // This is a member list rebuilt on each call. It holds one row per UploadDate from
-                // the first result set.
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                // It holds one row per UploadDate from the first result set.
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     //Student database attribute bind into list
@@ -247,9 +243,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetStudentAttendanceByAttendanceStatus", ds, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // This is the same shared member list that the count report fills. Each call
-                // replaces it with the rows for the requested status.
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     //Student database attribute bind into list
@@ -322,11 +316,10 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "GetHighestAbsentPresentStudent", ds, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // All three member lists are rebuilt before mapping, so a call that fails partway
-                // leaves some of them empty or partly filled.
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
-                objStaffHighestAbsent = new List<BO.StaffHighestAbsent>();
-                objStaffHighestLeave = new List<BO.StaffHighestLeave>();
+                // All three lists are built before mapping.
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                List<BO.StaffHighestAbsent> objStaffHighestAbsent = new List<BO.StaffHighestAbsent>();
+                List<BO.StaffHighestLeave> objStaffHighestLeave = new List<BO.StaffHighestLeave>();
                 // The guard checks only that one table exists, but tables 1 and 2 are read inside
                 // it. Fewer than three result sets throws, and the catch block returns code "0".
                 if (ds != null && ds.Tables.Count > 0)
@@ -449,7 +442,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "StaffPermissionsToCommandproc", ds1, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
                 if (ds1 != null)
                 {
                     // Table 0 is read without checking the table count. A procedure that returns
@@ -544,9 +537,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "BusComplaintInAPP", ds1, strDSNames, objSpParams);
                 string RCode = Convert.ToString(objSpParams.GetOutputParamValue("@Rcode"));
                 string RMessage = Convert.ToString(objSpParams.GetOutputParamValue("@Rmessage"));
-                // This is the member list, replaced on every call, so the instance keeps the last
-                // complaint list after return.
-                BusComplaintInAPPobj = new List<BO.BusComplaintInAPP>();
+                List<BO.BusComplaintInAPP> BusComplaintInAPPobj = new List<BO.BusComplaintInAPP>();
                 if (ds1 != null)
                 {
                     // As with permissions, table 0 is read without a count check. A missing result

@@ -36,7 +36,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStaffDesignationList", ds, DBTables, cmdParams);
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (ds != null && ds.Tables.Count == 1)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -81,7 +81,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
                 string AppaccessId = Convert.ToString(cmdParams.GetOutputParamValue("@AppaccessId"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 objStaffList.Add(new BusinessLayer.VALRIVEX.BO.Staff { AppAccessID = Convert.ToInt32(AppaccessId) });
 
                 objResponsestaff = new BusinessLayer.VALRIVEX.BO.ResponseStaff();
@@ -118,7 +118,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStaffAttendanceList", ds, DBTables, cmdParams);
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -188,7 +188,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStaffAttendanceListNewForAllSchool", ds, DBTables, cmdParams);
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -264,7 +264,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -314,7 +314,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -395,7 +395,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string Rcode = Convert.ToString(cmdParams.GetOutputParamValue("@Rcode"));
                 string Rmessage = Convert.ToString(cmdParams.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();                
+                List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BusinessLayer.VALRIVEX.BO.StaffAttendanceRecord>();                
                 if (ds != null && ds.Tables.Count > 0)
                 {                    
                     foreach (DataRow dr in ds.Tables[0].Rows)

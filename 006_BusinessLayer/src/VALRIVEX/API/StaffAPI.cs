@@ -110,7 +110,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "dbo.GetStaffTDSDetailsWithBranchDetails", DS, tableNames, objSpParameters);
                 String responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (DS != null && DS.Tables.Count > 0)
                 {
                     foreach (DataRow dr in DS.Tables[0].Rows)
@@ -172,7 +172,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStaffForTDS", DS, tableNames, objSpParameters);
                 String responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 // Rows are mapped only when exactly one table comes back. If the procedure returns
                 // more than one result set, this gives an empty list while still passing on the
                 // procedure's response code.
@@ -228,7 +228,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETDelStaffList", DS, tableNames, objSpParameters);
                 String responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (DS != null && DS.Tables.Count > 0)
                 {
 
@@ -398,7 +398,7 @@ namespace BusinessLayer.VALRIVEX.API
                 cmd.ExecuteDataSet(CommandType.StoredProcedure, "GetStaffByBranchSessionStaffTypeandCategory", DS, tableNames, objSpParameters);
                 String responseCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 String responseMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
+                List<BusinessLayer.VALRIVEX.BO.Staff> objStaffList = new List<BusinessLayer.VALRIVEX.BO.Staff>();
                 if (DS != null && DS.Tables.Count > 0)
                 {
 

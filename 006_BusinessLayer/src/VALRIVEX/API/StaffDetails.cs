@@ -50,7 +50,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
                 
-                objStaffLoginRecord = new List<StaffDetailsBO>();
+                List<StaffDetailsBO> objStaffLoginRecord = new List<StaffDetailsBO>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -120,7 +120,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffLoginRecord = new List<StaffDetailsBO>();
+                List<StaffDetailsBO> objStaffLoginRecord = new List<StaffDetailsBO>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)
@@ -187,7 +187,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[StaffCategoryewiseLoginDetails]", ds, tableNames, objParam);
                 string responseCode = Convert.ToString(objParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(objParam.GetOutputParamValue("@Rmessage"));
-                objStaffLoginRecord = new List<StaffDetailsBO>();
+                List<StaffDetailsBO> objStaffLoginRecord = new List<StaffDetailsBO>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count > 0)

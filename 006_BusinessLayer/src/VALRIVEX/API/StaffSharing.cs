@@ -303,8 +303,8 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseStaffSharingBO.responseMessage = Rmessage;
                 objResponseStaffSharingBO.responseCode = RCode;
                 List<StaffSharingBO> objStaffSharingBOlist;
-                objSentFileList = new List<SentFileList>();
-                objRecievedFileList = new List<RecievedFileList>();
+                List<SentFileList> objSentFileList = new List<SentFileList>();
+                List<RecievedFileList> objRecievedFileList = new List<RecievedFileList>();
                 if (Result != null)
                 {
                     if (Result.Tables[0].Rows.Count > 0)
@@ -421,7 +421,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseStaffSharingBO.responseMessage = Rmessage;
                 objResponseStaffSharingBO.responseCode = RCode;
                 List<StaffSharingBO> objStaffSharingBOlist;
-                objFileList = new List<FileList>();
+                List<FileList> objFileList = new List<FileList>();
                 if (Result != null)
                 {
 
@@ -489,7 +489,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objResponseStaffSharingBO.responseMessage = Rmessage;
                 objResponseStaffSharingBO.responseCode = RCode;
                 List<StaffSharingBO> objStaffSharingBOlist;
-                objFileSentStaffList = new List<FileSentStaffList>();
+                List<FileSentStaffList> objFileSentStaffList = new List<FileSentStaffList>();
                 if (Result != null)
                 {
 
