@@ -86,7 +86,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -200,7 +200,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -267,8 +267,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
-                objStaffPeriodDayIdList = new List<BO.StaffPeriodDayIdList>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
+                List<BO.StaffPeriodDayIdList> objStaffPeriodDayIdList = new List<BO.StaffPeriodDayIdList>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -359,7 +359,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -427,7 +427,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -496,7 +496,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -589,7 +589,7 @@ namespace BusinessLayer.VALRIVEX.API
 
 
                 }
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 objStaffList.Add(new BO.Staff()
                 {
                     PeriodList = Convert.ToString(sPeriod)
@@ -651,7 +651,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -715,7 +715,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -787,7 +787,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string ResponseMessage = Convert.ToString(objParams.GetOutputParamValue("@Rmessage"));
 
 
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (ds != null)
                 {
                     if (ds.Tables.Count == 1)
@@ -796,7 +796,6 @@ namespace BusinessLayer.VALRIVEX.API
                         {
                             objStaffList.Add(new BO.Staff()
                             {
-                                Password = Convert.ToString(dr["Password"]),
                                 UserName = Convert.ToString(dr["UserName"]),
                                 AppAccessName = Convert.ToString(dr["AppAccess"]),
                                 AppAccessID = Convert.ToInt32(dr["AppAccessID"])
