@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string resultCode = Convert.ToString(SP_List.GetOutputParamValue("@Rcode"));
                 string resultMsg = Convert.ToString(SP_List.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -149,7 +149,7 @@ namespace BusinessLayer.VALRIVEX.API
                             objrecord.OnDuty = Convert.ToInt32(dm["OnDuty"]);
                             objrecord.CasualLeave = Convert.ToInt32(dm["CasualLeave"]);
                             objrecord.EarnLeave = Convert.ToInt32(dm["EarnLeave"]);
-                            objrecord.MedicalLeave = Convert.ToInt32(dm["EarnLeave"]);
+                            objrecord.MedicalLeave = Convert.ToInt32(dm["MedicalLeave"]);
                             objrecord.DutyLeave = Convert.ToInt32(dm["DutyLeave"]);
                             objrecord.WPL = Convert.ToInt32(dm["WPL"]);
                             objrecord.ShortLeave = Convert.ToInt32(dm["ShortLeave"]);
@@ -256,7 +256,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string resultCode = Convert.ToString(SP_List.GetOutputParamValue("@Rcode"));
                 string resultMsg = Convert.ToString(SP_List.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -400,7 +400,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string resultCode = Convert.ToString(SP_List.GetOutputParamValue("@Rcode"));
                 string resultMsg = Convert.ToString(SP_List.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -508,7 +508,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string resultCode = Convert.ToString(SP_List.GetOutputParamValue("@Rcode"));
                 string resultMsg = Convert.ToString(SP_List.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dm in ds.Tables[0].Rows)

@@ -31,7 +31,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStaffLogin", objDataSet, SourceTables, objSpParameters);
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (objDataSet != null && objDataSet.Tables.Count > 0)
                 {
                     foreach (DataRow DRow in objDataSet.Tables[0].Rows)
@@ -324,7 +324,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
 
                 if (objDataSet != null)
                 {
@@ -358,7 +358,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 OnDuty = Convert.ToInt32(DRow["OnDuty"]),
                                 CasualLeave = Convert.ToInt32(DRow["CasualLeave"]),
                                 EarnLeave = Convert.ToInt32(DRow["EarnLeave"]),
-                                MedicalLeave = Convert.ToInt32(DRow["EarnLeave"]),
+                                MedicalLeave = Convert.ToInt32(DRow["MedicalLeave"]),
                                 ShortLeave = Convert.ToInt32(DRow["ShortLeave"]),
                                 LateComer = Convert.ToInt32(DRow["LateCommer"]),
                                 DutyLeave = Convert.ToInt32(DRow["DutyLeave"]),
@@ -422,7 +422,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GetStaffAttendanceListForInOut", objDataSet, SourceTables, objSpParameters);
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
+                List<BO.StaffAttendanceRecord> objStaffAttendanceRecord = new List<BO.StaffAttendanceRecord>();
                 if (objDataSet != null && objDataSet.Tables.Count > 0)
                 {
                     foreach (DataRow DRow in objDataSet.Tables[0].Rows)
@@ -492,7 +492,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_CheckStaffForTransfer]", objDataSet, SourceTables, objSpParameters);
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (objDataSet != null && objDataSet.Tables[0].Rows.Count > 0)
                 {
                    dt = JsonConvert.SerializeObject(objDataSet.Tables[0]);
@@ -534,7 +534,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_MigrateStaff]", objDataSet, SourceTables, objSpParameters);
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (objDataSet != null && objDataSet.Tables[0].Rows.Count > 0)
                 {
                     dt = JsonConvert.SerializeObject(objDataSet.Tables[0]);
@@ -575,7 +575,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objCommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[SP_GetStaffMigrationHistory]", objDataSet, SourceTables, objSpParameters);
                 string RESPONSECODE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string RESPONSEMESSAGE = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
-                objStaffList = new List<BO.Staff>();
+                List<BO.Staff> objStaffList = new List<BO.Staff>();
                 if (objDataSet != null && objDataSet.Tables[0].Rows.Count > 0)
                 {
                     dt = JsonConvert.SerializeObject(objDataSet.Tables[0]);
