@@ -56,8 +56,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string outRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                BusComplaintInAPPobj = new List<BusComplaintInAPP>();
-                BusComplaintInAPPCountobj = new List<BusComplaintInAPPCount>();
+                List<BusComplaintInAPP> BusComplaintInAPPobj = new List<BusComplaintInAPP>();
+                List<BusComplaintInAPPCount> BusComplaintInAPPCountobj = new List<BusComplaintInAPPCount>();
                 if (ds != null)
                 {
                     // Tables[0] and Tables[1] are indexed without checking Tables.Count. If the
@@ -231,7 +231,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string outRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objProfileTableList = new List<ProfileTableList>();
+                List<ProfileTableList> objProfileTableList = new List<ProfileTableList>();
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -255,11 +255,10 @@ namespace BusinessLayer.VALRIVEX.API
 
                 List<Profile> objlstProfile = new List<Profile>();
                 objlstProfile.Add(new Profile { ProfileTableList = objProfileTableList });
-                // RecordCount is the row count of the first result set and matches the number of
-                // profiles built.
+                // RecordCount is the number of profiles built.
                 return new ResponseProfile
                 {
-                    RecordCount = ds.Tables[0].Rows.Count,
+                    RecordCount = objProfileTableList.Count,
                     responseCode = outRCode,
                     responseMessage = outRMessage,
                     responseObject = objlstProfile
@@ -281,8 +280,7 @@ namespace BusinessLayer.VALRIVEX.API
 
         #region staffAttendance
         /// <summary>
-        /// These lists are instance state and are replaced at the start of each mapping. A Staff
-        /// instance shared across concurrent calls would have them overwritten.
+        /// These lists are instance state; the methods build their own lists instead.
         /// </summary>
         List<StaffAttendance> objStaffAttendanceList2 { get; set; }
         List<StaffAttendance> objStaffAttendanceRecord2 { get; set; }
@@ -321,8 +319,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string outRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
-                objStaffAttendanceRecord2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceRecord2 = new List<StaffAttendance>();
                 if (ds != null)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -439,7 +437,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string outRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
                 // Only the first result set is mapped. The NotMark field is not read here and
                 // keeps its default.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -523,7 +521,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));
                 string outRMessage = Convert.ToString(objSpParameters.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)

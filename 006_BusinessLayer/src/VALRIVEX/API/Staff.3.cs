@@ -72,8 +72,8 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
-                BusComplaintInAPPobj = new List<BusComplaintInAPP>();
-                BusComplaintInAPPCountobj = new List<BusComplaintInAPPCount>();
+                List<BusComplaintInAPP> BusComplaintInAPPobj = new List<BusComplaintInAPP>();
+                List<BusComplaintInAPPCount> BusComplaintInAPPCountobj = new List<BusComplaintInAPPCount>();
 
                 if (objDS is object)
                 {
@@ -159,8 +159,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// AddUpdateGetProfileTable refills this on every call and also places the same list inside
-        /// its response.
+        /// Not used by AddUpdateGetProfileTable, which builds its own list for its response.
         /// </summary>
         public List<ProfileTableList> objProfileTableList { get; set; }
 
@@ -260,7 +259,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objProfileTableList = new List<ProfileTableList>();
+                List<ProfileTableList> objProfileTableList = new List<ProfileTableList>();
 
                 if (ds is object && ds.Tables.Count > 0)
                 {
@@ -290,7 +289,7 @@ namespace BusinessLayer.VALRIVEX.API
                 });
                 return new ResponseProfile
                 {
-                    RecordCount = ds.Tables[0].Rows.Count,
+                    RecordCount = objProfileTableList.Count,
                     responseCode = responseCode,
                     responseMessage = responseMessage,
                     responseObject = objLst
@@ -309,8 +308,7 @@ namespace BusinessLayer.VALRIVEX.API
         }
 
         /// <summary>
-        /// These lists are shared by the three attendance methods. Each call replaces them before
-        /// filling them, so a response holds only that call's rows.
+        /// These lists are instance state; the methods build their own lists instead.
         /// </summary>
         private List<StaffAttendance> objStaffAttendanceList2 { get; set; }
         private List<StaffAttendance> objStaffAttendanceRecord2 { get; set; }
@@ -354,8 +352,8 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
-                objStaffAttendanceRecord2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceRecord2 = new List<StaffAttendance>();
                 if (ds is object)
                 {
                     if (ds.Tables[0].Rows.Count > 0)
@@ -475,7 +473,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
                 // Unlike the date-range method, NotMark and Halfday are not read here, so this
                 // result need not contain them.
                 if (ds is object && ds.Tables[0].Rows.Count > 0)
@@ -560,7 +558,7 @@ namespace BusinessLayer.VALRIVEX.API
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceList2 = new List<StaffAttendance>();
+                List<StaffAttendance> objStaffAttendanceList2 = new List<StaffAttendance>();
                 if (ds is object && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
