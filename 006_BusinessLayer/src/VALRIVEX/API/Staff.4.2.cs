@@ -49,9 +49,8 @@ namespace BusinessLayer.VALRIVEX.API
                 // compare it as a string such as "1".
                 string responseCode = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
-                // The list is stored on the instance and replaced on each call. Two calls running
-                // at once on the same instance would overwrite each other's results.
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                // The list is built for this call only.
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsResult != null)
                 {
@@ -158,7 +157,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 string responseCode = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsResult != null)
                 {
@@ -247,8 +246,8 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
-                objStaffHighestAbsent = new List<StaffHighestAbsent>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffHighestAbsent> objStaffHighestAbsent = new List<StaffHighestAbsent>();
 
                 if (dsResult != null)
                 {
@@ -470,7 +469,7 @@ namespace BusinessLayer.VALRIVEX.API
                 string responseCode = Convert.ToString(sqlParam.GetOutputParamValue("@Rcode"));
                 string responseMessage = Convert.ToString(sqlParam.GetOutputParamValue("@Rmessage"));
 
-                objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
+                List<StaffAttendanceRecord> objStaffAttendanceRecord = new List<StaffAttendanceRecord>();
 
                 if (dsResult != null)
                 {
@@ -505,7 +504,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 OnDuty = Convert.ToInt32(dr["OnDuty"]),
                                 CasualLeave = Convert.ToInt32(dr["CasualLeave"]),
                                 EarnLeave = Convert.ToInt32(dr["EarnLeave"]),
-                                MedicalLeave = Convert.ToInt32(dr["EarnLeave"]),
+                                MedicalLeave = Convert.ToInt32(dr["MedicalLeave"]),
                                 DutyLeave = Convert.ToInt32(dr["OnDuty"])
                             });
 
