@@ -40,7 +40,7 @@ namespace BusinessLayer.SuperAdmin.API
 
         /// <summary>
         /// Holds the rows from the most recent call. Because the instance is shared, a concurrent
-        /// call can replace this list while another request is reading it.
+        /// call can replace this list; each response carries its call's own list.
         /// </summary>
         public List<SliderImageOffersBO> objSliderImageOffersBOList { get; set; }
 
