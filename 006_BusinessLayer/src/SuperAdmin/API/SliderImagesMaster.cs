@@ -19,7 +19,7 @@ namespace BusinessLayer.SuperAdmin.API
         static SliderImagesMaster sliderImagesMaster;
 
         /// <summary>
-        /// Lazy, unlocked shared instance; concurrent calls share the result list below.
+        /// Lazy, unlocked shared instance; each call builds its own result list.
         /// </summary>
         public static SliderImagesMaster _getInstance
         {
