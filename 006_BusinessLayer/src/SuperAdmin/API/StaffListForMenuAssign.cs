@@ -10,7 +10,7 @@ namespace BusinessLayer.SuperAdmin.API
 
     /// <summary>
     /// Single shared instance for the application; list properties on it are rewritten by every
-    /// call, so concurrent requests can overwrite each other's list.
+    /// call, while each call builds and returns its own list.
     /// </summary>
     public class StaffListForMenuAssign
     {
