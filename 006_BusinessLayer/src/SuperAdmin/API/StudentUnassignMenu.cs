@@ -38,8 +38,8 @@ namespace BusinessLayer.SuperAdmin.API
         }
         #endregion
         /// <summary>
-        /// Instance field on the shared singleton; GetUnassignMenuStudentwise replaces it on each
-        /// call, so concurrent requests write to the same field.
+        /// Instance field on the shared singleton; GetUnassignMenuStudentwise builds its list in a
+        /// local variable and only stores it here, so concurrent requests do not share that list.
         /// </summary>
         List<StudentUnassignMenuBO> objStuMenu = new List<StudentUnassignMenuBO>();
 
