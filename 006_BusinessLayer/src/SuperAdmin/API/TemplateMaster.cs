@@ -33,8 +33,8 @@ namespace BusinessLayer.SuperAdmin.API
         }
 
         /// <summary>
-        /// Instance state on a shared singleton: each "get" call replaces this list, so concurrent
-        /// requests can see each other's results through it.
+        /// Instance state on a shared singleton: each "get" call replaces this list, so it holds
+        /// the rows of whichever call ran last; each response carries its call's own list.
         /// </summary>
         public List<TemplateMasterList> objTemplateMasterList { get; set; }
 
