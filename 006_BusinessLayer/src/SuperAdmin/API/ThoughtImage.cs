@@ -90,6 +90,7 @@ namespace BusinessLayer.SuperAdmin.API
                     spDetails.AddSQL("@FileList", SqlDbType.Structured, tblFiles, ParameterDirection.Input);
                     spDetails.Add("@ThoughtImage", DbType.String, objThoughtImageBO.ThoughtImage, ParameterDirection.Input);
                     spDetails.Add("@ImgLanguage", DbType.String, objThoughtImageBO.ImgLanguage, ParameterDirection.Input);
+                    spDetails.Add("@AppAccessId", DbType.String, objThoughtImageBO.AppAccessId, ParameterDirection.Input);
                     spDetails.Add("@FileType", DbType.String, objThoughtImageBO.FileType, ParameterDirection.Input);
                     spDetails.Add("@CreatedBy", DbType.Int32, objThoughtImageBO.CreatedBy, ParameterDirection.Input);
                     spDetails.Add("@IsActive", DbType.String, DBNull.Value, ParameterDirection.Input);
