@@ -1977,14 +1977,14 @@ namespace BusinessLayer.VALRIVEX.API
 
                         if (objExamList1.Count > 0)
                         {
-
+                            string[] parts = strList[k].Split('_');
                             objExamList.Add(new BO.ExamList()
                             {
                                 ExamListNested = objExamList1,
                                 ExamId = Convert.ToInt32((strList[k].Split('_'))[0]),
-                                ExamName = string.Join("_", strList[k].Split('_').Skip(1).Take(strList[k].Split('_').Length - 3)),
-                                QualifyingPercentage = Convert.ToInt32(strList[k].Split('_')[strList[k].Split('_').Length - 2]),
-                                ExamDate = Convert.ToString(strList[k].Split('_')[strList[k].Split('_').Length - 1])
+                                ExamName = string.Join("_", parts.Skip(1).Take(parts.Length - 3)),
+                                QualifyingPercentage = Convert.ToInt32(parts[parts.Length - 2]),
+                                ExamDate = Convert.ToString(parts[parts.Length - 1])
                             });
 
                         }
@@ -2095,13 +2095,14 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                         if (objExamList1.Count > 0)
                         {
+                            string[] parts = strList[k].Split('_');
                             objExamList.Add(new BO.WinnerList()
                             {
                                 WinnerListNested = objExamList1,
                                 ExamId = Convert.ToInt32((strList[k].Split('_'))[0]),
-                                ExamName = string.Join("_", strList[k].Split('_').Skip(2).Take(strList[k].Split('_').Length - 3)),
+                                ExamName = string.Join("_", parts.Skip(2).Take(parts.Length - 3)),
                                 QualifyingPercentage = Convert.ToInt32((strList[k].Split('_'))[1]),
-                                ResultDate = Convert.ToString(strList[k].Split('_')[strList[k].Split('_').Length - 1])
+                                ResultDate = Convert.ToString(parts[parts.Length - 1])
                             });
                         }
                     }
