@@ -122,25 +122,37 @@ namespace BusinessLayer.VALRIVEX.API
                             UserTypes = UserTypes.Substring(1, UserTypes.Length - 1);
                         }
 
+                        StaffBranchAssignmentList = string.Empty;
+                        GetBranchList = string.Empty;
                         if (ds.Tables[3].Rows.Count > 0)
                         {
+                            DataTable dtAssign = ds.Tables[3].Clone();
                             foreach (DataRow drr in ds.Tables[3].Rows)
                             {
                                 if (Convert.ToInt32(drr["StaffId"]) == Convert.ToInt32(dr["StaffMasterId"]))
                                 {
-                                    StaffBranchAssignmentList = JsonConvert.SerializeObject(ds.Tables[3]);
+                                    dtAssign.ImportRow(drr);
                                 }
+                            }
+                            if (dtAssign.Rows.Count > 0)
+                            {
+                                StaffBranchAssignmentList = JsonConvert.SerializeObject(dtAssign);
                             }
                         }
 
                         if (ds.Tables[4].Rows.Count > 0)
                         {
+                            DataTable dtBranch = ds.Tables[4].Clone();
                             foreach (DataRow drr in ds.Tables[4].Rows)
                             {
                                 if (Convert.ToInt32(drr["StaffId"]) == Convert.ToInt32(dr["StaffMasterId"]))
                                 {
-                                    GetBranchList = JsonConvert.SerializeObject(ds.Tables[4]);
+                                    dtBranch.ImportRow(drr);
                                 }
+                            }
+                            if (dtBranch.Rows.Count > 0)
+                            {
+                                GetBranchList = JsonConvert.SerializeObject(dtBranch);
                             }
                         }
                         objStaffList.Add(new BusinessLayer.VALRIVEX.BO.Staff
