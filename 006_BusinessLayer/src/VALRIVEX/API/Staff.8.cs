@@ -483,6 +483,7 @@ namespace BusinessLayer.VALRIVEX.API
                     }
                     else
                     {
+                        objResult = new BusinessLayer.VALRIVEX.BO.ResponseStaff();
                         objResult.responseMessage = "Recorc not exist in database";
                         objResult.RecordCount = 0;
                         objResult.responseCode = "0";
