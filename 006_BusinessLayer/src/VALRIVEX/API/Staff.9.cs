@@ -122,7 +122,7 @@ namespace BusinessLayer.VALRIVEX.API
                             FatherName = Convert.ToString(dr["FatherName"]),
                             MobileNo1 = Convert.ToString(dr["MobileNo1"]),
                             MotherName = Convert.ToString(dr["MotherName"]),
-                            PanNo = Convert.ToString(dr["MotherName"]),
+                            PanNo = Convert.ToString(dr["PanNo"]),
                             AadharNo = Convert.ToString(dr["AadharNo"]),
                             NameAndAddress = Convert.ToString(dr["NameAndAddress"]),
                             CurrentDate = Convert.ToString(dr["CurrentDate"])
