@@ -89,7 +89,7 @@ namespace BusinessLayer.VALRIVEX.API
                 String[] arrTables = new String[] { "AppAccess" };
                 SpParameters spParams = new SpParameters(RdbmsType.SqlServer);
                 spParams.Add("@AppaccessId", DbType.Int32, objStaff.AppAccessID, ParameterDirection.InputOutput);
-                spParams.Add("@Password", DbType.Int32, objStaff.Password, ParameterDirection.Input);
+                spParams.Add("@Password", DbType.String, objStaff.Password, ParameterDirection.Input);
                 spParams.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
                 spParams.Add("@IPAddress", DbType.String, BusinessLayer.CommonClass.CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

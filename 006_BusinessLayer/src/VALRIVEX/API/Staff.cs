@@ -72,7 +72,7 @@ namespace BusinessLayer.VALRIVEX.API
 
                 SpParameters cmdParams = new SpParameters(RdbmsType.SqlServer);
                 cmdParams.Add("@AppaccessId", DbType.Int32, objStaff.AppAccessID, ParameterDirection.InputOutput);
-                cmdParams.Add("@Password", DbType.Int32, objStaff.Password, ParameterDirection.Input);
+                cmdParams.Add("@Password", DbType.String, objStaff.Password, ParameterDirection.Input);
                 cmdParams.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
                 cmdParams.Add("@IPAddress", DbType.String, BusinessLayer.CommonClass.CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 cmdParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
