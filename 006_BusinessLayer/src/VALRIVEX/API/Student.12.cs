@@ -185,7 +185,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 BloodGroup = Convert.ToString(dr["BloodGroup"]),
                                 SchoolLoginCode = Convert.ToString(dr["SchoolLoginCode"]),
                                 Username=Convert.ToString(dr["Username"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = null,
                                 WebsiteUrl = Convert.ToString(dr["WebsiteUrl"]),
                                 PermanentEducationNum = Convert.ToInt32(dr["PermanentEducationNum"]),
                             });

@@ -144,7 +144,7 @@ namespace BusinessLayer.VALRIVEX.API
                             BloodGroup = Convert.ToString(dR["BloodGroup"]),
                             SchoolLoginCode = Convert.ToString(dR["SchoolLoginCode"]),
                             Username = Convert.ToString(dR["Username"]),
-                            Password = Convert.ToString(dR["Password"]),
+                            Password = string.Empty,
                             EmailId = Convert.ToString(dR["EmailId"]),
                             AnnualIncome = Convert.ToString(dR["annualincome"]),
                             HostelNo = Convert.ToString(dR["hostelno"]),

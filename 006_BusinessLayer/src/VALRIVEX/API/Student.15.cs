@@ -139,7 +139,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 BloodGroup = Convert.ToString(dtRow["BloodGroup"]),
                                 SchoolLoginCode = Convert.ToString(dtRow["SchoolLoginCode"]),
                                 Username = Convert.ToString(dtRow["Username"]),
-                                Password = Convert.ToString(dtRow["Password"]),
+                                Password = null,
                                 EmailId = Convert.ToString(dtRow["EmailId"]),
                                 AnnualIncome = Convert.ToString(dtRow["annualincome"]),
                                 HostelNo = Convert.ToString(dtRow["hostelno"]),

@@ -332,7 +332,7 @@ namespace BusinessLayer.VALRIVEX.API
                             BloodGroup = Convert.ToString(oDR["BloodGroup"]),
                             SchoolLoginCode = Convert.ToString(oDR["SchoolLoginCode"]),
                             Username = Convert.ToString(oDR["Username"]),
-                            Password = Convert.ToString(oDR["Password"]),
+                            Password = null,
                             EmailId = Convert.ToString(oDR["EmailId"]),
                             AnnualIncome = Convert.ToString(oDR["annualincome"]),
                             HostelNo = Convert.ToString(oDR["hostelno"]),

@@ -281,7 +281,7 @@ namespace BusinessLayer.VALRIVEX.API
                             MobileNo2 = Convert.ToString(dr["MobileNo2"]),
                             ClassName = Convert.ToString(dr["ClassName"]),
                             UserName = Convert.ToString(dr["UserName"]),
-                            Password = Convert.ToString(dr["Password"])
+                            Password = null
                         });
                     }
                 }
