@@ -81,9 +81,12 @@ namespace Api.Tests
 
             JToken admission = Api.Ok("ConvertToAdmission", "{\"objStudentRegistration\":{\"StudentEnquiryMasterId\":" + enquiry + ",\"AdmissionNo\":\"\",\"HouseName\":\"Red\"}," + User + "}");
             Assert.Equal(JTokenType.Null, admission["responseObject"].Type);
+            Api.Sql("UPDATE StudentMaster SET EnrollmentNo = @p0 WHERE StudentEnquiryMasterId = @p1", "EN-" + enquiry, enquiry);
+            Api.Ok("SignUpStudent", "{\"PrmAppAccessSession\":{\"EnrollmentNo\":\"EN-" + enquiry + "\",\"NewPassword\":\"pw\",\"MachineId\":\"phone\"}}");
             JToken admitted = Api.Ok("GetDateWiseStudentAdmissionList", "{\"objStudent\":{\"BranchId\":" + branch + ",\"AdmissionDate\":\""
                 + DateTime.Today.ToString("dd-MM-yyyy") + "\"}}")["responseObject"].Single();
             Assert.Equal("Kavya 1 Red", admitted["StudentName"] + " " + admitted["AdmissionNo"] + " " + admitted["HouseName"]);
+            Assert.Equal("EN-" + enquiry + " ", admitted["Username"] + " " + admitted["Password"]);
         }
 
         [Fact]
