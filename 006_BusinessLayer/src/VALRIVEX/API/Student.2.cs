@@ -113,7 +113,7 @@ namespace BusinessLayer.VALRIVEX.API
                             LastFeeReceiptNo    = Convert.ToString(data["LastFeeReceiptNo"]),
                             ApaarId             = Convert.ToString(data["ApaarId"]),
                             Username            = Convert.ToString(data["Username"]),
-                            Password            = Convert.ToString(data["Password"]),
+                            Password            = null,
                             IsViewDocuments     = Convert.ToBoolean(data["IsViewStudentDocuments"]),
                             IsCallRemarks       = data["IsCallRemarks"] != DBNull.Value && data["IsCallRemarks"] != null && Convert.ToBoolean(data["IsCallRemarks"]),
                             BusNo               = Convert.ToString(data["BusNo"]),
