@@ -130,7 +130,7 @@ namespace BusinessLayer.VALRIVEX.API
                             CbseRegNo2 = Convert.ToString(dr["CbseRegNo2"]),
                             CompanyCode = Convert.ToString(dr["CompanyCode"]),
                              Username = Convert.ToString(dr["Username"]),
-                            Password = Convert.ToString(dr["Password"])
+                            Password = null
 
 
 
