@@ -457,7 +457,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 StudentName = Convert.ToString(rw["StudentName"]),
                                 EnrollmentNo = Convert.ToString(rw["EnrollmentNo"]),
                                 Gender = Convert.ToString(rw["Gender"]),
-                                DOB = Convert.ToDateTime(rw["DOB"]).ToString("dd-MM-yyyy"),
+                                DOB = (rw["DOB"] == DBNull.Value) ? "" : Convert.ToDateTime(rw["DOB"]).ToString("dd-MM-yyyy"),
                                 SubjectList = Convert.ToString(rw["ClassSubjectList"]),
                                 IsActive = Convert.ToInt32(rw["IsActive"]),
                                 Session = Convert.ToString(rw["BatchNo"]),

@@ -182,9 +182,10 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         // Every column is read by direct indexing, so a missing column throws
                         // ArgumentException. Convert.ToInt32 and Convert.ToDateTime throw on
-                        // DBNull, so a NULL in GenderId, CityId, DOB or any other int column fails
+                        // DBNull, so a NULL in GenderId, CityId or any other int column fails
                         // the whole call with code "0". String columns turn NULL into "". DOB is
-                        // reformatted to "dd-MM-yyyy", so 2010-07-15 becomes "15-07-2010".
+                        // reformatted to "dd-MM-yyyy", so 2010-07-15 becomes "15-07-2010", and a
+                        // NULL DOB gives null.
                         objStudentList.Add(new BusinessLayer.VALRIVEX.BO.Student
                         {
                             StudentId = Convert.ToInt32(dataRow["StudentMasterId"]),
@@ -199,7 +200,7 @@ namespace BusinessLayer.VALRIVEX.API
                             CountryName = Convert.ToString(dataRow["CountryName"]),
                             CountryId = Convert.ToInt32(dataRow["CountryMasterId"]),
                             Pincode = Convert.ToString(dataRow["Pincode"]),
-                            DOB = Convert.ToDateTime(dataRow["DOB"]).ToString("dd-MM-yyyy"),
+                            DOB = dataRow["DOB"] == DBNull.Value || dataRow["DOB"] == null ? null : Convert.ToDateTime(dataRow["DOB"]).ToString("dd-MM-yyyy"),
                             AddressLine1 = Convert.ToString(dataRow["AddressLine1"]),
                             AddressLine2 = Convert.ToString(dataRow["AddressLine2"]),
                             MobileNo1 = Convert.ToString(dataRow["MobileNo1"]),

@@ -583,9 +583,9 @@ namespace BusinessLayer.VALRIVEX.API
                     {
                         foreach (DataRow row in objDataSet.Tables[0].Rows)
                         {
-                            // DOB and AdmissionDate are required. A DBNull in either throws
-                            // InvalidCastException, and the whole list is replaced by a code "0"
-                            // response.
+                            // AdmissionDate is required. A DBNull there throws InvalidCastException,
+                            // and the whole list is replaced by a code "0" response. A student saved
+                            // without a DOB gets null.
                             objStudentDetailPromoteList.Add(new BusinessLayer.VALRIVEX.BO.StudentDetailPromote
                             {
                                 StudentMasterId = Convert.ToInt32(row["StudentMasterId"]),
@@ -602,7 +602,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 MobileNo1 = Convert.ToString(row["MobileNo1"]),
                                 FatherName = Convert.ToString(row["FatherName"]),
                                 MotherName = Convert.ToString(row["MotherName"]),
-                                DOB = Convert.ToDateTime(row["DOB"]).ToString("dd-MM-yyyy"),
+                                DOB = row["DOB"] == DBNull.Value ? null : Convert.ToDateTime(row["DOB"]).ToString("dd-MM-yyyy"),
                                 RollNo = Convert.ToString(row["RollNo"]),
                                 AdmissionDate = Convert.ToDateTime(row["AdmissionDate"]).ToString("dd-MM-yyyy"),
                                 AdmissionNo = Convert.ToString(row["AdmissionNumber"]),
