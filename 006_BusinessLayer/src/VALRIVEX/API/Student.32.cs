@@ -756,9 +756,8 @@ namespace BusinessLayer.VALRIVEX.API
 
                 ItemRegionTrigrams.Add(new global::BusinessLayer.VALRIVEX.BO.Student { dtasstring = ItemRegionTrigram });
                 objResponse.responseCode = Rcode;
-                // This line reads the first table directly, so a procedure that returns no result
-                // set fails here and the caller gets code "0" with the exception message.
-                objResponse.RecordCount = ds.Tables[0].Rows.Count;
+                // A procedure that returns no result set gives a count of zero.
+                objResponse.RecordCount = ds.Tables.Count > 0 ? ds.Tables[0].Rows.Count : 0;
                 objResponse.responseObject = ItemRegionTrigrams;
                 objResponse.responseMessage = Rmessage;
             }
