@@ -580,9 +580,9 @@ namespace BusinessLayer.VALRIVEX.API
                 };
 
                 response.responseCode = Rcode;
-                // This line reads Tables[0] outside that guard. If the procedure returns no table,
-                // it throws after the save has already run, and the caller gets code "0".
-                response.RecordCount = dsNGearUpdate.Tables[0].Rows.Count;
+                // RecordCount is read under the same guard, so it is 0 when the procedure
+                // returns no table.
+                response.RecordCount = (dsNGearUpdate != null && dsNGearUpdate.Tables.Count > 0) ? dsNGearUpdate.Tables[0].Rows.Count : 0;
                 response.responseObject = objStudent1;
                 response.responseMessage = Rmessage;
 
