@@ -648,10 +648,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // than a null.
                 spars.Add("@SectionId", DbType.Int32, GetIntOrDefault(objStudent.SectionId, 0), ParameterDirection.Input);
                 spars.Add("@IsActive", DbType.Int32, GetIntOrDefault(objStudent.IsActive, 0), ParameterDirection.Input);
-                // Action is bound as DbType.Int32 but holds a string or DBNull from
-                // GetStringOrDbNull. A non-numeric Action fails when the provider converts it,
-                // which lands in the catch block.
-                spars.Add("@Action", DbType.Int32, GetStringOrDbNull(objStudent.Action), ParameterDirection.Input);
+                spars.Add("@Action", DbType.String, GetStringOrDbNull(objStudent.Action), ParameterDirection.Input);
                 spars.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spars.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 _cmdExecutor.ExecuteDataSet(CommandType.StoredProcedure, "examptc.GetAllStudentsIdandName2", dsStudent, tableName, spars);

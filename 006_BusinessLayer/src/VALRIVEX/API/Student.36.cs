@@ -460,7 +460,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // has to treat 0 as "not given".
                 spParameters.Add("@SectionId", DbType.Int32, GetIntOrDefault(objStudent.SectionId, 0), ParameterDirection.Input);
                 spParameters.Add("@IsActive", DbType.Int32, GetIntOrDefault(objStudent.IsActive, 0), ParameterDirection.Input);
-                spParameters.Add("@Action", DbType.Int32, GetStringOrDbNull(objStudent.Action), ParameterDirection.Input);
+                spParameters.Add("@Action", DbType.String, GetStringOrDbNull(objStudent.Action), ParameterDirection.Input);
 
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
