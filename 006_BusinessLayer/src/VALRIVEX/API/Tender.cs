@@ -225,7 +225,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 Address = Convert.ToString(dr["Address"]),
                                 HeadOffice = Convert.ToString(dr["HeadOffice"]),
                                 username = Convert.ToString(dr["username"]),
-                                password = Convert.ToString(dr["password"]),
+                                password = string.Empty,
                                 CompanyStatus = Convert.ToString(dr["CompanyStatus"])
                             });
                         }
@@ -261,7 +261,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 Address = Convert.ToString(dr["Address"]),
                                 HeadOffice = Convert.ToString(dr["HeadOffice"]),
                                 username = Convert.ToString(dr["username"]),
-                                password = Convert.ToString(dr["password"]),
+                                password = string.Empty,
                                 CompanyStatus = Convert.ToString(dr["CompanyStatus"])
                             });
                         }
