@@ -441,17 +441,16 @@ namespace BusinessLayer.VALRIVEX.API
                         }
                     }
 
-                    // Each list is created only when its set has rows. When a set is empty, the
-                    // response carries null for that list.
-                    List<EventList> objEventList = null;
-                    List<SiblingList> objSiblingList = null;
-                    List<StudentDocuments> objStudentDocuments = null;
-                    List<StudentTransport> objStudentTransport = null;
-                    List<StudentFeeList> objStudentFeeList = null;
+                    // Each list is local to this call. When a set is empty, the response carries
+                    // an empty list.
+                    List<EventList> objEventList = new List<EventList>();
+                    List<SiblingList> objSiblingList = new List<SiblingList>();
+                    List<StudentDocuments> objStudentDocuments = new List<StudentDocuments>();
+                    List<StudentTransport> objStudentTransport = new List<StudentTransport>();
+                    List<StudentFeeList> objStudentFeeList = new List<StudentFeeList>();
                     if (ds.Tables[1].Rows.Count > 0)
                     {
 
-                        objEventList = new List<EventList>();
                         foreach (DataRow item in ds.Tables[1].Rows)
                         {
                             objEventList.Add(new EventList
@@ -467,7 +466,6 @@ namespace BusinessLayer.VALRIVEX.API
                     if (ds.Tables[2].Rows.Count > 0)
                     {
 
-                        objSiblingList = new List<SiblingList>();
                         foreach (DataRow item in ds.Tables[2].Rows)
                         {
                             objSiblingList.Add(new SiblingList
@@ -483,7 +481,6 @@ namespace BusinessLayer.VALRIVEX.API
 
                     if (ds.Tables[3].Rows.Count > 0)
                     {
-                        objStudentDocuments = new List<StudentDocuments>();
                         foreach (DataRow item in ds.Tables[3].Rows)
                         {
                             objStudentDocuments.Add(new StudentDocuments
@@ -497,7 +494,6 @@ namespace BusinessLayer.VALRIVEX.API
                     if (ds.Tables[4].Rows.Count > 0)
                     {
 
-                        objStudentTransport = new List<StudentTransport>();
                         foreach (DataRow item in ds.Tables[4].Rows)
                         {
                             objStudentTransport.Add(new StudentTransport
@@ -519,7 +515,6 @@ namespace BusinessLayer.VALRIVEX.API
                     }
                     if (ds.Tables[5].Rows.Count > 0)
                     {
-                        objStudentFeeList = new List<StudentFeeList>();
                         foreach (DataRow item in ds.Tables[5].Rows)
                         {
                             objStudentFeeList.Add(new StudentFeeList
