@@ -3,7 +3,7 @@ using System.Configuration;
 
 namespace dal
 {
-    /// <summary>The database engine a command runs on. The callers cast 3 to SqlServer.</summary>
+    /// <summary>The database engine a command runs on.</summary>
     public enum RdbmsType
     {
         SqlServer = 3,

@@ -40,7 +40,7 @@ namespace BusinessLayer.Advertisements.API
                     "Student New Details",
                     "New Documents List",
                 };
-                SpParameters parameters = new SpParameters((RdbmsType)3);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
                 parameters.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
                 parameters.Add("@StudentId", DbType.Int32, (object)obj.StudentId, ParameterDirection.Input);
@@ -231,7 +231,7 @@ namespace BusinessLayer.Advertisements.API
                 hs = (Hashtable)HttpContext.Current.Application["Setting"];
                 string connectionstring = ((string)hs["ConnectionString"]);
                 CommandExecutor ce = new CommandExecutor(connectionstring, true);
-                SpParameters parameters = new SpParameters((RdbmsType)3);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // This is added with AddSQL and SqlDbType.Structured, because a table-valued
                 // parameter has no DbType equivalent.
                 parameters.AddSQL("@DocumentList", SqlDbType.Structured, (object)docList, ParameterDirection.Input);
@@ -314,7 +314,7 @@ namespace BusinessLayer.Advertisements.API
                 hs = (Hashtable)HttpContext.Current.Application["Setting"];
                 string connectionstring = ((string)hs["ConnectionString"]);
                 CommandExecutor ce = new CommandExecutor(connectionstring, true);
-                SpParameters parameters = new SpParameters((RdbmsType)3);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
                 parameters.Add("@StudentMasterId", DbType.Int32, (object)obj.StudentId, ParameterDirection.Input);
                 parameters.Add("@CreatedBy", DbType.Int32, (object)obj.CreatedBy, ParameterDirection.Input);
@@ -358,7 +358,7 @@ namespace BusinessLayer.Advertisements.API
                     "Columns List",
                     "Documents List"
                 };
-                SpParameters parameters = new SpParameters((RdbmsType)3);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
                 parameters.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);                
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -437,7 +437,7 @@ namespace BusinessLayer.Advertisements.API
                 hs = (Hashtable)HttpContext.Current.Application["Setting"];
                 string connectionstring = ((string)hs["ConnectionString"]);
                 CommandExecutor ce = new CommandExecutor(connectionstring, true);
-                SpParameters parameters = new SpParameters((RdbmsType)3);
+                SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 parameters.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
                 // Both id sets go in as single strings, not as tables. Their separator and format
                 // are agreed between the caller and the procedure, and this method neither checks

@@ -127,7 +127,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Assign Fee Structure" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 // @Action is sent exactly as given, but the branches below compare it in lower
                 // case. "Save" and "SAVE" therefore take the save path. Any other action sends
@@ -318,7 +318,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Assign Fee Structure" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 string AdmissionStatus = "";
                 string IsActive = "";
@@ -407,7 +407,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Assign Fee Structure" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
                 
               
                 sparam.Add("@Action", DbType.String, objAssignFeeStructureBO.Action, ParameterDirection.Input);
@@ -458,7 +458,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Assign Fee Structure" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 
                 // Prepare datatable for table type
@@ -568,7 +568,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "CERTIFICATE PRINT COUNT" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
 
                 sparam.Add("@Action", DbType.String, objCertificatePrintCountBO.Action, ParameterDirection.Input);
@@ -624,7 +624,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "COPY ASSIGN FEE STRUCTURE" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 // Prepare datatable for table type
                 DataTable dt = new DataTable();
@@ -710,7 +710,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Multiple Delete FEE STRUCTURE" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 // Prepare datatable for table type
                 DataTable dt = new DataTable();
@@ -780,7 +780,7 @@ namespace BusinessLayer.GALMEVIO.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((System.Collections.Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds1 = new DataSet();
                 string[] tblname = { "Multiple Delete FEE STRUCTURE" };
-                SpParameters sparam = new SpParameters((RdbmsType)3);
+                SpParameters sparam = new SpParameters(RdbmsType.SqlServer);
 
                 // Prepare datatable for table type
                 DataTable dt = new DataTable();

@@ -48,7 +48,7 @@ namespace BusinessLayer.GALMEVIO.API
                 dal.CommandExecutor commandExecutor = new dal.CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] tableList = { "tbl_OtherChallan" };
-                SpParameters spParameters = new SpParameters((RdbmsType)3);
+                SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // Only the four action strings below add the remaining inputs. Matching is
                 // case-sensitive, so any other value sends just @Action and the two outputs.

@@ -94,7 +94,7 @@ namespace BusinessLayer.RALVINEX.API
                 // sub-category status; the reading code below relies on index positions 0 to 3.
                 string[] tables = { "StudentMaster", "evaluationDetails", "medicalDetails", "SubcategoryStatus" };
 
-                SpParameters param = new SpParameters((RdbmsType)3);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 // The action is fixed to "Save" whatever Action the caller set.
                 param.Add("@Action", DbType.String, "Save", ParameterDirection.Input);
                 param.Add("@StatusId", DbType.Int32, objPenPictureInfoBO.StatusId, ParameterDirection.Input);
@@ -266,7 +266,7 @@ namespace BusinessLayer.RALVINEX.API
                 // Same four result set order as the save; the index reads below depend on it.
                 string[] tables = { "StudentMaster", "evaluationDetails", "medicalDetails", "SubcategoryStatus" };
 
-                SpParameters param = new SpParameters((RdbmsType)3);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objPenPictureInfoBO.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objPenPictureInfoBO.BranchId, ParameterDirection.Input);
                 param.Add("@StudentId", DbType.Int32, objPenPictureInfoBO.StudentId, ParameterDirection.Input);

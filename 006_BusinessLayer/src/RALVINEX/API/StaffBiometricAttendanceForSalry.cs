@@ -52,7 +52,7 @@ namespace BusinessLayer.RALVINEX.API
                 CommandExecutor cmdExecutor = new CommandExecutor((string)((Hashtable)System.Web.HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 string[] tables = { "Staff Attendance" };
 
-                SpParameters param = new SpParameters((RdbmsType)3);
+                SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.Add("@Action", DbType.String, objStaffBiometricAttendanceForSalryBO.Action, ParameterDirection.Input);
                 param.Add("@BranchId", DbType.Int32, objStaffBiometricAttendanceForSalryBO.BranchId, ParameterDirection.Input);
                 param.Add("@StaffId", DbType.Int32, objStaffBiometricAttendanceForSalryBO.StaffId, ParameterDirection.Input);

@@ -50,7 +50,7 @@ namespace BusinessLayer.VALRIVEX.API
                  CommandExecutor cmd = new CommandExecutor((string)(HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                  DataSet ds = new DataSet();
                  string[] TableName = new string[] { "PeriodMaster" };
-                 SpParameters objSpPara = new SpParameters((RdbmsType)3);
+                 SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                  objSpPara.Add("@BranchId", DbType.Int32, objPeriodBO.BranchId, ParameterDirection.Input);
                  objSpPara.Add("@IsActive", DbType.Int32, objPeriodBO.IsActive, ParameterDirection.Input);
                  objSpPara.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);

@@ -50,7 +50,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)(HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = new string[] { "PeriodMasterMaster" };
-                SpParameters objSpPara = new SpParameters((RdbmsType)3);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 objSpPara.Add("@Action", DbType.String, objRequestPeriodMaster.Action, ParameterDirection.Input);
                 // The request's PeriodId goes to the procedure as @PeriodMasterId.
@@ -117,7 +117,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)(HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = new string[] { "PeriodMaster" };
-                SpParameters objSpPara = new SpParameters((RdbmsType)3);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 objSpPara.Add("@PeriodMasterId", DbType.Int32, objRequestPeriodMaster.PeriodId, ParameterDirection.Input);
                 objSpPara.Add("@BranchId", DbType.Int32, objRequestPeriodMaster.BranchId, ParameterDirection.Input);

@@ -75,7 +75,7 @@ namespace BusinessLayer.VALRIVEX.API
                     dt.Rows.Add(Id, dr.StaffCategoryId, dr.Date, dr.Day_Status, dr.description, dr.TotalWorkingHours, dr.PresentMinHours, dr.halfDayMinHours, dr.AbsentMinHours, dr.Intime, dr.Outtime);
                     Id++;
                 }
-                SpParameters objSpPara = new SpParameters((RdbmsType)3);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
                 // A structured parameter needs the SQL Server type, so it is added through AddSQL
                 // rather than the generic DbType overload.
                 objSpPara.AddSQL("@tpSchoolCalender", SqlDbType.Structured, dt, ParameterDirection.Input);
@@ -120,7 +120,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor cmd = new CommandExecutor((string)(HttpContext.Current.Application["Setting"] as Hashtable)["ConnectionString"], true);
                 DataSet ds = new DataSet();
                 string[] TableName = new string[] { "CalendarMaster" };
-                SpParameters objSpPara = new SpParameters((RdbmsType)3);
+                SpParameters objSpPara = new SpParameters(RdbmsType.SqlServer);
 
                 objSpPara.Add("@Branchid", DbType.Int32, objSchoolCalendarBO.BranchId, ParameterDirection.Input);
                 objSpPara.Add("@StaffCategoryId", DbType.Int32, objSchoolCalendarBO.StaffcategoryId, ParameterDirection.Input);

@@ -37,7 +37,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // user-type and the two JSON sets in this order. Only Tables.Count > 0 is checked,
                 // so fewer than five sets makes the loop throw and the caller gets code "0".
                 String[] tableName = { "StaffMaster", "Branch", "UserType",  "BranchCBSEPortalList", "BranchBlockLevellList" };
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 spParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParams.Add("@IsActive", DbType.String, objStaff.IsActive1, ParameterDirection.Input);
@@ -250,7 +250,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // Only three sets are read here, so this list carries no assignment JSON. It also
                 // sends @Session, which the other list method does not.
                 String[] tableName = { "StaffMaster", "Branch", "UserType" };
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.Add("@Action", DbType.String, objStaff.Action, ParameterDirection.Input);
                 spParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.Input);
                 spParams.Add("@IsActive", DbType.String, objStaff.IsActive1, ParameterDirection.Input);
@@ -421,7 +421,7 @@ namespace BusinessLayer.VALRIVEX.API
                     AttnDrt.BranchId,
                     AttnDrt.StaffId});
                 }
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.AddSQL("@BranchList", System.Data.SqlDbType.Structured, dtblTCAtt, ParameterDirection.Input);
                 spParams.Add("@StaffId", DbType.Int32, objStaff.StaffId, ParameterDirection.InputOutput);
                 spParams.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
@@ -464,7 +464,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tableName = { "StaffList", "BranchList", "StaffBranchAssignmentList" };
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.Add("@Schoolid", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
                 spParams.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -541,7 +541,7 @@ namespace BusinessLayer.VALRIVEX.API
                     AttnDrt.StaffId,
                     AttnDrt.BranchId});
                 }
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.AddSQL("@AssignStaffBranch", System.Data.SqlDbType.Structured, dtblTCAtt, ParameterDirection.Input);
                 spParams.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 spParams.Add("@InsertedUserID", DbType.Int32, objStaff.InsertedUserID, ParameterDirection.Input);
@@ -577,7 +577,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tableName = { "StaffBranchAssignmentList" };
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.Add("@Schoolid", DbType.Int32, objStaff.SchoolId, ParameterDirection.Input);
                 spParams.Add("@StaffCategoryId", DbType.Int32, objStaff.StaffCategoryId, ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
@@ -620,7 +620,7 @@ namespace BusinessLayer.VALRIVEX.API
                 CommandExecutor ce = new CommandExecutor(Convert.ToString(((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"]), true);
                 DataSet ds = new DataSet();
                 String[] tableName = { "StaffBranchAssignmentList" };
-                SpParameters spParams = new SpParameters((RdbmsType)CommandExecutor.ConnectionType);
+                SpParameters spParams = new SpParameters(CommandExecutor.ConnectionType);
                 spParams.Add("@BranchId", DbType.Int32, objStaff.BranchId, ParameterDirection.Input);
                 spParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
