@@ -12,7 +12,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
     /// opens and disposes its own epsEntities1 context, so no entity tracking carries over between
     /// calls.
     /// </summary>
-    public class NewPermit
+    public partial class NewPermit
     {
         public long Application_No { get; set; }
         public long AuditID { get; set; }
