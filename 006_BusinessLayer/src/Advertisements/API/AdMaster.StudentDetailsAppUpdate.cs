@@ -27,22 +27,22 @@ namespace BusinessLayer.Advertisements.API
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
 
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                spCommand.Add("@StaffMasterId", DbType.Int32, (object)obj.StaffId, ParameterDirection.Input);
-                spCommand.Add("@CreatedBy", DbType.Int32, (object)obj.CreatedBy, ParameterDirection.Input);
+                spCommand.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                spCommand.Add("@StaffMasterId", DbType.Int32, obj.StaffId, ParameterDirection.Input);
+                spCommand.Add("@CreatedBy", DbType.Int32, obj.CreatedBy, ParameterDirection.Input);
                 // The caller's IP address is passed along with the change, together with
                 // CreatedBy, so the procedure receives who made the change and from where.
-                spCommand.Add("@IPAddress", DbType.String, (object)CommonMethods.GetIPAddress(), ParameterDirection.Input);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
+                spCommand.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
                 CommandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[UpdateStaffStatusForVerification]", spCommand);
 
                 // The output values are read only after the procedure has finished, since output
                 // parameters are filled only when it completes. Convert.ToString turns a DBNull
                 // into "".
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
 
                 List<VerifyStaffBO> objList = new List<VerifyStaffBO>();
 
@@ -81,14 +81,14 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
-                spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
+                spCommand.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentColumnsListForAssigned]", ds, tbl, spCommand);
 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
                 response.responseMessage = responseMessage;
                 response.responseCode = responseCode;
 
@@ -150,16 +150,16 @@ namespace BusinessLayer.Advertisements.API
                 htSetting = (Hashtable)HttpContext.Current.Application["Setting"];
                 CommandExecutor CommandExecutor = new CommandExecutor((string)htSetting["ConnectionString"], true);
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
-                spCommand.Add("@ColumnsList", DbType.String, (object)obj.ColumnsIds, ParameterDirection.Input);
-                spCommand.Add("@AppAccessId", DbType.Int64, (object)obj.AppAccessId, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
-                spCommand.Add("@IpAddress", DbType.String, (object)CommonMethods.GetIPAddress(), ParameterDirection.Input);
+                spCommand.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
+                spCommand.Add("@ColumnsList", DbType.String, obj.ColumnsIds, ParameterDirection.Input);
+                spCommand.Add("@AppAccessId", DbType.Int64, obj.AppAccessId, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
+                spCommand.Add("@IpAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
 
                 CommandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[AssignStudentColumnsForUpdate]", spCommand);
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
                 response.responseMessage = responseMessage;
                 response.responseCode = responseCode;
 
@@ -208,14 +208,14 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
-                spCommand.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
+                spCommand.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentColumnsListForUpdate]", ds, tbl, spCommand);
 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
                 response.responseMessage = responseMessage;
                 response.responseCode = responseCode;
 
@@ -274,16 +274,16 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
-                spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                spCommand.Add("@ClassId", DbType.Int32, (object)obj.ClassId, ParameterDirection.Input);
-                spCommand.Add("@SectionId", DbType.Int32, (object)obj.SectionId, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
+                spCommand.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                spCommand.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
+                spCommand.Add("@SectionId", DbType.Int32, obj.SectionId, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentDetailsUpdateOnApp]", ds, tbl, spCommand);
 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
                 response.responseMessage = responseMessage;
                 response.responseCode = responseCode;
 
@@ -468,16 +468,16 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@BranchId", DbType.String, (object)obj.BranchId, ParameterDirection.Input);
+                spCommand.Add("@BranchId", DbType.String, obj.BranchId, ParameterDirection.Input);
                 // The whole table is sent as one table-valued parameter, so the procedure gets
                 // every student update in a single round trip.
-                spCommand.AddSQL("@StudentUpdates", SqlDbType.Structured, (object)dt, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.AddSQL("@StudentUpdates", SqlDbType.Structured, dt, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[UpdateStudentDetailsFromAppNew2Updated]", spCommand);
 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
 
                 List<VerifyStudentBO> objList = new List<VerifyStudentBO>();
 
@@ -518,14 +518,14 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "Columns List" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                spCommand.Add("@ClassId", DbType.Int32, (object)obj.ClassId, ParameterDirection.Input);
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                spCommand.Add("@ClassId", DbType.Int32, obj.ClassId, ParameterDirection.Input);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetSiblingReportBRIRETEC]", ds, tbl, spCommand);
                 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
                 response.responseMessage = responseMessage;
                 response.responseCode = responseCode;
 
@@ -588,19 +588,19 @@ namespace BusinessLayer.Advertisements.API
                 DataSet ds = new DataSet();
                 string[] tbl = { "StudentMaster" };
                 SpParameters spCommand = new SpParameters(RdbmsType.SqlServer);
-                spCommand.Add("@Action", DbType.String, (object)objStudent.Action, ParameterDirection.Input);
-                spCommand.Add("@ClassId", DbType.Int32, (object)objStudent.ClassId, ParameterDirection.Input);
-                spCommand.Add("@SectionId", DbType.Int32, (object)objStudent.SectionId, ParameterDirection.Input);
-                spCommand.Add("@BranchId", DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
-                spCommand.Add("@StudentId", DbType.Int32, (object)objStudent.StudentId, ParameterDirection.Input);
+                spCommand.Add("@Action", DbType.String, objStudent.Action, ParameterDirection.Input);
+                spCommand.Add("@ClassId", DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
+                spCommand.Add("@SectionId", DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
+                spCommand.Add("@BranchId", DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
+                spCommand.Add("@StudentId", DbType.Int32, objStudent.StudentId, ParameterDirection.Input);
 
-                spCommand.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
+                spCommand.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
 
-                spCommand.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spCommand.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SP_GETStudentListForAppStatusWithFilter", ds, tbl, spCommand);
 
-                string responseCode = Convert.ToString((object)spCommand.GetOutputParamValue("@Rcode"));
-                string responseMessage = Convert.ToString((object)spCommand.GetOutputParamValue("@Rmessage"));
+                string responseCode = Convert.ToString(spCommand.GetOutputParamValue("@Rcode"));
+                string responseMessage = Convert.ToString(spCommand.GetOutputParamValue("@Rmessage"));
 
                 if (ds != null)
                 {

@@ -41,9 +41,9 @@ namespace BusinessLayer.Advertisements.API
                     "New Documents List",
                 };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
-                parameters.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
-                parameters.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                parameters.Add("@StudentId", DbType.Int32, (object)obj.StudentId, ParameterDirection.Input);
+                parameters.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
+                parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                parameters.Add("@StudentId", DbType.Int32, obj.StudentId, ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetStudentListForVerificationByStaff]", ds, tables, parameters);
@@ -234,9 +234,9 @@ namespace BusinessLayer.Advertisements.API
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
                 // This is added with AddSQL and SqlDbType.Structured, because a table-valued
                 // parameter has no DbType equivalent.
-                parameters.AddSQL("@DocumentList", SqlDbType.Structured, (object)docList, ParameterDirection.Input);
-                parameters.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                parameters.Add("@StudentMasterId", DbType.Int32, (object)obj.StudentId, ParameterDirection.Input);
+                parameters.AddSQL("@DocumentList", SqlDbType.Structured, docList, ParameterDirection.Input);
+                parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                parameters.Add("@StudentMasterId", DbType.Int32, obj.StudentId, ParameterDirection.Input);
                 // Only the first entry of StudentListForVerify is used. If that list is null or
                 // empty, this line throws, the catch returns code "0", and the procedure is never
                 // called. An empty string in any field below is sent as DBNull, so clearing a
@@ -273,14 +273,14 @@ namespace BusinessLayer.Advertisements.API
                 }
                 else
                 {
-                    parameters.Add("@DOB", DbType.String, (object)DBNull.Value, ParameterDirection.Input);
+                    parameters.Add("@DOB", DbType.String, DBNull.Value, ParameterDirection.Input);
                 }
 
 
-                parameters.Add("@CreatedBy", DbType.Int32, (object)obj.CreatedBy, ParameterDirection.Input);
+                parameters.Add("@CreatedBy", DbType.Int32, obj.CreatedBy, ParameterDirection.Input);
                 // The caller's IP is taken at save time and passed for the procedure to record
                 // next to CreatedBy.
-                parameters.Add("@IPAddress", DbType.String, (object)CommonMethods.GetIPAddress(), ParameterDirection.Input);
+                parameters.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[SaveStudentListAfterVerificationByStaff]", parameters);
@@ -315,10 +315,10 @@ namespace BusinessLayer.Advertisements.API
                 string connectionstring = ((string)hs["ConnectionString"]);
                 CommandExecutor ce = new CommandExecutor(connectionstring, true);
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
-                parameters.Add("@BranchId", DbType.Int32, (object)obj.BranchId, ParameterDirection.Input);
-                parameters.Add("@StudentMasterId", DbType.Int32, (object)obj.StudentId, ParameterDirection.Input);
-                parameters.Add("@CreatedBy", DbType.Int32, (object)obj.CreatedBy, ParameterDirection.Input);
-                parameters.Add("@IPAddress", DbType.String, (object)CommonMethods.GetIPAddress(), ParameterDirection.Input);
+                parameters.Add("@BranchId", DbType.Int32, obj.BranchId, ParameterDirection.Input);
+                parameters.Add("@StudentMasterId", DbType.Int32, obj.StudentId, ParameterDirection.Input);
+                parameters.Add("@CreatedBy", DbType.Int32, obj.CreatedBy, ParameterDirection.Input);
+                parameters.Add("@IPAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 ce.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[UpdateStudentStatusForVerification]", parameters);
@@ -359,8 +359,8 @@ namespace BusinessLayer.Advertisements.API
                     "Documents List"
                 };
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
-                parameters.Add("@Action", DbType.String, (object)obj.Action, ParameterDirection.Input);
-                parameters.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);                
+                parameters.Add("@Action", DbType.String, obj.Action, ParameterDirection.Input);
+                parameters.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);                
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 ce.ExecuteDataSet(CommandType.StoredProcedure, "[dbo].[GetAssignedStaffVerifiedColumns]", ds, tables, parameters);
@@ -438,16 +438,16 @@ namespace BusinessLayer.Advertisements.API
                 string connectionstring = ((string)hs["ConnectionString"]);
                 CommandExecutor ce = new CommandExecutor(connectionstring, true);
                 SpParameters parameters = new SpParameters(RdbmsType.SqlServer);
-                parameters.Add("@SchoolId", DbType.Int32, (object)obj.SchoolId, ParameterDirection.Input);
+                parameters.Add("@SchoolId", DbType.Int32, obj.SchoolId, ParameterDirection.Input);
                 // Both id sets go in as single strings, not as tables. Their separator and format
                 // are agreed between the caller and the procedure, and this method neither checks
                 // nor changes them.
-                parameters.Add("@DocList", DbType.String, (object)obj.DocumentIds, ParameterDirection.Input);
-                parameters.Add("@ColumnsList", DbType.String, (object)obj.ColumnsIds, ParameterDirection.Input);
-                parameters.Add("@AppAccessId", DbType.Int64, (object)obj.AppAccessId, ParameterDirection.Input);
+                parameters.Add("@DocList", DbType.String, obj.DocumentIds, ParameterDirection.Input);
+                parameters.Add("@ColumnsList", DbType.String, obj.ColumnsIds, ParameterDirection.Input);
+                parameters.Add("@AppAccessId", DbType.Int64, obj.AppAccessId, ParameterDirection.Input);
                 parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
-                parameters.Add("@IpAddress", DbType.String, (object)CommonMethods.GetIPAddress(), ParameterDirection.Input);
+                parameters.Add("@IpAddress", DbType.String, CommonMethods.GetIPAddress(), ParameterDirection.Input);
                 ce.ExecuteDBQuery(CommandType.StoredProcedure, "[dbo].[AssignStaffColumnsForVerification]", parameters);
                 string respcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
                 string respmsg = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));

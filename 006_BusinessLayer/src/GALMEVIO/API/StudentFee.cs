@@ -39,7 +39,7 @@ namespace BusinessLayer.GALMEVIO.API
         /// </summary>
         private object GetStringOrDbNull(string value)
         {
-            return string.IsNullOrWhiteSpace(value) ? (object)DBNull.Value : (object)value;
+            return string.IsNullOrWhiteSpace(value) ? (object)DBNull.Value : value;
         }
         private object GetIntOrDefault(int? value, int defaultValue = 0)
         {

@@ -137,8 +137,8 @@ namespace BusinessLayer.GATEPASS.API
                 // Both outputs are read only after ExecuteDataSet returns. Convert.ToString turns
                 // a null result into an empty string, so rcode is "" rather than null when the
                 // procedure sets nothing.
-                string rcode = (string)Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
-                string rmessage = (string)Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
+                string rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
+                string rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
                 // The list is rebuilt on every call, so a response never carries rows from a
                 // previous call.
@@ -333,8 +333,8 @@ namespace BusinessLayer.GATEPASS.API
 
                 // The output values are only available after execution. A null output becomes an
                 // empty string.
-                string rcode = (string)Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
-                string rmessage = (string)Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
+                string rcode = Convert.ToString(parameters.GetOutputParamValue("@Rcode"));
+                string rmessage = Convert.ToString(parameters.GetOutputParamValue("@Rmessage"));
 
                 List<GatePass> objGatePassAppointment = new List<GatePass>();
 

@@ -37,7 +37,7 @@ namespace BusinessLayer.LMSAPP.API
                 // The connection string comes from the application-level "Setting" Hashtable. If
                 // there is no current HTTP request, or that entry or key is missing, this line
                 // throws, and the catch below turns it into a "0" response.
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -135,7 +135,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -216,7 +216,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -282,7 +282,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -337,7 +337,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -391,7 +391,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 // The table alias here is "tblBooks" rather than "AppAccess". Only Tables[0] is
                 // read below, so the alias does not change the mapping.
@@ -462,7 +462,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -524,7 +524,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -581,7 +581,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -638,7 +638,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet dsData = new DataSet();
                 string[] tableAlias = new string[1] { "AppAccess" };
                 SpParameters SPParameters = new SpParameters(RdbmsType.SqlServer);
@@ -693,7 +693,7 @@ namespace BusinessLayer.LMSAPP.API
             try
             {
                 Hashtable ht = new Hashtable();
-                string Connectionstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"];
+                string Connectionstring = (string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"];
                 CommandExecutor cmd = new CommandExecutor(Connectionstring, true);
 
                 // These audit values are set on the caller's own object, so the caller sees them

@@ -26,7 +26,7 @@ namespace BusinessLayer.Reportcard.API
                 // The connection string is read from the "Setting" Hashtable in application state.
                 // A web request with a live HttpContext is therefore required; a missing entry
                 // throws, and the catch below reports that as code "0".
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet set = new DataSet();
                 // The procedure's result sets are read by position, so this name order must match
                 // the order in which it returns them: Tables[0] is school details and Tables[7] is
@@ -327,7 +327,7 @@ namespace BusinessLayer.Reportcard.API
             try
             {
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet set = new DataSet();
                 // Two result sets in this order: Tables[0] holds students with their existing
                 // marks and Tables[1] holds the sub-components assigned to the tool.
@@ -493,7 +493,7 @@ namespace BusinessLayer.Reportcard.API
                 }
 
                 Hashtable ht = new Hashtable();
-                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])[(object)"ConnectionString"], true);
+                CommandExecutor cmd = new CommandExecutor((string)((Hashtable)HttpContext.Current.Application["Setting"])["ConnectionString"], true);
                 DataSet set = new DataSet();
                 SpParameters param = new SpParameters(RdbmsType.SqlServer);
                 param.AddSQL("@ScholasticMarksList", SqlDbType.Structured, studentList);

@@ -47,8 +47,8 @@ namespace BusinessLayer.Reportcard.API
                 // the call.
                 parameters.Add("@ExamId", DbType.Int64, objscholasticMasterBO.ExamId, ParameterDirection.Input);
                 parameters.Add("@ExamToolId", DbType.Int64, objscholasticMasterBO.ExamToolId, ParameterDirection.Input);
-                parameters.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                parameters.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
                 // The names in tablenames are matched to the procedure's result sets by position.
                 // If the procedure changes the order of its SELECTs, Tables[0] and Tables[1] swap
@@ -175,8 +175,8 @@ namespace BusinessLayer.Reportcard.API
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@SubjectId", DbType.Int32, objscholasticMasterBO.SubjectId, ParameterDirection.Input);
                 parameters.Add("@ExamId", DbType.Int64, objscholasticMasterBO.ExamId, ParameterDirection.Input);
-                parameters.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                parameters.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
                 _CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetExamAndSubjectWiseScholasticTools", ds, tablenames, parameters);
 
@@ -257,8 +257,8 @@ namespace BusinessLayer.Reportcard.API
                 // ExamToolId is sent as Int32 in this method, while the other methods send it as
                 // Int64.
                 parameters.Add("@ExamToolId", DbType.Int32, objscholasticMasterBO.ExamToolId, ParameterDirection.Input);
-                parameters.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                parameters.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
                 _CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetDisciplineMarksEntryDetailsToolWise", ds, tablenames, parameters);
 
@@ -394,8 +394,8 @@ namespace BusinessLayer.Reportcard.API
                 parameters.Add("@SectionId", DbType.Int32, objscholasticMasterBO.SectionId, ParameterDirection.Input);
                 parameters.Add("@ExamId", DbType.Int64, objscholasticMasterBO.ExamId, ParameterDirection.Input);
                 parameters.Add("@ExamToolId", DbType.Int64, objscholasticMasterBO.ExamToolId, ParameterDirection.Input);
-                parameters.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                parameters.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
                 _CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetGradeSubjectsForMarksEntryToolWise", ds, tablenames, parameters);
 
@@ -513,8 +513,8 @@ namespace BusinessLayer.Reportcard.API
                 parameters.Add("@BranchId", DbType.Int32, objscholasticMasterBO.BranchId, ParameterDirection.Input);
                 parameters.Add("@ClassId", DbType.Int32, objscholasticMasterBO.ClassId, ParameterDirection.Input);
                 parameters.Add("@ExamId", DbType.Int64, objscholasticMasterBO.ExamId, ParameterDirection.Input);
-                parameters.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                parameters.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                parameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                parameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
 
                 _CommandExecutor.ExecuteDataSet(CommandType.StoredProcedure, "ReportCard.GetGradeSubjectsToolsForDropDown", ds, tablenames, parameters);
 

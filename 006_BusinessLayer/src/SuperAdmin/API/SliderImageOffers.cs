@@ -137,8 +137,8 @@ namespace BusinessLayer.SuperAdmin.API
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 dbexeObj.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[AddUpdateGetSliderImageOffer]", dataObj, strTableNames, spParameters);
-                String strdRcode = Convert.ToString((object)spParameters.GetOutputParamValue("@Rcode"));
-                String strdRmessage = Convert.ToString((object)spParameters.GetOutputParamValue("@Rmessage"));
+                String strdRcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
+                String strdRmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                 // The list is rebuilt on every call, so an empty result never leaves rows from an
                 // earlier call behind.

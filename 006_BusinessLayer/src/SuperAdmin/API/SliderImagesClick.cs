@@ -62,8 +62,8 @@ namespace BusinessLayer.SuperAdmin.API
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 dbexeObj.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[AddUpdateSliderImageClicks]", dataObj, strTableNames, spParameters);
-                String strdRcode = Convert.ToString((object)spParameters.GetOutputParamValue("@Rcode"));
-                String strdRmessage = Convert.ToString((object)spParameters.GetOutputParamValue("@Rmessage"));
+                String strdRcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
+                String strdRmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                
                 // The response is filled only when the procedure returns "1". Any other code
@@ -111,8 +111,8 @@ namespace BusinessLayer.SuperAdmin.API
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 dbexeObj.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[AddUpdateSliderImageClicks]", dataObj, strTableNames, spParameters);
-                String strdRcode = Convert.ToString((object)spParameters.GetOutputParamValue("@Rcode"));
-                String strdRmessage = Convert.ToString((object)spParameters.GetOutputParamValue("@Rmessage"));
+                String strdRcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
+                String strdRmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                 // Each row becomes one click entry. TotalClicks and CreatedBy are kept as strings
                 // exactly as the procedure returns them.

@@ -139,8 +139,8 @@ namespace BusinessLayer.SuperAdmin.API
                 // set for every action. Write actions that return no rows fall into the empty
                 // branch, which passes on the code and the message.
                 dbexeObj.ExecuteDataSet(CommandType.StoredProcedure, "[valbefen].[getAddUpdateSliderImage]", dataObj, strTableNames, spParameters);
-                String strdRcode = Convert.ToString((object)spParameters.GetOutputParamValue("@Rcode"));
-                String strdRmessage = Convert.ToString((object)spParameters.GetOutputParamValue("@Rmessage"));
+                String strdRcode = Convert.ToString(spParameters.GetOutputParamValue("@Rcode"));
+                String strdRmessage = Convert.ToString(spParameters.GetOutputParamValue("@Rmessage"));
 
                 List<SliderImagesMasterBO> objSliderImagesMasterBOList = new List<SliderImagesMasterBO>();
                 this.objSliderImagesMasterBOList = objSliderImagesMasterBOList;

@@ -70,7 +70,7 @@ namespace BusinessLayer.SuperAdmin.API
                 // Action is passed to the procedure as sent, but the branches below compare it in
                 // lower case, so "Save" and "save" pick the same parameter set. A null Action
                 // throws here and ends up as responseCode "0".
-                spDetails.Add("@Action", DbType.String, (object)objTemplateMasterBO.Action, ParameterDirection.Input);
+                spDetails.Add("@Action", DbType.String, objTemplateMasterBO.Action, ParameterDirection.Input);
                 string tempName = "";
                 string isActive = "";
                 int BranchId = 0;
@@ -88,15 +88,15 @@ namespace BusinessLayer.SuperAdmin.API
                     }
                     // Passing a null id on save leaves the procedure to assign the new
                     // TemplateMasterId.
-                    spDetails.Add("@TemplateMasterId", DbType.Int32, (object)DBNull.Value, ParameterDirection.Input);
-                    spDetails.Add("@TemplateName", DbType.String, (object)tempName, ParameterDirection.Input);
-                    spDetails.Add("@BranchId", DbType.Int32, (object)BranchId, ParameterDirection.Input);
+                    spDetails.Add("@TemplateMasterId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
+                    spDetails.Add("@TemplateName", DbType.String, tempName, ParameterDirection.Input);
+                    spDetails.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                     // "Active" is matched without regard to case here; any other value, including
                     // "", is stored as 0.
                     if (isActive.ToLower() == "active")
-                        spDetails.Add("@IsActive", DbType.Int32, (object)1, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 1, ParameterDirection.Input);
                     else
-                        spDetails.Add("@IsActive", DbType.Int32, (object)0, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 0, ParameterDirection.Input);
                 }
                 else if (objTemplateMasterBO.Action.ToLower() == "update")
                 {
@@ -109,13 +109,13 @@ namespace BusinessLayer.SuperAdmin.API
                         // and again only from the last list item.
                         templateMasterId = list.TemplateMasterId;
                     }
-                    spDetails.Add("@TemplateMasterId", DbType.Int32, (object)templateMasterId, ParameterDirection.Input);
-                    spDetails.Add("@TemplateName", DbType.String, (object)tempName, ParameterDirection.Input);
-                    spDetails.Add("@BranchId", DbType.Int32, (object)BranchId, ParameterDirection.Input);
+                    spDetails.Add("@TemplateMasterId", DbType.Int32, templateMasterId, ParameterDirection.Input);
+                    spDetails.Add("@TemplateName", DbType.String, tempName, ParameterDirection.Input);
+                    spDetails.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                     if (isActive.ToLower() == "active")
-                        spDetails.Add("@IsActive", DbType.Int32, (object)1, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 1, ParameterDirection.Input);
                     else
-                        spDetails.Add("@IsActive", DbType.Int32, (object)0, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 0, ParameterDirection.Input);
                 }
                 else if (objTemplateMasterBO.Action.ToLower() == "get")
                 {
@@ -125,10 +125,10 @@ namespace BusinessLayer.SuperAdmin.API
                     {
                         BranchId = list.BranchId;
                     }
-                    spDetails.Add("@TemplateMasterId", DbType.Int32, (object)DBNull.Value, ParameterDirection.Input);
-                    spDetails.Add("@TemplateName", DbType.String, (object)DBNull.Value, ParameterDirection.Input);
-                    spDetails.Add("@BranchId", DbType.Int32, (object)BranchId, ParameterDirection.Input);
-                    spDetails.Add("@IsActive", DbType.Int32, (object)DBNull.Value, ParameterDirection.Input);
+                    spDetails.Add("@TemplateMasterId", DbType.Int32, DBNull.Value, ParameterDirection.Input);
+                    spDetails.Add("@TemplateName", DbType.String, DBNull.Value, ParameterDirection.Input);
+                    spDetails.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
+                    spDetails.Add("@IsActive", DbType.Int32, DBNull.Value, ParameterDirection.Input);
                 }
                 else if (objTemplateMasterBO.Action.ToLower() == "changestatus")
                 {
@@ -138,20 +138,20 @@ namespace BusinessLayer.SuperAdmin.API
                         BranchId = list.BranchId;
                         isActive = list.IsActive;
                     }
-                    spDetails.Add("@TemplateMasterId", DbType.Int32, (object)templateMasterId, ParameterDirection.Input);
-                    spDetails.Add("@TemplateName", DbType.String, (object)DBNull.Value, ParameterDirection.Input);
-                    spDetails.Add("@BranchId", DbType.Int32, (object)BranchId, ParameterDirection.Input);
+                    spDetails.Add("@TemplateMasterId", DbType.Int32, templateMasterId, ParameterDirection.Input);
+                    spDetails.Add("@TemplateName", DbType.String, DBNull.Value, ParameterDirection.Input);
+                    spDetails.Add("@BranchId", DbType.Int32, BranchId, ParameterDirection.Input);
                     // Unlike save and update, this comparison is case sensitive, so "active" sets
                     // IsActive to 0 in changestatus.
                     if (isActive == "Active")
-                        spDetails.Add("@IsActive", DbType.Int32, (object)1, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 1, ParameterDirection.Input);
                     else
-                        spDetails.Add("@IsActive", DbType.Int32, (object)0, ParameterDirection.Input);
+                        spDetails.Add("@IsActive", DbType.Int32, 0, ParameterDirection.Input);
                 }
                 // Every action adds @Rcode and @Rmessage; the procedure writes the status into
                 // them and they are read back after execution.
-                spDetails.Add("@Rcode", DbType.Int16, (object)0, ParameterDirection.Output);
-                spDetails.Add("@Rmessage", DbType.String, (object)"", ParameterDirection.Output);
+                spDetails.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
+                spDetails.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
                 objExecutor.ExecuteDataSet(CommandType.StoredProcedure, "SuperAdmin.SaveUpdateGetTemplate", value1, strArrayForMasterName, spDetails);
 
                 var strResponseCode = Convert.ToString(spDetails.GetOutputParamValue("@Rcode"));

@@ -274,7 +274,7 @@ namespace BusinessLayer.Transport.API
 					{
 						// The JSON keeps whatever columns the procedure returns, so a renamed
 						// column changes what callers receive without any change here.
-						text = JsonConvert.SerializeObject((object)dataSet.Tables[0]);
+						text = JsonConvert.SerializeObject(dataSet.Tables[0]);
 						List<TerminalMasterBO> list = new List<TerminalMasterBO>();
 						list.Add(new TerminalMasterBO
 						{

@@ -131,7 +131,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // An empty or null Date sends DBNull, leaving the procedure to pick its own date.
                 if (string.IsNullOrEmpty(objClassSectionWisePeriodList.Date))
                 {
-                    sp.Add("@Date", DbType.String, (object)DBNull.Value, ParameterDirection.Input);
+                    sp.Add("@Date", DbType.String, DBNull.Value, ParameterDirection.Input);
                 }
                 else
                 {

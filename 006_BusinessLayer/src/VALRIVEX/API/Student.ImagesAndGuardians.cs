@@ -32,17 +32,17 @@ namespace BusinessLayer.VALRIVEX.API
                 dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
                 // @Action is sent in the caller's original casing. Only the branch choice below is
                 // lowered, so the procedure gets "Update" as typed, not "update".
-                spParameters.Add("@Action", System.Data.DbType.String, (object)objStudent.Action, ParameterDirection.Input);
+                spParameters.Add("@Action", System.Data.DbType.String, objStudent.Action, ParameterDirection.Input);
                 // Every branch adds the same set of parameters and sends DBNull for the ones its
                 // action does not use. The procedure therefore receives each parameter on every
                 // action. An action matching no branch sends only @Action, @Rcode and @Rmessage.
                 if (objStudent.Action.ToLower() == "get")
                 {
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     // @StudentId is InputOutput in every branch, so the procedure may write a
                     // value back. That value is never read here; only @Rcode and @Rmessage are
                     // read back.
-                    spParameters.Add("@StudentId", System.Data.DbType.Int32, (object)objStudent.StudentId, ParameterDirection.InputOutput);
+                    spParameters.Add("@StudentId", System.Data.DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
                     spParameters.Add("@FatherImage", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@MotherImage", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@GuardianImage1", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -53,13 +53,13 @@ namespace BusinessLayer.VALRIVEX.API
                 }
                 else if (objStudent.Action.ToLower() == "update")
                 {
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
-                    spParameters.Add("@StudentId", System.Data.DbType.Int32, (object)objStudent.StudentId, ParameterDirection.InputOutput);
-                    spParameters.Add("@FatherImage", System.Data.DbType.String, (object)objStudent.FatherImage, ParameterDirection.Input);
-                    spParameters.Add("@MotherImage", System.Data.DbType.String, (object)objStudent.MotherImage, ParameterDirection.Input);
-                    spParameters.Add("@GuardianImage1", System.Data.DbType.String, (object)objStudent.GuardianImage1, ParameterDirection.Input);
-                    spParameters.Add("@GuardianImage2", System.Data.DbType.String, (object)objStudent.GuardianImage2, ParameterDirection.Input);
-                    spParameters.Add("@ImagePath", System.Data.DbType.String, (object)objStudent.ImagePath, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@StudentId", System.Data.DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
+                    spParameters.Add("@FatherImage", System.Data.DbType.String, objStudent.FatherImage, ParameterDirection.Input);
+                    spParameters.Add("@MotherImage", System.Data.DbType.String, objStudent.MotherImage, ParameterDirection.Input);
+                    spParameters.Add("@GuardianImage1", System.Data.DbType.String, objStudent.GuardianImage1, ParameterDirection.Input);
+                    spParameters.Add("@GuardianImage2", System.Data.DbType.String, objStudent.GuardianImage2, ParameterDirection.Input);
+                    spParameters.Add("@ImagePath", System.Data.DbType.String, objStudent.ImagePath, ParameterDirection.Input);
                     spParameters.Add("@ClassId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@SectionId", System.Data.DbType.Int32,DBNull.Value, ParameterDirection.Input);
 
@@ -67,9 +67,9 @@ namespace BusinessLayer.VALRIVEX.API
 
                 else if (objStudent.Action.ToLower() == "getall")
                 {
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
-                    spParameters.Add("@ClassId", System.Data.DbType.Int32, (object)objStudent.ClassId, ParameterDirection.Input);
-                    spParameters.Add("@SectionId", System.Data.DbType.Int32, (object)objStudent.SectionId, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@ClassId", System.Data.DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
+                    spParameters.Add("@SectionId", System.Data.DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                     // "getall" filters by branch, class and section rather than by student, so
                     // @StudentId is sent as DBNull.
                     spParameters.Add("@StudentId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.InputOutput);
@@ -168,16 +168,16 @@ namespace BusinessLayer.VALRIVEX.API
                 System.Data.DataSet ds = new DataSet();
                 string[] tableNames = new string[] { "StudentMaster" };
                 dal.SpParameters spParameters = new dal.SpParameters(dal.RdbmsType.SqlServer);
-                spParameters.Add("@Action", System.Data.DbType.String, (object)objStudent.Action, ParameterDirection.Input);
+                spParameters.Add("@Action", System.Data.DbType.String, objStudent.Action, ParameterDirection.Input);
                 // The "search" test below starts a new if chain rather than continuing this one.
                 // After "get" matches, the later tests are still evaluated, but none of them match
                 // "get", so exactly one parameter set is added for each known action.
                 if (objStudent.Action.ToLower() == "get")
                 {
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     // "get" sends no class or section, so the procedure receives DBNull for both
                     // and searches the whole branch.
-                    spParameters.Add("@SearchValue", System.Data.DbType.String, (object)objStudent.SearchValue, ParameterDirection.Input);
+                    spParameters.Add("@SearchValue", System.Data.DbType.String, objStudent.SearchValue, ParameterDirection.Input);
                     spParameters.Add("@ClassId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@SectionId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@StudentId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.InputOutput);
@@ -200,10 +200,10 @@ namespace BusinessLayer.VALRIVEX.API
                 }
                 if (objStudent.Action.ToLower() == "search")
                 {
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
-                    spParameters.Add("@SearchValue", System.Data.DbType.String, (object)objStudent.SearchValue, ParameterDirection.Input);
-                    spParameters.Add("@ClassId", System.Data.DbType.Int32, (object)objStudent.ClassId, ParameterDirection.Input);
-                    spParameters.Add("@SectionId", System.Data.DbType.Int32, (object)objStudent.SectionId, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@SearchValue", System.Data.DbType.String, objStudent.SearchValue, ParameterDirection.Input);
+                    spParameters.Add("@ClassId", System.Data.DbType.Int32, objStudent.ClassId, ParameterDirection.Input);
+                    spParameters.Add("@SectionId", System.Data.DbType.Int32, objStudent.SectionId, ParameterDirection.Input);
                     spParameters.Add("@StudentId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.InputOutput);
                     spParameters.Add("@FatherImage", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@MotherImage", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -226,8 +226,8 @@ namespace BusinessLayer.VALRIVEX.API
                 {
 
                     // Here @StudentId carries the id to look up, and @SearchValue is DBNull.
-                    spParameters.Add("@StudentId", System.Data.DbType.Int32, (object)objStudent.StudentId, ParameterDirection.InputOutput);
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@StudentId", System.Data.DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     spParameters.Add("@ClassId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@SectionId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@SearchValue", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
@@ -253,29 +253,29 @@ namespace BusinessLayer.VALRIVEX.API
                 {
                     // On update, @SearchValue, @ClassId and @SectionId are DBNull, so the class
                     // and section are not sent from this call.
-                    spParameters.Add("@SearchValue", System.Data.DbType.String, (object)DBNull.Value, ParameterDirection.Input);
-                    spParameters.Add("@BranchId", System.Data.DbType.Int32, (object)objStudent.BranchId, ParameterDirection.Input);
+                    spParameters.Add("@SearchValue", System.Data.DbType.String, DBNull.Value, ParameterDirection.Input);
+                    spParameters.Add("@BranchId", System.Data.DbType.Int32, objStudent.BranchId, ParameterDirection.Input);
                     spParameters.Add("@ClassId", System.Data.DbType.Int32, DBNull.Value, ParameterDirection.Input);
                     spParameters.Add("@SectionId", System.Data.DbType.Int32,DBNull.Value, ParameterDirection.Input);
-                    spParameters.Add("@StudentId", System.Data.DbType.Int32, (object)objStudent.StudentId, ParameterDirection.InputOutput);
-                    spParameters.Add("@FatherImage", System.Data.DbType.String, (object)objStudent.FatherImage, ParameterDirection.Input);
-                    spParameters.Add("@MotherImage", System.Data.DbType.String, (object)objStudent.MotherImage, ParameterDirection.Input);
-                    spParameters.Add("@GuardianImage1", System.Data.DbType.String, (object)objStudent.GuardianImage1, ParameterDirection.Input);
-                    spParameters.Add("@GuardianImage2", System.Data.DbType.String, (object)objStudent.GuardianImage2, ParameterDirection.Input);
-                    spParameters.Add("@ImagePath", System.Data.DbType.String, (object)objStudent.ImagePath, ParameterDirection.Input);
-                    spParameters.Add("@Guardian1Name", System.Data.DbType.String, (object)objStudent.Guardian1Name, ParameterDirection.Input);
-                    spParameters.Add("@Guardian1Relation", System.Data.DbType.String, (object)objStudent.Guardian1Relation, ParameterDirection.Input);
-                    spParameters.Add("@Guardian1Mobile", System.Data.DbType.String, (object)objStudent.Guardian1Mobile, ParameterDirection.Input);
-                    spParameters.Add("@Guardian2Name", System.Data.DbType.String, (object)objStudent.Guardian2Name, ParameterDirection.Input);
-                    spParameters.Add("@Guardian2Relation", System.Data.DbType.String, (object)objStudent.Guardian2Relation, ParameterDirection.Input);
-                    spParameters.Add("@Guardian2Mobile", System.Data.DbType.String, (object)objStudent.Guardian2Mobile, ParameterDirection.Input);
-                    spParameters.Add("@StudentName", System.Data.DbType.String, (object)objStudent.StudentName, ParameterDirection.Input);
-                    spParameters.Add("@FatherName", System.Data.DbType.String, (object)objStudent.FatherName, ParameterDirection.Input);
-                    spParameters.Add("@MotherName", System.Data.DbType.String, (object)objStudent.MotherName, ParameterDirection.Input);
+                    spParameters.Add("@StudentId", System.Data.DbType.Int32, objStudent.StudentId, ParameterDirection.InputOutput);
+                    spParameters.Add("@FatherImage", System.Data.DbType.String, objStudent.FatherImage, ParameterDirection.Input);
+                    spParameters.Add("@MotherImage", System.Data.DbType.String, objStudent.MotherImage, ParameterDirection.Input);
+                    spParameters.Add("@GuardianImage1", System.Data.DbType.String, objStudent.GuardianImage1, ParameterDirection.Input);
+                    spParameters.Add("@GuardianImage2", System.Data.DbType.String, objStudent.GuardianImage2, ParameterDirection.Input);
+                    spParameters.Add("@ImagePath", System.Data.DbType.String, objStudent.ImagePath, ParameterDirection.Input);
+                    spParameters.Add("@Guardian1Name", System.Data.DbType.String, objStudent.Guardian1Name, ParameterDirection.Input);
+                    spParameters.Add("@Guardian1Relation", System.Data.DbType.String, objStudent.Guardian1Relation, ParameterDirection.Input);
+                    spParameters.Add("@Guardian1Mobile", System.Data.DbType.String, objStudent.Guardian1Mobile, ParameterDirection.Input);
+                    spParameters.Add("@Guardian2Name", System.Data.DbType.String, objStudent.Guardian2Name, ParameterDirection.Input);
+                    spParameters.Add("@Guardian2Relation", System.Data.DbType.String, objStudent.Guardian2Relation, ParameterDirection.Input);
+                    spParameters.Add("@Guardian2Mobile", System.Data.DbType.String, objStudent.Guardian2Mobile, ParameterDirection.Input);
+                    spParameters.Add("@StudentName", System.Data.DbType.String, objStudent.StudentName, ParameterDirection.Input);
+                    spParameters.Add("@FatherName", System.Data.DbType.String, objStudent.FatherName, ParameterDirection.Input);
+                    spParameters.Add("@MotherName", System.Data.DbType.String, objStudent.MotherName, ParameterDirection.Input);
                     // @FatherMob is filled from MobileNo1 and @MotherMob from MobileNo2. The
                     // result rows map back the same way, into MobileNo1 and MobileNo2.
-                    spParameters.Add("@FatherMob", System.Data.DbType.String, (object)objStudent.MobileNo1, ParameterDirection.Input);
-                    spParameters.Add("@MotherMob", System.Data.DbType.String, (object)objStudent.MobileNo2, ParameterDirection.Input);
+                    spParameters.Add("@FatherMob", System.Data.DbType.String, objStudent.MobileNo1, ParameterDirection.Input);
+                    spParameters.Add("@MotherMob", System.Data.DbType.String, objStudent.MobileNo2, ParameterDirection.Input);
 
                 }
 
