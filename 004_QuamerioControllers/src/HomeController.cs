@@ -8,6 +8,7 @@ using System.Web.Mvc;
 using BAL;
 using System.Dynamic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using System.IO.Compression;
 
@@ -73,6 +74,10 @@ namespace Quamerio.Controllers
         [HttpPost]
         public JsonResult CreateUserSession(AppAccessSession AppAccessSession)
         {
+            // The session is the account that the API's ValidateUser answers for the posted user name and password.
+            AppAccessSession = ValidateUser(AppAccessSession.AppAccessUID, AppAccessSession.AppAccessPWD);
+            if (AppAccessSession == null)
+                return Json(0);
             Session["AppAccessID"] = AppAccessSession.AppAccessId;
             Session["DisplayName"] = AppAccessSession.AppAccessDisplayName;
             Session["AppAccessTypeID"] = AppAccessSession.AppAccessTypeID;
@@ -88,6 +93,28 @@ namespace Quamerio.Controllers
             Session["BranchIdList"] = JsonConvert.SerializeObject(AppAccessSession.BranchIdList);
             Session["StaffAppAccessList"] = JsonConvert.SerializeObject(AppAccessSession.AppAccessType);
             return Json(1);
+        }
+
+        // Signs in through <ApiAddress>/ValidateUser; answers the account's session, or null when the API refuses.
+        private static AppAccessSession ValidateUser(string userName, string password)
+        {
+            using (WebClient client = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                JToken answer = JObject.Parse(client.UploadString(System.Configuration.ConfigurationManager.AppSettings["ApiAddress"] + "/ValidateUser",
+                    JsonConvert.SerializeObject(new { PrmAppAccessSession = new { AppAccessUID = userName, AppAccessPWD = password, CompanyCode = "" } })))["ValidateUserResult"];
+                if ((string)answer["responseCode"] != "1")
+                    return null;
+                JToken s = answer["responseObject"][0];
+                int.TryParse((string)s["HaveStudy"], out int haveStudy);
+                return new AppAccessSession
+                {
+                    AppAccessId = (string)s["AppAccessId"], AppAccessDisplayName = (string)s["AppAccessDisplayName"], AppAccessTypeID = (int)s["AppAccessTypeID"],
+                    Key = (string)s["Key"], BRID = (int)s["BRID"], LoginImage = (string)s["LoginImage"], HaveStudy = haveStudy, CompanyCode = (string)s["CompanyCode"],
+                    SchoolId = (int)s["SchoolId"], BranchId = (int)s["BranchId"], StudentId = (string)s["StudentId"], SchoolName = (string)s["SchoolName"],
+                    BranchIdList = s["BranchIdList"].ToObject<List<Branch>>(), AppAccessType = s["AppAccessList"].ToObject<List<StaffAppAccessType>>()
+                };
+            }
         }
         [HttpPost]
         public JsonResult CreateSiblingSesion(AppAccessSession AppAccessSession)

@@ -14,6 +14,7 @@ namespace Web.Tests
     public class WebUiTests
     {
         static readonly Uri Site = new Uri("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("WEB_PORT") ?? "8081") + "/");
+        static readonly string ApiAddress = Environment.GetEnvironmentVariable("QUAMERIO_API") ?? "http://127.0.0.1:8090/Quamerio/BridaDex.svc";
         readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() }) { BaseAddress = Site, Timeout = TimeSpan.FromMinutes(2) };
 
         string Read(HttpResponseMessage response)
@@ -44,9 +45,13 @@ namespace Web.Tests
             return Post(path, new FormUrlEncodedContent(form));
         }
 
+        // Signs in with an account that the API's SignUpUser makes (the mobile number is the user name).
         void SignIn()
         {
-            Assert.Equal("1", Post("Home/CreateUserSession", "AppAccessId", "7", "AppAccessDisplayName", "Tester", "Key", "K1"));
+            string mobile = "9" + new Random().Next(100000000, 999999999);
+            Assert.Contains("\"responseCode\":\"1\"", Post(ApiAddress + "/SignUpUser", new StringContent(
+                new JObject { ["objUser"] = new JObject { ["Name"] = "Tester", ["Password"] = "web-pw", ["MobileNo1"] = mobile } }.ToString(), Encoding.UTF8, "application/json")));
+            Assert.Equal("1", Post("Home/CreateUserSession", "AppAccessUID", mobile, "AppAccessPWD", "web-pw"));
         }
 
         [Fact]
@@ -80,6 +85,8 @@ namespace Web.Tests
             HttpResponseMessage refused = Fetch("Fee/StudentFees");
             Assert.Equal(HttpStatusCode.Redirect, refused.StatusCode);
             Assert.Contains("<title>Login</title>", Get(new Uri(Site, refused.Headers.Location).ToString()));
+            Assert.Equal("0", Post("Home/CreateUserSession", "AppAccessId", "7", "AppAccessTypeID", "1", "AppAccessUID", "nobody", "AppAccessPWD", "guess"));
+            Assert.Equal(HttpStatusCode.Redirect, Fetch("Fee/StudentFees").StatusCode);
             SignIn();
             Assert.Contains("<title>StudentFees</title>", Get("Fee/StudentFees"));
         }
