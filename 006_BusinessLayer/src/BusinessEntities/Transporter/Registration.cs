@@ -256,7 +256,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                         Contact_Per_Home = c.contact_per_phone,
                         Mobile_Number = c.mobile_number,
                         Email_ID = c.contact_per_email,
-                        Pwd = c.password,
+                        Pwd = string.Empty,
                         Expiry_Date = (DateTime)c.expiry_date,
                         Country = c.country
                     });
@@ -291,7 +291,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                         Contact_Per_Home = c.contact_per_phone,
                         Mobile_Number = c.mobile_number,
                         Email_ID = c.contact_per_email,
-                        Pwd = c.password,
+                        Pwd = string.Empty,
                         Created_Date = (DateTime)c.create_date,
                         Country = c.country
                     }).OrderBy(a=>a.Transporter_ID);

@@ -86,7 +86,7 @@ namespace BusinessLayer.GALMEVIO.API
                                 Address=Convert.ToString(dr["Address"]),
                                 HeadOffice=Convert.ToString(dr["HeadOffice"]),
                                 Username=Convert.ToString(dr["Username"]),
-                                Password=Convert.ToString(dr["Password"]),
+                                Password=string.Empty,
                                 Status=Convert.ToString(dr["Status"])
                             });
                         }

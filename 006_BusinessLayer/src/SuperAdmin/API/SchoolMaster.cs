@@ -283,7 +283,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 AppAccessDisplayName = Convert.ToString(row["AppAccessDisplayName"]),
                                 LoginStatus = Convert.ToString(row["LoginStatus"]),
                                 UserName = Convert.ToString(row["UserName"]),
-                                Password = Convert.ToString(row["Password"]),
+                                Password = string.Empty,
                                 SchoolImg = Convert.ToString(row["SchoolImg"]),
                                 Description = Convert.ToString(row["Description"]),
                             });

@@ -87,7 +87,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 OtherAchievements = Convert.ToString(dr["OtherAchievements"]),
                                 ProfileImage=Convert.ToString(dr["ProfileImage"]),
                                 Username = Convert.ToString(dr["Username"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = string.Empty,
                                 Status = Convert.ToString(dr["Status"])
                             }); ;
                         }

@@ -470,7 +470,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 MobileNo1 = Convert.ToString(dr["MobileNo1"] is DBNull ? string.Empty : dr["MobileNo1"]),
                                 SchoolCode = Convert.ToString(dr["SchoolCode"]),
                                 UserName = Convert.ToString(dr["UserName"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = string.Empty,
                                 StaffCode = Convert.ToString(dr["StaffCode"]),
                                 DesignationName = Convert.ToString(dr["DesignationName"]),
                             });

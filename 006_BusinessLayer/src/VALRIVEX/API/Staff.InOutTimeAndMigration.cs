@@ -43,7 +43,7 @@ namespace BusinessLayer.VALRIVEX.API
                             MobileNo1 = Convert.ToString(DRow["MobileNo1"] is DBNull ? "" : DRow["MobileNo1"]),
                             SchoolCode = Convert.ToString(DRow["SchoolCode"]),
                             UserName = Convert.ToString(DRow["UserName"]),
-                            Password = Convert.ToString(DRow["Password"]),
+                            Password = string.Empty,
                             StaffCode = Convert.ToString(DRow["StaffCode"]),
                             DesignationName = Convert.ToString(DRow["DesignationName"])
                         });

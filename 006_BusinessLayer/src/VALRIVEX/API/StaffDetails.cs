@@ -68,7 +68,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 DesignationName = Convert.ToString(dr["DesignationName"]),
                                 MobileNo1 = Convert.ToString(dr["MobileNo1"]),
                                 UserName = Convert.ToString(dr["UserName"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = string.Empty,
                                 IsActive = Convert.ToInt32(dr["IsActive"])
                             });
                         }
@@ -138,7 +138,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 DesignationName = Convert.ToString(dr["DesignationName"]),
                                 MobileNo1 = Convert.ToString(dr["MobileNo1"]),
                                 UserName = Convert.ToString(dr["UserName"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = string.Empty,
                                 IsActive = Convert.ToInt32(dr["IsActive"])
                             });
                         }
@@ -205,7 +205,7 @@ namespace BusinessLayer.VALRIVEX.API
                                 DesignationName = Convert.ToString(dr["DesignationName"]),
                                 MobileNo1 = Convert.ToString(dr["MobileNo1"]),
                                 UserName = Convert.ToString(dr["UserName"]),
-                                Password = Convert.ToString(dr["Password"]),
+                                Password = string.Empty,
                                 IsActive = Convert.ToInt32(dr["IsActive"]),
                                 AppAccess = Convert.ToString(dr["AppAccess"]),
                                 AppAccessType = Convert.ToString(dr["AppAccessType"])
