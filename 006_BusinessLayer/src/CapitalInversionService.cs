@@ -53,9 +53,14 @@ namespace BusinessLayer
             await _capitalInversionRepository.Update(capInvMapper);
         }
 
-        public async Task<CapitalInversionDTOView> GetBy(Guid id)
+        public async Task<CapitalInversionDTOView> GetBy(Guid id, TokenInfo tokenInfo)
         {
-            return await _capitalInversionRepository.GetByProjected<CapitalInversionDTOView>(id);
+            var capitalInversion = await _capitalInversionRepository.GetByProjected<CapitalInversionDTOView>(id);
+            if (capitalInversion == null || capitalInversion.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
+            return capitalInversion;
         }
 
         public IEnumerable<CapitalInversionDTOView> GetAll(TokenInfo tokenInfo)

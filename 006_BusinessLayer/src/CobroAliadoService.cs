@@ -50,8 +50,13 @@ namespace BusinessLayer
                 .ToList();
         }
 
-        public async Task<CobroAliadoDTOViewBy> GetBy(Guid id)
+        public async Task<CobroAliadoDTOViewBy> GetBy(Guid id, TokenInfo tokenInfo)
         {
+            var cobro = await _cobroAliadoRepository.GetById(id);
+            if (cobro == null || cobro.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
             return await _cobroAliadoRepository.GetByProjected<CobroAliadoDTOViewBy>(id);
         }
     }

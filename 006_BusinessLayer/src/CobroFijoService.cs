@@ -52,9 +52,14 @@ namespace BusinessLayer
                 .ToList();
         }
 
-        public async Task<CobroFijoDTOView> GetBy(Guid id)
+        public async Task<CobroFijoDTOView> GetBy(Guid id, TokenInfo tokenInfo)
         {
-            return await _cobroFijoRepository.GetByProjected<CobroFijoDTOView>(id);
+            var cobroFijo = await _cobroFijoRepository.GetByProjected<CobroFijoDTOView>(id);
+            if (cobroFijo == null || cobroFijo.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
+            return cobroFijo;
         }
     }
 }

@@ -8,6 +8,6 @@ public interface ICapitalInversionService : IGenericService<CapitalInversion>
 {
     Task Add(CapitalInversionDTOCreate capitalInversionDTOCreate, TokenInfo TokenInfo);
     Task Update(Guid id, CapitalInversionDTOEdit capitalInversionDTOEdit, TokenInfo TokenInfo);
-    Task<CapitalInversionDTOView> GetBy(Guid id);
+    Task<CapitalInversionDTOView> GetBy(Guid id, TokenInfo tokenInfo);
     IEnumerable<CapitalInversionDTOView> GetAll(TokenInfo tokenInfo);
 }

@@ -8,7 +8,7 @@ namespace BusinessLayer;
 public interface ICobroAliadoService : IGenericService<CobroAliado>
 {
     Task<(bool Respuesta, string Mensaje)> Update(Guid id, CambioEstado cambioEstado,TokenInfo tokenInfo);
-    Task<CobroAliadoDTOViewBy> GetBy(Guid id);
+    Task<CobroAliadoDTOViewBy> GetBy(Guid id, TokenInfo tokenInfo);
     IEnumerable<CobroAliadoDTOView> GetAllTable(Guid IdEstadoCobro, TokenInfo tokenInfo);
     
 }

@@ -6,7 +6,7 @@ namespace BusinessLayer;
 
 public interface ICobroFijoService:IGenericService<Domain.CobroFijo>
 {
-    Task<CobroFijoDTOView> GetBy(Guid id);
+    Task<CobroFijoDTOView> GetBy(Guid id, TokenInfo tokenInfo);
     IEnumerable<CobroFijoDTOView> GetAll(TokenInfo tokenInfo);
     Task Add(CobroFijoDTOCreate cobroFijoDTOCreate,TokenInfo TokenInfo);
     Task Update(Guid id,CobroFijoDTOEdit cobroFijoDTOEdit,TokenInfo TokenInfo);

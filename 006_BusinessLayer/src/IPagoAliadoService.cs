@@ -15,9 +15,9 @@ namespace BusinessLayer
         /// </summary>
         Task<(bool success, string message)> Add(PagoAliadoDTOCreate pagoAliadoDTOCreate, TokenInfo tokenInfo);
         Task<(bool success, string message)> Update(Guid id, CambioEstado cambioEstado, TokenInfo tokenInfo);
-        Task<PagoAliadoDTOViewBy?> GetBy(Guid id);
+        Task<PagoAliadoDTOViewBy?> GetBy(Guid id, TokenInfo tokenInfo);
         /// <summary>
-        /// Scoped by the caller's token, whereas GetBy takes only an id.
+        /// Scoped by the caller's token, as GetBy is.
         /// </summary>
         IEnumerable<PagoAliadoDTOView> GetAllTable(TokenInfo tokenInfo);
     }

@@ -14,7 +14,7 @@ namespace BusinessLayer
     public interface IPagoTrabajadorService : IGenericService<PagoTrabajador>
     {
         Task<(bool success, string message)> Add(PagoTrabajadorDTOCreate pagoTrabajadorDTOCreate, TokenInfo tokenInfo);
-        Task<PagoTrabajadorDTOViewBy?> GetBy(Guid id);
+        Task<PagoTrabajadorDTOViewBy?> GetBy(Guid id, TokenInfo tokenInfo);
         /// <summary>
         /// IdEstadoCobroPago selects which collection state the table lists. The individual table
         /// takes the same filter.
@@ -26,13 +26,13 @@ namespace BusinessLayer
         /// </summary>
         IEnumerable<PagoTrabajdoresDTOViewReporte> GetGananciaSubEmpresa(TokenInfo tokenInfo, DateOnly fechaInicio, DateOnly fechaFinal);
         Task<(bool success, string message)> AddIndividual(PagoTrabajadorIndividualDTOCreate pagoTrabajadorDTOCreate, TokenInfo TokenInfo);
-        Task<PagoTrabajadorIndividualDTOViewBy?> GetByIndividual(Guid id);
+        Task<PagoTrabajadorIndividualDTOViewBy?> GetByIndividual(Guid id, TokenInfo tokenInfo);
         IEnumerable<PagoTrabajadorIndividualDTOView> GetAllTableIndividual(Guid IdEstadoCobroPago, TokenInfo tokenInfo);
         Task<(bool success, string message)> AddAbonos(AbonoPagoDTOCreate abonoPagoDTOCreate, TokenInfo TokenInfo);
         /// <summary>
-        /// Returns AbonoPago entities rather than DTOs, and takes no TokenInfo.
+        /// Returns AbonoPago entities rather than DTOs, and none for a payment of another company.
         /// </summary>
-        IEnumerable<AbonoPago> GetAbonosByIdpago(Guid IdPagoTrajador);
+        IEnumerable<AbonoPago> GetAbonosByIdpago(Guid IdPagoTrajador, TokenInfo tokenInfo);
 
 
     }

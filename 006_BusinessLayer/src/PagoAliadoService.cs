@@ -75,8 +75,13 @@ namespace BusinessLayer
             return consulta;
         }
 
-        public async Task<PagoAliadoDTOViewBy> GetBy(Guid id)
+        public async Task<PagoAliadoDTOViewBy> GetBy(Guid id, TokenInfo tokenInfo)
         {
+            var pagoAliado = await _pagoAliadoRepository.GetById(id);
+            if (pagoAliado == null || pagoAliado.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
             return await _pagoAliadoRepository.GetByProjected<PagoAliadoDTOViewBy>(id);
         }
     }

@@ -86,8 +86,13 @@ namespace BusinessLayer
             return query.Where(x => x.IdEmpresa == Guid.Parse(tokenInfo.IdEm)).ToList();
         }
 
-        public async Task<PagoTrabajadorIndividualDTOViewBy> GetByIndividual(Guid id)
+        public async Task<PagoTrabajadorIndividualDTOViewBy> GetByIndividual(Guid id, TokenInfo tokenInfo)
         {
+            var pago = await _pagoTrabajadorRepository.GetById(id);
+            if (pago == null || pago.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
             return await _pagoTrabajadorRepository.GetByProjected<PagoTrabajadorIndividualDTOViewBy>(id);
         }
 
@@ -103,8 +108,13 @@ namespace BusinessLayer
             return query.Where(x => x.IdEmpresa == Guid.Parse(tokenInfo.IdEm)).ToList();
         }
 
-        public async Task<PagoTrabajadorDTOViewBy> GetBy(Guid id)
+        public async Task<PagoTrabajadorDTOViewBy> GetBy(Guid id, TokenInfo tokenInfo)
         {
+            var pago = await _pagoTrabajadorRepository.GetById(id);
+            if (pago == null || pago.IdEmpresa != Guid.Parse(tokenInfo.IdEm))
+            {
+                return null;
+            }
             var query = await _pagoTrabajadorRepository.GetByProjected<PagoTrabajadorDTOViewBy>(id);
 
             query.DetallePagoTrabajador = query.DetallePagoTrabajador.GroupBy(d => new
@@ -166,8 +176,12 @@ namespace BusinessLayer
             }
         }
 
-        public IEnumerable<AbonoPago> GetAbonosByIdpago(Guid IdPagoTrajador)
+        public IEnumerable<AbonoPago> GetAbonosByIdpago(Guid IdPagoTrajador, TokenInfo tokenInfo)
         {
+            if (!_pagoTrabajadorRepository.GetAll().Any(x => x.Id == IdPagoTrajador && x.IdEmpresa == Guid.Parse(tokenInfo.IdEm)))
+            {
+                return Enumerable.Empty<AbonoPago>();
+            }
             return _AbonoPagoRepository.GetAll().Where(x => x.IdPagoTrabajador == IdPagoTrajador).OrderBy(x=> x.FechaCreacion);
         }
 

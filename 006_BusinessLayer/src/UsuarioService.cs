@@ -4,6 +4,7 @@ using Domain.DTOs.Usuario;
 using DataLayer;
 using BusinessLayer.Generico;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Configuration;
 using Domain.Utils;
 
 namespace BusinessLayer;
@@ -15,15 +16,17 @@ public class UsuarioService : GenericService<Usuario>, IUsuarioService
     readonly IUsuarioRepository _usuarioRepository;
     readonly AutoMapper.IMapper _mapper;
     readonly IHttpContextAccessor _httpContextAccessor;
+    readonly IConfiguration _configuration;
 
     public UsuarioService(IHttpContextAccessor httpContextAccessor, ICorreoPlantillaRepository correoPlantillaRepository,IUsuarioRepository usuarioRepository,
-    ITrabajadorRepository trabajadorRepository,AutoMapper.IMapper mapper) : base(usuarioRepository)
+    ITrabajadorRepository trabajadorRepository,AutoMapper.IMapper mapper, IConfiguration configuration) : base(usuarioRepository)
     {
         _httpContextAccessor = httpContextAccessor;
         _correoPlantillaRepository = correoPlantillaRepository;
         _trabajadorRepository = trabajadorRepository;
         _usuarioRepository = usuarioRepository;
         _mapper = mapper;
+        _configuration = configuration;
     }
 
     //validar si existe un usuario con correo, contraseña (encriptada) y tipousuario para hacer login
@@ -109,8 +112,7 @@ public class UsuarioService : GenericService<Usuario>, IUsuarioService
             IdUsuario = usuario.Id
         };
 
-        var referer = new Uri(_httpContextAccessor.HttpContext.Request.Headers["Referer"].ToString());
-        var baseUrl = $"{referer.Scheme}://{referer.Host}";
+        var baseUrl = _configuration["UrlFrontend"];
 
         var (respuesta, mensaje) = await _usuarioRepository.InsertTokenReset(tokenRest);
         if (respuesta)
