@@ -344,8 +344,8 @@ namespace BusinessLayer.RALVINEX.API
 
                                 var content = new StringContent(JsonConvert.SerializeObject(new
                                 {
-                                    userId = "<WABA_USER_ID>",
-                                    password = "<WABA_PASSWORD>",
+                                    userId = System.Configuration.ConfigurationManager.AppSettings["WabaUserId"],
+                                    password = System.Configuration.ConfigurationManager.AppSettings["WabaPassword"],
                                     senderMobileNumber = "919000000000",
                                     output = "json",
                                     destination = "91" + sm.MobileNo1,
