@@ -170,15 +170,15 @@ namespace BusinessLayer.Advertisements.API
         public ResponseClass<ReferPrizeDistributionStd> AssignReferPrizeDistributorToUser(ReferMasterBO objReferMasterBO)
         {
             ResponseClass<ReferPrizeDistributionStd> responseClass = new ResponseClass<ReferPrizeDistributionStd>();
-            // This table is filled before the try block. If AssignReferPrizesToUser is null, the
-            // exception leaves the method uncaught instead of coming back as code "0".
+            // This table is filled before the try block. A request with no prize list, such as
+            // "getassigned", sends it with no rows.
             DataTable dataTable = new DataTable();
             dataTable.Columns.Add("PrizeId");
             dataTable.Columns.Add("ResultId");
             dataTable.Columns.Add("StudentId");
             dataTable.Columns.Add("ItemId");
 
-            foreach (var objUserDetail in objReferMasterBO.AssignReferPrizesToUser)
+            foreach (var objUserDetail in objReferMasterBO.AssignReferPrizesToUser ?? new List<AssignReferPrizesToUser>())
             {
                 // Rows.Add takes values by position, so these four values must stay in the same
                 // order as the PrizeId, ResultId, StudentId, ItemId columns above.
