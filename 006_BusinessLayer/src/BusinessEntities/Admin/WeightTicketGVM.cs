@@ -62,6 +62,7 @@ namespace BusinessLayer.BusinessEntities.Admin
         public decimal Fees { set; get; }
         public long Axel_Surcharge_Amount { set; get; }
         public decimal Surcharge { set; get; }
+        private long? lastInsertedId;
 
 
         public long AddWeightGVM(WeightTicketGVM wtg)
@@ -103,7 +104,8 @@ namespace BusinessLayer.BusinessEntities.Admin
                 _context.weight_ticket_master.AddObject(weightticket);
                 _context.SaveChanges();
                 // The key is read back after SaveChanges, because the store generates
-                // weight_ticket_sno on insert.
+                // weight_ticket_sno on insert; it is kept for GetLastInsertedId.
+                lastInsertedId = weightticket.weight_ticket_sno;
                 return weightticket.weight_ticket_sno;
             }
         }
@@ -131,9 +133,12 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (epsEntities1 _context = new epsEntities1())
             {
-                // Takes the highest serial number in the table, not the row inserted by this
-                // caller. Under concurrent inserts it can return another caller's ticket, and
-                // First throws when the table is empty.
+                // Returns the key saved by this instance's AddWeightGVM; without one it takes the
+                // highest weight_ticket_sno. On an empty table First throws.
+                if (lastInsertedId.HasValue)
+                {
+                    return lastInsertedId.Value;
+                }
                 Int64 sno = _context.weight_ticket_master.Select(x => x).OrderByDescending(x => x.weight_ticket_sno).First().weight_ticket_sno;
                 return sno;
             }
