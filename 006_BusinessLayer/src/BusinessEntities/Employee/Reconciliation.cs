@@ -171,8 +171,8 @@ namespace BusinessLayer.BusinessEntities.Employee
         }
 
         /// <summary>
-        /// Removes every row in reconciliation_details regardless of date. All rows are first
-        /// loaded into memory, then deleted one by one.
+        /// Removes the rows in reconciliation_details whose payment_date equals bt. The matching
+        /// rows are first loaded into memory, then deleted one by one.
         /// </summary>
         public void DeleteReconcDetails(DateTime bt)
         {
@@ -180,7 +180,7 @@ namespace BusinessLayer.BusinessEntities.Employee
             {
                 // ToList materialises the rows before deleting, so the set is not changed while it
                 // is being enumerated.
-                dbcontext.reconciliation_details.ToList().ForEach(dbcontext.reconciliation_details.DeleteObject);
+                dbcontext.reconciliation_details.Where(r => r.payment_date == bt).ToList().ForEach(dbcontext.reconciliation_details.DeleteObject);
                 // The whole delete is submitted in one SaveChanges call, so if any delete fails,
                 // none are applied.
                 dbcontext.SaveChanges();
