@@ -1,6 +1,7 @@
 using DataLayer.EDMX;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace BusinessLayer.BusinessEntities.Transporter
@@ -244,12 +245,12 @@ namespace BusinessLayer.BusinessEntities.Transporter
         }
         /// <summary>
         /// Same as GetPDetails_RFB, with an extra rule that the permit must have been posted after
-        /// a fixed cutoff. The cutoff string is parsed with the current culture, so whether it
-        /// reads as day-month or month-day depends on the machine's settings.
+        /// a fixed cutoff. The cutoff string is parsed with the invariant culture, so it always
+        /// reads month-first (1 November 2018) whatever the machine's settings.
         /// </summary>
         public List<Permit> GetPDetails_EPA()
         {
-            DateTime add = DateTime.Parse("11-01-2018");
+            DateTime add = DateTime.Parse("11-01-2018", CultureInfo.InvariantCulture);
             using (epsEntities1 _context = new epsEntities1())
             {
                 var pe = _context.permit_details.Join(_context.permit_apply, c => c.application_no, a => a.permit_app_no, (c, a) => new
