@@ -30,11 +30,7 @@ namespace BusinessLayer.Hostel.BO
         public int BedNo { get; set; }
         public string LeftDate { get; set; }
         public int BedId { get; set; }
-        /// <summary>
-        /// Held as an int, so a mobile number longer than ten digits or with a leading zero or plus
-        /// sign cannot be stored here.
-        /// </summary>
-        public int MobileNo { get; set; }
+        public string MobileNo { get; set; }
         public string IpAddress { get; set; }
         public int CreatedBy { get; set; }
     }
