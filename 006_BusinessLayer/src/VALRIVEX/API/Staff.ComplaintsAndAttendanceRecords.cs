@@ -515,7 +515,7 @@ namespace BusinessLayer.VALRIVEX.API
                 // This call reads three more columns than the QR-code mapping: Latitude, Longitude
                 // and AttandanceImage. If any of them is absent from the result set, the DataRow
                 // indexer throws an ArgumentException, which the catch returns as code "0".
-                ceDal.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[GetStaffAttendanceOfQRCode]", ds, paramValue, objSpParameters);
+                ceDal.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[GetStaffAttendanceOfFaceScan]", ds, paramValue, objSpParameters);
 
 
                 string outRCode = Convert.ToString(objSpParameters.GetOutputParamValue("@Rcode"));

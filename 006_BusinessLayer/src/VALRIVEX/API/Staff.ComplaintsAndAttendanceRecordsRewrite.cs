@@ -554,7 +554,7 @@ namespace BusinessLayer.VALRIVEX.API
                 objSPParams.Add("@staffId", DbType.String, objStaff.staffId, ParameterDirection.Input);
                 objSPParams.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSPParams.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);
-                objCE.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[GetStaffAttendanceOfQRCode]", ds, arrTables, objSPParams);
+                objCE.ExecuteDataSet(CommandType.StoredProcedure, "[examptc].[GetStaffAttendanceOfFaceScan]", ds, arrTables, objSPParams);
                 var responseCode = Convert.ToString(objSPParams.GetOutputParamValue("@Rcode"));
                 var responseMessage = Convert.ToString(objSPParams.GetOutputParamValue("@Rmessage"));
 
