@@ -110,10 +110,15 @@ namespace BusinessLayer.VALRIVEX.API
                 }
                 else if (objStudent.Action.ToLower() == "save")
                 {
-                    // Only the values from the last entry in StudentDocumentList reach the
-                    // procedure, because each pass of the loop overwrites them. With entries for
-                    // document types 3 and 7, only type 7 and its path and creator are sent. An
-                    // empty list leaves the defaults of 0 and an empty path.
+                    // The procedure takes one document per call, so every entry but the last is
+                    // saved by a call of its own here, stopping at the first that fails. The last
+                    // entry's values reach the call below. An empty list leaves the defaults of 0
+                    // and an empty path.
+                    for (int i = 0; i < objStudent.StudentDocumentList.Count - 1; i++)
+                    {
+                        ResponseStudent objDocResponse = GetSaveDeleteStudentDocument(new BO.Student { Action = objStudent.Action, StudentId = objStudent.StudentId, StudentDocumentList = new List<StudentDocumentList> { objStudent.StudentDocumentList[i] } });
+                        if (objDocResponse.responseCode == "0") return objDocResponse;
+                    }
                     foreach (StudentDocumentList objDoc in objStudent.StudentDocumentList)
                     {
                         Id = objDoc.Id;
@@ -393,25 +398,22 @@ namespace BusinessLayer.VALRIVEX.API
                 dt.Columns.Add("ApaarId");
                 foreach (var item in objStudent.StudentBulkUpdation)
                 {
-                    // Rows whose DOB is null or empty are left out of the table entirely, so those
-                    // pupils are not updated at all. For the rows that are kept, DOB must be
-                    // exactly "dd-MM-yyyy". For example, "05-11-2012" becomes "2012-11-05". A
-                    // value such as "5-11-2012" throws, and the whole batch is abandoned before
-                    // the procedure is called.
-                    if (!string.IsNullOrEmpty(item.DOB))
-                    {
-                        DateTime parsedDate = DateTime.ParseExact(item.DOB, "dd-MM-yyyy", CultureInfo.InvariantCulture);
+                    // A row whose DOB is null or empty is still sent, with DBNull as its DOB, as the
+                    // single-pupil saves send it. A DOB that is present must be exactly
+                    // "dd-MM-yyyy". For example, "05-11-2012" becomes "2012-11-05". A value such
+                    // as "5-11-2012" throws, and the whole batch is abandoned before the procedure
+                    // is called.
+                    object parsedDate = string.IsNullOrEmpty(item.DOB) ? (object)DBNull.Value : DateTime.ParseExact(item.DOB, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
 
-                        // The values are positional and must follow the column order declared
-                        // above. This order is presumably the column order of the table type
-                        // behind @StudentList. AdmissionNumber fills the AdmissionNo column.
-                        dt.Rows.Add(item.InsertedUserID, item.HostelNo, item.MobileNo1, item.MobileNo2, item.StudentId, item.StudentName, item.EnrollmentNo, item.FatherName, item.MotherName, item.GenderId, item.AddressLine1, item.AddressLine2, parsedDate.ToString("yyyy-MM-dd"), item.SectionId, item.RollNo, item.AdmissionNumber, item.CategoryId, item.AadharNumber, item.StudentType, item.FamilyIdNo, item.FatherAadharNo, item.MotherAadharNo, item.HouseName, item.UseTransport, item.UseCafeteria, item.BusNo, item.SRNNo, item.SiblingName, item.BloodGroup, item.SiblingClass, item.RegistrationNoix, item.RegistrationNox, item.BranchId, item.PermanentEducationNum, item.CBSERollNoX, item.CBSERollNoXII, item.ApaarId);
-                    }
+                    // The values are positional and must follow the column order declared
+                    // above. This order is presumably the column order of the table type
+                    // behind @StudentList. AdmissionNumber fills the AdmissionNo column.
+                    dt.Rows.Add(item.InsertedUserID, item.HostelNo, item.MobileNo1, item.MobileNo2, item.StudentId, item.StudentName, item.EnrollmentNo, item.FatherName, item.MotherName, item.GenderId, item.AddressLine1, item.AddressLine2, parsedDate, item.SectionId, item.RollNo, item.AdmissionNumber, item.CategoryId, item.AadharNumber, item.StudentType, item.FamilyIdNo, item.FatherAadharNo, item.MotherAadharNo, item.HouseName, item.UseTransport, item.UseCafeteria, item.BusNo, item.SRNNo, item.SiblingName, item.BloodGroup, item.SiblingClass, item.RegistrationNoix, item.RegistrationNox, item.BranchId, item.PermanentEducationNum, item.CBSERollNoX, item.CBSERollNoXII, item.ApaarId);
                 }
                 SpParameters objSpParameters = new SpParameters(RdbmsType.SqlServer);
 
                 // The table is sent even when it has no rows. That happens when
-                // StudentBulkUpdation is empty or every item lacks a DOB.
+                // StudentBulkUpdation is empty.
                 objSpParameters.AddSQL("@StudentList", SqlDbType.Structured, dt, ParameterDirection.Input);
                 objSpParameters.Add("@Rcode", System.Data.DbType.Int16, 0, System.Data.ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", System.Data.DbType.String, "", System.Data.ParameterDirection.Output);
