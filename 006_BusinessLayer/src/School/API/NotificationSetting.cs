@@ -105,7 +105,7 @@ namespace BusinessLayer.School.API
             {
                 StackTrace st = new StackTrace();
                 objResponseNotificationSettingBO.RecordCount = 0;
-                objResponseNotificationSettingBO.responseMessage = "Record not exists";
+                objResponseNotificationSettingBO.responseMessage = ex.Message;
                 objResponseNotificationSettingBO.responseCode = "0";
                 objResponseNotificationSettingBO.responseObject = null;
                 return objResponseNotificationSettingBO;
