@@ -130,6 +130,7 @@ namespace BusinessLayer.RALVINEX.API
                                 });
                             }
                         }
+                        objHomeworkEntitiesList.Add(new HomeworkEntities() { HomeworkSectionList = objHomeworkSectionList });
                         responsestudentresult.RecordCount = ds.Tables[0].Rows.Count;
                         responsestudentresult.responseCode = "1";
                         responsestudentresult.responseMessage = "Success";
