@@ -416,8 +416,9 @@ namespace BusinessLayer.RALVINEX.API
         }
 
         /// <summary>
-        /// Sends every pending scheduled message returned by RALVINEX.CheckScheduleWisePending, then
-        /// records the delivery results. The parameter is not read. In the catch, only
+        /// Sends the pending scheduled messages returned by RALVINEX.CheckScheduleWisePending that
+        /// share the first pending row's branch and category, then records their delivery results;
+        /// the other rows stay pending for the next run. The parameter is not read. In the catch, only
         /// responseMessage is set, so responseCode keeps its default on failure.
         /// </summary>
         public ResponseMultiTypeFileBO CheckAndSendScheduledMessage(MultiTypeFileBO objMultiTypeFileBO)
@@ -479,12 +480,14 @@ namespace BusinessLayer.RALVINEX.API
                         // with the number of pending rows. The indexed row is the same object as
                         // row.
                         RowCount = ds.Tables[0].Rows.IndexOf(row);
+                        // A row of another branch or category than the first pending row is left
+                        // pending for the next run, as the batch goes with one branch and template.
+                        if (Convert.ToInt32(row["BranchId"]) != Convert.ToInt32(ds.Tables[0].Rows[0]["BranchId"]) || row["fileCategoryCode"].ToString() != ds.Tables[0].Rows[0]["fileCategoryCode"].ToString()) continue;
                         fileCategoryCode = ds.Tables[0].Rows[RowCount]["fileCategoryCode"].ToString();
                         string CategoryName = ds.Tables[0].Rows[RowCount]["CategoryName"].ToString();
                         string tblTilte = ds.Tables[0].Rows[RowCount]["Title"].ToString();
-                        // fileCategoryCode and BranchId are overwritten on each row. After the
-                        // loop they hold the last row's values, and those values apply to the
-                        // whole batch.
+                        // fileCategoryCode and BranchId are the same on every row that is sent,
+                        // and those values apply to the whole batch.
                         BranchId = Convert.ToInt32(ds.Tables[0].Rows[RowCount]["BranchId"]);
 
                         switch (fileCategoryCode)
@@ -517,9 +520,7 @@ namespace BusinessLayer.RALVINEX.API
 
                     }
 
-                    // The template and section come from the last pending row's category. When
-                    // pending rows of mixed categories are sent together, they all go with that
-                    // one template and section.
+                    // The template and section come from the batch's one category.
                     switch (fileCategoryCode)
                     {
                         case "101"://Homework
@@ -588,7 +589,7 @@ namespace BusinessLayer.RALVINEX.API
 
 
                     // Pending messages always go with option "Primary", page "Multimedia File" and
-                    // type "APP", using the last row's BranchId.
+                    // type "APP", using the batch's BranchId.
                     ds = sendSMSandNotification(ScheduletbltNotificationSend, "Primary", "Multimedia File", "APP", BranchId, MsgTemplate, SectionName);
                     DataTable dt = returndbExecutableColumnOnly(ds.Tables[0]);
 
