@@ -89,7 +89,7 @@ namespace BusinessLayer.LMSAPP.API
                 string[] tblName = { "AppAccess" };
 
                 SpParameters param = new SpParameters(RdbmsType.SqlServer);
-                param.Add("@bookIssueTypeID", DbType.AnsiString, System.Data.DbType.Int64, System.Data.ParameterDirection.Input);
+                param.Add("@bookIssueTypeID", DbType.Int64, 0, System.Data.ParameterDirection.Input);
                 param.Add("@rcode", System.Data.DbType.Int32, 0, ParameterDirection.Output);
                 param.Add("@rmessage", System.Data.DbType.String, "", ParameterDirection.Output);
 
