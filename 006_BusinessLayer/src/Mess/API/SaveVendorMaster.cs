@@ -92,7 +92,7 @@ namespace BusinessLayer.Mess.API
                         }
                         else
                         {
-                            _Id = 0;
+                            _Id = item.Id;
                         }
                         _BranchId = item.BranchId;
                         _VendorName = item.VendorName;
@@ -113,11 +113,11 @@ namespace BusinessLayer.Mess.API
                 }
                 else if (objSaveVendorMasterBO.Action.ToLower() == "changestatus")
                 {
-                    // A status change sends only the branch and IsActive; every other vendor field
-                    // stays empty.
+                    // A status change sends only the Id, branch and IsActive; every other vendor
+                    // field stays empty.
                     foreach (var item in objSaveVendorMasterBO.VendorsList)
                     {
-                        _Id = 0;
+                        _Id = item.Id;
                         _BranchId = item.BranchId;
                         _IsActive = item.IsActive;
                     }

@@ -27,6 +27,7 @@ namespace BusinessLayer.Mess.BO
 
     public class VendorsList
     {
+        public int Id { get; set; }
         public int BranchId { get; set; }
         public string BranchName { get; set; }
         public string VendorName { get; set; }

@@ -23,7 +23,6 @@ namespace BusinessLayer.Mess.BO
     }
     public class VendorList : VendorsList
     {
-        public int Id { get; set; }
         public string StateName { get; set; }
         public string CityName { get; set; }
     }
