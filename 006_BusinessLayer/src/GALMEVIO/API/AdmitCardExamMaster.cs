@@ -142,11 +142,17 @@ namespace BusinessLayer.GALMEVIO.API
                 // A null Action throws here, before any database call, and lands in the catch.
                 if (objAdmitCardExamMasterBO.Action.ToLower() == "save" || objAdmitCardExamMasterBO.Action.ToLower() == "update")
                 {
-                    // Parameters are added once per entry in the same collection, so only a single
-                    // entry yields one set of each name; with two or more, @ExamId and the rest
-                    // would appear more than once.
+                    // The procedure takes one entry per call: each entry before the last is sent by
+                    // a call of its own (stopping at the first that fails), and the last entry's
+                    // parameters go to the call below, whose answer is returned.
                     foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster)
                     {
+                        if (obj != objAdmitCardExamMasterBO.admitCardExamMaster.Last())
+                        {
+                            ResponseAdmitCardExamMasterBO entryResponse = SaveUpdateAdmitCardExamMaster(new AdmitCardExamMasterBO { Action = objAdmitCardExamMasterBO.Action, BranchId = objAdmitCardExamMasterBO.BranchId, admitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> { obj } });
+                            if (entryResponse.responseCode == "0") return entryResponse;
+                            continue;
+                        }
                         if (objAdmitCardExamMasterBO.Action.ToLower() == "update")
                         {
 
@@ -171,8 +177,15 @@ namespace BusinessLayer.GALMEVIO.API
                     // calls the procedure with branch and action only.
                     if (objAdmitCardExamMasterBO.Action.ToLower() == "delete")
                     {
+                        // One entry per call, as for save and update above.
                         foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster)
                         {
+                            if (obj != objAdmitCardExamMasterBO.admitCardExamMaster.Last())
+                            {
+                                ResponseAdmitCardExamMasterBO entryResponse = SaveUpdateAdmitCardExamMaster(new AdmitCardExamMasterBO { Action = objAdmitCardExamMasterBO.Action, BranchId = objAdmitCardExamMasterBO.BranchId, admitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> { obj } });
+                                if (entryResponse.responseCode == "0") return entryResponse;
+                                continue;
+                            }
                             objParams.Add("@ExamId", DbType.Int32, obj.ExamId, ParameterDirection.Input);
                             // Delete needs only the id, so the text fields are sent as DBNull.
                             objParams.Add("@ExamName", DbType.String, DBNull.Value, ParameterDirection.Input);

@@ -6,6 +6,7 @@ using System.Data;
 using System.Web;
 using System.Collections;
 using System.Configuration;
+using System.Linq;
 using dal;
 namespace BusinessLayer.GALMEVIO.API
 {
@@ -50,10 +51,18 @@ namespace BusinessLayer.GALMEVIO.API
                 int createdBy = 0;
                 if (objPriorityNumberBO.Action.ToLower() == "save")
                 {
-                    // Only the last list entry's values survive the loop, so a list with several
-                    // entries saves one record. An empty list sends zeros for every id.
+                    // The procedure takes one entry per call: each entry before the last is sent by
+                    // a call of its own (stopping at the first that fails), and the last entry's
+                    // values go to the call below, whose answer is returned. An empty list sends
+                    // zeros for every id.
                     foreach (PriorityNumberList priorityNumberList in objPriorityNumberBO.priorityNumberList)
                     {
+                        if (priorityNumberList != objPriorityNumberBO.priorityNumberList.Last())
+                        {
+                            ResponsePriorityNumberBO entryResponse = SaveUpdateGetPriorityNumber(new PriorityNumberBO { Action = objPriorityNumberBO.Action, priorityNumberList = new List<PriorityNumberList> { priorityNumberList } });
+                            if (entryResponse.responseCode == "0") return entryResponse;
+                            continue;
+                        }
                         branchId = priorityNumberList.BranchId;
                         feeId = priorityNumberList.FeeId;
                         prirtyId = priorityNumberList.PriorityId;
@@ -75,8 +84,15 @@ namespace BusinessLayer.GALMEVIO.API
                 }
                 else if (objPriorityNumberBO.Action.ToLower() == "update")
                 {
+                    // One entry per call, as for save above.
                     foreach (PriorityNumberList priorityNumberList in objPriorityNumberBO.priorityNumberList)
                     {
+                        if (priorityNumberList != objPriorityNumberBO.priorityNumberList.Last())
+                        {
+                            ResponsePriorityNumberBO entryResponse = SaveUpdateGetPriorityNumber(new PriorityNumberBO { Action = objPriorityNumberBO.Action, priorityNumberList = new List<PriorityNumberList> { priorityNumberList } });
+                            if (entryResponse.responseCode == "0") return entryResponse;
+                            continue;
+                        }
                         branchId = priorityNumberList.BranchId;
                         feeId = priorityNumberList.FeeId;
                         prirtyId = priorityNumberList.PriorityId;
