@@ -196,11 +196,10 @@ namespace BusinessLayer.GALMEVIO.API
                 }
                 else if (objGetUpdateDeleteFollowUpBO.Action.ToLower() == "delete")
                 {
-                    // Delete parses and sends the same fields as update, so a delete request also
-                    // needs a valid dd-MM-yyyy FolowUpDate or it fails before reaching the
-                    // database.
-                    DateTime folowUpDate = DateTime.ParseExact(objGetUpdateDeleteFollowUpBO.FolowUpDate, "dd-MM-yyyy", CultureInfo.InvariantCulture);
-                    param.Add("@FolowUpDate", DbType.String, folowUpDate.ToString("yyyy-MM-dd"), ParameterDirection.Input);
+                    // Delete sends the same fields as update, but needs only the Id: a FolowUpDate
+                    // is parsed as dd-MM-yyyy when given and sent as NULL when not.
+                    object folowUpDate = string.IsNullOrEmpty(objGetUpdateDeleteFollowUpBO.FolowUpDate) ? (object)DBNull.Value : DateTime.ParseExact(objGetUpdateDeleteFollowUpBO.FolowUpDate, "dd-MM-yyyy", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
+                    param.Add("@FolowUpDate", DbType.String, folowUpDate, ParameterDirection.Input);
                     param.Add("@WorkingDone", DbType.String, objGetUpdateDeleteFollowUpBO.WorkingDone, ParameterDirection.Input);
                     param.Add("@Status", DbType.String, objGetUpdateDeleteFollowUpBO.Status, ParameterDirection.Input);
                 }
