@@ -1017,7 +1017,7 @@ namespace BusinessLayer.Bizz.API
                                 AdvImage = Convert.ToString(dr["AdvImage"]),
                                 Link = Convert.ToString(dr["Link"]),
                                 ShopId = Convert.ToInt32(dr["ShopId"]),
-                                ShopName = Convert.ToString(dr["Address"]),
+                                ShopName = Convert.ToString(dr["ShopName"]),
                                 MobileNo1 = Convert.ToString(dr["MobileNo1"]),
                                 MobileNo2 = Convert.ToString(dr["MobileNo2"]),
                                 Email = Convert.ToString(dr["Email"]),

@@ -169,7 +169,7 @@ namespace BusinessLayer.SuperAdmin.API
                                 FileCategoryCode = Convert.ToString(DR["FileCategoryCode"]),
                                 IsActive = Convert.ToString(DR["IsActive"]),
                                 Id = Convert.ToInt32(DR["Id"]),
-                                CreateOn = Convert.ToString(DR["IsActive"])
+                                CreateOn = Convert.ToString(DR["CreateOn"])
                             });
                         }
                         List<AddFileCategoryBO> lst = new List<AddFileCategoryBO>();
