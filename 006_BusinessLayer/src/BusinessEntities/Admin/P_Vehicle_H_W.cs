@@ -88,10 +88,9 @@ namespace BusinessLayer.BusinessEntities.Admin
         {
             using (var db = new epsEntities1())
             {
-                // Filters on vehicle_sno, not the range's own sno, so with several ranges per
-                // vehicle FirstOrDefault returns an arbitrary one since no ordering is applied.
+                // Filters on the range's own sno, the key that UpdateVehicleHW matches on.
                 var v = (from c in db.permit_vehicle_height_width.Join(db.permit_vehicles, c => c.vehicle_sno, a => a.vehicle_sno, (c, a) => new { c, a })
-                         where c.c.vehicle_sno==sno
+                         where c.c.sno==sno
                          select new P_Vehicle_H_W
                 {
                     SNO = c.c.sno,

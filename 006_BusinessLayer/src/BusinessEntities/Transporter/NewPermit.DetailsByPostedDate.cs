@@ -34,9 +34,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                                             // (long) cast are read into non-nullable properties.
                                             // If one of those columns is null in a matching row,
                                             // materialisation throws and the whole call fails
-                                            // instead of skipping that row. Both CargoLoadNo and
-                                            // LoadNo are filled from loadno, so they always hold
-                                            // the same value.
+                                            // instead of skipping that row.
                                             Application_No = a.application_no,
                                             Permit_Application_No = a.permit_app_no,
                                             Application_Date = (DateTime)a.application_date,
@@ -100,7 +98,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                                             ALE_CT = a.ale_ct,
                                             ALE_FileName = a.ale_filename,
                                             CargoLoad = a.cargoload,
-                                            CargoLoadNo = a.loadno,
+                                            CargoLoadNo = a.cargono,
                                             LoadCat = a.loadcat,
                                             LoadNo = a.loadno,
                                             OwnHire = a.ownhire,

@@ -276,9 +276,9 @@ namespace BusinessLayer.BusinessEntities.Transporter
        {
            using (epsEntities1 context = new epsEntities1())
            {
-               // Same test as ValidateCategory: it compares no_of_escor_veh with sno and reads no
-               // mass column, so both methods always give the same answer for the same input.
-               var tt = context.permit_apply.Where(c => c.no_of_escor_veh == sno);
+               // Checks whether any application has this value as its mass weight. It does not
+               // filter by application number, so it is true whenever at least one row matches.
+               var tt = context.permit_apply.Where(c => c.mass_weight == sno);
                if (tt.Count() > 0)
                    return true;
                else

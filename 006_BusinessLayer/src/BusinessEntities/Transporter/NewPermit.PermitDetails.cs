@@ -240,7 +240,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
                                                  CargoLoad = c.cargoload
 
                                                  ,
-                                                 CargoLoadNo = c.loadno
+                                                 CargoLoadNo = c.cargono
 
                                                  ,
                                                  LoadCat = c.loadcat
