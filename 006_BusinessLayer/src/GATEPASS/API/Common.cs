@@ -196,7 +196,7 @@ namespace BusinessLayer.GATEPASS.API
             }
         }
         /// <summary>
-        /// Sends Action and Path with a fixed CommonId and runs a non-query, so responseObject is
+        /// Sends Action, Path and the caller's CommonId and runs a non-query, so responseObject is
         /// always an empty list on success and null on failure.
         /// </summary>
         public ResponseCommon UpdateImage(BusinessLayer.GATEPASS.BO.Common objCommon)
@@ -212,9 +212,7 @@ namespace BusinessLayer.GATEPASS.API
 
                 objSpParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 objSpParameters.Add("@Path", DbType.String, objCommon.Path, ParameterDirection.Input);
-                // CommonId is hard-coded, so every call targets the same record whatever the input
-                // holds.
-                objSpParameters.Add("@CommonId", DbType.String, "VED", ParameterDirection.Input);
+                objSpParameters.Add("@CommonId", DbType.Int32, objCommon.CommonId, ParameterDirection.Input);
 
                 objSpParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 objSpParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -414,6 +414,7 @@ namespace BusinessLayer.GATEPASS.BO
         public string RemarkCommon { get; set; }
         public string Action { get; set; }
         public string Path { get; set; }
+        public int CommonId { get; set; }
         public int DataCount { get; set; }
         /// <summary>
         /// Date formats travel as strings beside the data, matching how dates are held across these

@@ -225,7 +225,8 @@ namespace BusinessLayer.Reportcard.API
             }
         }
         /// <summary>
-        /// Sends Action and Path to SP_UpdateImage and returns the procedure's code and message.
+        /// Sends Action, Path and CommonId to SP_UpdateImage and returns the procedure's code and
+        /// message.
         /// </summary>
         public ResponseCommon UpdateImage(BO.Common objCommon)
         {
@@ -246,9 +247,7 @@ namespace BusinessLayer.Reportcard.API
                 SpParameters spParameters = new SpParameters(RdbmsType.SqlServer);
                 spParameters.Add("@Action", DbType.String, objCommon.Action, ParameterDirection.Input);
                 spParameters.Add("@Path", DbType.String, objCommon.Path, ParameterDirection.Input);
-                // The @CommonId input is the fixed value "VED" on every call, regardless of
-                // objCommon.
-                spParameters.Add("@CommonId", DbType.String, "VED", ParameterDirection.Input);
+                spParameters.Add("@CommonId", DbType.Int32, objCommon.CommonId, ParameterDirection.Input);
 
                 spParameters.Add("@Rcode", DbType.Int16, 0, ParameterDirection.Output);
                 spParameters.Add("@Rmessage", DbType.String, "", ParameterDirection.Output);

@@ -29,6 +29,7 @@ namespace BusinessLayer.Reportcard.BO
         public string RemarkCommon { get; set; }
         public string Action { get; set; }
         public string Path { get; set; }
+        public int CommonId { get; set; }
         public int DataCount { get; set; }
         public string ShortDateFormat { get; set; }
         public string LongDateFormat { get; set; }
