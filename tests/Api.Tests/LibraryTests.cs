@@ -159,6 +159,21 @@ namespace Api.Tests
         }
 
         [Fact]
+        public void EvaluationWindowIsListedWithItsUpdateDate()
+        {
+            int branchId = NewBranch();
+            JToken saved = Api.Ok("AddUpdateGetEvaluationWindow", new JObject { ["objEvaluationFormBO"] = new JObject { ["Action"] = "save",
+                ["BranchId"] = branchId, ["EvaluationWindow"] = "Term 1", ["EvaluationWindowStart"] = "01-04-2025",
+                ["EvaluationWindowEnd"] = "30-09-2025", ["WindowStatus"] = "Open", ["CreatedBy"] = "5" } }.ToString())["responseObject"].Single();
+            Assert.Equal("", (string)saved["UpdatedOn"]);
+            JToken listed = Api.Ok("AddUpdateGetEvaluationWindow", new JObject { ["objEvaluationFormBO"] = new JObject { ["Action"] = "update",
+                ["Id"] = saved["Id"], ["BranchId"] = branchId, ["EvaluationWindow"] = "Term 1", ["EvaluationWindowStart"] = "01-04-2025",
+                ["EvaluationWindowEnd"] = "31-10-2025", ["WindowStatus"] = "Open", ["CreatedBy"] = "5" } }.ToString())["responseObject"].Single();
+            Assert.Equal("31-10-2025", (string)listed["EvaluationWindowEnd"]);
+            Assert.True(DateTime.TryParse((string)listed["UpdatedOn"], out _), (string)listed["UpdatedOn"]);
+        }
+
+        [Fact]
         public void EventSentToAStudentIsReadWithTheStudentsResult()
         {
             int branchId = NewBranch();
