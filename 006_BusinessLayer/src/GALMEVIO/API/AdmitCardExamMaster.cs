@@ -140,19 +140,20 @@ namespace BusinessLayer.GALMEVIO.API
                 objParams.Add("@BranchId", DbType.Int32, objAdmitCardExamMasterBO.BranchId, ParameterDirection.Input);
                 
                 // A null Action throws here, before any database call, and lands in the catch.
+                // The procedure takes one entry per call: on save, update or delete, each entry
+                // before the last is sent by a call of its own (stopping at the first that fails),
+                // and the last entry's parameters go to the call below, whose answer is returned.
+                if (objAdmitCardExamMasterBO.Action.ToLower() == "save" || objAdmitCardExamMasterBO.Action.ToLower() == "update" || objAdmitCardExamMasterBO.Action.ToLower() == "delete")
+                    for (int i = 0; i < objAdmitCardExamMasterBO.admitCardExamMaster.Count - 1; i++)
+                    {
+                        ResponseAdmitCardExamMasterBO entryResponse = SaveUpdateAdmitCardExamMaster(new AdmitCardExamMasterBO { Action = objAdmitCardExamMasterBO.Action, BranchId = objAdmitCardExamMasterBO.BranchId, admitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> { objAdmitCardExamMasterBO.admitCardExamMaster[i] } });
+                        if (entryResponse.responseCode == "0") return entryResponse;
+                    }
                 if (objAdmitCardExamMasterBO.Action.ToLower() == "save" || objAdmitCardExamMasterBO.Action.ToLower() == "update")
                 {
-                    // The procedure takes one entry per call: each entry before the last is sent by
-                    // a call of its own (stopping at the first that fails), and the last entry's
-                    // parameters go to the call below, whose answer is returned.
-                    foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster)
+                    // Only the last entry's parameters are added, so each name appears once.
+                    foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster.Skip(objAdmitCardExamMasterBO.admitCardExamMaster.Count - 1))
                     {
-                        if (obj != objAdmitCardExamMasterBO.admitCardExamMaster.Last())
-                        {
-                            ResponseAdmitCardExamMasterBO entryResponse = SaveUpdateAdmitCardExamMaster(new AdmitCardExamMasterBO { Action = objAdmitCardExamMasterBO.Action, BranchId = objAdmitCardExamMasterBO.BranchId, admitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> { obj } });
-                            if (entryResponse.responseCode == "0") return entryResponse;
-                            continue;
-                        }
                         if (objAdmitCardExamMasterBO.Action.ToLower() == "update")
                         {
 
@@ -177,15 +178,8 @@ namespace BusinessLayer.GALMEVIO.API
                     // calls the procedure with branch and action only.
                     if (objAdmitCardExamMasterBO.Action.ToLower() == "delete")
                     {
-                        // One entry per call, as for save and update above.
-                        foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster)
+                        foreach (var obj in objAdmitCardExamMasterBO.admitCardExamMaster.Skip(objAdmitCardExamMasterBO.admitCardExamMaster.Count - 1))
                         {
-                            if (obj != objAdmitCardExamMasterBO.admitCardExamMaster.Last())
-                            {
-                                ResponseAdmitCardExamMasterBO entryResponse = SaveUpdateAdmitCardExamMaster(new AdmitCardExamMasterBO { Action = objAdmitCardExamMasterBO.Action, BranchId = objAdmitCardExamMasterBO.BranchId, admitCardExamMaster = new List<BusinessLayer.GALMEVIO.BO.AdmitCardExamMaster> { obj } });
-                                if (entryResponse.responseCode == "0") return entryResponse;
-                                continue;
-                            }
                             objParams.Add("@ExamId", DbType.Int32, obj.ExamId, ParameterDirection.Input);
                             // Delete needs only the id, so the text fields are sent as DBNull.
                             objParams.Add("@ExamName", DbType.String, DBNull.Value, ParameterDirection.Input);

@@ -6,7 +6,6 @@ using System.Data;
 using System.Web;
 using System.Collections;
 using System.Configuration;
-using System.Linq;
 using dal;
 namespace BusinessLayer.GALMEVIO.API
 {
@@ -49,20 +48,21 @@ namespace BusinessLayer.GALMEVIO.API
                 int prirtyId = 0;
                 int feeId = 0;
                 int createdBy = 0;
+                // The procedure takes one entry per call: on save or update, each entry before the
+                // last is sent by a call of its own (stopping at the first that fails), and the
+                // last entry's values go to the call below, whose answer is returned.
+                if (objPriorityNumberBO.Action.ToLower() == "save" || objPriorityNumberBO.Action.ToLower() == "update")
+                    for (int i = 0; i < objPriorityNumberBO.priorityNumberList.Count - 1; i++)
+                    {
+                        ResponsePriorityNumberBO entryResponse = SaveUpdateGetPriorityNumber(new PriorityNumberBO { Action = objPriorityNumberBO.Action, priorityNumberList = new List<PriorityNumberList> { objPriorityNumberBO.priorityNumberList[i] } });
+                        if (entryResponse.responseCode == "0") return entryResponse;
+                    }
                 if (objPriorityNumberBO.Action.ToLower() == "save")
                 {
-                    // The procedure takes one entry per call: each entry before the last is sent by
-                    // a call of its own (stopping at the first that fails), and the last entry's
-                    // values go to the call below, whose answer is returned. An empty list sends
-                    // zeros for every id.
+                    // The last list entry's values survive the loop. An empty list sends zeros for
+                    // every id.
                     foreach (PriorityNumberList priorityNumberList in objPriorityNumberBO.priorityNumberList)
                     {
-                        if (priorityNumberList != objPriorityNumberBO.priorityNumberList.Last())
-                        {
-                            ResponsePriorityNumberBO entryResponse = SaveUpdateGetPriorityNumber(new PriorityNumberBO { Action = objPriorityNumberBO.Action, priorityNumberList = new List<PriorityNumberList> { priorityNumberList } });
-                            if (entryResponse.responseCode == "0") return entryResponse;
-                            continue;
-                        }
                         branchId = priorityNumberList.BranchId;
                         feeId = priorityNumberList.FeeId;
                         prirtyId = priorityNumberList.PriorityId;
@@ -84,15 +84,8 @@ namespace BusinessLayer.GALMEVIO.API
                 }
                 else if (objPriorityNumberBO.Action.ToLower() == "update")
                 {
-                    // One entry per call, as for save above.
                     foreach (PriorityNumberList priorityNumberList in objPriorityNumberBO.priorityNumberList)
                     {
-                        if (priorityNumberList != objPriorityNumberBO.priorityNumberList.Last())
-                        {
-                            ResponsePriorityNumberBO entryResponse = SaveUpdateGetPriorityNumber(new PriorityNumberBO { Action = objPriorityNumberBO.Action, priorityNumberList = new List<PriorityNumberList> { priorityNumberList } });
-                            if (entryResponse.responseCode == "0") return entryResponse;
-                            continue;
-                        }
                         branchId = priorityNumberList.BranchId;
                         feeId = priorityNumberList.FeeId;
                         prirtyId = priorityNumberList.PriorityId;
