@@ -76,9 +76,9 @@ namespace BusinessLayer.GATEPASS.API
                     }
                     else
                     {
-                        // When no rows come back, responseCode is left unset here, unlike the
-                        // attendance path, so callers get the response object's default code and
-                        // only the message.
+                        // When no rows come back, the procedure's code and message are still
+                        // returned, as on the attendance path.
+                        objResponseEventRegistrationBO.responseCode = responseCode;
                         objResponseEventRegistrationBO.responseMessage = responseMessage;
                         objResponseEventRegistrationBO.RecordCount = 0;
                     }
